@@ -254,7 +254,7 @@ public partial class BasicView : MonoBehaviour
         return rect;
     }
 
-    protected virtual Rect drawFrameImage(float x, float y, object src, int frame, int x_num, int y_num)
+    protected virtual Rect drawFrameImage(float x, float y, object src, int frame, int x_num, int y_num = 1)
     {
         return drawFrameImage(new Vector2(x, y), src, frame, new Vector2(x_num, y_num), 0, Vector2.one, TextAnchor.UpperLeft);
     }
@@ -361,7 +361,7 @@ public partial class BasicView : MonoBehaviour
         return Button(rect, tex, tex_hl, enabled);
     }
 	
-	protected virtual bool Button(float x, float y, object src, TextAnchor anchor, float scale, float angle, Color alpha, bool enabled)
+	protected virtual bool Button(float x, float y, object src, TextAnchor anchor, float scale, float angle, Color alpha, bool enabled = true)
     {
         Texture2D tex = loadImage(src);
 		

@@ -267,7 +267,7 @@ public partial class BasicView : MonoBehaviour
 	
 	
 	
-	protected virtual void drawGameCollectNumText(Vector2 pos, int space, bool on, string text, TextAlignment align, bool scale)
+	protected virtual void drawGameCollectNumText(Vector2 pos, int space, bool on, string text, TextAlignment align = TextAlignment.Left, bool scale = false)
 	{
 		Texture2D tex = loadImage("play_report_num", "report");
 		var off = 48;

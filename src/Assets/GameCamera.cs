@@ -5,6 +5,8 @@ using System.Linq;
 
 public class GameCamera : BasicView
 {
+	public const int REVIVE_ERR = 42;
+	public const int END_RUN_ERR = 47;
 	public static GameCamera _GameCamera = null;
 	
 	

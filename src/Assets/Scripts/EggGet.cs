@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using SimpleJSON;
 
 
 public class EggGet : MonoBehaviour {
@@ -46,7 +45,7 @@ public class EggGet : MonoBehaviour {
 		Debug.Log ("waitDrawPet....");
 
 		if (((GameData)Singleton<GameData>.Instance).drawPetID == 0 && ((GameData)Singleton<GameData>.Instance).drawCoin == 0) {
-			((GameData)Singleton<GameData>.Instance).msgType = ConstantEnum.MsgType.PET_EggError;
+			((GameData)Singleton<GameData>.Instance).msgType = (int)ConstantEnum.MsgType.PET_EggError;
 			EggUI._EggUI.OpenMsgView();
 		} else {
 			PetAll.SetActive (true);

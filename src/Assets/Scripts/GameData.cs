@@ -4,6 +4,62 @@ using System.Collections.Generic;
 
 public class GameData : Singleton< GameData > 
 {
+	public const int MSG_OK = 0;
+	public const int MSG_CHECK = 1;
+	public const int MSG_CHANGE_NAME_OK = 2;
+	public const int MSG_CHANGE_NAME = 3;
+	public const int MSG_AUTO_BIND_SUCCESS = 5;
+	public const int MSG_AUTO_BIND_ERROR_1 = 6;
+	public const int MSG_AUTO_BIND_ERROR_2 = 7;
+	public const int MSG_AUTO_BIND_ERROR_3 = 8;
+	public const int MSG_AUTO_BIND_ERROR_4 = 9;
+	public const int MSG_AUTO_BIND = 10;
+	public const int MSG_LOADING = 11;
+	public const int MSG_SHUTDOWM = 12;
+	public const int MSG_SHUTDOWN_UPDATE = 13;
+	public const int MSG_CONNECT_ERROR = 14;
+	public const int MSG_LINK_ERROR = 15;
+	public const int MSG_SERVERE_ERROR = 16;
+	public const int MSG_LOGIN_ERROR = 17;
+	public const int MSG_EIXT_GAME = 19;
+	public const int MSG_NO_COIN_FROM_BUY = 20;
+	public const int MSG_NO_DIAMOND_FROM_BUY = 21;
+	public const int MSG_NO_COOKIE_FROM_BUY = 22;
+	public const int MSG_NO_DIAMOND = 23;
+	public const int MSG_ITEM_NO_MATCH = 24;
+	public const int MSG_ITEM_UPGRADE_ERROR = 25;
+	public const int MSG_GET_COOKIE_ERROR = 26;
+	public const int MSG_MINUS_COOKIE_ERROR = 27;
+	public const int MSG_GAME_BACK_ERROR = 41;
+	public const int MSG_GAME_REVEIVE_ERROR = 42;
+	public const int MSG_GAME_NO_BONUS = 43;
+	public const int MSG_GAME_NO_TREASURE = 44;
+	public const int MSG_BUY_ITEM_ERROR = 46;
+	public const int MSG_GAME_OVER_ERROR = 47;
+	public const int MSG_STORE_NOT_AVAIL = 49;
+	public const int MSG_EXET_INFO_ERROR = 50;
+	public const int MSG_SHOW_ERROR_EXET = 51;
+	public const int MSG_PURCHASE_USER_CANCEL = 52;
+	public const int MSG_CONSUME_ERROR = 53;
+	public const int MSG_SHOW_ERROR_EXET2 = 54;
+	public const int MSG_EXET_RECEIPT_INFO_ERROR = 55;
+	public const int MSG_PURCHASE_SETUP_FAIL = 56;
+	public const int MSG_CONSUME_ERROR_AND_CANCEL = 57;
+	public const int MSG_BUY_SUCCESS = 58;
+	public const int MSG_BUY_COIN_ERROR = 59;
+	public const int MSG_BUY_DIAMOND_ERROR = 60;
+	public const int MSG_BUY_COOKIE_ERROR = 61;
+	public const int MSG_STORE_FREE = 62;
+	public const int MSG_STORE_NUMBER = 63;
+	public const int MSG_VDO_YES = 64;
+	public const int MSG_BUY_COOKIE_ERROR_C = 65;
+	public const int MSG_BUY_COOKIE_ERROR_D = 66;
+	public const int MSG_BUY_COOKIE_ERROR_E = 67;
+	public const int MSG_TRY_PLAY = 68;
+	public const int MSG_TRY_PLAY_BIND = 69;
+	public const int MSG_TRY_PLAY_ALL = 70;
+	public const int MSG_TRY_PLAY_RANK = 71;
+	public const int MSG_LIMIT_FOREST = 72;
 	public string ErrorCode = string.Empty;
 	public string ErrorMsg = string.Empty;
 
@@ -337,7 +393,7 @@ public class GameData : Singleton< GameData >
 
 	public void DeactivateWebView(){
 		WebMediator.Hide();
-		WebMediator.LoadUrl("about:blank", string.Empty);
+		WebMediator.LoadUrl(string.Empty, "about:blank");
 	}
 
 	public void WebViewCallBack(string result){

@@ -99,6 +99,7 @@ public class SocialLogin : BasicView
         AdMobObserver.hideAd();
 
         MusicManager.Instance.setMusicLoginVol();
+        StartCoroutine(getHttpRequest(ConstantParam.NOTICE_URL));
        
     }
 

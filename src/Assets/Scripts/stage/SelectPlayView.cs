@@ -4,6 +4,9 @@ using Sfs2X.Entities.Data;
 using System.Collections.Generic;
 
 public class SelectPlayView : BasicView{
+	public const int ENERGY_NO_OPEN_ERR = 39;
+	public const int ENERGY_LESS_OPEN_ERR = 40;
+	public const int STAGR_RANK_ERR = 66;
 
 	//******for tween
 	private bool isFoldIn = false;
@@ -424,17 +427,17 @@ public class SelectPlayView : BasicView{
 						
 						FriendsTable friendtable = Singleton<FriendsInfo>.Instance.mFriendsInfo.Find(x => x.UserID == friendRankInfoItem.UserID) ;
 						if(friendRankInfoItem.UserID.Equals(Singleton<UserInfo>.Instance.UserID)){
-							Texture2D the_cat = loadImage("friend_cat" + Singleton<GameData>.Instance.catID.ToString("00") , "cat");
+							Texture2D rank_cat = loadImage("friend_cat" + Singleton<GameData>.Instance.catID.ToString("00") , "cat");
 							if( Singleton<SFS2XServer>.Instance.SocialType == 1 && Singleton<UserInfo>.Instance.Image != null){								
 								drawImage(129*i + (panel.width - panelImageWidth)/2, (panel.height - panelImageHeight)/2, Singleton<UserInfo>.Instance.Image, 0f ,1.6f , TextAnchor.UpperLeft);
 							} else if( Singleton<SFS2XServer>.Instance.SocialType == 2 && Singleton<UserInfo>.Instance.Image != null){								
 								drawImage(129*i + (panel.width - panelImageWidth)/2, (panel.height - panelImageHeight)/2, Singleton<UserInfo>.Instance.Image, 0f ,1.6f , TextAnchor.UpperLeft);
 							} else {
-								drawImage(129*i + (panel.width - panelImageWidth)/2, (panel.height - panelImageHeight)/2, the_cat);
+								drawImage(129*i + (panel.width - panelImageWidth)/2, (panel.height - panelImageHeight)/2, rank_cat);
 							}							
 						}
 						else {
-							Texture2D the_cat = loadImage("friend_cat" + friendtable.CatID.ToString("00") , "cat");
+							Texture2D rank_cat = loadImage("friend_cat" + friendtable.CatID.ToString("00") , "cat");
 							if(friendtable.SocialType == "1" && friendtable.Image != null){								
 								drawImage(129*i + (panel.width - panelImageWidth)/2, (panel.height - panelImageHeight)/2, friendtable.Image, 0f ,1 , TextAnchor.UpperLeft);
 							}
@@ -442,19 +445,19 @@ public class SelectPlayView : BasicView{
 								drawImage(129*i + (panel.width - panelImageWidth)/2, (panel.height - panelImageHeight)/2, friendtable.Image, 0f ,1.6f , TextAnchor.UpperLeft);
 							}
 							else{
-								drawImage(129*i + (panel.width - panelImageWidth)/2, (panel.height - panelImageHeight)/2, the_cat);
+								drawImage(129*i + (panel.width - panelImageWidth)/2, (panel.height - panelImageHeight)/2, rank_cat);
 							}		
 						}
 						
 						
-						Texture2D placeImage = loadImage("rank_place1", "stage");
+						Texture2D rankPlaceImage = loadImage("rank_place1", "stage");
 						if(friendRankInfoItem.Rank < 4){
-							drawImage(129*i + (panel.width - panelImageWidth)/2 -placeImage.width/3, (panel.height - panelImageHeight)/2, loadImage("rank_place" + friendRankInfoItem.Rank, "stage"), 0f ,0.8f , TextAnchor.UpperLeft);							
+							drawImage(129*i + (panel.width - panelImageWidth)/2 -rankPlaceImage.width/3, (panel.height - panelImageHeight)/2, loadImage("rank_place" + friendRankInfoItem.Rank, "stage"), 0f ,0.8f , TextAnchor.UpperLeft);							
 						} else {
-							drawImage(129*i + (panel.width - panelImageWidth)/2 -placeImage.width/3, (panel.height - panelImageHeight)/2, loadImage("rank_place4", "stage"), 0f ,0.8f , TextAnchor.UpperLeft);							
+							drawImage(129*i + (panel.width - panelImageWidth)/2 -rankPlaceImage.width/3, (panel.height - panelImageHeight)/2, loadImage("rank_place4", "stage"), 0f ,0.8f , TextAnchor.UpperLeft);							
 						}
 						
-						Label(new Rect(129*i + (panel.width - panelImageWidth)/2 -placeImage.width/3+5, (panel.height - panelImageHeight)/2+10, 30, 30), friendRankInfoItem.Rank.ToString(), Color.black, 22, TextAnchor.UpperCenter); 
+						Label(new Rect(129*i + (panel.width - panelImageWidth)/2 -rankPlaceImage.width/3+5, (panel.height - panelImageHeight)/2+10, 30, 30), friendRankInfoItem.Rank.ToString(), Color.black, 22, TextAnchor.UpperCenter); 
 
 						Label(new Rect(129*i, panel.height-22, panel.width ,50) , friendRankInfoItem.Score.ToString() , new Color32(0 , 101 , 145 , 255) , 22 , TextAnchor.UpperCenter); 
 					}

@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 
 public class FriendsView : BasicView {
+	public const int ADD_FRIEND_SUCCESS = 34;
+	public const int ADD_FRIEND_ERR = 35;
 
 	#region public variables
 	public static FriendsView _FriendsView = null;

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 
 public class ShopView : BasicView {
+	public const int CI_BUY_ERR = 46;
 	//global
 	int[] isTabActive;
 	bool[] isSelectConsumeItem;
@@ -579,9 +580,9 @@ public class ShopView : BasicView {
 			EndScrollView ();
 			
 			drawImage (480 - 3, 332, loadImage ("shop_bg3"));
-			LevelUpItem choosedItem = Singleton<GlobalTable>.Instance.mLevelUpItem.Find(x=>x.LevelUpItemID == selectLvUpItem);
+			LevelUpItem choosedLvUpItem = Singleton<GlobalTable>.Instance.mLevelUpItem.Find(x=>x.LevelUpItemID == selectLvUpItem);
 			
-			float progress = (float)Singleton<UserInfo>.Instance.UserLevelUpItem.Find(x=>x.LevelUpItemID == selectLvUpItem).UsedCount / (float)choosedItem.LevelUpItemUsedCount;
+			float progress = (float)Singleton<UserInfo>.Instance.UserLevelUpItem.Find(x=>x.LevelUpItemID == selectLvUpItem).UsedCount / (float)choosedLvUpItem.LevelUpItemUsedCount;
 			if (progress >= 1) {
 				progress = 1f;
 			}
@@ -595,9 +596,9 @@ public class ShopView : BasicView {
 				if (Button (891, 325, loadImage ("shop_btn_help"))){
 					isLVUPItemAwardDescription = true;
 				}
-				string deClearedProgress = choosedItem.LevelUpItemDec;
-				if (Singleton<UserInfo>.Instance.UserLevelUpItem.Find(x=>x.LevelUpItemID == choosedItem.LevelUpItemID).Count > 0 || Singleton<UserInfo>.Instance.UserLevelUpItem.Find(x=>x.LevelUpItemID == choosedItem.LevelUpItemID).UsedCount > 0) {
-					Label (new Rect (470, 335, 460, 50), choosedItem.LevelUpItemName, new Color (1f, 1f, 1f), 28, TextAnchor.MiddleCenter);
+				string deClearedProgress = choosedLvUpItem.LevelUpItemDec;
+				if (Singleton<UserInfo>.Instance.UserLevelUpItem.Find(x=>x.LevelUpItemID == choosedLvUpItem.LevelUpItemID).Count > 0 || Singleton<UserInfo>.Instance.UserLevelUpItem.Find(x=>x.LevelUpItemID == choosedLvUpItem.LevelUpItemID).UsedCount > 0) {
+					Label (new Rect (470, 335, 460, 50), choosedLvUpItem.LevelUpItemName, new Color (1f, 1f, 1f), 28, TextAnchor.MiddleCenter);
 					Label (new Rect (525, 390, 390, 0), deClearedProgress, new Color(0.98f, 0.75f, 0.24f), 28, TextAnchor.UpperLeft);
 				} else {
 					Label (new Rect (515, 388, 385, 130), "每隻喵喵都有自己需要的升級道具!在關卡中踢破寶箱來獲得!升級到100%才能得到獎品裝備喔!", new Color(0.98f, 0.75f, 0.24f), 26, TextAnchor.UpperLeft);
@@ -606,9 +607,9 @@ public class ShopView : BasicView {
 				if (Button (891, 325, loadImage ("shop_btn_back"))){
 					isLVUPItemAwardDescription = false;
 				}
-				if (Singleton<UserInfo>.Instance.UserLevelUpItem.Find(x=>x.LevelUpItemID == choosedItem.LevelUpItemID).Count > 0 || Singleton<UserInfo>.Instance.UserLevelUpItem.Find(x=>x.LevelUpItemID == choosedItem.LevelUpItemID).UsedCount > 0) {
-					Label (new Rect (470, 335, 460, 50), choosedItem.LevelUpItemName, new Color (1f, 1f, 1f), 28, TextAnchor.MiddleCenter);
-					Label (new Rect (515, 388, 415.8f, 130), choosedItem.AwardDec, new Color (0.98f, 0.75f, 0.24f), 28, TextAnchor.UpperLeft);
+				if (Singleton<UserInfo>.Instance.UserLevelUpItem.Find(x=>x.LevelUpItemID == choosedLvUpItem.LevelUpItemID).Count > 0 || Singleton<UserInfo>.Instance.UserLevelUpItem.Find(x=>x.LevelUpItemID == choosedLvUpItem.LevelUpItemID).UsedCount > 0) {
+					Label (new Rect (470, 335, 460, 50), choosedLvUpItem.LevelUpItemName, new Color (1f, 1f, 1f), 28, TextAnchor.MiddleCenter);
+					Label (new Rect (515, 388, 415.8f, 130), choosedLvUpItem.AwardDec, new Color (0.98f, 0.75f, 0.24f), 28, TextAnchor.UpperLeft);
 				} else {
 					Label (new Rect (515, 388, 385, 130), "每隻喵喵都有自己需要的升級道具!在關卡中踢破寶箱來獲得!升級到100%才能得到獎品裝備喔!", new Color(0.98f, 0.75f, 0.24f), 26, TextAnchor.UpperLeft);
 				}

@@ -8,6 +8,7 @@ using System.Collections;
 
 public class PetLevelUpView : BasicView
 {
+	public const int PET_LVUP_ERR = 29;
 	
 	public int[] adjustX = new int[5];
 	public int[] adjustY = new int[5];

@@ -8,6 +8,8 @@ using UnityEngine;
  */
 public class CharSelectView : BasicView
 {
+	public const int CAT_BUY_ERR = 27;
+	public const int CAT_USE_ERR = 28;
 	
 	public int
 		lastSelectCatID;

@@ -1,0 +1,5 @@
+public enum EnmuStageStatus
+{
+	complete = 1,
+	clear = 2
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SystemObserver : MonoBehaviour
+{
+	public static void CallAlertDialog(string[] parameters)
+	{
+	}
+}

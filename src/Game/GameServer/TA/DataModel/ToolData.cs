@@ -1,0 +1,5 @@
+public class ToolData : Singleton<ToolData>
+{
+	public bool isUseFly;
+	public bool isUseClue;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class CreateItemManager : MonoBehaviour
+{
+	public void generate(int itemId)
+	{
+	}
+
+	public void cancelcreateCollect()
+	{
+	}
+}

@@ -1,0 +1,167 @@
+// Stand-in for the CatTrip server's cats and pets: buying, unlocking, levelling up, choosing, and the pet eggs.
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+using Sfs2X.Entities.Data;
+
+namespace GameServer
+{
+	public static partial class CatTripServer
+	{
+		// A user cat as BuyCat, the level-ups, CachaPet and SingleRunEnd send it (getGift adds UserCatSkin).
+		static readonly string[] catKeys = { "CatID", "HPLV", "Status", "UserCatSkill" };
+
+		// Cat Status: 1 owned, 0 buyable with coins or diamonds, -1 locked (diamonds only) until its CatUnlock conditions are met.
+		static bool Locked(JsonNode cat)
+		{
+			JsonNode u = cat["CatUnlock"];
+			return u.AsObject().Any(kv => kv.Value is JsonValue && (int)kv.Value != 0) || u["UnlockStage"].I("UnlockStageID") != 0;
+		}
+
+		// Unlocks (-1 → 0) the cats whose conditions the user now meets, and returns them.
+		static List<JsonNode> UnlockCats(Player p)
+		{
+			List<JsonNode> unlocked = new List<JsonNode>();
+			foreach (JsonObject uc in p.Items("UserCat").Where(c => c.I("Status") == -1)) {
+				JsonNode u = Row("CatList", "CatID", uc.I("CatID"))["CatUnlock"], stage = u["UnlockStage"];
+				if (p["LV"] < u.I("UnlockUserLV") || p.Friends.Count < u.I("UnlockFriendCount")
+					|| u.I("UnlcokTreasureID") != 0 && p.Item("UserTreasure", u.I("UnlcokTreasureID")).I("Count") < u.I("UnlcokTreasureCount")
+					|| p.Items("UserTreasure").Sum(t => t.I("Count")) < u.I("UnlockTreasureBoxCount")
+					|| p.Items("UserCat").Count(c => c.I("Status") == 1) < u.I("UnlockGetCatCount")
+					|| p.Items("UserPet").Count(c => c.I("Status") == 1) < u.I("UnlockGetPetCount")
+					|| stage.I("UnlockStageID") != 0 && StageScore(p, stage.I("UnlockStageID")) < stage.I("UnlockStageScore")) continue;
+				uc["Status"] = 0;
+				unlocked.Add(uc);
+			}
+			return unlocked;
+		}
+
+		static JsonObject OwnedCat(Player p, int id)
+		{
+			JsonObject cat = p.Item("UserCat", id);
+			return cat != null && cat.I("Status") == 1 ? cat : null;
+		}
+
+		static JsonObject OwnedPet(Player p, int id)
+		{
+			JsonObject pet = p.Item("UserPet", id);
+			return pet != null && pet.I("Status") == 1 ? pet : null;
+		}
+
+		// buyType 1 pays CatBuyCoin (an unlocked cat only), 2 pays CatBuyDiamond.
+		static ISFSObject BuyCat(Player p, ISFSObject req)
+		{
+			JsonObject cat = p.Item("UserCat", req.GetInt("CatID"));
+			if (cat == null) return Fail("BC001", "沒有這隻貓咪");
+			JsonNode data = Row("CatList", "CatID", cat.I("CatID"));
+			if (cat.I("Status") == 1) return Fail("BC002", "已經擁有這隻貓咪");
+			int type = req.GetInt("buyType");
+			if (type == 1 && cat.I("Status") != 0) return Fail("BC003", "這隻貓咪還沒解鎖");
+			if (type == 1 ? !PayCoin(p, data.I("CatBuyCoin")) : type != 2 || !PayDiamond(p, data.I("CatBuyDiamond")))
+				return Fail("BC004", type == 1 ? "金幣不足" : "鑽石不足");
+			cat["Status"] = 1;
+			ISFSObject r = Ok();
+			PutWallet(r, p, "Coin", "BlueDiamond", "RedDiamond");
+			PutChanged(r, "UserCat", new JsonNode[] { cat }.Concat(UnlockCats(p)), catKeys);
+			return r;
+		}
+
+		static ISFSObject CatHPLevelUP(Player p, ISFSObject req)
+		{
+			JsonObject cat = OwnedCat(p, req.GetInt("CatID"));
+			if (cat == null) return Fail("CH001", "沒有這隻貓咪");
+			JsonNode next = Row("CatList", "CatID", cat.I("CatID"))["CatHP"].AsArray().FirstOrDefault(h => h.I("LV") == cat.I("HPLV") + 1);
+			if (next == null) return Fail("CH002", "體力已經最高等");
+			if (!PayCoin(p, next.I("LVUpCoin"))) return Fail("CH003", "金幣不足");
+			cat["HPLV"] = next.I("LV");
+			ISFSObject r = Ok();
+			PutWallet(r, p, "Coin");
+			r.PutSFSObject("UserCat", Sfs(cat, catKeys));
+			return r;
+		}
+
+		// A skill level costs the next level's LVUpCoin and one of the cat's level-up items; using LevelUpItemUsedCount of them earns its award.
+		static ISFSObject CatSkillLevelUP(Player p, ISFSObject req)
+		{
+			JsonObject cat = OwnedCat(p, req.GetInt("CatID"));
+			JsonNode data = cat == null ? null : Row("CatList", "CatID", cat.I("CatID"));
+			JsonNode skill = cat?["UserCatSkill"].AsArray().FirstOrDefault(k => k.I("SkillIndex") == req.GetInt("SkillIndex"));
+			if (skill == null) return Fail("CS001", "沒有這個技能");
+			JsonArray levels = data["CatSkill"].AsArray().First(k => k.I("SkillIndex") == skill.I("SkillIndex"))["SkillEffect"].AsArray();
+			JsonObject item = p.Item("UserLevelUpItem", data.I("CatLVUPItemID"));
+			JsonNode itemData = Row("LevelUpItemList", "LevelUpItemID", data.I("CatLVUPItemID"));
+			if (skill.I("SkillLV") >= levels.Count) return Fail("CS002", "技能已經最高等");
+			if (item == null || item.I("Count") < 1) return Fail("CS003", "升級道具不足");
+			if (!PayCoin(p, levels[skill.I("SkillLV")].I("LVUpCoin"))) return Fail("CS004", "金幣不足");
+			skill.AsObject().Plus("SkillLV", 1);
+			item.Plus("Count", -1).Plus("UsedCount", 1);
+			if (item.I("UsedCount") >= itemData.I("LevelUpItemUsedCount")) item["isRedeemAward"] = 1;
+			ISFSObject r = Ok();
+			PutWallet(r, p, "Coin");
+			r.PutSFSObject("UserCat", Sfs(cat, catKeys));
+			r.PutSFSObject("UserLevelUpItem", Sfs(item));
+			return r;
+		}
+
+		static ISFSObject PetSkillLevelUP(Player p, ISFSObject req)
+		{
+			JsonObject pet = OwnedPet(p, req.GetInt("PetID"));
+			if (pet == null) return Fail("PS001", "沒有這隻寵物");
+			JsonArray levels = Row("PetList", "PetID", pet.I("PetID"))["PetSkill"]["SkillEffect"].AsArray();
+			if (pet.I("PetSkillLV") >= levels.Count) return Fail("PS002", "技能已經最高等");
+			if (!PayCoin(p, levels[pet.I("PetSkillLV")].I("LVUpCoin"))) return Fail("PS003", "金幣不足");
+			pet.Plus("PetSkillLV", 1);
+			ISFSObject r = Ok();
+			PutWallet(r, p, "Coin");
+			r.PutSFSObject("UserPet", Sfs(pet, "PetID", "PetSkillLV", "Status"));
+			return r;
+		}
+
+		// Chooses the cat to run with, and its skin (0 the cat's own look, else an owned skin).
+		static ISFSObject UseCat(Player p, ISFSObject req)
+		{
+			JsonObject cat = OwnedCat(p, req.GetInt("CatID"));
+			int skin = req.GetInt("CatSkin");
+			if (cat == null) return Fail("UC001", "沒有這隻貓咪");
+			if (skin != 0 && !cat["UserCatSkin"].AsArray().Any(s => s.I("SkinIndex") == skin && s.I("SkinOwn") == 1)) return Fail("UC002", "沒有這個造型");
+			foreach (JsonNode c in p.Items("UserCat")) c["isUse"] = c == cat ? 1 : 0;
+			cat["UseSkin"] = skin;
+			ISFSObject r = Ok();
+			r.PutSFSObject("UserCat", Sfs(cat, "CatID", "HPLV", "Status", "isUse"));
+			return r;
+		}
+
+		static ISFSObject UsePet(Player p, ISFSObject req)
+		{
+			JsonObject pet = OwnedPet(p, req.GetInt("PetID"));
+			if (pet == null) return Fail("UP001", "沒有這隻寵物");
+			foreach (JsonNode x in p.Items("UserPet")) x["isUse"] = x == pet ? 1 : 0;
+			ISFSObject r = Ok();
+			r.PutSFSObject("UserPet", Sfs(pet, "PetID", "Status", "isUse"));
+			return r;
+		}
+
+		// An egg (PetStore) costs its diamonds and draws one of its pets: a new pet, else a skill level, else (at the top level) its coins.
+		static ISFSObject CachaPet(Player p, ISFSObject req)
+		{
+			JsonNode egg = Row("PetStore", "PetStoreID", req.GetInt("PetStoreID"));
+			if (egg == null) return Fail("CP001", "沒有這種蛋");
+			if (!PayDiamond(p, egg.I("Diamond"))) return Fail("CP002", "鑽石不足");
+			JsonArray pets = egg["Pets"].AsArray();
+			JsonObject pet = p.Item("UserPet", (int)pets[rng.Next(pets.Count)]);
+			ISFSObject r = Ok();
+			PutWallet(r, p, "RedDiamond", "BlueDiamond");
+			if (pet.I("Status") == 0) pet["Status"] = 1;
+			else if (pet.I("PetSkillLV") < Row("PetList", "PetID", pet.I("PetID"))["PetSkill"]["SkillEffect"].AsArray().Count) pet.Plus("PetSkillLV", 1);
+			else pet = null;
+			if (pet != null) r.PutSFSObject("UserPet", Sfs(pet, "PetID", "PetSkillLV", "Status"));
+			else {
+				p["Coin"] += egg.I("Coin");
+				PutWallet(r, p, "Coin");
+				r.PutInt("addCoin", egg.I("Coin"));
+			}
+			PutChanged(r, "UserCat", UnlockCats(p), catKeys);
+			return r;
+		}
+	}
+}

@@ -1,0 +1,296 @@
+// Stand-in for the CatTrip zone of the SmartFoxServer 2X game server: it keeps its users in memory, reads its tables from data.json and answers the client in process.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.Encodings.Web;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using Sfs2X;
+using Sfs2X.Core;
+using Sfs2X.Entities;
+using Sfs2X.Entities.Data;
+using Sfs2X.Requests;
+
+namespace GameServer
+{
+	// The zone's state, its connections and the helpers the commands share. A command is a method
+	// `static ISFSObject <cmd>(Player p, ISFSObject req)` in any part of this class (Login.cs, Run.cs, Cats.cs, Store.cs, Gifts.cs, Friends.cs);
+	// it answers with what it returns, or not at all when it returns null.
+	public static partial class CatTripServer
+	{
+		// data.json as loaded; a test may change it (for example Data["Notice"]["isShutdownNews"] = "1").
+		public static JsonObject Data { get; private set; }
+		// Every user: those who logged in and the other players of the data file.
+		public static List<Player> Players { get; } = new List<Player>();
+		// The server's clock; the game's days and the energy refill follow it.
+		public static Func<DateTime> Clock = () => DateTime.Now;
+
+		static readonly Dictionary<string, Func<Player, ISFSObject, ISFSObject>> commands = typeof(CatTripServer)
+			.GetMethods(BindingFlags.Static | BindingFlags.NonPublic)
+			.Where(m => m.ReturnType == typeof(ISFSObject) && m.GetParameters().Select(a => a.ParameterType).SequenceEqual(new[] { typeof(Player), typeof(ISFSObject) }))
+			.ToDictionary(m => m.Name, m => m.CreateDelegate<Func<Player, ISFSObject, ISFSObject>>());
+		static readonly List<Session> sessions = new List<Session>();
+		static readonly Dictionary<string, string> tokens = new Dictionary<string, string>();   // sign-in token → account "SocialType:SocialID"
+		static List<Room> rooms;
+		static Random rng;
+		static int lastSession, lastUser, lastGuest, lastLog, lastOrder;
+
+		// Loads the data file (once) and registers the zone as the server every SmartFox reaches.
+		public static void Install()
+		{
+			if (Data == null) Reset();
+			SmartFox.Server = new Zone();
+		}
+
+		// Starts over from the data file, as a restarted server: no users but the data file's players, no sign-ins, and the clients
+		// still connected lose their connection.
+		public static void Reset()
+		{
+			DropConnections("unknown");
+			Data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")), null, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip }).AsObject();
+			Players.Clear();
+			tokens.Clear();
+			rng = new Random(1);
+			lastSession = lastUser = lastGuest = lastLog = lastOrder = 0;
+			rooms = Data["Server"]["Rooms"].AsArray().Select((n, i) => new Room(i + 1, (string)n)).ToList();
+			foreach (JsonNode bot in List("Players")) Players.Add(NewBot(bot));
+		}
+
+		public static Player FindPlayer(string userID)
+		{
+			return Players.Find(p => p.UserID == userID);
+		}
+
+		// Drops every client, as the server does when it stops or kicks ("idle", "kick", "unknown"...): each gets CONNECTION_LOST.
+		public static void DropConnections(string reason)
+		{
+			foreach (Session s in sessions.ToArray()) s.Lost(reason);
+		}
+
+		class Zone : IServer
+		{
+			public IConnection Connect(string host, int port, Action<string, Hashtable> dispatch)
+			{
+				JsonNode server = Data["Server"];
+				if (port != server.I("Port") || !server["Hosts"].AsArray().Any(h => (string)h == host)) return null;
+				Session s = new Session(++lastSession, dispatch);
+				sessions.Add(s);
+				return s;
+			}
+		}
+
+		class Session : IConnection
+		{
+			readonly Action<string, Hashtable> dispatch;
+			public readonly int Id;
+			public User User;
+			public Player Player;
+			public Room Room;
+
+			public Session(int id, Action<string, Hashtable> dispatch)
+			{
+				Id = id;
+				this.dispatch = dispatch;
+			}
+
+			public List<Room> RoomList { get { return Player == null ? new List<Room>() : rooms; } }
+
+			public void Send(IRequest request)
+			{
+				if (sessions.Contains(this)) Handle(this, request);
+			}
+
+			public void Close()
+			{
+				Room?.UserList.Remove(User);
+				sessions.Remove(this);
+			}
+
+			public void Lost(string reason)
+			{
+				Close();
+				dispatch(SFSEvent.CONNECTION_LOST, new Hashtable { ["reason"] = reason });
+			}
+
+			public void Push(string type, Hashtable args)
+			{
+				if (sessions.Contains(this)) dispatch(type, args);
+			}
+		}
+
+		static void Handle(Session s, IRequest request)
+		{
+			switch (request) {
+				case LoginRequest login:
+					Login(s, login);
+					break;
+				case ExtensionRequest ext:
+					if (s.Player == null || !commands.TryGetValue(ext.Command, out Func<Player, ISFSObject, ISFSObject> command)) {
+						Console.Error.WriteLine("CatTripServer: " + ext.Command + (s.Player == null ? " before login" : " is not a command") + ", no answer");
+						break;
+					}
+					ISFSObject answer;
+					try {
+						answer = command(s.Player, ext.Params);
+					} catch (Exception e) {
+						Console.Error.WriteLine("CatTripServer: " + ext.Command + " failed, no answer: " + e);
+						break;
+					}
+					if (answer != null) s.Push(SFSEvent.EXTENSION_RESPONSE, new Hashtable { ["cmd"] = ext.Command, ["params"] = answer });
+					break;
+				case JoinRoomRequest join:
+					Room room = s.Player == null ? null : rooms.Find(r => join.Id is int id ? r.Id == id : r.Name == join.Id as string);
+					if (room == null || room == s.Room) break;
+					s.Room?.UserList.Remove(s.User);
+					s.Room = room;
+					room.UserList.Add(s.User);
+					s.Push(SFSEvent.ROOM_JOIN, new Hashtable { ["room"] = room });
+					break;
+				case PrivateMessageRequest msg:
+					Session to = sessions.Find(x => x.Player != null && x.User.Id == msg.RecipientId);
+					if (s.Player == null || to == null) break;
+					Hashtable args = new Hashtable { ["message"] = msg.Message, ["sender"] = s.User };
+					to.Push(SFSEvent.PRIVATE_MESSAGE, args);
+					if (to != s) s.Push(SFSEvent.PRIVATE_MESSAGE, args);
+					break;
+			}
+		}
+
+		// ---- answers ----
+
+		static ISFSObject Ok()
+		{
+			ISFSObject r = new SFSObject();
+			r.PutUtfString("result", "success");
+			return r;
+		}
+
+		static ISFSObject Fail(string code, string message)
+		{
+			ISFSObject r = new SFSObject();
+			r.PutUtfString("result", "failed");
+			r.PutUtfString("ErrorCode", code);
+			r.PutUtfString("ErrorMsg", message);
+			return r;
+		}
+
+		// The SFS type of a JSON value follows what the client's getter expects of its key.
+		static readonly HashSet<string> longKeys = new HashSet<string> { "EnergyTime", "NowTime", "TimeLeft" };
+		static readonly HashSet<string> doubleKeys = new HashSet<string> { "exchange_count", "EffectValue", "EffectTriggerTime", "EffectKeepTime" };
+		static readonly HashSet<string> intArrayKeys = new HashSet<string> { "Clue", "BoxTreasure", "BoxLVUpItem" };
+
+		// A JSON object as an SFS object, with only the given keys when some are given; keys starting with "_" are the server's own.
+		static ISFSObject Sfs(JsonNode node, params string[] keys)
+		{
+			ISFSObject o = new SFSObject();
+			foreach (KeyValuePair<string, JsonNode> kv in node.AsObject()) {
+				string key = kv.Key;
+				JsonNode v = kv.Value;
+				if (key.StartsWith("_") || v == null || keys.Length > 0 && Array.IndexOf(keys, key) < 0) continue;
+				if (v is JsonObject) o.PutSFSObject(key, Sfs(v));
+				else if (v is JsonArray a) {
+					if (intArrayKeys.Contains(key)) o.PutIntArray(key, a.Select(x => (int)x).ToArray());
+					else o.PutSFSArray(key, Arr(a));
+				} else if (v.GetValueKind() == JsonValueKind.String) o.PutUtfString(key, (string)v);
+				else if (v.GetValueKind() != JsonValueKind.Number) o.PutBool(key, (bool)v);
+				else if (longKeys.Contains(key)) o.PutLong(key, (long)v);
+				else if (doubleKeys.Contains(key)) o.PutDouble(key, (double)v);
+				else o.PutInt(key, (int)v);
+			}
+			return o;
+		}
+
+		static ISFSArray Arr(IEnumerable<JsonNode> nodes, params string[] keys)
+		{
+			ISFSArray a = new SFSArray();
+			foreach (JsonNode n in nodes) a.AddSFSObject(Sfs(n, keys));
+			return a;
+		}
+
+		static ISFSArray Arr(params ISFSObject[] items)
+		{
+			ISFSArray a = new SFSArray();
+			foreach (ISFSObject o in items) a.AddSFSObject(o);
+			return a;
+		}
+
+		// Puts a list of changed entries, when there is one.
+		static void PutChanged(ISFSObject r, string key, IEnumerable<JsonNode> nodes, params string[] keys)
+		{
+			if (nodes.Any()) r.PutSFSArray(key, Arr(nodes.Distinct(), keys));
+		}
+
+		static void PutWallet(ISFSObject r, Player p, params string[] keys)
+		{
+			foreach (string key in keys) r.PutInt(key, p[key]);
+		}
+
+		// The field names of the GlobalTable classes, where the wire's keys differ (the client caches the tables as JSON of these classes).
+		static readonly Dictionary<string, string> fieldNames = new Dictionary<string, string> {
+			["MapUnlcok"] = "MapStatus", ["BoxTreasure"] = "BoxTreasureID", ["BoxLVUpItem"] = "BoxLVUpItemID",
+			["UnlcokTreasureID"] = "UnlockTreasureID", ["UnlcokTreasureCount"] = "UnlockTreasureCount"
+		};
+		static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+
+		static string Json(JsonNode node)
+		{
+			return Clean(node).ToJsonString(jsonOptions);
+		}
+
+		static JsonNode Clean(JsonNode node)
+		{
+			if (node is JsonArray a) return new JsonArray(a.Select(Clean).ToArray());
+			if (!(node is JsonObject o)) return node?.DeepClone();
+			JsonObject c = new JsonObject();
+			foreach (KeyValuePair<string, JsonNode> kv in o)
+				if (!kv.Key.StartsWith("_")) c[fieldNames.TryGetValue(kv.Key, out string name) ? name : kv.Key] = Clean(kv.Value);
+			return c;
+		}
+
+		// ---- data ----
+
+		static JsonArray List(string table)
+		{
+			return Data[table].AsArray();
+		}
+
+		static JsonNode Row(string table, string key, int id)
+		{
+			return List(table).FirstOrDefault(n => n.I(key) == id);
+		}
+
+		static int Rule(string name)
+		{
+			return Data["Rules"].I(name);
+		}
+
+		static JsonNode Stage(int stageID)
+		{
+			return List("MapList").SelectMany(m => m["StageList"].AsArray()).FirstOrDefault(s => s.I("StageID") == stageID);
+		}
+
+		static int I(this JsonNode node, string key)
+		{
+			return (int)node[key];
+		}
+
+		// Adds n to the number at key, and returns the node.
+		static JsonObject Plus(this JsonObject node, string key, int n)
+		{
+			node[key] = node.I(key) + n;
+			return node;
+		}
+
+		static long Now { get { return new DateTimeOffset(Clock()).ToUnixTimeMilliseconds(); } }
+
+		static JsonNode Pick(JsonArray weighted, string weightKey)
+		{
+			int roll = rng.Next(weighted.Sum(n => n.I(weightKey)));
+			foreach (JsonNode n in weighted) if ((roll -= n.I(weightKey)) < 0) return n;
+			return null;
+		}
+	}
+}

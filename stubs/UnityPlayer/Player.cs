@@ -1,0 +1,230 @@
+// Stand-in for the Unity player: starts the stand-in game server, builds the scenes from its table (the objects and scripts Unity's scenes held),
+// runs frames and turns commands (wait, frames, click, tap, key, screen, scene, open, quit) into input and printouts.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace UnityPlayer
+{
+	public class Player
+	{
+		// the run scene (Game and GameNever hold the same objects)
+		static readonly string[] Run =
+		{
+			"Main Camera#MainCamera@0,0,-10: Camera AudioSource GameCamera", "DeadUI",
+			"Player1: Rigidbody2D AudioSource", "Player1/player: Animator BoxCollider2D SpriteRenderer AudioSource CatAction", "Player1/player/groundCheck@0,-0.6",
+			"Player1Circle: CircleCollider2D",
+			"Player2: Rigidbody2D AudioSource", "Player2/player: Animator BoxCollider2D SpriteRenderer AudioSource CatAction",
+			"Player2Circle: CircleCollider2D",
+			"pet: Animator CircleCollider2D Rigidbody2D PetAction",
+			"gainObject: GainManager", "createItem: CreateItemManager", "fire: FireManager", "bar: HPManager",
+			"Heaven: HeavenManager", "HeavenEffect: HeavenEffectManager", "Rank: RankFriend",
+			"bg_far: BgFarManager", "bg_mid: BgMidManager", "bg_near: BgNearManager",
+			"Boss: Animator", "Boss/boss#boss: SpriteRenderer BossAction",
+			"Pause@4.2,2.7: SpriteRenderer BoxCollider2D", "Jump@-3.8,-2.5: SpriteRenderer BoxCollider2D", "Slide@3.8,-2.5: SpriteRenderer BoxCollider2D",
+		};
+		// per scene, one object a line: "path[#tag][@x,y[,z]]: components and scripts by class name"
+		static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
+		{
+			["Login"] = new[] { "Main Camera#MainCamera@0,0,-10: Camera AudioSource SocialLogin", "MusicManager: AudioSource MusicManager" },
+			["UI"] = new[] { "Main Camera#MainCamera@0,0,-10: Camera AudioSource GameView" },
+			["Egg"] = new[]
+			{
+				"Main Camera#MainCamera@0,0,-10: Camera AudioSource EggUI",
+				"Egg_Effect: Animator AudioSource EggGet",
+				"PetAll#pet", "PetAll/Pet#petget: Animator SpriteRenderer", "PetAll/light#petlight: SpriteRenderer",
+				"PetAll/ok_btn@0,-2.2: BoxCollider2D",
+				"blue_diamond_10_btn@-2.4,-1.2: BoxCollider2D", "blue_diamond_20_btn@2.4,-1.2: BoxCollider2D", "back@-4,2.4: BoxCollider2D",
+			},
+			["GameLoad"] = new[] { "Main Camera#MainCamera@0,0,-10: Camera AudioSource LoadGame" },
+			["Game"] = Run, ["GameNever"] = Run,
+			["GameReport"] = new[]
+			{
+				"Main Camera#MainCamera@0,0,-10: Camera AudioSource ReportUI",
+				"Report/btn_ok@2.5,-2.2: BoxCollider2D", "Report/btn_rank_ok@2.5,-2.2: BoxCollider2D",
+			},
+		};
+		// the prefabs of Resources/
+		static readonly Dictionary<string, string> Prefabs = new Dictionary<string, string>
+		{
+			["unit_bgfar"] = "SpriteRenderer BgFar", ["unit_bgmid"] = "SpriteRenderer BgMid", ["unit_bgnear"] = "SpriteRenderer BgNear",
+		};
+		// the animation events of the scenes' clips: the clip an object's animator plays when it enters a state, seconds after the clip starts
+		static readonly Dictionary<(string, string), (float delay, string message)> Events = new Dictionary<(string, string), (float, string)>
+		{
+			[("Egg_Effect", "Show")] = (1f, "showPet"),
+		};
+
+		readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+		readonly List<(float at, GameObject target, string message, string value)> pending = new List<(float, GameObject, string, string)>();
+		public readonly List<string> Log = new List<string>();
+		public bool Echo;
+		public bool Quit => Engine.QuitRequested;
+
+		public Player(string prefsFile = null, bool echo = false)
+		{
+			Echo = echo;
+			Engine.Reset();
+			PlayerPrefs.FilePath = prefsFile ?? "PlayerPrefs.txt";
+			Engine.Log = line => { Log.Add(line); if (Echo) Console.WriteLine(line); };
+			Engine.SceneBuilder = Build;
+			Engine.Assets = Asset;
+			Animator.StateEntered = (anim, state) =>
+			{
+				if (Events.TryGetValue((anim.gameObject.name, state), out var e)) pending.Add((Time.time + e.delay, anim.gameObject, e.message, null));
+			};
+			GameServer.CatTripServer.Install();
+			WWW.Host = GameServer.CatTripServer.HandleHttp;
+			Engine.LoadScene("Login");
+		}
+
+		void Build(string scene)
+		{
+			pending.Clear();
+			if (!Scenes.TryGetValue(scene, out var lines)) { Debug.LogError("[player] no scene " + scene); return; }
+			var made = new Dictionary<string, GameObject>();
+			var scripts = new List<Component>();
+			foreach (string line in lines)
+			{
+				string[] head = line.Split(':');
+				string path = head[0], tag = null;
+				Vector3 at = Vector3.zero;
+				if (path.Contains('@'))
+				{
+					float[] v = path.Substring(path.IndexOf('@') + 1).Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+					at = new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0);
+					path = path.Substring(0, path.IndexOf('@'));
+				}
+				if (path.Contains('#')) { tag = path.Substring(path.IndexOf('#') + 1); path = path.Substring(0, path.IndexOf('#')); }
+				string parent = path.Contains('/') ? path.Substring(0, path.LastIndexOf('/')) : null;
+				var go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+				if (parent != null) go.transform.parent = made[parent].transform;
+				go.transform.position = at;
+				if (tag != null) go.tag = tag;
+				made[path] = go;
+				if (head.Length > 1) scripts.AddRange(Attach(go, head[1]).OfType<MonoBehaviour>());
+			}
+			foreach (var c in scripts) Wire(c, made);
+		}
+
+		static IEnumerable<Component> Attach(GameObject go, string components) =>
+			components.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(n => go.AddComponent(n)).ToList();
+
+		// the inspector fields the scene would have set: a texture of the field's name, the scene's object of the field's name
+		static void Wire(Component c, Dictionary<string, GameObject> scene)
+		{
+			foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.GetValue(c) == null))
+				if (typeof(Texture).IsAssignableFrom(f.FieldType)) f.SetValue(c, Resources.Load(f.Name, typeof(Texture2D)));
+				else if (f.FieldType == typeof(GameObject) && scene.TryGetValue(f.Name, out var go)) f.SetValue(c, go);
+		}
+
+		Object Asset(string path, Type type)
+		{
+			if (!Prefabs.TryGetValue(path, out string components)) return null;
+			if (!prefabs.TryGetValue(path, out var go) || !go)
+			{
+				prefabs[path] = go = Engine.Prefab(path);
+				Attach(go, components);
+			}
+			return go;
+		}
+
+		public void Frames(int n)
+		{
+			for (int i = 0; i < n && !Quit; i++)
+			{
+				Engine.Frame();
+				foreach (var p in pending.Where(p => Time.time >= p.at).ToList())
+				{
+					pending.Remove(p);
+					if (p.target) p.target.SendMessage(p.message, p.value);
+				}
+			}
+		}
+
+		// press on one frame, let go on the next (x, y on the 960x640 screen, y down as GUI counts)
+		public void Click(float x, float y)
+		{
+			Input.SetMouse(x, UnityEngine.Screen.height - y, true);
+			Frames(1);
+			Input.SetMouse(x, UnityEngine.Screen.height - y, false);
+			Frames(1);
+		}
+
+		public string Screen => string.Concat(Engine.Drawn.Select(d => d + "\n"));
+
+		public string Scene
+		{
+			get
+			{
+				var sb = new StringBuilder("scene " + Application.loadedLevelName + " at " + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + "s\n");
+				foreach (var go in Engine.Objects.Where(o => o.transform.parent == null)) Describe(sb, go, 1);
+				return sb.ToString();
+			}
+		}
+
+		static void Describe(StringBuilder sb, GameObject go, int depth)
+		{
+			var parts = Engine.ComponentsOf(go).Where(c => !(c is Transform)).Select(c => c.GetType().Name + (Engine.IsEnabled(c) ? "" : " (off)"));
+			sb.Append(new string(' ', depth * 2)).Append(go.name).Append(Engine.IsActive(go) ? "" : " (inactive)").Append(Engine.MadeOnDemand(go) ? " (made at lookup)" : "");
+			if (go.tag != "Untagged") sb.Append(" #" + go.tag);
+			if (parts.Any()) sb.Append(": ").Append(string.Join(", ", parts));
+			sb.Append('\n');
+			foreach (var child in Engine.Objects.Where(o => o.transform.parent == go.transform)) Describe(sb, child, depth + 1);
+		}
+
+		public string Do(string command)
+		{
+			try { return Command(command); }
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) { return "bad command: " + command + "\n"; }
+		}
+
+		string Command(string command)
+		{
+			string[] w = command.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0 || w[0].StartsWith("#")) return "";
+			string arg = string.Join(" ", w.Skip(1));
+			switch (w[0])
+			{
+				case "wait": Frames((int)Math.Round(Num(w[1]) / Engine.Step)); return "";
+				case "frames": Frames(int.Parse(w[1])); return "";
+				case "click": Click(Num(w[1]), Num(w[2])); return "";
+				case "tap": return Tap(arg);
+				case "key":
+					if (!Enum.TryParse(arg, true, out KeyCode key)) return "no key " + arg + "\n";
+					Input.SetKey(key, true); Frames(1); Input.SetKey(key, false); Frames(1);
+					return "";
+				case "screen": return Screen;
+				case "scene": return Scene;
+				case "open":
+					var cam = GameObject.Find("Main Camera");
+					var view = cam.GetComponent(arg) as Behaviour;
+					if (view != null) view.enabled = true;
+					else if (cam.AddComponent(arg) == null) return "no script " + arg + "\n";
+					return "";
+				case "quit": Application.Quit(); Frames(1); return "";
+				default: return "unknown command: " + command + "\n";
+			}
+		}
+
+		static float Num(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+		// the last drawn image, button or label named so; else the collider object of that name, through the camera
+		string Tap(string name)
+		{
+			var d = Engine.Drawn.LastOrDefault(x => x.Name == name);
+			if (d != null) { Click(d.Rect.center.x, d.Rect.center.y); return ""; }
+			var col = Engine.Objects.Where(o => Engine.IsActive(o) && (o.name == name || Engine.PathOf(o) == name))
+				.SelectMany(o => Engine.ComponentsOf(o).OfType<Collider2D>()).FirstOrDefault(c => c.enabled);
+			if (col == null) return "nothing named " + name + " to tap\n";
+			Vector3 p = Camera.main.WorldToScreenPoint(Engine.Centre(col));
+			Click(p.x, UnityEngine.Screen.height - p.y);
+			return "";
+		}
+	}
+}
