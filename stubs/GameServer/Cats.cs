@@ -19,7 +19,7 @@ namespace GameServer
 		}
 
 		// Unlocks (-1 → 0) the cats whose conditions the user now meets, and returns them.
-		static List<JsonNode> UnlockCats(Player p)
+		static List<JsonNode> UnlockCats(UserRecord p)
 		{
 			List<JsonNode> unlocked = new List<JsonNode>();
 			foreach (JsonObject uc in p.Items("UserCat").Where(c => c.I("Status") == -1)) {
@@ -36,20 +36,20 @@ namespace GameServer
 			return unlocked;
 		}
 
-		static JsonObject OwnedCat(Player p, int id)
+		static JsonObject OwnedCat(UserRecord p, int id)
 		{
 			JsonObject cat = p.Item("UserCat", id);
 			return cat != null && cat.I("Status") == 1 ? cat : null;
 		}
 
-		static JsonObject OwnedPet(Player p, int id)
+		static JsonObject OwnedPet(UserRecord p, int id)
 		{
 			JsonObject pet = p.Item("UserPet", id);
 			return pet != null && pet.I("Status") == 1 ? pet : null;
 		}
 
 		// buyType 1 pays CatBuyCoin (an unlocked cat only), 2 pays CatBuyDiamond.
-		static ISFSObject BuyCat(Player p, ISFSObject req)
+		static ISFSObject BuyCat(UserRecord p, ISFSObject req)
 		{
 			JsonObject cat = p.Item("UserCat", req.GetInt("CatID"));
 			if (cat == null) return Fail("BC001", "沒有這隻貓咪");
@@ -66,7 +66,7 @@ namespace GameServer
 			return r;
 		}
 
-		static ISFSObject CatHPLevelUP(Player p, ISFSObject req)
+		static ISFSObject CatHPLevelUP(UserRecord p, ISFSObject req)
 		{
 			JsonObject cat = OwnedCat(p, req.GetInt("CatID"));
 			if (cat == null) return Fail("CH001", "沒有這隻貓咪");
@@ -81,7 +81,7 @@ namespace GameServer
 		}
 
 		// A skill level costs the next level's LVUpCoin and one of the cat's level-up items; using LevelUpItemUsedCount of them earns its award.
-		static ISFSObject CatSkillLevelUP(Player p, ISFSObject req)
+		static ISFSObject CatSkillLevelUP(UserRecord p, ISFSObject req)
 		{
 			JsonObject cat = OwnedCat(p, req.GetInt("CatID"));
 			JsonNode data = cat == null ? null : Row("CatList", "CatID", cat.I("CatID"));
@@ -103,7 +103,7 @@ namespace GameServer
 			return r;
 		}
 
-		static ISFSObject PetSkillLevelUP(Player p, ISFSObject req)
+		static ISFSObject PetSkillLevelUP(UserRecord p, ISFSObject req)
 		{
 			JsonObject pet = OwnedPet(p, req.GetInt("PetID"));
 			if (pet == null) return Fail("PS001", "沒有這隻寵物");
@@ -118,7 +118,7 @@ namespace GameServer
 		}
 
 		// Chooses the cat to run with, and its skin (0 the cat's own look, else an owned skin).
-		static ISFSObject UseCat(Player p, ISFSObject req)
+		static ISFSObject UseCat(UserRecord p, ISFSObject req)
 		{
 			JsonObject cat = OwnedCat(p, req.GetInt("CatID"));
 			int skin = req.GetInt("CatSkin");
@@ -131,7 +131,7 @@ namespace GameServer
 			return r;
 		}
 
-		static ISFSObject UsePet(Player p, ISFSObject req)
+		static ISFSObject UsePet(UserRecord p, ISFSObject req)
 		{
 			JsonObject pet = OwnedPet(p, req.GetInt("PetID"));
 			if (pet == null) return Fail("UP001", "沒有這隻寵物");
@@ -142,7 +142,7 @@ namespace GameServer
 		}
 
 		// An egg (PetStore) costs its diamonds and draws one of its pets: a new pet, else a skill level, else (at the top level) its coins.
-		static ISFSObject CachaPet(Player p, ISFSObject req)
+		static ISFSObject CachaPet(UserRecord p, ISFSObject req)
 		{
 			JsonNode egg = Row("PetStore", "PetStoreID", req.GetInt("PetStoreID"));
 			if (egg == null) return Fail("CP001", "沒有這種蛋");

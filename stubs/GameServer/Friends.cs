@@ -8,11 +8,11 @@ namespace GameServer
 {
 	public static partial class CatTripServer
 	{
-		static ISFSObject getFriendList(Player p, ISFSObject req)
+		static ISFSObject getFriendList(UserRecord p, ISFSObject req)
 		{
 			ISFSObject r = Ok();
 			r.PutInt("waitAddFriendCount", p.Invites.Count);
-			r.PutSFSArray("FriendList", Arr(p.Friends.Select(FindPlayer).Where(f => f != null).Select(f => {
+			r.PutSFSArray("FriendList", Arr(p.Friends.Select(FindUser).Where(f => f != null).Select(f => {
 				ISFSObject o = new SFSObject();
 				o.PutUtfString("UserID", f.UserID);
 				o.PutInt("LV", f["LV"]);
@@ -29,9 +29,9 @@ namespace GameServer
 
 		// An invitation goes to the other user's mailbox as an ADDFRIEND gift; claiming it makes them friends. The data file's
 		// players accept at once: their acceptance comes back to the inviter's mailbox the same way.
-		static ISFSObject addFriend(Player p, ISFSObject req)
+		static ISFSObject addFriend(UserRecord p, ISFSObject req)
 		{
-			Player f = FindPlayer(req.GetUtfString("FriendID"));
+			UserRecord f = FindUser(req.GetUtfString("FriendID"));
 			if (f == null || f == p) return Fail("AF001", "查無此玩家");
 			if (p.Friends.Contains(f.UserID)) return Fail("AF002", "你們已經是好友了");
 			if (p.Invites.Contains(f.UserID)) return Fail("AF003", "已經邀請過了，等待朋友回覆");
@@ -41,9 +41,9 @@ namespace GameServer
 			return Ok();
 		}
 
-		static void Befriend(Player p, string userID)
+		static void Befriend(UserRecord p, string userID)
 		{
-			Player f = FindPlayer(userID);
+			UserRecord f = FindUser(userID);
 			if (f == null || f == p) return;
 			if (!p.Friends.Contains(f.UserID)) p.Friends.Add(f.UserID);
 			if (!f.Friends.Contains(p.UserID)) f.Friends.Add(p.UserID);
@@ -52,9 +52,9 @@ namespace GameServer
 		}
 
 		// One cookie to a friend every CookieHours: the friend gets an energy gift, the sender CookieGiftPoint gift points (CookieDailyMax a day).
-		static ISFSObject sendEnergyCookie(Player p, ISFSObject req)
+		static ISFSObject sendEnergyCookie(UserRecord p, ISFSObject req)
 		{
-			Player f = FindPlayer(req.GetUtfString("FriendID"));
+			UserRecord f = FindUser(req.GetUtfString("FriendID"));
 			if (f == null || !p.Friends.Contains(f.UserID)) return Fail("EC001", "不是你的好友");
 			if (Now - p.CookieSent.GetValueOrDefault(f.UserID) < Rule("CookieHours") * 3600000L) return Fail("EC002", "冷卻時間還沒到");
 			p.CookieSent[f.UserID] = Now;
@@ -71,7 +71,7 @@ namespace GameServer
 			return r;
 		}
 
-		static ISFSObject setNotShowName(Player p, ISFSObject req)
+		static ISFSObject setNotShowName(UserRecord p, ISFSObject req)
 		{
 			p["NotShowName"] = req.GetInt("NotShowName") == 1 ? 1 : 0;
 			ISFSObject r = Ok();
@@ -81,27 +81,27 @@ namespace GameServer
 
 		// ---- rankings: the user and the friends (every friend, played or not, so that each stage's list is as long), best first ----
 
-		static int StageScore(Player p, int stageID)
+		static int StageScore(UserRecord p, int stageID)
 		{
 			return p.Item("UserStage", stageID)?.I("SingleMaxScore") ?? 0;
 		}
 
-		static int MapScore(Player p, int mapID)
+		static int MapScore(UserRecord p, int mapID)
 		{
 			return Row("MapList", "MapID", mapID)?["StageList"].AsArray().Sum(s => StageScore(p, s.I("StageID"))) ?? 0;
 		}
 
-		static List<Player> Circle(Player p)
+		static List<UserRecord> Circle(UserRecord p)
 		{
-			return new[] { p }.Concat(p.Friends.Select(FindPlayer).Where(f => f != null)).ToList();
+			return new[] { p }.Concat(p.Friends.Select(FindUser).Where(f => f != null)).ToList();
 		}
 
-		static List<Player> StageRanking(Player p, int stageID)
+		static List<UserRecord> StageRanking(UserRecord p, int stageID)
 		{
 			return Circle(p).OrderByDescending(x => StageScore(x, stageID)).ToList();
 		}
 
-		static ISFSObject StageRank(Player x, int stageID, int lastRank, int rank, bool notShowName)
+		static ISFSObject StageRank(UserRecord x, int stageID, int lastRank, int rank, bool notShowName)
 		{
 			ISFSObject o = RankEntry(x, rank, notShowName);
 			o.PutInt("StageID", stageID);
@@ -110,7 +110,7 @@ namespace GameServer
 			return o;
 		}
 
-		static ISFSObject RankEntry(Player x, int rank, bool notShowName)
+		static ISFSObject RankEntry(UserRecord x, int rank, bool notShowName)
 		{
 			ISFSObject o = new SFSObject();
 			o.PutInt("Rank", rank);
@@ -123,7 +123,7 @@ namespace GameServer
 			return o;
 		}
 
-		static ISFSObject MapRank(Player x, int mapID, int rank)
+		static ISFSObject MapRank(UserRecord x, int mapID, int rank)
 		{
 			ISFSObject o = RankEntry(x, rank, true);
 			o.PutInt("MapID", mapID);
@@ -131,7 +131,7 @@ namespace GameServer
 			return o;
 		}
 
-		static ISFSObject getStageFriendRank(Player p, ISFSObject req)
+		static ISFSObject getStageFriendRank(UserRecord p, ISFSObject req)
 		{
 			int stageID = req.GetInt("StageID");
 			if (Stage(stageID) == null) return Fail("SR001", "沒有這個關卡");
@@ -140,7 +140,7 @@ namespace GameServer
 			return r;
 		}
 
-		static ISFSObject getMapFriendRank(Player p, ISFSObject req)
+		static ISFSObject getMapFriendRank(UserRecord p, ISFSObject req)
 		{
 			int mapID = req.GetInt("MapID");
 			if (Row("MapList", "MapID", mapID) == null) return Fail("MR001", "沒有這張地圖");
@@ -150,11 +150,11 @@ namespace GameServer
 		}
 
 		// The RankCount best of every user who scored on the map, then the user's own entry (Rank RankCount+1 when not among them).
-		static ISFSObject getMapAllUserRank(Player p, ISFSObject req)
+		static ISFSObject getMapAllUserRank(UserRecord p, ISFSObject req)
 		{
 			int mapID = req.GetInt("MapID"), count = Math.Max(0, req.GetInt("RankCount"));
 			if (Row("MapList", "MapID", mapID) == null) return Fail("AR001", "沒有這張地圖");
-			List<Player> all = Players.Where(x => x == p || MapScore(x, mapID) > 0).OrderByDescending(x => MapScore(x, mapID)).ToList();
+			List<UserRecord> all = Users.Where(x => x == p || MapScore(x, mapID) > 0).OrderByDescending(x => MapScore(x, mapID)).ToList();
 			int mine = all.IndexOf(p) + 1;
 			ISFSObject r = Ok();
 			r.PutSFSArray("MapAllUserRankList", Arr(all.Take(count).Select((x, i) => MapRank(x, mapID, i + 1))

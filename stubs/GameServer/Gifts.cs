@@ -10,7 +10,7 @@ namespace GameServer
 	public static partial class CatTripServer
 	{
 		// Puts a gift in the user's mailbox (GiftBoxMax at most: the oldest goes); it keeps GiftBoxDays days.
-		static void Give(Player p, string sourceType, string sourceID, string sourceName, string giftName, string giftType, string giftID, int count)
+		static void Give(UserRecord p, string sourceType, string sourceID, string sourceName, string giftName, string giftType, string giftID, int count)
 		{
 			p.Gifts.Add(new JsonObject {
 				["id"] = ++p.LastGift, ["SourceID"] = sourceID, ["SourceType"] = sourceType, ["SourceName"] = sourceName,
@@ -19,12 +19,12 @@ namespace GameServer
 			if (p.Gifts.Count > Rule("GiftBoxMax")) p.Gifts.RemoveAt(0);
 		}
 
-		static void Give(Player p, string sourceType, string sourceID, string name, JsonNode gift)
+		static void Give(UserRecord p, string sourceType, string sourceID, string name, JsonNode gift)
 		{
 			Give(p, sourceType, sourceID, name, name, (string)gift["GiftType"], (string)gift["GiftID"], gift.I("GiftCount"));
 		}
 
-		static void ExpireGifts(Player p)
+		static void ExpireGifts(UserRecord p)
 		{
 			p.Gifts.RemoveAll(g => Now - (long)g["_Time"] > Rule("GiftBoxDays") * 86400000L);
 		}
@@ -34,7 +34,7 @@ namespace GameServer
 			return day == Clock().Date;
 		}
 
-		static ISFSObject getActivityList(Player p, ISFSObject req)
+		static ISFSObject getActivityList(UserRecord p, ISFSObject req)
 		{
 			ISFSObject r = new SFSObject();
 			r.PutSFSArray("ActivityList", Arr(List("ActivityList").Select(a => {
@@ -46,57 +46,56 @@ namespace GameServer
 		}
 
 		// The first call of a day pays the day's gift points and each active LOGIN activity's gift (to the mailbox); later calls that day pay nothing.
-		static ISFSObject loginReward(Player p, ISFSObject req)
+		static ISFSObject loginReward(UserRecord p, ISFSObject req)
 		{
-			ISFSArray paid = new SFSArray();
-			if (!Today(p.RewardDay)) {
+			bool first = !Today(p.RewardDay);
+			if (first) {
 				p.RewardDay = Clock().Date;
 				p.GiftPoint += Rule("DailyGiftPoint");
-				foreach (JsonNode a in List("ActivityList").Where(a => a.I("Active") == 1 && (string)a["TaskType"] == "LOGIN")) {
-					Give(p, "ACTIVITY", a.I("ID").ToString(), (string)a["Name"], a["_Gift"]);
-					paid.AddSFSObject(Sfs(a, "TaskType"));
-				}
 			}
-			ISFSObject r = Ok();
-			r.PutSFSArray("ActivityList", paid);
-			return r;
+			return PayActivities(p, List("ActivityList").Where(a => first && a.I("Active") == 1 && (string)a["TaskType"] == "LOGIN").ToList());
 		}
 
 		// Counts the items collected for a GAME_COLLECT activity, then pays each task (friends, stage passed, treasures, collection) newly achieved.
-		static ISFSObject taskReward(Player p, ISFSObject req)
+		static ISFSObject taskReward(UserRecord p, ISFSObject req)
 		{
 			JsonNode collect = Row("ActivityList", "ID", req.GetInt("ActivityID"));
 			if (collect != null && (string)collect["TaskType"] == "GAME_COLLECT" && req.GetInt("eatCount") > 0)
 				p.Collect[collect.I("ID")] = p.Collect.GetValueOrDefault(collect.I("ID")) + req.GetInt("eatCount");
-			ISFSArray paid = new SFSArray();
-			foreach (JsonNode a in List("ActivityList").Where(a => a.I("Active") == 1 && !p.Done.Contains(a.I("ID")))) {
-				int n = a.I("TaskValue2");
-				bool done;
-				switch ((string)a["TaskType"]) {
-					case "FRIEND_COUNT": done = p.Friends.Count >= n; break;
-					case "STAGE_PASS": done = p.Item("UserStage", n)?.I("Status") == 2; break;
-					case "TREASURE_COUNT": done = p.Items("UserTreasure").Sum(t => t.I("Count")) >= n; break;
-					case "GAME_COLLECT": done = p.Collect.GetValueOrDefault(a.I("ID")) >= n; break;
-					default: done = false; break;
-				}
-				if (!done) continue;
-				p.Done.Add(a.I("ID"));
-				Give(p, "ACTIVITY", a.I("ID").ToString(), (string)a["Name"], a["_Gift"]);
-				paid.AddSFSObject(Sfs(a, "TaskType"));
+			List<JsonNode> done = List("ActivityList").Where(a => a.I("Active") == 1 && !p.Done.Contains(a.I("ID")) && Achieved(p, a)).ToList();
+			p.Done.UnionWith(done.Select(a => a.I("ID")));
+			return PayActivities(p, done);
+		}
+
+		static bool Achieved(UserRecord p, JsonNode activity)
+		{
+			int n = activity.I("TaskValue2");
+			switch ((string)activity["TaskType"]) {
+				case "FRIEND_COUNT": return p.Friends.Count >= n;
+				case "STAGE_PASS": return p.Item("UserStage", n)?.I("Status") == 2;
+				case "TREASURE_COUNT": return p.Items("UserTreasure").Sum(t => t.I("Count")) >= n;
+				case "GAME_COLLECT": return p.Collect.GetValueOrDefault(activity.I("ID")) >= n;
 			}
+			return false;
+		}
+
+		// Puts each activity's gift in the mailbox and answers with their task types.
+		static ISFSObject PayActivities(UserRecord p, List<JsonNode> activities)
+		{
+			foreach (JsonNode a in activities) Give(p, "ACTIVITY", a.I("ID").ToString(), (string)a["Name"], a["_Gift"]);
 			ISFSObject r = Ok();
-			r.PutSFSArray("ActivityList", paid);
+			r.PutSFSArray("ActivityList", Arr(activities, "TaskType"));
 			return r;
 		}
 
-		static ISFSObject getGameCollectCount(Player p, ISFSObject req)
+		static ISFSObject getGameCollectCount(UserRecord p, ISFSObject req)
 		{
 			ISFSObject r = Ok();
 			r.PutInt("CurrentCount", p.Collect.GetValueOrDefault(req.GetInt("ActivityID")));
 			return r;
 		}
 
-		static ISFSObject getUserGiftPoint(Player p, ISFSObject req)
+		static ISFSObject getUserGiftPoint(UserRecord p, ISFSObject req)
 		{
 			ISFSObject r = Ok();
 			r.PutInt("GiftPoint", p.GiftPoint);
@@ -104,7 +103,7 @@ namespace GameServer
 		}
 
 		// A draw costs GiftDraw's Cost in gift points and picks one of its five gifts by Ratio; the prize goes to the mailbox.
-		static ISFSObject drawGift(Player p, ISFSObject req)
+		static ISFSObject drawGift(UserRecord p, ISFSObject req)
 		{
 			JsonNode draw = Data["GiftDraw"];
 			if (p.GiftPoint < draw.I("Cost")) return Fail("DG001", "禮物點數不足");
@@ -119,7 +118,7 @@ namespace GameServer
 			return r;
 		}
 
-		static ISFSObject getGiftBoxList(Player p, ISFSObject req)
+		static ISFSObject getGiftBoxList(UserRecord p, ISFSObject req)
 		{
 			ExpireGifts(p);
 			ISFSObject r = new SFSObject();
@@ -128,7 +127,7 @@ namespace GameServer
 		}
 
 		// Claims a mailbox gift: it is added to the user (ADDFRIEND makes its sender a friend).
-		static ISFSObject getGift(Player p, ISFSObject req)
+		static ISFSObject getGift(UserRecord p, ISFSObject req)
 		{
 			ExpireGifts(p);
 			JsonObject gift = p.Gifts.Find(g => g.I("id") == req.GetInt("id"));
@@ -181,7 +180,7 @@ namespace GameServer
 		}
 
 		// A free reward, once each: 1 for liking the fan page, 2 for rating the game (rewardAdCode 1 paid, 0 paid before, -1 no such reward).
-		static ISFSObject setRewardAd(Player p, ISFSObject req)
+		static ISFSObject setRewardAd(UserRecord p, ISFSObject req)
 		{
 			int type = req.GetInt("RewardAdType");
 			string flag = type == 1 ? "FBLike" : type == 2 ? "StoreRate" : null;

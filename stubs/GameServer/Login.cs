@@ -47,7 +47,7 @@ namespace GameServer
 			if (bind.Length < 3 || bind[1] == string.Empty) return Page("3", type, code, string.Empty);
 			string guest = bind.Skip(2).Select(Account).FirstOrDefault(k => k != null);   // the guest's token (a social ID may hold '@')
 			if (guest != null && !guest.StartsWith("3:")) return Page("6", type, code, string.Empty);
-			Player p = guest == Key(3, bind[1]) ? FindAccount(3, bind[1]) : null;
+			UserRecord p = guest == Key(3, bind[1]) ? FindAccount(3, bind[1]) : null;
 			if (p == null) return Page("4", type, code, string.Empty);
 			if (FindAccount(type, code) != null) return Page("5", type, code, string.Empty);
 			p.SocialType = type;
@@ -70,9 +70,9 @@ namespace GameServer
 			foreach (string token in tokens.Where(t => t.Value == account).Select(t => t.Key).ToList()) tokens.Remove(token);
 		}
 
-		static Player FindAccount(int type, string id)
+		static UserRecord FindAccount(int type, string id)
 		{
-			return Players.Find(x => x.SocialType == type && x.SocialID == id);
+			return Users.Find(x => x.SocialType == type && x.SocialID == id);
 		}
 
 		static string Page(string result, int type, string id, string token)
@@ -95,7 +95,7 @@ namespace GameServer
 		static void Login(Session s, LoginRequest req)
 		{
 			ISFSObject a = req.Params;
-			string error = s.Player != null ? "Already logged in"
+			string error = s.Record != null ? "Already logged in"
 				: req.ZoneName != (string)Data["Server"]["Zone"] ? "Zone " + req.ZoneName + " does not exist"
 				: a == null || Account(a.GetUtfString("SocialToken")) != Key(a.GetInt("SocialType"), a.GetUtfString("SocialID")) ? "Login failed: invalid sign-in"
 				: null;
@@ -105,12 +105,12 @@ namespace GameServer
 			}
 			int type = a.GetInt("SocialType");
 			string id = a.GetUtfString("SocialID");
-			Player p = FindAccount(type, id);
+			UserRecord p = FindAccount(type, id);
 			if (p == null) {
 				lastUser++;
-				Players.Add(p = new Player(NewInfo((100000000 + lastUser).ToString("000-000-000"), "喵友" + lastUser, 1), type, id));
+				Users.Add(p = new UserRecord(NewInfo((100000000 + lastUser).ToString("000-000-000"), "喵友" + lastUser, 1), type, id));
 			}
-			s.Player = p;
+			s.Record = p;
 			s.User = new User(s.Id, p.UserID);
 			Refill(p);
 			ISFSObject data = Ok();
@@ -156,9 +156,9 @@ namespace GameServer
 		}
 
 		// One of the data file's other players: its level, the cat and pet it uses and its best scores (those stages cleared).
-		static Player NewBot(JsonNode bot)
+		static UserRecord NewBot(JsonNode bot)
 		{
-			Player p = new Player(NewInfo((string)bot["UserID"], (string)bot["NickName"], bot.I("LV")), 0, null);
+			UserRecord p = new UserRecord(NewInfo((string)bot["UserID"], (string)bot["NickName"], bot.I("LV")), 0, null);
 			p["NotShowName"] = bot.I("NotShowName");
 			p.Info["_SocialType"] = bot.I("SocialType");
 			foreach (string list in new[] { "UserCat", "UserPet" })
@@ -176,7 +176,7 @@ namespace GameServer
 			return p;
 		}
 
-		static ISFSObject getGlobalTable(Player p, ISFSObject req)
+		static ISFSObject getGlobalTable(UserRecord p, ISFSObject req)
 		{
 			string[] flags = { "getAllLevels", "getAllCats", "getAllPets", "getAllConsumeItems", "getAllLevelUpItems", "getAllTreasures", "getAllClues", "getAllMaps" };
 			string[] tables = { "LevelList", "CatList", "PetList", "ConsumeItemList", "LevelUpItemList", "TreasureList", "ClueList", "MapList" };
@@ -189,14 +189,14 @@ namespace GameServer
 			return r;
 		}
 
-		static ISFSObject getAllClues(Player p, ISFSObject req)
+		static ISFSObject getAllClues(UserRecord p, ISFSObject req)
 		{
 			ISFSObject r = new SFSObject();
 			r.PutSFSArray("ClueList", Arr(List("ClueList")));
 			return r;
 		}
 
-		static ISFSObject addPushDevice(Player p, ISFSObject req)
+		static ISFSObject addPushDevice(UserRecord p, ISFSObject req)
 		{
 			p.PushDevice = req.GetUtfString("DeviceID");
 			return string.IsNullOrEmpty(p.PushDevice) ? Fail("PD001", "沒有裝置代碼") : Ok();

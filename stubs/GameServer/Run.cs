@@ -10,7 +10,7 @@ namespace GameServer
 	public static partial class CatTripServer
 	{
 		// One energy comes back every EnergySeconds up to MaxEnergy; EnergyTime is when the point being refilled began.
-		static void Refill(Player p)
+		static void Refill(UserRecord p)
 		{
 			long step = Rule("EnergySeconds") * 1000L, n = (Now - p.EnergyTime) / step;
 			if (p["Energy"] >= Rule("MaxEnergy") || n <= 0) return;
@@ -19,7 +19,7 @@ namespace GameServer
 		}
 
 		// The energy detail the client reads as element 0 of "Energy Detail" (or "UserEnergy").
-		static ISFSArray EnergyDetail(Player p)
+		static ISFSArray EnergyDetail(UserRecord p)
 		{
 			ISFSObject o = new SFSObject();
 			PutWallet(o, p, "Energy", "ExtraEnergy");
@@ -28,7 +28,7 @@ namespace GameServer
 			return Arr(o);
 		}
 
-		static ISFSObject getEnergy(Player p, ISFSObject req)
+		static ISFSObject getEnergy(UserRecord p, ISFSObject req)
 		{
 			Refill(p);
 			ISFSObject r = new SFSObject();
@@ -38,7 +38,7 @@ namespace GameServer
 		}
 
 		// A run costs one energy: the refilling kind first, then the extra (bought or given) kind; result 2 when there is none.
-		static ISFSObject minusEnergy(Player p, ISFSObject req)
+		static ISFSObject minusEnergy(UserRecord p, ISFSObject req)
 		{
 			Refill(p);
 			int result = 0;
@@ -54,7 +54,7 @@ namespace GameServer
 		}
 
 		// Opens a run on an open stage with an owned cat (and pet), taking the equipped consume items.
-		static ISFSObject SingleRunStart(Player p, ISFSObject req)
+		static ISFSObject SingleRunStart(UserRecord p, ISFSObject req)
 		{
 			int stageID = req.GetInt("StageID");
 			JsonNode stage = Stage(stageID), cat = p.Item("UserCat", req.GetInt("CatID")), pet = p.Item("UserPet", req.GetInt("PetID"));
@@ -108,7 +108,7 @@ namespace GameServer
 
 		// Revives in the open run: 1 buys a potion with coins, 2 uses an owned potion, 3 pays diamonds, 4 after a rewarded video (once a run).
 		// Paid revives cost more each time: (n+1) times the potion price or ReviveDiamond.
-		static ISFSObject RunRevive(Player p, ISFSObject req)
+		static ISFSObject RunRevive(UserRecord p, ISFSObject req)
 		{
 			Run run = p.Run;
 			if (run == null || run.LogID != req.GetInt("RunLog")) return Fail("RR001", "找不到這場遊戲");
@@ -144,14 +144,14 @@ namespace GameServer
 
 		// Closes the open run and pays it: its coins, experience (maybe a level), the stage's records and medals (a clear opens the
 		// next stage), the kicked box's prize, the clues found (three kinds make a treasure), cats it unlocks; then the stage's friend ranking.
-		static ISFSObject SingleRunEnd(Player p, ISFSObject req)
+		static ISFSObject SingleRunEnd(UserRecord p, ISFSObject req)
 		{
 			Run run = p.Run;
 			if (run == null || run.LogID != req.GetInt("LogID")) return Fail("RE001", "找不到這場遊戲");
 			p.Run = null;
 			bool clear = req.GetBool("Clear");
 			int score = Math.Max(0, req.GetInt("Score")), length = Math.Max(0, req.GetInt("Length")), coin = Math.Max(0, req.GetInt("Coin"));
-			List<Player> before = StageRanking(p, run.StageID);
+			List<UserRecord> before = StageRanking(p, run.StageID);
 			bool played = StageScore(p, run.StageID) > 0;
 
 			List<JsonNode> maps = new List<JsonNode>(), stages = new List<JsonNode>(), treasures = new List<JsonNode>(), lvups = new List<JsonNode>(), clues = new List<JsonNode>();
@@ -200,7 +200,7 @@ namespace GameServer
 			PutChanged(r, "UserMap", maps);
 			PutChanged(r, "UserStage", stages);
 
-			List<Player> after = StageRanking(p, run.StageID);
+			List<UserRecord> after = StageRanking(p, run.StageID);
 			int lastRank = played ? before.IndexOf(p) + 1 : 0, rank = after.IndexOf(p) + 1;
 			r.PutSFSArray("StageFriendRankList", Arr(after.Select((x, i) => StageRank(x, run.StageID, before.IndexOf(x) + 1, i + 1, false)).ToArray()));
 			r.PutInt("MyLastRank", lastRank);
@@ -210,7 +210,7 @@ namespace GameServer
 		}
 
 		// The box kicked in a run holds one of the stage's treasures, level-up items or its coins; returns the coins.
-		static int OpenBox(Player p, JsonNode stage, List<JsonNode> treasures, List<JsonNode> lvups)
+		static int OpenBox(UserRecord p, JsonNode stage, List<JsonNode> treasures, List<JsonNode> lvups)
 		{
 			List<JsonObject> prizes = stage["BoxTreasure"].AsArray().Where(t => (int)t != 0).Select(t => p.Item("UserTreasure", (int)t))
 				.Concat(stage["BoxLVUpItem"].AsArray().Where(t => (int)t != 0).Select(t => p.Item("UserLevelUpItem", (int)t))).ToList();
@@ -224,7 +224,7 @@ namespace GameServer
 		}
 
 		// The clues a treasure names (TreasureClueNID, TreasureClueNCount), once all collected, make that treasure.
-		static void MakeTreasures(Player p, List<JsonNode> clues, List<JsonNode> treasures)
+		static void MakeTreasures(UserRecord p, List<JsonNode> clues, List<JsonNode> treasures)
 		{
 			foreach (JsonNode t in List("TreasureList")) {
 				JsonObject[] need = Enumerable.Range(1, 3).Select(k => p.Item("UserClue", t.I("TreasureClue" + k + "ID"))).ToArray();
@@ -247,7 +247,7 @@ namespace GameServer
 
 		// Adds experience; a new level refills the energy, pays LevelUpRedDiamond (once, as the client shows it) and opens the maps of
 		// that level with their first stage. Returns whether the level went up.
-		static bool AddExp(Player p, int exp, List<JsonNode> maps, List<JsonNode> stages)
+		static bool AddExp(UserRecord p, int exp, List<JsonNode> maps, List<JsonNode> stages)
 		{
 			p["Exp"] += exp;
 			int lv = p["LV"], top = List("LevelList").Max(l => l.I("Level"));
@@ -270,7 +270,7 @@ namespace GameServer
 			return true;
 		}
 
-		static bool PayCoin(Player p, int cost)
+		static bool PayCoin(UserRecord p, int cost)
 		{
 			if (cost < 0 || p["Coin"] < cost) return false;
 			p["Coin"] -= cost;
@@ -278,7 +278,7 @@ namespace GameServer
 		}
 
 		// Diamonds are paid with the free red ones first, then the bought blue ones.
-		static bool PayDiamond(Player p, int cost)
+		static bool PayDiamond(UserRecord p, int cost)
 		{
 			if (cost < 0 || p["RedDiamond"] + p["BlueDiamond"] < cost) return false;
 			int red = Math.Min(cost, p["RedDiamond"]);

@@ -17,21 +17,21 @@ using Sfs2X.Requests;
 namespace GameServer
 {
 	// The zone's state, its connections and the helpers the commands share. A command is a method
-	// `static ISFSObject <cmd>(Player p, ISFSObject req)` in any part of this class (Login.cs, Run.cs, Cats.cs, Store.cs, Gifts.cs, Friends.cs);
+	// `static ISFSObject <cmd>(UserRecord p, ISFSObject req)` in any part of this class (Login.cs, Run.cs, Cats.cs, Store.cs, Gifts.cs, Friends.cs);
 	// it answers with what it returns, or not at all when it returns null.
 	public static partial class CatTripServer
 	{
 		// data.json as loaded; a test may change it (for example Data["Notice"]["isShutdownNews"] = "1").
 		public static JsonObject Data { get; private set; }
 		// Every user: those who logged in and the other players of the data file.
-		public static List<Player> Players { get; } = new List<Player>();
+		public static List<UserRecord> Users { get; } = new List<UserRecord>();
 		// The server's clock; the game's days and the energy refill follow it.
 		public static Func<DateTime> Clock = () => DateTime.Now;
 
-		static readonly Dictionary<string, Func<Player, ISFSObject, ISFSObject>> commands = typeof(CatTripServer)
+		static readonly Dictionary<string, Func<UserRecord, ISFSObject, ISFSObject>> commands = typeof(CatTripServer)
 			.GetMethods(BindingFlags.Static | BindingFlags.NonPublic)
-			.Where(m => m.ReturnType == typeof(ISFSObject) && m.GetParameters().Select(a => a.ParameterType).SequenceEqual(new[] { typeof(Player), typeof(ISFSObject) }))
-			.ToDictionary(m => m.Name, m => m.CreateDelegate<Func<Player, ISFSObject, ISFSObject>>());
+			.Where(m => m.ReturnType == typeof(ISFSObject) && m.GetParameters().Select(a => a.ParameterType).SequenceEqual(new[] { typeof(UserRecord), typeof(ISFSObject) }))
+			.ToDictionary(m => m.Name, m => m.CreateDelegate<Func<UserRecord, ISFSObject, ISFSObject>>());
 		static readonly List<Session> sessions = new List<Session>();
 		static readonly Dictionary<string, string> tokens = new Dictionary<string, string>();   // sign-in token → account "SocialType:SocialID"
 		static List<Room> rooms;
@@ -51,17 +51,17 @@ namespace GameServer
 		{
 			DropConnections("unknown");
 			Data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")), null, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip }).AsObject();
-			Players.Clear();
+			Users.Clear();
 			tokens.Clear();
 			rng = new Random(1);
 			lastSession = lastUser = lastGuest = lastLog = lastOrder = 0;
 			rooms = Data["Server"]["Rooms"].AsArray().Select((n, i) => new Room(i + 1, (string)n)).ToList();
-			foreach (JsonNode bot in List("Players")) Players.Add(NewBot(bot));
+			foreach (JsonNode bot in List("Players")) Users.Add(NewBot(bot));
 		}
 
-		public static Player FindPlayer(string userID)
+		public static UserRecord FindUser(string userID)
 		{
-			return Players.Find(p => p.UserID == userID);
+			return Users.Find(p => p.UserID == userID);
 		}
 
 		// Drops every client, as the server does when it stops or kicks ("idle", "kick", "unknown"...): each gets CONNECTION_LOST.
@@ -87,7 +87,7 @@ namespace GameServer
 			readonly Action<string, Hashtable> dispatch;
 			public readonly int Id;
 			public User User;
-			public Player Player;
+			public UserRecord Record;
 			public Room Room;
 
 			public Session(int id, Action<string, Hashtable> dispatch)
@@ -96,7 +96,7 @@ namespace GameServer
 				this.dispatch = dispatch;
 			}
 
-			public List<Room> RoomList { get { return Player == null ? new List<Room>() : rooms; } }
+			public List<Room> RoomList { get { return Record == null ? new List<Room>() : rooms; } }
 
 			public void Send(IRequest request)
 			{
@@ -128,13 +128,13 @@ namespace GameServer
 					Login(s, login);
 					break;
 				case ExtensionRequest ext:
-					if (s.Player == null || !commands.TryGetValue(ext.Command, out Func<Player, ISFSObject, ISFSObject> command)) {
-						Console.Error.WriteLine("CatTripServer: " + ext.Command + (s.Player == null ? " before login" : " is not a command") + ", no answer");
+					if (s.Record == null || !commands.TryGetValue(ext.Command, out Func<UserRecord, ISFSObject, ISFSObject> command)) {
+						Console.Error.WriteLine("CatTripServer: " + ext.Command + (s.Record == null ? " before login" : " is not a command") + ", no answer");
 						break;
 					}
 					ISFSObject answer;
 					try {
-						answer = command(s.Player, ext.Params);
+						answer = command(s.Record, ext.Params);
 					} catch (Exception e) {
 						Console.Error.WriteLine("CatTripServer: " + ext.Command + " failed, no answer: " + e);
 						break;
@@ -142,7 +142,7 @@ namespace GameServer
 					if (answer != null) s.Push(SFSEvent.EXTENSION_RESPONSE, new Hashtable { ["cmd"] = ext.Command, ["params"] = answer });
 					break;
 				case JoinRoomRequest join:
-					Room room = s.Player == null ? null : rooms.Find(r => join.Id is int id ? r.Id == id : r.Name == join.Id as string);
+					Room room = s.Record == null ? null : rooms.Find(r => join.Id is int id ? r.Id == id : r.Name == join.Id as string);
 					if (room == null || room == s.Room) break;
 					s.Room?.UserList.Remove(s.User);
 					s.Room = room;
@@ -150,8 +150,8 @@ namespace GameServer
 					s.Push(SFSEvent.ROOM_JOIN, new Hashtable { ["room"] = room });
 					break;
 				case PrivateMessageRequest msg:
-					Session to = sessions.Find(x => x.Player != null && x.User.Id == msg.RecipientId);
-					if (s.Player == null || to == null) break;
+					Session to = sessions.Find(x => x.Record != null && x.User.Id == msg.RecipientId);
+					if (s.Record == null || to == null) break;
 					Hashtable args = new Hashtable { ["message"] = msg.Message, ["sender"] = s.User };
 					to.Push(SFSEvent.PRIVATE_MESSAGE, args);
 					if (to != s) s.Push(SFSEvent.PRIVATE_MESSAGE, args);
@@ -223,7 +223,7 @@ namespace GameServer
 			if (nodes.Any()) r.PutSFSArray(key, Arr(nodes.Distinct(), keys));
 		}
 
-		static void PutWallet(ISFSObject r, Player p, params string[] keys)
+		static void PutWallet(ISFSObject r, UserRecord p, params string[] keys)
 		{
 			foreach (string key in keys) r.PutInt(key, p[key]);
 		}

@@ -15,7 +15,7 @@ namespace GameServer
 		// The billing check for real-money orders; unset, no order is ever paid. The billing stand-in (or a test) sets it.
 		public static BillingCheck IsPaid;
 
-		static ISFSObject BuyConsumeItem(Player p, ISFSObject req)
+		static ISFSObject BuyConsumeItem(UserRecord p, ISFSObject req)
 		{
 			JsonNode data = Row("ConsumeItemList", "ConsumeItemID", req.GetInt("ConsumeItemID"));
 			JsonObject item = data == null ? null : p.Item("UserConsumeItem", data.I("ConsumeItemID"));
@@ -36,7 +36,7 @@ namespace GameServer
 			return item != null && types.Contains(item.I("type")) ? item : null;
 		}
 
-		static ISFSObject BuyCoin(Player p, ISFSObject req)
+		static ISFSObject BuyCoin(UserRecord p, ISFSObject req)
 		{
 			JsonNode item = StoreItem(req, 2);
 			if (item == null) return Fail("SC001", "沒有這個商品");
@@ -48,7 +48,7 @@ namespace GameServer
 		}
 
 		// Bought energy is extra energy, beyond the refilling kind.
-		static ISFSObject BuyEnergy(Player p, ISFSObject req)
+		static ISFSObject BuyEnergy(UserRecord p, ISFSObject req)
 		{
 			JsonNode item = StoreItem(req, 3);
 			if (item == null) return Fail("SE001", "沒有這個商品");
@@ -61,7 +61,7 @@ namespace GameServer
 			return r;
 		}
 
-		static ISFSObject getStoreList(Player p, ISFSObject req)
+		static ISFSObject getStoreList(UserRecord p, ISFSObject req)
 		{
 			ISFSObject r = Ok();
 			r.PutSFSArray("StoreList", Arr(List("StoreList")));
@@ -69,7 +69,7 @@ namespace GameServer
 		}
 
 		// Opens an order for a real-money item; the client then pays the store with PurchaseID as its payload.
-		static ISFSObject getPurchaseID(Player p, ISFSObject req)
+		static ISFSObject getPurchaseID(UserRecord p, ISFSObject req)
 		{
 			JsonNode item = StoreItem(req, 1, 4);
 			if (item == null || (string)item["ProductID"] != req.GetUtfString("productID")) return Fail("PI001", "沒有這個商品");
@@ -82,7 +82,7 @@ namespace GameServer
 		}
 
 		// Credits the diamonds of an open order of this user whose PurchaseID the store's signed data carries, once IsPaid says it is paid.
-		static ISFSObject BuyDiamond(Player p, ISFSObject req)
+		static ISFSObject BuyDiamond(UserRecord p, ISFSObject req)
 		{
 			string signedData = req.GetUtfString("signedData") ?? string.Empty;
 			Order order = p.Orders.Find(o => o.StoreID == req.GetInt("StoreID") && o.ProductID == req.GetUtfString("productID") && signedData.Contains(o.PurchaseID));
@@ -97,7 +97,7 @@ namespace GameServer
 		}
 
 		// Delivers the open orders that have been paid meanwhile to the mailbox.
-		static ISFSObject checkBilling(Player p, ISFSObject req)
+		static ISFSObject checkBilling(UserRecord p, ISFSObject req)
 		{
 			foreach (Order order in p.Orders.Where(o => IsPaid != null && IsPaid(o.ProductID, o.PurchaseID, null, null)).ToList()) {
 				JsonNode item = Row("StoreList", "StoreID", order.StoreID);

@@ -7,9 +7,9 @@ using System.Text.Json.Nodes;
 
 namespace GameServer
 {
-	public class Player
+	public class UserRecord
 	{
-		public Player(JsonObject info, int socialType, string socialID)
+		public UserRecord(JsonObject info, int socialType, string socialID)
 		{
 			Info = info;
 			SocialType = socialType;
