@@ -96,7 +96,7 @@ namespace GameServer
 				this.dispatch = dispatch;
 			}
 
-			public List<Room> RoomList { get { return Record == null ? new List<Room>() : rooms; } }
+			public List<Room> RoomList { get { return User == null ? new List<Room>() : rooms; } }
 
 			public void Send(IRequest request)
 			{
@@ -124,6 +124,11 @@ namespace GameServer
 		static void Handle(Session s, IRequest request)
 		{
 			switch (request) {
+				// SmartFox's own login, without the game's sign-in: the user goes by the name given and has no game record.
+				case LoginRequest login when login.Params == null && s.User == null && login.ZoneName == (string)Data["Server"]["Zone"]:
+					s.User = new User(s.Id, login.UserName);
+					s.Push(SFSEvent.LOGIN, new Hashtable { ["user"] = s.User, ["zone"] = login.ZoneName, ["data"] = new SFSObject() });
+					break;
 				case LoginRequest login:
 					Login(s, login);
 					break;
@@ -142,7 +147,7 @@ namespace GameServer
 					if (answer != null) s.Push(SFSEvent.EXTENSION_RESPONSE, new Hashtable { ["cmd"] = ext.Command, ["params"] = answer });
 					break;
 				case JoinRoomRequest join:
-					Room room = s.Record == null ? null : rooms.Find(r => join.Id is int id ? r.Id == id : r.Name == join.Id as string);
+					Room room = s.User == null ? null : rooms.Find(r => join.Id is int id ? r.Id == id : r.Name == join.Id as string);
 					if (room == null || room == s.Room) break;
 					s.Room?.UserList.Remove(s.User);
 					s.Room = room;
@@ -150,11 +155,24 @@ namespace GameServer
 					s.Push(SFSEvent.ROOM_JOIN, new Hashtable { ["room"] = room });
 					break;
 				case PrivateMessageRequest msg:
-					Session to = sessions.Find(x => x.Record != null && x.User.Id == msg.RecipientId);
-					if (s.Record == null || to == null) break;
+					Session to = sessions.Find(x => x.User != null && x.User.Id == msg.RecipientId);
+					if (s.User == null || to == null) break;
 					Hashtable args = new Hashtable { ["message"] = msg.Message, ["sender"] = s.User };
 					to.Push(SFSEvent.PRIVATE_MESSAGE, args);
 					if (to != s) s.Push(SFSEvent.PRIVATE_MESSAGE, args);
+					break;
+				case PublicMessageRequest say:
+					if (s.Room == null) break;
+					Hashtable said = new Hashtable { ["message"] = say.Message, ["sender"] = s.User, ["room"] = s.Room };
+					foreach (Session x in sessions.Where(x => x.Room == s.Room).ToList()) x.Push(SFSEvent.PUBLIC_MESSAGE, said);
+					break;
+				case LogoutRequest _:
+					if (s.User == null) break;
+					s.Room?.UserList.Remove(s.User);
+					s.Room = null;
+					s.User = null;
+					s.Record = null;
+					s.Push(SFSEvent.LOGOUT, new Hashtable { ["zoneName"] = (string)Data["Server"]["Zone"] });
 					break;
 			}
 		}

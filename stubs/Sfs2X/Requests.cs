@@ -61,4 +61,18 @@ namespace Sfs2X.Requests
 		public string Message { get; }
 		public int RecipientId { get; }
 	}
+
+	public class PublicMessageRequest : IRequest
+	{
+		public PublicMessageRequest(string message)
+		{
+			Message = message;
+		}
+
+		public string Message { get; }
+	}
+
+	public class LogoutRequest : IRequest
+	{
+	}
 }

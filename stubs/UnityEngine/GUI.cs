@@ -98,10 +98,11 @@ namespace UnityEngine
 			float x0 = Math.Max(r.x, c.x), y0 = Math.Max(r.y, c.y), x1 = Math.Min(r.xMax, c.xMax), y1 = Math.Min(r.yMax, c.yMax);
 			return new Rect(x0, y0, Math.Max(0, x1 - x0), Math.Max(0, y1 - y0));
 		}
+		// a label of no size is text overflowing from its point: it shows when the point does
 		internal static void Record(string kind, string name, Rect r)
 		{
-			Rect s = Clip(OnScreen(r), Top.clip);
-			if (s.width > 0 && s.height > 0) drawing.Add(new Engine.Drawing { Kind = kind, Name = name ?? "", Rect = s });
+			Rect o = OnScreen(r), s = Clip(o, Top.clip);
+			if (s.width > 0 && s.height > 0 || kind == "label" && o.width == 0 && Top.clip.Contains(new Vector2(o.x, o.y))) drawing.Add(new Engine.Drawing { Kind = kind, Name = name ?? "", Rect = s });
 		}
 		static bool Inside(Rect r, Vector2 screen) => Top.clip.Contains(screen) && r.Contains(matrix.InversePoint2D(screen) - Top.offset);
 
@@ -148,17 +149,23 @@ namespace UnityEngine
 		}
 	}
 
-	// layout without a layout pass: each control takes the next row of the open area
+	// layout without a layout pass: each control takes the next row of the open area (an area inside an area is placed in it)
 	public static class GUILayout
 	{
 		static Rect area = new Rect(0, 0, Screen.width, Screen.height);
 		static float y;
-		internal static void Reset() { area = new Rect(0, 0, Screen.width, Screen.height); y = 0; }
+		static readonly Stack<(Rect, float)> outer = new Stack<(Rect, float)>();
+		internal static void Reset() { area = new Rect(0, 0, Screen.width, Screen.height); y = 0; outer.Clear(); }
 		static Rect Row() { var r = new Rect(area.x, area.y + y, area.width, 30); y += 30; return r; }
 
-		public static void BeginArea(Rect screenRect) { area = screenRect; y = 0; }
+		public static void BeginArea(Rect screenRect)
+		{
+			outer.Push((area, y));
+			area = new Rect(area.x + screenRect.x, area.y + screenRect.y, screenRect.width, screenRect.height);
+			y = 0;
+		}
 		public static void BeginArea(Rect screenRect, GUIStyle style) => BeginArea(screenRect);
-		public static void EndArea() => Reset();
+		public static void EndArea() { if (outer.Count > 0) (area, y) = outer.Pop(); }
 		public static void BeginHorizontal(params GUILayoutOption[] options) { }
 		public static void EndHorizontal() { }
 		public static void BeginVertical(params GUILayoutOption[] options) { }

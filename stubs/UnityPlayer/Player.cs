@@ -32,7 +32,7 @@ namespace UnityPlayer
 		static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
 		{
 			["Login"] = new[] { "Main Camera#MainCamera@0,0,-10: Camera AudioSource SocialLogin", "MusicManager: AudioSource MusicManager" },
-			["UI"] = new[] { "Main Camera#MainCamera@0,0,-10: Camera AudioSource GameView" },
+			["UI"] = new[] { "Main Camera#MainCamera@0,0,-10: Camera AudioSource GameView", "MyCardSDK: MyCard_SDK_Plugin" },
 			["Egg"] = new[]
 			{
 				"Main Camera#MainCamera@0,0,-10: Camera AudioSource EggUI",
@@ -59,6 +59,11 @@ namespace UnityPlayer
 		{
 			[("Egg_Effect", "Show")] = (1f, "showPet"),
 		};
+		// the size of the art a view draws its buttons on (GUI.BeginGroup over the image); other art is a 100x100 placeholder
+		static readonly Dictionary<string, Vector2> ArtSizes = new Dictionary<string, Vector2>
+		{
+			["select_bg2"] = new Vector2(480, 544), ["play_board_L"] = new Vector2(960, 640), ["gift_bg2"] = new Vector2(636, 420),
+		};
 
 		readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		readonly List<(float at, GameObject target, string message, string value)> pending = new List<(float, GameObject, string, string)>();
@@ -74,6 +79,7 @@ namespace UnityPlayer
 			Engine.Log = line => { Log.Add(line); if (Echo) Console.WriteLine(line); };
 			Engine.SceneBuilder = Build;
 			Engine.Assets = Asset;
+			foreach (var art in ArtSizes) Resources.TextureSizes[art.Key] = art.Value;
 			Animator.StateEntered = (anim, state) =>
 			{
 				if (Events.TryGetValue((anim.gameObject.name, state), out var e)) pending.Add((Time.time + e.delay, anim.gameObject, e.message, null));

@@ -134,6 +134,7 @@ public class Connection : Singleton<Connection> {
 	public void OnLogin(BaseEvent evt) {
 		isLoggedIn = true;
 		Debug.Log("Logged in successfully.............!!!!!!");
+		ReadRoomListAndJoin();
 	}
 
 	public void OnLoginError(BaseEvent evt) {
