@@ -101,7 +101,7 @@ namespace UnityEngine
 		internal static void Record(string kind, string name, Rect r)
 		{
 			Rect s = Clip(OnScreen(r), Top.clip);
-			if (s.width > 0 && s.height > 0) drawing.Add(new Engine.Drawing { Kind = kind, Name = name ?? "", Rect = s });
+			if (s.width > 0 && s.height > 0 || kind == "label" && r.width == 0 && r.height == 0 && Top.clip.Contains(new Vector2(s.x, s.y))) drawing.Add(new Engine.Drawing { Kind = kind, Name = name ?? "", Rect = s });
 		}
 		static bool Inside(Rect r, Vector2 screen) => Top.clip.Contains(screen) && r.Contains(matrix.InversePoint2D(screen) - Top.offset);
 

@@ -54,6 +54,8 @@ namespace UnityPlayer
 		{
 			["unit_bgfar"] = "SpriteRenderer BgFar", ["unit_bgmid"] = "SpriteRenderer BgMid", ["unit_bgnear"] = "SpriteRenderer BgNear",
 		};
+		// the size of the art a view lays its controls out in (the art is not here; other art is 100x100)
+		static readonly Dictionary<string, Vector2> Art = new Dictionary<string, Vector2> { ["setting_bg"] = new Vector2(960, 600) };
 		// the animation events of the scenes' clips: the clip an object's animator plays when it enters a state, seconds after the clip starts
 		static readonly Dictionary<(string, string), (float delay, string message)> Events = new Dictionary<(string, string), (float, string)>
 		{
@@ -71,6 +73,7 @@ namespace UnityPlayer
 			Echo = echo;
 			Engine.Reset();
 			PlayerPrefs.FilePath = prefsFile ?? "PlayerPrefs.txt";
+			foreach (var a in Art) Resources.TextureSizes[a.Key] = a.Value;
 			Engine.Log = line => { Log.Add(line); if (Echo) Console.WriteLine(line); };
 			Engine.SceneBuilder = Build;
 			Engine.Assets = Asset;

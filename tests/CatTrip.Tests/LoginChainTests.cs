@@ -1,0 +1,158 @@
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+public class LoginChainTests
+{
+	static UnityPlayer.Player Start(string prefs)
+	{
+		var player = new UnityPlayer.Player(prefs);
+		player.Do("wait 3");
+		return player;
+	}
+
+	// Taps a login button of the Login screen ("guest": the demo button, then the guest box's) and waits out the login chain.
+	static void LogIn(UnityPlayer.Player player, string button)
+	{
+		if (button == "guest") {
+			player.Do("tap demo_btn");
+			player.Do("wait 0.5");
+			button = "demo_btn";
+		}
+		player.Do("tap " + button);
+		player.Do("wait 12");
+	}
+
+	static string Label(float x, float y)
+	{
+		return Engine.Drawn.FirstOrDefault(d => d.Kind == "label" && d.Rect.x == x && d.Rect.y == y)?.Name;
+	}
+
+	static UserRecord Me()
+	{
+		return CatTripServer.FindUser(Singleton<UserInfo>.Instance.UserID);
+	}
+
+	static string Tables()
+	{
+		GlobalTable t = Singleton<GlobalTable>.Instance;
+		return JsonSerializer.Serialize(new object[] { t.mLevelExp, t.mCat, t.mPet, t.mConsumeItem, t.mLevelUpItem, t.mTreasure, t.mClue, t.mMapStage }, new JsonSerializerOptions { IncludeFields = true });
+	}
+
+	[Theory]
+	[InlineData("splash_btn_fb", 1)]
+	[InlineData("splash_btn_g", 2)]
+	[InlineData("guest", 3)]
+	public void LoginOpensTheMenuWithTheServersNumbers(string button, int socialType)
+	{
+		CatTripServer.Reset();
+		CatTripServer.Data["Rules"]["Coin"] = 12345;
+		CatTripServer.Data["Rules"]["BlueDiamond"] = 4;
+		var player = Start(Path.GetTempFileName());
+		LogIn(player, button);
+		Assert.Equal("UI", Application.loadedLevelName);
+		UserRecord p = Me();
+		Assert.Equal(socialType, p.SocialType);
+		Assert.Equal(p["LV"].ToString(), Label(34.5f, 22));
+		Assert.Equal(p["Energy"], Engine.Drawn.Count(d => d.Name == "main_live"));
+		Assert.Equal(p["RedDiamond"].ToString(), Label(587.5f, 25));
+		Assert.Equal(p["BlueDiamond"].ToString(), Label(727.5f, 25));
+		Assert.Equal("12,345", Label(899.5f, 25));
+		Assert.Contains("\"每日登入獎勵\"", player.Screen);
+		CatTripServer.Reset();
+	}
+
+	// A second start with the same prefs: the guest box logs the saved guest in again, the tables come from the cache, and the
+	// day's login reward is not paid twice; the next day it is.
+	[Fact]
+	public void SecondGuestLoginIsTheSameAccountWithCachedTablesAndNoSecondReward()
+	{
+		CatTripServer.Reset();
+		string prefs = Path.GetTempFileName();
+		LogIn(Start(prefs), "guest");
+		string user = Singleton<UserInfo>.Instance.UserID, tables = Tables();
+		Assert.Single(CatTripServer.FindUser(user).Gifts);
+
+		var player = Start(prefs);
+		Assert.False(Singleton<GameData>.Instance.getAllMaps);
+		LogIn(player, "guest");
+		Assert.Equal("UI", Application.loadedLevelName);
+		Assert.Equal(user, Singleton<UserInfo>.Instance.UserID);
+		Assert.Contains("Load Map Local", player.Log);
+		Assert.Equal(tables, Tables());
+		Assert.DoesNotContain("\"每日登入獎勵\"", player.Screen);
+		Assert.Single(Me().Gifts);
+
+		CatTripServer.Clock = () => System.DateTime.Now.AddDays(1);
+		try {
+			player = Start(prefs);
+			LogIn(player, "guest");
+			Assert.Contains("\"每日登入獎勵\"", player.Screen);
+			Assert.Equal(2, Me().Gifts.Count);
+		} finally {
+			CatTripServer.Clock = () => System.DateTime.Now;
+		}
+	}
+
+	// A guest saved by an earlier server, and a sign-in page answering with a token the stand-in sign-in never issued:
+	// the server refuses both, and the login error box shows.
+	[Fact]
+	public void LoginWithATokenNotIssuedIsRefused()
+	{
+		CatTripServer.Reset();
+		string prefs = Path.GetTempFileName();
+		File.WriteAllText(prefs, "SocialType\ti:3\nSocialID\ts:guest7\nSocialToken\ts:0123456789abcdef\n");
+		var player = Start(prefs);
+		LogIn(player, "guest");
+		Assert.Equal(17, Singleton<GameData>.Instance.msgType);
+		Assert.Contains("\"登入失敗，請重新登入\"", player.Screen);
+
+		player = Start(Path.GetTempFileName());
+		GameObject.Find("Main Camera").SendMessage("WebViewCallBack", "/login_close?Result=1&SocialType=facebook&SocialToken=forged&SocialID=someone");
+		player.Do("wait 3");
+		Assert.Equal(17, Singleton<GameData>.Instance.msgType);
+		Assert.Contains("\"登入失敗，請重新登入\"", player.Screen);
+		Assert.DoesNotContain(CatTripServer.Users, u => u.SocialID == "someone" || u.SocialID == "guest7");
+		player.Do("tap btn_ok");
+		player.Do("wait 1");
+		Assert.Contains("\"splash_btn_fb\"", player.Screen);
+	}
+
+	// From the menu: Settings, bind the guest to Facebook (msg 5; the server's user is now the Facebook account's), then the
+	// connection drops (msg 14) and OK goes back to the Login screen.
+	[Fact]
+	public void GuestBindsToFacebookThenLosesTheConnection()
+	{
+		CatTripServer.Reset();
+		var player = Start(Path.GetTempFileName());
+		LogIn(player, "guest");
+		UserRecord p = Me();
+		player.Do("tap btn_ok");
+		for (int i = 0; i < 8 && Singleton<GameData>.Instance.showActivityBar; i++) {
+			player.Do("wait 0.3");
+			player.Do("tap play_btn_close");
+		}
+		player.Do("wait 0.5");
+		player.Do("tap main_btn_setting");
+		player.Do("wait 0.5");
+		player.Do("tap setting_btn_binding");
+		player.Do("wait 0.5");
+		player.Do("tap splash_btn_fb");
+		player.Do("wait 1");
+		Assert.Equal(5, Singleton<GameData>.Instance.msgType);
+		Assert.Contains("恭喜你綁定成功!", player.Screen);
+		Assert.Equal(1, p.SocialType);
+		Assert.Equal(string.Empty, PlayerPrefs.GetString("SocialID", "x"));
+
+		CatTripServer.DropConnections("unknown");
+		player.Do("wait 1");
+		Assert.Equal(14, Singleton<GameData>.Instance.msgType);
+		Assert.Contains("\"與遊戲伺器服斷線，請重新登入\"", player.Screen);
+		player.Do("tap btn_ok");
+		player.Do("wait 1");
+		Assert.Equal("Login", Application.loadedLevelName);
+	}
+}
