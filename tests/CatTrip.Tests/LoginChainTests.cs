@@ -121,12 +121,15 @@ public class LoginChainTests
 		Assert.Contains("\"splash_btn_fb\"", player.Screen);
 	}
 
-	// From the menu: Settings, bind the guest to Facebook (msg 5; the server's user is now the Facebook account's), then the
-	// connection drops (msg 14) and OK goes back to the Login screen.
-	[Fact]
-	public void GuestBindsToFacebookThenLosesTheConnection()
+	// From the menu: Settings, bind the guest to Facebook (msg 5; the server's user is now the Facebook account's; msg 8 when that
+	// account has its own user already), then the connection drops (msg 14) and OK goes back to the Login screen.
+	[Theory]
+	[InlineData(false, 5)]
+	[InlineData(true, 8)]
+	public void GuestBindsToFacebookThenLosesTheConnection(bool facebookUserExists, int msgType)
 	{
 		CatTripServer.Reset();
+		if (facebookUserExists) LogIn(Start(Path.GetTempFileName()), "splash_btn_fb");
 		var player = Start(Path.GetTempFileName());
 		LogIn(player, "guest");
 		UserRecord p = Me();
@@ -142,10 +145,10 @@ public class LoginChainTests
 		player.Do("wait 0.5");
 		player.Do("tap splash_btn_fb");
 		player.Do("wait 1");
-		Assert.Equal(5, Singleton<GameData>.Instance.msgType);
-		Assert.Contains("恭喜你綁定成功!", player.Screen);
-		Assert.Equal(1, p.SocialType);
-		Assert.Equal(string.Empty, PlayerPrefs.GetString("SocialID", "x"));
+		Assert.Equal(msgType, Singleton<GameData>.Instance.msgType);
+		Assert.Contains(facebookUserExists ? "綁定失敗了(錯誤代號#5)" : "恭喜你綁定成功!", player.Screen);
+		Assert.Equal(facebookUserExists ? 3 : 1, p.SocialType);
+		Assert.Equal(facebookUserExists ? p.SocialID : string.Empty, PlayerPrefs.GetString("SocialID", "x"));
 
 		CatTripServer.DropConnections("unknown");
 		player.Do("wait 1");
