@@ -63,6 +63,7 @@ namespace UnityPlayer
 		static readonly Dictionary<string, Vector2> ArtSizes = new Dictionary<string, Vector2>
 		{
 			["select_bg2"] = new Vector2(480, 544), ["play_board_L"] = new Vector2(960, 640), ["gift_bg2"] = new Vector2(636, 420),
+			["setting_bg"] = new Vector2(960, 600),
 		};
 
 		readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
