@@ -36,7 +36,8 @@ namespace GameServer
 		static readonly Dictionary<string, string> tokens = new Dictionary<string, string>();   // sign-in token → account "SocialType:SocialID"
 		static List<Room> rooms;
 		static Random rng;
-		static int lastSession, lastUser, lastGuest, lastLog, lastOrder;
+		static int lastSession, lastUser, lastGuest, lastLog;
+		static int lastOrder;   // kept over a Reset: the store keeps its orders, so an order number is never given twice
 
 		// Loads the data file (once) and registers the zone as the server every SmartFox reaches.
 		public static void Install()
@@ -54,7 +55,7 @@ namespace GameServer
 			Users.Clear();
 			tokens.Clear();
 			rng = new Random(1);
-			lastSession = lastUser = lastGuest = lastLog = lastOrder = 0;
+			lastSession = lastUser = lastGuest = lastLog = 0;
 			rooms = Data["Server"]["Rooms"].AsArray().Select((n, i) => new Room(i + 1, (string)n)).ToList();
 			foreach (JsonNode bot in List("Players")) Users.Add(NewBot(bot));
 		}

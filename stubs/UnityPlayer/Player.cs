@@ -49,6 +49,11 @@ namespace UnityPlayer
 				"Report/btn_ok@2.5,-2.2: BoxCollider2D", "Report/btn_rank_ok@2.5,-2.2: BoxCollider2D",
 			},
 		};
+		// the sizes of the art that views lay their groups on (the art is not here; other blank art is 100x100)
+		static readonly Dictionary<string, Vector2> Art = new Dictionary<string, Vector2>
+		{
+			["store_bg1"] = new Vector2(900, 560), ["equip_bg"] = new Vector2(480, 540), ["shop_bg"] = new Vector2(490, 540), ["store_free_bg"] = new Vector2(520, 500),
+		};
 		// the prefabs of Resources/
 		static readonly Dictionary<string, string> Prefabs = new Dictionary<string, string>
 		{
@@ -74,11 +79,13 @@ namespace UnityPlayer
 			Engine.Log = line => { Log.Add(line); if (Echo) Console.WriteLine(line); };
 			Engine.SceneBuilder = Build;
 			Engine.Assets = Asset;
+			foreach (var a in Art) Resources.TextureSizes[a.Key] = a.Value;
 			Animator.StateEntered = (anim, state) =>
 			{
 				if (Events.TryGetValue((anim.gameObject.name, state), out var e)) pending.Add((Time.time + e.delay, anim.gameObject, e.message, null));
 			};
 			GameServer.CatTripServer.Install();
+			GameServer.CatTripServer.IsPaid = (productID, purchaseID, signature, signedData) => GoogleIAB.isPaid(purchaseID);
 			WWW.Host = GameServer.CatTripServer.HandleHttp;
 			Engine.LoadScene("Login");
 		}

@@ -59,6 +59,22 @@ public class StoreView : BasicView
         StartCoroutine(startGetStoreList());
     }
 
+    protected override void OnEnable()
+    {
+        base.OnEnable();
+        GoogleIABManager.purchaseFailedEvent += purchaseFailed;
+    }
+
+    protected override void OnDisable()
+    {
+        GoogleIABManager.purchaseFailedEvent -= purchaseFailed;
+    }
+
+    void purchaseFailed(string error, int response)
+    {
+        StartCoroutine(waitBillingCheck());
+    }
+
 
     void OnApplicationPause(bool pauseStatus)
     {

@@ -1,0 +1,206 @@
+using System.IO;
+using System.Linq;
+using GameServer;
+using Xunit;
+
+public class StoreTests
+{
+	static UserInfo Info => Singleton<UserInfo>.Instance;
+	static GameData Game => Singleton<GameData>.Instance;
+	static UserRecord User => CatTripServer.FindUser(Info.UserID);
+
+	// a new guest on the menu, the daily notice and the activities closed
+	static UnityPlayer.Player Menu()
+	{
+		CatTripServer.Reset();
+		var player = new UnityPlayer.Player(Path.GetTempFileName());
+		foreach (string c in new[] { "wait 3", "tap demo_btn", "wait 1", "tap demo_btn", "wait 8", "tap btn_ok", "wait 0.5" }) player.Do(c);
+		for (int i = 0; i < 10 && player.Screen.Contains("\"play_btn_close\""); i++) player.Do("tap play_btn_close");
+		Assert.Contains("\"main_btn_shop\"", player.Screen);
+		return player;
+	}
+
+	static UnityPlayer.Player Store()
+	{
+		var player = Menu();
+		Do(player, "tap main_btn_shop", "wait 2");
+		return player;
+	}
+
+	// the menu's portal, map 1, stage 1, then the stage's shop
+	static UnityPlayer.Player Shop()
+	{
+		var player = Menu();
+		Do(player, "click 676 356", "wait 1", "click 300 370", "wait 1", "click 630 488", "wait 2", "tap select_btn_shop", "wait 1");
+		Assert.Contains("\"shop_bg\"", player.Screen);
+		return player;
+	}
+
+	static void Do(UnityPlayer.Player player, params string[] commands)
+	{
+		foreach (string c in commands) Assert.Equal("", player.Do(c));
+	}
+
+	// the consume item of index i in the shop's list (2 a column)
+	static string Item(int i) => "click " + (557 + 140 * (i / 2)) + " " + (252 + 140 * (i % 2));
+
+	static bool Shows(UnityPlayer.Player player, string label) => player.Screen.Contains("label \"" + label + "\"");
+
+	[Fact]
+	public void BuyAConsumableWithCoins()
+	{
+		var player = Shop();
+		Do(player, Item(1), "tap shop_btn_buy", "wait 1.5");
+		Assert.True(Shows(player, "2,700"));
+		Assert.True(Shows(player, "護盾"));
+		Assert.Equal(1, Info.UserConsumeItem[1].Count);
+		Assert.Equal(2700, User["Coin"]);
+		Assert.Equal(1, (int)User.Item("UserConsumeItem", 2)["Count"]);
+	}
+
+	[Fact]
+	public void EquipFiveConsumablesAndBeRefusedASixthThenUnequip()
+	{
+		var player = Shop();
+		Do(player, "tap shop_btn_equip");
+		for (int i = 1; i <= 5; i++) Do(player, Item(i), "tap shop_btn_buy", "wait 1.5", "tap shop_btn_equip");
+		Do(player, "wait 0.2");
+		Assert.Equal(43, Game.msgType);
+		Assert.True(Shows(player, "道具裝備已滿囉!!"));
+		Assert.Equal(new[] { 1, 2, 3, 4, 5 }, Game.ConsumeItemEquipmentsArray);
+		Assert.Equal(1, Info.UserConsumeItem[5].Count);
+		Do(player, "tap btn_ok", "wait 0.5", "click 84 245");
+		Assert.Equal(new[] { 2, 3, 4, 5 }, Game.ConsumeItemEquipmentsArray);
+		Assert.Equal(1, Info.UserConsumeItem[0].Count);
+	}
+
+	// a treasure equips once its three clues are found, an award at 100 %; three of them at most
+	[Fact]
+	public void EquipATreasureAndAwardsUpToThree()
+	{
+		var player = Menu();
+		Info.UserTreasure[0].Count = 1;
+		foreach (var clue in Info.UserClue.Take(3)) clue.Count = 1;
+		foreach (var item in Info.UserLevelUpItem.Take(3)) item.UsedCount = 3;
+		Do(player, "open ShopView", "wait 0.5", "tap shop_tabs2_0");
+		Assert.True(Shows(player, "金色魚骨"));
+		Assert.True(Shows(player, Singleton<GlobalTable>.Instance.mClue[2].ClueName));
+		Do(player, "tap shop_btn_equip", "tap shop_tabs3_0");
+		for (int i = 0; i < 3; i++) Do(player, "click " + (544 + 136 * i) + " 230", "tap shop_btn_equip");
+		Do(player, "wait 0.2");
+		Assert.Equal(44, Game.msgType);
+		Assert.Equal(new[] { 1 }, Game.TreasureEquipmentsArray);
+		Assert.Equal(new[] { 1, 2 }, Game.AwardEquipmentsArray);
+		Do(player, "tap btn_ok", "wait 0.5", "click 84 527");
+		Assert.Empty(Game.TreasureEquipmentsArray);
+		Assert.Equal(2, Game.Treasure_and_Award_EquipmentsArray.Count);
+	}
+
+	[Fact]
+	public void TreasureWithoutItsThreeCluesAndAwardShortOfFullProgressDoNotEquip()
+	{
+		var player = Menu();
+		Info.UserClue[3].Count = Info.UserClue[4].Count = 1;
+		Info.UserLevelUpItem[0].UsedCount = 2;
+		Do(player, "open ShopView", "wait 0.5", "tap shop_tabs2_0", "click 680 230");
+		Assert.True(Shows(player, "未湊齊線索"));
+		Assert.DoesNotContain("\"shop_btn_equip\"", player.Screen);
+		Do(player, "tap shop_tabs3_0", "click 544 230");
+		Assert.True(Shows(player, "66%"));
+		Assert.Contains("\"shop_btn_upgrade\"", player.Screen);
+		Assert.DoesNotContain("\"shop_btn_equip\"", player.Screen);
+	}
+
+	[Fact]
+	public void BuyCoinsAndEnergyWithDiamondsUntilTheyRunOut()
+	{
+		var player = Store();
+		Do(player, "tap stroe_tab2_0", "click 118 528", "wait 1.5");
+		Assert.True(Shows(player, "購買成功!!恭喜獲得金幣x5000"));
+		Assert.True(Shows(player, "8,000"));
+		Assert.Equal(10, Info.RedDiamond);
+		Do(player, "tap btn_ok", "wait 0.5", "tap stroe_tab3_0", "click 118 528", "wait 1.5");
+		Assert.True(Shows(player, "購買成功!!恭喜獲得餅乾x5"));
+		Assert.Equal(5, Info.ExtraEnergy);
+		Assert.Equal(0, Info.RedDiamond);
+		Do(player, "tap btn_ok", "wait 0.5", "click 118 528", "wait 1.5");
+		Assert.Equal(23, Game.msgType);
+		Assert.Equal((0, 0, 8000, 5), (User["RedDiamond"], User["BlueDiamond"], User["Coin"], User["ExtraEnergy"]));
+	}
+
+	[Fact]
+	public void DiamondsForMoneyEndUnpaid()
+	{
+		var player = Store();
+		Do(player, "click 118 542", "wait 14");
+		Assert.Contains("GoogleIAB: purchase com.example.cattrip.diamond60 not paid", player.Log);
+		Assert.Equal(60, Game.msgType);
+		Assert.Contains("這筆訂單尚未付款", player.Screen);
+		Assert.Equal((0, 0), (Info.BlueDiamond, User["BlueDiamond"]));
+		Assert.Equal(0, User["HadPay"]);
+	}
+
+	// the server grants an order's diamonds once, and only when the billing holds it paid
+	[Fact]
+	public void PaidOrderGrantsItsDiamondsOnce()
+	{
+		var player = Store();
+		Do(player, "click 118 542", "wait 1.5");
+		GoogleIAB.setPaid(Game.purchaseID);
+		Do(player, "wait 12");
+		Assert.Equal(58, Game.msgType);
+		Assert.Equal((60, 60, 1), (Info.BlueDiamond, User["BlueDiamond"], User["HadPay"]));
+		Do(player, "tap btn_ok", "wait 0.5");
+		Singleton<SFS2XServer>.Instance.StorePurchaseResult(Game.purchaseID, Game.purchaseID, "", "");
+		Do(player, "wait 1.5");
+		Assert.Equal(60, Game.msgType);
+		Assert.Equal(60, User["BlueDiamond"]);
+	}
+
+	// the server refuses what the client's checks would have stopped, and takes nothing
+	[Theory]
+	[InlineData("BuyCoin", 6, 59)]      // 100 diamonds
+	[InlineData("BuyCoin", 7, 59)]      // an energy item
+	[InlineData("BuyEnergy", 8, 61)]    // 20 diamonds
+	public void ServerRefusesAStoreBuyItCannotCharge(string command, int storeID, int msgType)
+	{
+		var player = Store();
+		User["RedDiamond"] = 10;
+		if (command == "BuyCoin") Singleton<SFS2XServer>.Instance.buyCoin(storeID);
+		else Singleton<SFS2XServer>.Instance.buyEnergy(storeID);
+		Do(player, "wait 1.5");
+		Assert.Equal(msgType, Game.msgType);
+		Assert.Equal((10, 3000, 0), (User["RedDiamond"], User["Coin"], User["ExtraEnergy"]));
+	}
+
+	[Theory]
+	[InlineData(5, 700, 0, "CI003")]    // 800 coins
+	[InlineData(1, 3000, 5, "CI002")]   // already 5, the most
+	public void ServerRefusesAConsumableItCannotSell(int itemID, int coin, int count, string error)
+	{
+		var player = Menu();
+		User["Coin"] = coin;
+		User.Item("UserConsumeItem", itemID)["Count"] = count;
+		Do(player, "open ShopView", "wait 0.5");
+		Singleton<SFS2XServer>.Instance.buyConsumeItem(itemID);
+		Do(player, "wait 1.5");
+		Assert.Equal((46, error), (Game.msgType, Game.ErrorCode));
+		Assert.Equal((coin, count), (User["Coin"], (int)User.Item("UserConsumeItem", itemID)["Count"]));
+	}
+
+	[Fact]
+	public void FacebookLikeRewardComesOnceToTheMailbox()
+	{
+		var player = Store();
+		Do(player, "tap store_btn_free", "wait 0.5", "tap store_free_btn1_1", "wait 0.2");
+		Assert.Equal(64, Game.msgType);
+		Assert.Contains(player.Log, l => l.StartsWith("AdColony: V4VC video"));
+		Do(player, "tap btn_ok", "wait 0.5", "tap store_btn_free", "wait 0.5", "tap store_free_btn3_1", "wait 1.5");
+		Assert.True(Shows(player, "恭喜獲得獎勵紅鑽石，請至信箱領取唷!"));
+		Do(player, "tap btn_ok", "wait 1.5");
+		Singleton<SFS2XServer>.Instance.setRewardAd(1);
+		Do(player, "wait 1.5", "tap equip_btn_back", "wait 1", "tap main_btn_mail", "wait 2");
+		Assert.True(Shows(player, "按讚送紅鑽") && Shows(player, "(紅鑽石x5)"));
+		Assert.Single(User.Gifts, g => (string)g["GiftName"] == "按讚送紅鑽");
+	}
+}
