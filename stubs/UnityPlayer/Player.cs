@@ -64,6 +64,7 @@ namespace UnityPlayer
 		{
 			["select_bg2"] = new Vector2(480, 544), ["play_board_L"] = new Vector2(960, 640), ["gift_bg2"] = new Vector2(636, 420),
 			["setting_bg"] = new Vector2(960, 600),
+			["store_bg1"] = new Vector2(900, 560), ["equip_bg"] = new Vector2(480, 540), ["shop_bg"] = new Vector2(490, 540), ["store_free_bg"] = new Vector2(520, 500),
 		};
 
 		readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
@@ -86,6 +87,7 @@ namespace UnityPlayer
 				if (Events.TryGetValue((anim.gameObject.name, state), out var e)) pending.Add((Time.time + e.delay, anim.gameObject, e.message, null));
 			};
 			GameServer.CatTripServer.Install();
+			GameServer.CatTripServer.IsPaid = (productID, purchaseID, signature, signedData) => GoogleIAB.isPaid(purchaseID);
 			WWW.Host = GameServer.CatTripServer.HandleHttp;
 			Engine.LoadScene("Login");
 		}
