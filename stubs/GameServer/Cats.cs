@@ -141,21 +141,24 @@ namespace GameServer
 			return r;
 		}
 
-		// An egg (PetStore) costs its diamonds and draws one of its pets: a new pet, else a skill level, else (at the top level) its coins.
+		// An egg (PetStore) costs its diamonds and draws one of its pets: a new pet while the user lacks some, then a skill level of an owned
+		// one below the top level; once every pet of the egg is owned at the top level, it gives the egg's coins.
 		static ISFSObject CachaPet(UserRecord p, ISFSObject req)
 		{
 			JsonNode egg = Row("PetStore", "PetStoreID", req.GetInt("PetStoreID"));
 			if (egg == null) return Fail("CP001", "沒有這種蛋");
 			if (!PayDiamond(p, egg.I("Diamond"))) return Fail("CP002", "鑽石不足");
-			JsonArray pets = egg["Pets"].AsArray();
-			JsonObject pet = p.Item("UserPet", (int)pets[rng.Next(pets.Count)]);
+			List<JsonObject> pets = egg["Pets"].AsArray().Select(id => p.Item("UserPet", (int)id)).ToList();
+			List<JsonObject> open = pets.Where(x => x.I("Status") != 1).ToList();
+			if (open.Count == 0) open = pets.Where(x => x.I("PetSkillLV") < Row("PetList", "PetID", x.I("PetID"))["PetSkill"]["SkillEffect"].AsArray().Count).ToList();
 			ISFSObject r = Ok();
 			PutWallet(r, p, "RedDiamond", "BlueDiamond");
-			if (pet.I("Status") == 0) pet["Status"] = 1;
-			else if (pet.I("PetSkillLV") < Row("PetList", "PetID", pet.I("PetID"))["PetSkill"]["SkillEffect"].AsArray().Count) pet.Plus("PetSkillLV", 1);
-			else pet = null;
-			if (pet != null) r.PutSFSObject("UserPet", Sfs(pet, "PetID", "PetSkillLV", "Status"));
-			else {
+			if (open.Count > 0) {
+				JsonObject pet = open[rng.Next(open.Count)];
+				if (pet.I("Status") == 1) pet.Plus("PetSkillLV", 1);
+				else pet["Status"] = 1;
+				r.PutSFSObject("UserPet", Sfs(pet, "PetID", "PetSkillLV", "Status"));
+			} else {
 				p["Coin"] += egg.I("Coin");
 				PutWallet(r, p, "Coin");
 				r.PutInt("addCoin", egg.I("Coin"));

@@ -147,7 +147,7 @@ namespace GameServer
 				["UserConsumeItem"] = new JsonArray(List("ConsumeItemList").Select(x => (JsonNode)new JsonObject {
 					["ConsumeItemID"] = x.I("ConsumeItemID"), ["Count"] = (int?)rules["ConsumeItem"][x.I("ConsumeItemID").ToString()] ?? 0 }).ToArray()),
 				["UserLevelUpItem"] = new JsonArray(List("LevelUpItemList").Select(x => (JsonNode)new JsonObject {
-					["LevelUpItemID"] = x.I("LevelUpItemID"), ["Count"] = 0, ["UsedCount"] = 0, ["isRedeemAward"] = 0 }).ToArray()),
+					["LevelUpItemID"] = x.I("LevelUpItemID"), ["Count"] = (int?)rules["LevelUpItem"]?[x.I("LevelUpItemID").ToString()] ?? 0, ["UsedCount"] = 0, ["isRedeemAward"] = 0 }).ToArray()),
 				["UserTreasure"] = new JsonArray(List("TreasureList").Select(x => (JsonNode)new JsonObject { ["TreasureID"] = x.I("TreasureID"), ["Count"] = 0 }).ToArray()),
 				["UserClue"] = new JsonArray(List("ClueList").Select(x => (JsonNode)new JsonObject { ["ClueID"] = x.I("ClueID"), ["Count"] = 0 }).ToArray()),
 				["UserMap"] = maps,

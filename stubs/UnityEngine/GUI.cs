@@ -100,8 +100,9 @@ namespace UnityEngine
 		}
 		internal static void Record(string kind, string name, Rect r)
 		{
-			Rect s = Clip(OnScreen(r), Top.clip);
-			if (s.width > 0 && s.height > 0) drawing.Add(new Engine.Drawing { Kind = kind, Name = name ?? "", Rect = s });
+			Rect o = OnScreen(r), s = Clip(o, Top.clip);
+			// a rect of no size (a label whose text overflows from a point) shows when its point is inside the clip
+			if (s.width > 0 && s.height > 0 || o.width == 0 && o.height == 0 && Top.clip.Contains(new Vector2(o.x, o.y))) drawing.Add(new Engine.Drawing { Kind = kind, Name = name ?? "", Rect = s });
 		}
 		static bool Inside(Rect r, Vector2 screen) => Top.clip.Contains(screen) && r.Contains(matrix.InversePoint2D(screen) - Top.offset);
 

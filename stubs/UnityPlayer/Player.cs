@@ -54,6 +54,11 @@ namespace UnityPlayer
 		{
 			["unit_bgfar"] = "SpriteRenderer BgFar", ["unit_bgmid"] = "SpriteRenderer BgMid", ["unit_bgnear"] = "SpriteRenderer BgNear",
 		};
+		// the sizes of the art that views open a GUI group on (other art is a 100x100 placeholder, which would clip the group's buttons)
+		static readonly Dictionary<string, Vector2> ArtSizes = new Dictionary<string, Vector2>
+		{
+			["roleroom_bg4"] = new Vector2(356, 400), ["petroom_bg1"] = new Vector2(356, 400),
+		};
 		// the animation events of the scenes' clips: the clip an object's animator plays when it enters a state, seconds after the clip starts
 		static readonly Dictionary<(string, string), (float delay, string message)> Events = new Dictionary<(string, string), (float, string)>
 		{
@@ -74,6 +79,7 @@ namespace UnityPlayer
 			Engine.Log = line => { Log.Add(line); if (Echo) Console.WriteLine(line); };
 			Engine.SceneBuilder = Build;
 			Engine.Assets = Asset;
+			foreach (var a in ArtSizes) Resources.TextureSizes[a.Key] = a.Value;
 			Animator.StateEntered = (anim, state) =>
 			{
 				if (Events.TryGetValue((anim.gameObject.name, state), out var e)) pending.Add((Time.time + e.delay, anim.gameObject, e.message, null));

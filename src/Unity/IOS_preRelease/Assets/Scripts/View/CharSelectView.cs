@@ -181,7 +181,7 @@ public class CharSelectView : BasicView
 			{
 
 					int TmpCatSkin = (currentCatSkin+1);
-					while(UserInfo.Instance.UserCat.Find(x=>x.CatID == currentCat).UserCatSkin.Find(x=>x.SkinIndex == TmpCatSkin).SkinOwn == 0){
+					while(UserInfo.Instance.UserCat.Find(x=>x.CatID == currentCat).UserCatSkin.Find(x=>x.SkinIndex == TmpCatSkin)?.SkinOwn != 1){
 						TmpCatSkin += 1;
 						
 						if( TmpCatSkin > UserInfo.Instance.UserCat.Find(x=>x.CatID == currentCat).UserCatSkin.Count){
@@ -197,7 +197,7 @@ public class CharSelectView : BasicView
 				&& currentCat == GameData.Instance.catID)
 			{
 				int TmpCatSkin = (currentCatSkin+1);
-				while(UserInfo.Instance.UserCat.Find(x=>x.CatID == currentCat).UserCatSkin.Find(x=>x.SkinIndex == TmpCatSkin).SkinOwn == 0){
+				while(UserInfo.Instance.UserCat.Find(x=>x.CatID == currentCat).UserCatSkin.Find(x=>x.SkinIndex == TmpCatSkin)?.SkinOwn != 1){
 					TmpCatSkin += 1;
 					
 					if( TmpCatSkin > UserInfo.Instance.UserCat.Find(x=>x.CatID == currentCat).UserCatSkin.Count){
