@@ -63,7 +63,7 @@ namespace UnityPlayer
 		static readonly Dictionary<string, Vector2> ArtSizes = new Dictionary<string, Vector2>
 		{
 			["select_bg2"] = new Vector2(480, 544), ["play_board_L"] = new Vector2(960, 640), ["gift_bg2"] = new Vector2(636, 420),
-			["setting_bg"] = new Vector2(960, 600),
+			["setting_bg"] = new Vector2(960, 600), ["roleroom_bg4"] = new Vector2(356, 400), ["petroom_bg1"] = new Vector2(356, 400),
 			["store_bg1"] = new Vector2(900, 560), ["equip_bg"] = new Vector2(480, 540), ["shop_bg"] = new Vector2(490, 540), ["store_free_bg"] = new Vector2(520, 500),
 		};
 
