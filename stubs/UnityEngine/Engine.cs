@@ -14,6 +14,8 @@ namespace UnityEngine
 		public static Func<string, Type, Object> Assets;
 		public static float Step = 0.02f;
 		public static Action<string> Log = Console.WriteLine;
+		// the device behind the Android bridges: each call of a Java object's method (class, method, arguments)
+		public static Action<string, string, object[]> Android;
 		public static bool QuitRequested { get; internal set; }
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();

@@ -98,10 +98,11 @@ namespace UnityEngine
 			float x0 = Math.Max(r.x, c.x), y0 = Math.Max(r.y, c.y), x1 = Math.Min(r.xMax, c.xMax), y1 = Math.Min(r.yMax, c.yMax);
 			return new Rect(x0, y0, Math.Max(0, x1 - x0), Math.Max(0, y1 - y0));
 		}
-		internal static void Record(string kind, string name, Rect r)
+		// overflow: text that its style lets run out of its rect shows even from an empty rect (from its corner)
+		internal static void Record(string kind, string name, Rect r, bool overflow = false)
 		{
-			Rect s = Clip(OnScreen(r), Top.clip);
-			if (s.width > 0 && s.height > 0) drawing.Add(new Engine.Drawing { Kind = kind, Name = name ?? "", Rect = s });
+			Rect o = OnScreen(r), s = Clip(o, Top.clip);
+			if (s.width > 0 && s.height > 0 || overflow && Top.clip.Contains(new Vector2(o.x, o.y))) drawing.Add(new Engine.Drawing { Kind = kind, Name = name ?? "", Rect = s });
 		}
 		static bool Inside(Rect r, Vector2 screen) => Top.clip.Contains(screen) && r.Contains(matrix.InversePoint2D(screen) - Top.offset);
 
@@ -116,7 +117,7 @@ namespace UnityEngine
 			if (image) Record("image", image.name + "#" + (texCoords.width == 0 ? 0 : Math.Round(texCoords.x / texCoords.width)), position);
 		}
 		public static void Label(Rect position, string text) => Record("label", text, position);
-		public static void Label(Rect position, string text, GUIStyle style) => Record("label", text, position);
+		public static void Label(Rect position, string text, GUIStyle style) => Record("label", text, position, style.clipping == TextClipping.Overflow);
 		public static bool Button(Rect position, string text) { Record("button", text, position); return Clicked(position); }
 		public static bool Button(Rect position, Texture image) { Record("button", image ? image.name : "", position); return Clicked(position); }
 		public static bool RepeatButton(Rect position, Texture image)

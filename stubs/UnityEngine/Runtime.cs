@@ -268,7 +268,7 @@ namespace UnityEngine
 		public Texture2D texture => tex ??= Texture2D.Blank(url.Split('?')[0].Substring(url.Split('?')[0].LastIndexOf('/') + 1));
 	}
 
-	// no Android device here: the bridges log their calls and answer defaults
+	// no Android device here: the bridges log their calls, hand them to Engine.Android (the player's stand-in device) and answer defaults
 	public class AndroidJavaObject : IDisposable
 	{
 		protected string className;
@@ -278,7 +278,11 @@ namespace UnityEngine
 			Debug.Log("[android] " + className + "." + fieldName);
 			return typeof(FieldType) == typeof(AndroidJavaObject) ? (FieldType)(object)new AndroidJavaObject(className + "." + fieldName) : default;
 		}
-		public void Call(string methodName, params object[] args) => Debug.Log("[android] " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
+		public void Call(string methodName, params object[] args)
+		{
+			Debug.Log("[android] " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
+			Engine.Android?.Invoke(className, methodName, args);
+		}
 		public ReturnType Call<ReturnType>(string methodName, params object[] args) { Call(methodName, args); return default; }
 		public void CallStatic(string methodName, params object[] args) => Call(methodName, args);
 		public void Dispose() { }

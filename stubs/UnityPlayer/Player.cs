@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: starts the stand-in game server, builds the scenes from its table (the objects and scripts Unity's scenes held),
-// runs frames and turns commands (wait, frames, click, tap, key, screen, scene, open, quit) into input and printouts.
+// runs frames, plays the device's native dialogs and turns commands (wait, frames, click, tap, key, dialog, screen, scene, open, quit) into input and printouts.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -60,11 +60,19 @@ namespace UnityPlayer
 			[("Egg_Effect", "Show")] = (1f, "showPet"),
 		};
 
+		// the size of the art whose size the screens' layout needs (the backgrounds of GUI groups, which clip what they hold)
+		static readonly Dictionary<string, Vector2> Art = new Dictionary<string, Vector2>
+		{
+			["friend_bg"] = new Vector2(912, 556), ["gift_bg"] = new Vector2(760, 520), ["gift_bg2"] = new Vector2(636, 440), ["setting_bg"] = new Vector2(960, 640),
+		};
+
 		readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		readonly List<(float at, GameObject target, string message, string value)> pending = new List<(float, GameObject, string, string)>();
 		public readonly List<string> Log = new List<string>();
 		public bool Echo;
 		public bool Quit => Engine.QuitRequested;
+		// how the user answers the device's native dialogs: "yes" or "no" (command `dialog yes|no`)
+		public string DialogAnswer = "yes";
 
 		public Player(string prefsFile = null, bool echo = false)
 		{
@@ -74,10 +82,12 @@ namespace UnityPlayer
 			Engine.Log = line => { Log.Add(line); if (Echo) Console.WriteLine(line); };
 			Engine.SceneBuilder = Build;
 			Engine.Assets = Asset;
+			foreach (var a in Art) Resources.TextureSizes[a.Key] = a.Value;
 			Animator.StateEntered = (anim, state) =>
 			{
 				if (Events.TryGetValue((anim.gameObject.name, state), out var e)) pending.Add((Time.time + e.delay, anim.gameObject, e.message, null));
 			};
+			Engine.Android = Device;
 			GameServer.CatTripServer.Install();
 			WWW.Host = GameServer.CatTripServer.HandleHttp;
 			Engine.LoadScene("Login");
@@ -132,6 +142,15 @@ namespace UnityPlayer
 				Attach(go, components);
 			}
 			return go;
+		}
+
+		// SystemObserver's alert dialog {object, title, message, yes, no}: the user's answer comes back as ClickYES or ClickNO on that object
+		void Device(string javaClass, string method, object[] args)
+		{
+			if (method != "callAlertDialog") return;
+			bool yes = DialogAnswer == "yes";
+			Debug.Log("[device] " + args[1] + " " + args[2] + " → " + args[yes ? 3 : 4]);
+			pending.Add((Time.time, GameObject.Find((string)args[0]), yes ? "ClickYES" : "ClickNO", yes ? "1" : "0"));
 		}
 
 		public void Frames(int n)
@@ -199,6 +218,7 @@ namespace UnityPlayer
 					if (!Enum.TryParse(arg, true, out KeyCode key)) return "no key " + arg + "\n";
 					Input.SetKey(key, true); Frames(1); Input.SetKey(key, false); Frames(1);
 					return "";
+				case "dialog": DialogAnswer = arg; return "";
 				case "screen": return Screen;
 				case "scene": return Scene;
 				case "open":

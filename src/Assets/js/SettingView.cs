@@ -42,7 +42,7 @@ public class SettingView : BasicView {
 	public override void drawView(){
 		drawImage(-480,-320, loadImage("main_mask","global"));
 		
-		GUI.BeginGroup(drawImage(new Vector2(480,320), loadImage("setting_bg")));
+		GUI.BeginGroup(drawImage(new Vector2(480,320), loadImage("setting_bg"), TextAnchor.MiddleCenter));
 		
 		Label(76,118,"背景音樂",fontSize,new Color(0.71f,0.25f,0.12f));
 		Label(76,208,"音效",fontSize,new Color(0.71f,0.25f,0.12f));
