@@ -29,7 +29,7 @@ public class FriendsTests : IDisposable
 		if (new FileInfo(prefs).Length == 0) { CatTripServer.Reset(); CatTripServer.Clock = () => T0.AddSeconds(Time.time); }
 		var p = new UnityPlayer.Player(prefs);
 		Do(p, "wait 3", "tap demo_btn", "wait 1", "tap demo_btn");
-		while (Me == null) p.Frames(1);
+		for (int i = 0; Me == null && i < 500; i++) p.Frames(1);
 		setup?.Invoke(Me);
 		Do(p, "wait 8");
 		for (int i = 0; close && i < 9 && (Game.isGetLoginReward || Game.showActivityBar); i++) Do(p, Game.isGetLoginReward ? "tap btn_ok" : "tap play_btn_close", "wait 0.5");
