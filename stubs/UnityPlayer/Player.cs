@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: starts the stand-in game server, builds the scenes from its table (the objects and scripts Unity's scenes held),
-// runs frames and turns commands (wait, frames, click, tap, key, screen, scene, open, quit) into input and printouts.
+// runs frames, plays the device's native dialogs and turns commands (wait, frames, click, tap, key, dialog, screen, scene, open, quit) into input and printouts.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -62,8 +62,8 @@ namespace UnityPlayer
 		// the size of the art a view draws its buttons on (GUI.BeginGroup over the image); other art is a 100x100 placeholder
 		static readonly Dictionary<string, Vector2> ArtSizes = new Dictionary<string, Vector2>
 		{
-			["select_bg2"] = new Vector2(480, 544), ["play_board_L"] = new Vector2(960, 640), ["gift_bg2"] = new Vector2(636, 420),
-			["setting_bg"] = new Vector2(960, 600), ["roleroom_bg4"] = new Vector2(356, 400), ["petroom_bg1"] = new Vector2(356, 400),
+			["select_bg2"] = new Vector2(480, 544), ["play_board_L"] = new Vector2(960, 640), ["gift_bg2"] = new Vector2(636, 440), ["friend_bg"] = new Vector2(912, 556), ["gift_bg"] = new Vector2(760, 520),
+			["setting_bg"] = new Vector2(960, 640), ["roleroom_bg4"] = new Vector2(356, 400), ["petroom_bg1"] = new Vector2(356, 400),
 			["store_bg1"] = new Vector2(900, 560), ["equip_bg"] = new Vector2(480, 540), ["shop_bg"] = new Vector2(490, 540), ["store_free_bg"] = new Vector2(520, 500),
 		};
 
@@ -72,6 +72,8 @@ namespace UnityPlayer
 		public readonly List<string> Log = new List<string>();
 		public bool Echo;
 		public bool Quit => Engine.QuitRequested;
+		// how the user answers the device's native dialogs: "yes" or "no" (command `dialog yes|no`)
+		public string DialogAnswer = "yes";
 
 		public Player(string prefsFile = null, bool echo = false)
 		{
@@ -86,6 +88,7 @@ namespace UnityPlayer
 			{
 				if (Events.TryGetValue((anim.gameObject.name, state), out var e)) pending.Add((Time.time + e.delay, anim.gameObject, e.message, null));
 			};
+			Engine.Android = Device;
 			GameServer.CatTripServer.Install();
 			GameServer.CatTripServer.IsPaid = (productID, purchaseID, signature, signedData) => GoogleIAB.isPaid(purchaseID);
 			WWW.Host = GameServer.CatTripServer.HandleHttp;
@@ -141,6 +144,15 @@ namespace UnityPlayer
 				Attach(go, components);
 			}
 			return go;
+		}
+
+		// SystemObserver's alert dialog {object, title, message, yes, no}: the user's answer comes back as ClickYES or ClickNO on that object
+		void Device(string javaClass, string method, object[] args)
+		{
+			if (method != "callAlertDialog") return;
+			bool yes = DialogAnswer == "yes";
+			Debug.Log("[device] " + args[1] + " " + args[2] + " → " + args[yes ? 3 : 4]);
+			pending.Add((Time.time, GameObject.Find((string)args[0]), yes ? "ClickYES" : "ClickNO", yes ? "1" : "0"));
 		}
 
 		public void Frames(int n)
@@ -208,6 +220,7 @@ namespace UnityPlayer
 					if (!Enum.TryParse(arg, true, out KeyCode key)) return "no key " + arg + "\n";
 					Input.SetKey(key, true); Frames(1); Input.SetKey(key, false); Frames(1);
 					return "";
+				case "dialog": DialogAnswer = arg; return "";
 				case "screen": return Screen;
 				case "scene": return Scene;
 				case "open":
