@@ -66,14 +66,16 @@ namespace UnityEngine
 		public bool IsName(string name) => state == name;
 	}
 
-	// plain: the state is the last trigger set or state played; the player may hook the states the game waits for (animation events)
+	// plain: the state is the last state played, or the one the last trigger leads to (the player declares the controllers' transitions;
+	// without one the trigger names the state); the player may hook the states the game waits for (animation events)
 	public class Animator : Behaviour
 	{
 		public static Action<Animator, string> StateEntered;
+		public static Func<Animator, string, string> Transition;
 		public RuntimeAnimatorController runtimeAnimatorController;
 		public string State { get; private set; } = "";
 		void Enter(string s) { State = s; StateEntered?.Invoke(this, s); }
-		public void SetTrigger(string name) => Enter(name);
+		public void SetTrigger(string name) => Enter(Transition?.Invoke(this, name) ?? name);
 		public void Play(string stateName) => Enter(stateName);
 		public void StopPlayback() { }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = State };

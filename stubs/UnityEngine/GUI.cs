@@ -98,10 +98,11 @@ namespace UnityEngine
 			float x0 = Math.Max(r.x, c.x), y0 = Math.Max(r.y, c.y), x1 = Math.Min(r.xMax, c.xMax), y1 = Math.Min(r.yMax, c.yMax);
 			return new Rect(x0, y0, Math.Max(0, x1 - x0), Math.Max(0, y1 - y0));
 		}
+		// a label in a rect without width or height overflows it: its text shows from that corner when the corner is in view
 		internal static void Record(string kind, string name, Rect r)
 		{
-			Rect s = Clip(OnScreen(r), Top.clip);
-			if (s.width > 0 && s.height > 0) drawing.Add(new Engine.Drawing { Kind = kind, Name = name ?? "", Rect = s });
+			Rect o = OnScreen(r), s = Clip(o, Top.clip);
+			if ((s.width > 0 && s.height > 0) || (kind == "label" && (o.width == 0 || o.height == 0) && Top.clip.Contains(new Vector2(o.x, o.y)))) drawing.Add(new Engine.Drawing { Kind = kind, Name = name ?? "", Rect = s });
 		}
 		static bool Inside(Rect r, Vector2 screen) => Top.clip.Contains(screen) && r.Contains(matrix.InversePoint2D(screen) - Top.offset);
 

@@ -27,8 +27,10 @@ namespace UnityPlayer
 			"bg_far: BgFarManager", "bg_mid: BgMidManager", "bg_near: BgNearManager",
 			"Boss: Animator", "Boss/boss#boss: SpriteRenderer BossAction",
 			"Pause@4.2,2.7: SpriteRenderer BoxCollider2D", "Jump@-3.8,-2.5: SpriteRenderer BoxCollider2D", "Slide@3.8,-2.5: SpriteRenderer BoxCollider2D",
+			// the road the cat stands on, and the bar under it that holds the cat up over holes while it cannot be hurt
+			"Road%RoadCheck@0,-2.85*12,0.5: BoxCollider2D", "Road_Player1%Road@0,-2.85*12,0.5: BoxCollider2D",
 		};
-		// per scene, one object a line: "path[#tag][@x,y[,z]]: components and scripts by class name"
+		// per scene, one object a line: "path[#tag][%layer][@x,y[,z]][*scale x,y]: components and scripts by class name"
 		static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
 		{
 			["Login"] = new[] { "Main Camera#MainCamera@0,0,-10: Camera AudioSource SocialLogin", "MusicManager: AudioSource MusicManager" },
@@ -46,13 +48,23 @@ namespace UnityPlayer
 			["GameReport"] = new[]
 			{
 				"Main Camera#MainCamera@0,0,-10: Camera AudioSource ReportUI",
-				"Report/btn_ok@2.5,-2.2: BoxCollider2D", "Report/btn_rank_ok@2.5,-2.2: BoxCollider2D",
+				"Report", "Report/btn_ok@2.5,-2.2: BoxCollider2D", "Report/btn_rank_ok@2.5,-2.2: BoxCollider2D",
 			},
 		};
 		// the prefabs of Resources/
 		static readonly Dictionary<string, string> Prefabs = new Dictionary<string, string>
 		{
 			["unit_bgfar"] = "SpriteRenderer BgFar", ["unit_bgmid"] = "SpriteRenderer BgMid", ["unit_bgnear"] = "SpriteRenderer BgNear",
+		};
+		// the animator controllers' transitions: per controller (its name without the cat or pet number and skin), the state each trigger leads to
+		static readonly Dictionary<string, Dictionary<string, string>> States = new Dictionary<string, Dictionary<string, string>>
+		{
+			["cat"] = new Dictionary<string, string>
+			{
+				["Run"] = "cat_run", ["Fly_Run"] = "cat_run", ["Jump"] = "cat_jump_01", ["Slide"] = "cat_slide", ["Hurt"] = "cat_hurt", ["Fly"] = "cat_fly",
+				["Rocket"] = "cat_rocket", ["Die"] = "cat_die", ["hole_die"] = "cat_die", ["Slide_Die"] = "cat_slide_die", ["Pass"] = "cat_pass", ["Hole_Save"] = "cat_hole_save",
+			},
+			["pet"] = new Dictionary<string, string> { ["Run"] = "pet_run", ["Fly"] = "pet_fly", ["Rocket"] = "pet_rocket", ["Die"] = "pet_die" },
 		};
 		// the animation events of the scenes' clips: the clip an object's animator plays when it enters a state, seconds after the clip starts
 		static readonly Dictionary<(string, string), (float delay, string message)> Events = new Dictionary<(string, string), (float, string)>
@@ -74,6 +86,9 @@ namespace UnityPlayer
 			Engine.Log = line => { Log.Add(line); if (Echo) Console.WriteLine(line); };
 			Engine.SceneBuilder = Build;
 			Engine.Assets = Asset;
+			Animator.Transition = (anim, trigger) =>
+				anim.runtimeAnimatorController != null && States.TryGetValue(new string(anim.runtimeAnimatorController.name.TakeWhile(char.IsLetter).ToArray()), out var states)
+				&& states.TryGetValue(trigger, out var state) ? state : trigger;
 			Animator.StateEntered = (anim, state) =>
 			{
 				if (Events.TryGetValue((anim.gameObject.name, state), out var e)) pending.Add((Time.time + e.delay, anim.gameObject, e.message, null));
@@ -92,19 +107,28 @@ namespace UnityPlayer
 			foreach (string line in lines)
 			{
 				string[] head = line.Split(':');
-				string path = head[0], tag = null;
-				Vector3 at = Vector3.zero;
+				string path = head[0], tag = null, layer = null;
+				Vector3 at = Vector3.zero, scale = Vector3.one;
+				if (path.Contains('*'))
+				{
+					float[] v = path.Substring(path.IndexOf('*') + 1).Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+					scale = new Vector3(v[0], v[1], 1);
+					path = path.Substring(0, path.IndexOf('*'));
+				}
 				if (path.Contains('@'))
 				{
 					float[] v = path.Substring(path.IndexOf('@') + 1).Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
 					at = new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0);
 					path = path.Substring(0, path.IndexOf('@'));
 				}
+				if (path.Contains('%')) { layer = path.Substring(path.IndexOf('%') + 1); path = path.Substring(0, path.IndexOf('%')); }
 				if (path.Contains('#')) { tag = path.Substring(path.IndexOf('#') + 1); path = path.Substring(0, path.IndexOf('#')); }
 				string parent = path.Contains('/') ? path.Substring(0, path.LastIndexOf('/')) : null;
 				var go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
 				if (parent != null) go.transform.parent = made[parent].transform;
 				go.transform.position = at;
+				go.transform.localScale = scale;
+				if (layer != null) go.layer = LayerMask.NameToLayer(layer);
 				if (tag != null) go.tag = tag;
 				made[path] = go;
 				if (head.Length > 1) scripts.AddRange(Attach(go, head[1]).OfType<MonoBehaviour>());
@@ -196,8 +220,8 @@ namespace UnityPlayer
 				case "click": Click(Num(w[1]), Num(w[2])); return "";
 				case "tap": return Tap(arg);
 				case "key":
-					if (!Enum.TryParse(arg, true, out KeyCode key)) return "no key " + arg + "\n";
-					Input.SetKey(key, true); Frames(1); Input.SetKey(key, false); Frames(1);
+					if (!Enum.TryParse(w[1], true, out KeyCode key)) return "no key " + w[1] + "\n";
+					Input.SetKey(key, true); Frames(w.Length > 2 ? Math.Max(1, (int)Math.Round(Num(w[2]) / Engine.Step)) : 1); Input.SetKey(key, false); Frames(1);
 					return "";
 				case "screen": return Screen;
 				case "scene": return Scene;
