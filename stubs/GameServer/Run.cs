@@ -65,7 +65,7 @@ namespace GameServer
 			if (items.Length > 5 || treasures.Length + awards.Length > 3) return Fail("RS004", "裝備太多了");
 			if (items.GroupBy(id => id).Any(g => (p.Item("UserConsumeItem", g.Key)?.I("Count") ?? 0) < g.Count())
 				|| treasures.Any(id => (p.Item("UserTreasure", id)?.I("Count") ?? 0) < 1)
-				|| awards.Any(id => !(Row("LevelUpItemList", "AwardID", id) is JsonNode award) || p.Item("UserLevelUpItem", award.I("LevelUpItemID")).I("isRedeemAward") != 1))
+				|| awards.Any(id => p.Item("UserLevelUpItem", id)?.I("isRedeemAward") != 1))
 				return Fail("RS005", "沒有這個道具");
 			foreach (int id in items) p.Item("UserConsumeItem", id).Plus("Count", -1);
 			p.Run = new Run { LogID = ++lastLog, StageID = stageID, Clues = stage["Clue"].AsArray().Select(c => (int)c).ToArray() };
@@ -74,7 +74,7 @@ namespace GameServer
 			r.PutInt("LogID", p.Run.LogID);
 			r.PutUtfString("RunData", new JsonObject { ["LogID"] = p.Run.LogID, ["StageID"] = stageID, ["CatID"] = cat.I("CatID"), ["PetID"] = req.GetInt("PetID") }.ToJsonString());
 			r.PutSFSObject("RunEffect", RunEffect(cat, pet, items.Select(id => Row("ConsumeItemList", "ConsumeItemID", id))
-				.Concat(treasures.Select(id => Row("TreasureList", "TreasureID", id))).Concat(awards.Select(id => Row("LevelUpItemList", "AwardID", id)))));
+				.Concat(treasures.Select(id => Row("TreasureList", "TreasureID", id))).Concat(awards.Select(id => Row("LevelUpItemList", "LevelUpItemID", id)))));
 			r.PutSFSArray("UserConsumeItem", Arr(items.Distinct().Select(id => (JsonNode)p.Item("UserConsumeItem", id))));
 			return r;
 		}
@@ -106,8 +106,8 @@ namespace GameServer
 			return effects;
 		}
 
-		// Revives in the open run: 1 buys a potion with coins, 2 uses an owned potion, 3 pays diamonds, 4 after a rewarded video (once a run).
-		// Paid revives cost more each time: (n+1) times the potion price or ReviveDiamond.
+		// Revives in the open run: 1 buys a potion with coins, 2 uses an owned potion, 3 pays diamonds, 4 after a rewarded video.
+		// As the client counts them, each revive but an owned potion raises the next price: (n+1) times the potion price or ReviveDiamond.
 		static ISFSObject RunRevive(UserRecord p, ISFSObject req)
 		{
 			Run run = p.Run;
@@ -132,9 +132,7 @@ namespace GameServer
 					PutWallet(r, p, "BlueDiamond", "RedDiamond");
 					break;
 				case 4:
-					if (run.Video) return Fail("RR005", "這場遊戲已經看過影片復活");
-					run.Video = true;
-					return r;
+					break;
 				default:
 					return Fail("RR006", "沒有這種復活方式");
 			}
@@ -143,7 +141,8 @@ namespace GameServer
 		}
 
 		// Closes the open run and pays it: its coins, experience (maybe a level), the stage's records and medals (a clear opens the
-		// next stage), the kicked box's prize, the clues found (three kinds make a treasure), cats it unlocks; then the stage's friend ranking.
+		// next stage), the kicked box's prize, the clues found (three kinds make a treasure), cats it unlocks; the score it shows
+		// adds StageItemScore for each stage item; then the stage's friend ranking.
 		static ISFSObject SingleRunEnd(UserRecord p, ISFSObject req)
 		{
 			Run run = p.Run;
@@ -187,7 +186,7 @@ namespace GameServer
 			r.PutInt("addEXP", exp);
 			r.PutInt("addCoin", coin);
 			r.PutInt("BoxCoin", boxCoin);
-			r.PutInt("eatScore", Math.Max(0, req.GetInt("StageItem")) * Rule("StageItemScore"));
+			r.PutInt("eatScore", score + Math.Max(0, req.GetInt("StageItem")) * Rule("StageItemScore"));
 			r.PutInt("Medals", medals);
 			r.PutBool("isLevelUP", levelUp);
 			r.PutInt("LV", p["LV"]);

@@ -67,7 +67,6 @@ namespace GameServer
 	{
 		public int LogID, StageID, Revives;
 		public int[] Clues;
-		public bool Video;
 	}
 
 	// A real-money order from getPurchaseID, waiting for BuyDiamond.

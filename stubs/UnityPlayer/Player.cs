@@ -28,7 +28,7 @@ namespace UnityPlayer
 			"Boss: Animator", "Boss/boss#boss: SpriteRenderer BossAction",
 			"Pause@4.2,2.7: SpriteRenderer BoxCollider2D", "Jump@-3.8,-2.5: SpriteRenderer BoxCollider2D", "Slide@3.8,-2.5: SpriteRenderer BoxCollider2D",
 			// the road the cat stands on, and the bar under it that holds the cat up over holes while it cannot be hurt
-			"Road%RoadCheck@0,-2.85*12,0.5: BoxCollider2D", "Road_Player1%Road@0,-2.85*12,0.5: BoxCollider2D",
+			"Road%RoadCheck@0,-3.1*12,1: BoxCollider2D", "Road_Player1%Road@0,-3.1*12,1: BoxCollider2D",
 		};
 		// per scene, one object a line: "path[#tag][%layer][@x,y[,z]][*scale x,y]: components and scripts by class name"
 		static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
@@ -86,6 +86,8 @@ namespace UnityPlayer
 			Engine.Log = line => { Log.Add(line); if (Echo) Console.WriteLine(line); };
 			Engine.SceneBuilder = Build;
 			Engine.Assets = Asset;
+			// the project's 2D physics setting: the run's jumps (9 and 11 up) land in about half a second
+			Physics2D.gravity = new Vector2(0, -30);
 			Animator.Transition = (anim, trigger) =>
 				anim.runtimeAnimatorController != null && States.TryGetValue(new string(anim.runtimeAnimatorController.name.TakeWhile(char.IsLetter).ToArray()), out var states)
 				&& states.TryGetValue(trigger, out var state) ? state : trigger;
@@ -194,7 +196,8 @@ namespace UnityPlayer
 
 		static void Describe(StringBuilder sb, GameObject go, int depth)
 		{
-			var parts = Engine.ComponentsOf(go).Where(c => !(c is Transform)).Select(c => c.GetType().Name + (Engine.IsEnabled(c) ? "" : " (off)"));
+			var parts = Engine.ComponentsOf(go).Where(c => !(c is Transform))
+				.Select(c => c.GetType().Name + (c is Animator a && a.State != "" ? " " + a.State : "") + (Engine.IsEnabled(c) ? "" : " (off)"));
 			sb.Append(new string(' ', depth * 2)).Append(go.name).Append(Engine.IsActive(go) ? "" : " (inactive)").Append(Engine.MadeOnDemand(go) ? " (made at lookup)" : "");
 			if (go.tag != "Untagged") sb.Append(" #" + go.tag);
 			if (parts.Any()) sb.Append(": ").Append(string.Join(", ", parts));

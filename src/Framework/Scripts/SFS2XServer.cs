@@ -722,7 +722,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 								} else {
 									for (int y = 0; y < Singleton<GlobalTable>.Instance .mMapStage.Count; y++) {
 										for (int x = 0; x < Singleton<GlobalTable>.Instance .mMapStage [y].StageList.Count; x++) {
-											if (Singleton<GlobalTable>.Instance.mMapStage [y].StageList [x].StageType == 2) {
+											if (Singleton<GlobalTable>.Instance.mMapStage [y].StageList [x].StageID == updateUserStage.StageID) {
 												Singleton<UserInfo>.Instance.UserStage.Find (y1 => y1.StageID == Singleton<GlobalTable>.Instance.mMapStage [y].StageList [x].StageID).Status = updateUserStage.Status;
 												y = Singleton<GlobalTable>.Instance.mMapStage.Count;
 												break;
