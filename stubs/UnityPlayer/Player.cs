@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: starts the stand-in game server, builds the scenes from its table (the objects and scripts Unity's scenes held),
-// runs frames and turns commands (wait, frames, click, tap, key, screen, scene, open, quit) into input and printouts.
+// runs frames and turns commands (wait, frames, click, tap, key [held seconds], screen, scene, open, quit) into input and printouts.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

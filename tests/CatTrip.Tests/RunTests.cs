@@ -133,6 +133,22 @@ public class RunTests
 	}
 
 	[Fact]
+	public void AStartTheServerRefusesShowsTheLoadingError()
+	{
+		var player = Menu();
+		User.Item("UserCat", 1)["Status"] = 0;
+		PickStageOne(player);
+		player.Do("click 770 541");
+		player.Do("wait 4");
+		Assert.Equal("GameLoad", Application.loadedLevelName);
+		Assert.Equal(LoadGame.LOAD_START_ERR, Singleton<GameData>.Instance.msgType);
+		Assert.Contains("\n沒有這隻貓咪\"", player.Screen);
+		player.Do("tap btn_ok");
+		player.Do("wait 0.5");
+		Assert.Equal("Login", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void QuittingFromThePauseMenuEndsInTheReport()
 	{
 		var player = Menu();
