@@ -72,7 +72,7 @@ namespace GameServer
 			ISFSObject r = Ok();
 			r.PutIntArray("Clue", p.Run.Clues);
 			r.PutInt("LogID", p.Run.LogID);
-			r.PutUtfString("RunData", new JsonObject { ["LogID"] = p.Run.LogID, ["StageID"] = stageID, ["CatID"] = cat.I("CatID"), ["PetID"] = req.GetInt("PetID") }.ToJsonString());
+			r.PutUtfString("RunData", Layout(stage));
 			r.PutSFSObject("RunEffect", RunEffect(cat, pet, items.Select(id => Row("ConsumeItemList", "ConsumeItemID", id))
 				.Concat(treasures.Select(id => Row("TreasureList", "TreasureID", id))).Concat(awards.Select(id => Row("LevelUpItemList", "AwardID", id)))));
 			r.PutSFSArray("UserConsumeItem", Arr(items.Distinct().Select(id => (JsonNode)p.Item("UserConsumeItem", id))));

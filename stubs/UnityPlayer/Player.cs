@@ -24,11 +24,13 @@ namespace UnityPlayer
 			"pet: Animator CircleCollider2D Rigidbody2D PetAction",
 			"gainObject: GainManager", "createItem: CreateItemManager", "fire: FireManager", "bar: HPManager",
 			"Heaven: HeavenManager", "HeavenEffect: HeavenEffectManager", "Rank: RankFriend",
+			"Heaven/ball_1", "Heaven/ball_1/ball: -SpriteRenderer", "Heaven/ball_2", "Heaven/ball_2/ball: -SpriteRenderer", "Heaven/ball_3", "Heaven/ball_3/ball: -SpriteRenderer",
+			"Heaven/ball_4", "Heaven/ball_4/ball: -SpriteRenderer", "Heaven/ball_5", "Heaven/ball_5/ball: -SpriteRenderer", "Heaven/ball_6", "Heaven/ball_6/ball: -SpriteRenderer", "Heaven/ball_7", "Heaven/ball_7/ball: -SpriteRenderer",
 			"bg_far: BgFarManager", "bg_mid: BgMidManager", "bg_near: BgNearManager",
 			"Boss: Animator", "Boss/boss#boss: SpriteRenderer BossAction",
 			"Pause@4.2,2.7: SpriteRenderer BoxCollider2D", "Jump@-3.8,-2.5: SpriteRenderer BoxCollider2D", "Slide@3.8,-2.5: SpriteRenderer BoxCollider2D",
 		};
-		// per scene, one object a line: "path[#tag][@x,y[,z]]: components and scripts by class name"
+		// per scene, one object a line: "path[#tag][@x,y[,z]]: components and scripts by class name" (-Name: added disabled)
 		static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
 		{
 			["Login"] = new[] { "Main Camera#MainCamera@0,0,-10: Camera AudioSource SocialLogin", "MusicManager: AudioSource MusicManager" },
@@ -46,7 +48,7 @@ namespace UnityPlayer
 			["GameReport"] = new[]
 			{
 				"Main Camera#MainCamera@0,0,-10: Camera AudioSource ReportUI",
-				"Report/btn_ok@2.5,-2.2: BoxCollider2D", "Report/btn_rank_ok@2.5,-2.2: BoxCollider2D",
+				"Report", "Report/btn_ok@2.5,-2.2: BoxCollider2D", "Report/btn_rank_ok@2.5,-2.2: BoxCollider2D",
 			},
 		};
 		// the prefabs of Resources/
@@ -113,7 +115,14 @@ namespace UnityPlayer
 		}
 
 		static IEnumerable<Component> Attach(GameObject go, string components) =>
-			components.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(n => go.AddComponent(n)).ToList();
+			components.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(n => Enable(go.AddComponent(n.TrimStart('-')), n[0] != '-')).ToList();
+
+		static Component Enable(Component c, bool on)
+		{
+			if (c is Renderer r) r.enabled = on;
+			else if (c is Behaviour b) b.enabled = on;
+			return c;
+		}
 
 		// the inspector fields the scene would have set: a texture of the field's name, the scene's object of the field's name
 		static void Wire(Component c, Dictionary<string, GameObject> scene)

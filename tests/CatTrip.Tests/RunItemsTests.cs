@@ -1,0 +1,187 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+public class RunItemsTests
+{
+	// A new guest goes from the menu to map 1, taps the stage button at (x, y), starts the run and goes through the first run's tutorial.
+	static UnityPlayer.Player Play(float x, float y, System.Action progress = null)
+	{
+		var player = new UnityPlayer.Player(Path.GetTempFileName());
+		foreach (string line in new[] { "wait 3", "tap demo_btn", "wait 1", "tap demo_btn", "wait 8", "tap btn_ok", "wait 1" }) player.Do(line);
+		progress?.Invoke();
+		for (int i = 0; i < 10 && player.Do("tap play_btn_close") == ""; i++) player.Do("wait 0.5");
+		foreach (string line in new[] { "click 676 356", "wait 2", "click 300 370", "wait 2", $"click {x} {y}", "wait 2", "click 770 541", "wait 3" }) player.Do(line);
+		if (Application.loadedLevelName == "GameLoad" && Singleton<GameData>.Instance.OpenGameOK != 1) Singleton<SFS2XServer>.Instance.OpenGame(0);
+		for (int i = 0; i < 20 && GameCamera._GameCamera == null; i++) player.Do("wait 0.5");
+		player.Do("wait 1");
+		for (int i = 0; i < 5; i++) player.Do("click 580 350");
+		player.Do("click 480 570");
+		return player;
+	}
+
+	static JsonNode Layout => CatTripServer.Data["RunLayout"];
+
+	static int Shown(string path, int digits) =>
+		Enumerable.Range(0, digits).Sum(i => int.Parse(GameObject.Find(path + i).GetComponent<SpriteRenderer>().sprite.name.Split('_').Last()) * (int)System.Math.Pow(10, i));
+
+	[Fact]
+	public void StageRunMeetsItsItemsAndTheEndFlagClearsIt()
+	{
+		CatTripServer.Reset();
+		Layout["Columns"] = 80;
+		Layout["Tools"] = new JsonArray(33);
+		var player = Play(630, 488);
+		string[] columns = Singleton<StageData>.Instance.RunData.Split('|')[0].Split(';');
+		Assert.DoesNotContain(columns, c => !c.Contains("201"));
+		Assert.Equal("201,62", columns[74]);
+		var cat = GameObject.Find("Player1/player").GetComponent<CatAction>();
+		bool rocket = false, heaven = false;
+		float rocketFrom = 0, rocketTo = 0;
+		while (Application.loadedLevelName == "GameNever" && Time.time < 200)
+		{
+			player.Do("frames 5");
+			if (cat.isRocket && !rocket && rocketFrom == 0) rocketFrom = Time.time;
+			if (!cat.isRocket && rocket && rocketTo == 0) rocketTo = Time.time;
+			heaven |= cat.isHeaven;
+			rocket = cat.isRocket;
+			if (Application.loadedLevelName == "GameNever") Assert.Equal((cat.coinCount, cat.scoreCount), (Shown("Coin/coin", 5), Shown("score", 8)));
+		}
+		var report = Singleton<ReportData>.Instance;
+		Assert.True(report.getHurt > 0);
+		Assert.InRange(rocketTo - rocketFrom, 5f, 5.5f);
+		Assert.True(heaven);
+		Assert.False(cat.isHeaven);
+		player.Do("wait 3");
+		Assert.True(report.isClearStage);
+		Assert.True(report.Coin > 0 && report.Score > 0);
+		Assert.Equal(74 + 10, report.runLength);
+		Assert.Contains("clue_" + report.clue_id.Single(), Enumerable.Range(1, 5).Select(i => GameObject.Find("Report/gameget" + i).GetComponent<SpriteRenderer>().sprite?.name));
+		player.Do("tap btn_ok");
+		player.Do("wait 3");
+		Assert.Contains("label \"魚市場\"", player.Screen);
+		player.Do("tap btn_ok");
+		player.Do("wait 1");
+		player.Do("click 676 356");
+		player.Do("wait 2");
+		Assert.Contains("button \"\" (698, 352,", player.Screen);
+	}
+
+	[Fact]
+	public void HeavenBallsHurtTheBossAndItsDefeatClearsTheStage()
+	{
+		CatTripServer.Reset();
+		Layout["Columns"] = 60;
+		Layout["StageColumns"] = 0;
+		CatTripServer.Data["MapList"][0]["StageList"][7]["BossHP"] = 4;
+		var player = Play(332, 454, () =>
+		{
+			CatTripServer.Users.Last().Item("UserStage", 8)["Status"] = 1;
+			Singleton<UserInfo>.Instance.UserStage.Find(s => s.StageID == 8).Status = 1;
+		});
+		Assert.Equal(8, Singleton<StageData>.Instance.StageID);
+		string[] columns = Singleton<StageData>.Instance.RunData.Split('|')[0].Split(';');
+		Assert.True(columns.Count(c => new[] { "51", "53", "55", "57" }.Any(b => c.EndsWith("," + b))) >= 4);
+		var boss = GameObject.FindWithTag("boss").GetComponent<BossAction>();
+		var hits = new List<int>();
+		while (Application.loadedLevelName == "GameNever" && Time.time < 200)
+		{
+			player.Do("frames 5");
+			if (boss && (hits.Count == 0 || hits.Last() != boss.HP)) hits.Add(boss.HP);
+		}
+		Assert.Equal(new[] { 4, 3, 2, 1, 0 }, hits);
+		player.Do("wait 3");
+		Assert.True(Singleton<ReportData>.Instance.isClearStage);
+		Assert.Equal(2, (int)CatTripServer.Users.Last().Item("UserStage", 8)["Status"]);
+	}
+
+	// ---- GainManager's rules, in a scene of its own ----
+
+	static GainManager Lay(string runData)
+	{
+		Engine.Reset();
+		Singleton<GlobalTable>.Instance.mCat = new List<Cat>();
+		Singleton<StageData>.Instance.loadStage(1, 1, 0);
+		Singleton<StageData>.Instance.RunData = runData;
+		var cat = new GameObject("player");
+		cat.transform.parent = new GameObject("Player1").transform;
+		cat.transform.position = new Vector3(-2.45f, -1.7f, 0);
+		cat.AddComponent<CatAction>().enabled = false;
+		var gain = new GameObject("gainObject").AddComponent<GainManager>();
+		gain.setScenceData();
+		return gain;
+	}
+
+	static List<GainUnit> Items(string column) =>
+		Engine.Objects.Where(o => o.name == "line" && o.activeSelf && o.transform.parent.name == column).Select(o => o.GetComponent<GainUnit>()).ToList();
+
+	static bool Road(string column) => GameObject.Find("gainObject/" + column + "/road").GetComponent<BoxCollider2D>().enabled;
+
+	[Fact]
+	public void ColumnsAreLaidFromRunData()
+	{
+		var gain = Lay("201;201,21,2:1;,22:2;201,401,1:1;201,600,500|201,31");
+		Assert.Equal(14, gain.col_index);
+		Assert.Equal(14, gain.current_col_index);
+		Assert.Empty(Items("col_0"));
+		var coin = Items("col_1").Single(u => u.isCoin);
+		var score = Items("col_1").Single(u => u.isScore);
+		Assert.Equal((1, -1.7, 1, -0.9), (coin.coin, System.Math.Round(coin.transform.position.y, 2), score.score, System.Math.Round(score.transform.position.y, 2)));
+		Assert.False(Road("col_2"));
+		Assert.Equal((2, -0.1), (Items("col_2").Single().coin, System.Math.Round(Items("col_2").Single().transform.position.y, 2)));
+		Assert.Equal(1, Items("col_3").Single(u => !u.isScore).hurtLV);
+		Assert.Equal(5, Items("col_3").Single(u => u.isScore).score);
+		Assert.True(Items("col_4").Single().isClue);
+		Assert.All(Enumerable.Range(5, 9), i => Assert.True(Road("col_" + i) && Items("col_" + i).Count == 0));
+	}
+
+	[Fact]
+	public void HeavenRelaysTheColumnsAheadAndTheRunLengthCountsStageColumns()
+	{
+		var gain = Lay(string.Join(";", Enumerable.Range(0, 60).Select(i => "201,21:" + i % 5)) + "|201,2");
+		GameObject Last() => Engine.Objects.Where(o => o.name.StartsWith("col_")).OrderBy(o => o.transform.position.x).Last();
+		int RunLength() => gain.col_index - gain.total_heaven_col_index - 10;
+		gain.setSpeed(0.16f);
+		for (int i = 0; i < 32; i++) Engine.Frame();
+		Assert.Equal((20, 20), (gain.col_index, gain.current_col_index));
+		gain.loadHeavenArray();
+		gain.isHeaven = true;
+		gain.playerChangeRoad();
+		for (int i = 0; i < 27; i++) Engine.Frame();
+		Assert.Equal((35, 20, 15), (gain.col_index, gain.current_col_index, gain.current_heaven_col_index));
+		Assert.True(Items(Last().name).Single().isScore);
+		gain.playerChangeRoad();
+		gain.isHeaven = false;
+		gain.current_col_index = gain.current_col_index - 10;
+		gain.playerChangeRoad();
+		gain.total_heaven_col_index = gain.total_heaven_col_index + gain.current_heaven_col_index;
+		gain.current_heaven_col_index = 0;
+		Assert.Equal((20, 20), (RunLength(), gain.current_col_index));
+		Assert.Equal(-1.7f + 4 * 0.8f, Items(Last().name).Single().transform.position.y, 3);
+		for (int i = 0; i < 15; i++) Engine.Frame();
+		Assert.Equal(23, RunLength());
+	}
+
+	[Fact]
+	public void ItemsChangeTheColumnsOnScreen()
+	{
+		var gain = Lay("201;201,401;;201,402,21:2");
+		gain.playerEatAddScore();
+		Assert.True(Items("col_1").Single().isScore && Items("col_1").Single().playerChage);
+		Assert.True(Items("col_3").All(u => u.isScore || u.isCoin && !u.playerChage));
+		gain = Lay("201;201,401;;201,402,21:2");
+		gain.playerEatAddMoney();
+		Assert.Equal(2, Items("col_3").Count(u => u.isCoin));
+		gain = Lay("201;201,401;;201,402,21:2");
+		gain.playerDestroyOB();
+		Assert.Empty(Items("col_1"));
+		Assert.True(Items("col_3").Single().isCoin);
+		Assert.False(Road("col_2"));
+		gain.playerHoleFill();
+		Assert.True(Road("col_2"));
+	}
+}
