@@ -50,37 +50,25 @@ public class GainManager : MonoBehaviour
 		StageData stage = Singleton<StageData>.Instance;
 		Singleton<ResourceManager>.Instance.setScence(stage.DaySence, stage.SCENCE_ROAD_ID, stage.SCENCE_OB_ID, stage.SCENCE_SCORE_ID, stage.SCENCE_TYPE);
 		myCat = GameObject.Find("Player1/player").GetComponent<CatAction>();
-		string[] runData = (stage.RunData ?? "").Split('|');
-		stageArray = runData[0].Split(';');
+		stageArray = (stage.RunData ?? "").Split('|')[0].Split(';');
 		loadHeavenArray();
-		isHeaven = false;
-		col_index = 0;
-		current_col_index = 0;
-		current_heaven_col_index = 0;
-		total_heaven_col_index = 0;
-		scenceIndex = 0;
-		if (columns == null)
-		{
-			columns = new List<Column>();
-			for (int i = 0; i < COL_COUNT; i++)
-			{
-				Column column = new Column();
-				column.unit = new GameObject("col_" + i);
-				column.unit.transform.parent = transform;
-				GameObject road = new GameObject("road");
-				road.layer = LayerMask.NameToLayer("RoadCheck");
-				road.transform.parent = column.unit.transform;
-				column.road = road.AddComponent<SpriteRenderer>();
-				road.AddComponent<BoxCollider2D>().size = new Vector2(COL_WIDTH, 1);
-				columns.Add(column);
-			}
-		}
+		scenceIndex = stage.SCENCE_TYPE == 1 ? stage.SCENCE_RANDOM_INDEX : 0;
 		float baseX = -Camera.main.orthographicSize * Screen.width / Screen.height - COL_WIDTH / 2;
 		moveTargetX = baseX - COL_WIDTH;
+		columns = new List<Column>();
 		for (int i = 0; i < COL_COUNT; i++)
 		{
-			columns[i].unit.transform.position = new Vector3(baseX + i * COL_WIDTH, 0, 0);
-			nextColumn(columns[i]);
+			Column column = new Column();
+			column.unit = new GameObject("col_" + i);
+			column.unit.transform.parent = transform;
+			column.unit.transform.position = new Vector3(baseX + i * COL_WIDTH, 0, 0);
+			GameObject road = new GameObject("road");
+			road.layer = LayerMask.NameToLayer("RoadCheck");
+			road.transform.parent = column.unit.transform;
+			column.road = road.AddComponent<SpriteRenderer>();
+			road.AddComponent<BoxCollider2D>().size = new Vector2(COL_WIDTH, 1);
+			columns.Add(column);
+			nextColumn(column);
 		}
 	}
 
@@ -113,24 +101,20 @@ public class GainManager : MonoBehaviour
 			columns.Add(first);
 			nextColumn(first);
 		}
-		float catX = myCat.transform.position.x;
+		float radius = myCat.isMagnetic ? GameObject.Find("Player" + myCat.CatIndex + "Circle").GetComponent<CircleCollider2D>().radius : 0;
 		foreach (Column column in columns)
 		{
-			if (column.isEnd && column.unit.transform.position.x <= catX && !myCat.isPass && !myCat.isDie)
+			if (column.isEnd && column.unit.transform.position.x <= myCat.transform.position.x && !myCat.isPass && !myCat.isDie)
 			{
 				column.isEnd = false;
 				myCat.Pass();
 			}
-			if (myCat.isMagnetic)
+			foreach (GainUnit item in column.items)
 			{
-				float radius = GameObject.Find("Player" + myCat.CatIndex + "Circle").GetComponent<CircleCollider2D>().radius;
-				foreach (GainUnit item in column.items)
+				if (item != null && item.gameObject.activeSelf && (item.isCoin || item.isScore) && !item.isEat && !item.playerEatMagnetic
+					&& Vector3.Distance(item.transform.position, myCat.transform.position) < radius)
 				{
-					if (item != null && item.gameObject.activeSelf && (item.isCoin || item.isScore) && !item.isEat && !item.playerEatMagnetic
-						&& Vector3.Distance(item.transform.position, myCat.transform.position) < radius)
-					{
-						item.setMagnetic(myCat.CatIndex);
-					}
+					item.setMagnetic(myCat.CatIndex);
 				}
 			}
 		}
@@ -250,6 +234,7 @@ public class GainManager : MonoBehaviour
 		col_index++;
 		column.isEnd = false;
 		bool hasRoad = false;
+		bool changeScence = false;
 		int used = 0;
 		foreach (string entry in data.Split(','))
 		{
@@ -267,11 +252,7 @@ public class GainManager : MonoBehaviour
 			}
 			if (code == (int)ConstantEnum.ChangeScence.Change_ROAD_FLAG)
 			{
-				if (Singleton<StageData>.Instance.SCENCE_COUNT > 1)
-				{
-					scenceIndex = (scenceIndex + 1) % Singleton<StageData>.Instance.SCENCE_COUNT;
-					myCat.changeScence(scenceIndex);
-				}
+				changeScence = true;
 				continue;
 			}
 			if (code == (int)ConstantEnum.COLLECT.X1 && !Singleton<GameData>.Instance.hasCollectActivity)
@@ -305,6 +286,11 @@ public class GainManager : MonoBehaviour
 			}
 		}
 		setRoad(column, hasRoad);
+		if (changeScence && Singleton<StageData>.Instance.SCENCE_COUNT > 1)
+		{
+			scenceIndex = (scenceIndex + 1) % Singleton<StageData>.Instance.SCENCE_COUNT;
+			myCat.changeScence(scenceIndex);
+		}
 	}
 
 	void setRoad(Column column, bool hasRoad)
