@@ -96,6 +96,7 @@ public class RunItemsTests
 		Assert.Equal(new[] { 4, 3, 2, 1, 0 }, hits);
 		player.Do("wait 3");
 		Assert.True(Singleton<ReportData>.Instance.isClearStage);
+		Assert.True(Singleton<ReportData>.Instance.runLength < System.Array.IndexOf(columns, "201,62"));
 		Assert.Equal(2, (int)CatTripServer.Users.Last().Item("UserStage", 8)["Status"]);
 	}
 
