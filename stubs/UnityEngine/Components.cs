@@ -161,7 +161,7 @@ namespace UnityEngine
 		public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
 	}
 
-	// plain 2D physics: gravity and velocity for bodies, a body lands on a solid collider below it (or below its middle, as when it grows), trigger-enter events, point and line casts
+	// plain 2D physics: gravity and velocity for bodies, a body lands on a solid collider below it (or a little into it, as when it grows), trigger-enter events, point and line casts
 	public static class Physics2D
 	{
 		public static Vector2 gravity = new Vector2(0, -9.81f);
@@ -183,7 +183,7 @@ namespace UnityEngine
 					foreach (var ground in all.Where(c => c.Body == null && !c.isTrigger && Overlap(mine, c)))
 					{
 						Rect m = mine.Bounds, g = ground.Bounds;
-						if (m.y - body.velocity.y * dt < g.yMax - 0.001f && m.center.y < g.yMax) continue;
+						if (m.y - body.velocity.y * dt < g.yMax - 0.001f && g.yMax - m.y > 0.1f) continue;
 						t.position = t.position + new Vector3(0, g.yMax - m.y, 0);
 						body.velocity = new Vector2(body.velocity.x, 0);
 					}

@@ -110,7 +110,7 @@ public class RunItemsTests
 		Singleton<StageData>.Instance.RunData = runData;
 		var cat = new GameObject("player");
 		cat.transform.parent = new GameObject("Player1").transform;
-		cat.transform.position = new Vector3(-2.45f, -1.7f, 0);
+		cat.transform.position = new Vector3(-2.45f, -2.5f, 0);
 		cat.AddComponent<CatAction>().enabled = false;
 		var gain = new GameObject("gainObject").AddComponent<GainManager>();
 		gain.setScenceData();
@@ -131,9 +131,9 @@ public class RunItemsTests
 		Assert.Empty(Items("col_0"));
 		var coin = Items("col_1").Single(u => u.isCoin);
 		var score = Items("col_1").Single(u => u.isScore);
-		Assert.Equal((1, -1.7, 1, -0.9), (coin.coin, System.Math.Round(coin.transform.position.y, 2), score.score, System.Math.Round(score.transform.position.y, 2)));
+		Assert.Equal((1, -2.5, 1, -1.7), (coin.coin, System.Math.Round(coin.transform.position.y, 2), score.score, System.Math.Round(score.transform.position.y, 2)));
 		Assert.False(Road("col_2"));
-		Assert.Equal((2, -0.1), (Items("col_2").Single().coin, System.Math.Round(Items("col_2").Single().transform.position.y, 2)));
+		Assert.Equal((2, -0.9), (Items("col_2").Single().coin, System.Math.Round(Items("col_2").Single().transform.position.y, 2)));
 		Assert.Equal(1, Items("col_3").Single(u => !u.isScore).hurtLV);
 		Assert.Equal(5, Items("col_3").Single(u => u.isScore).score);
 		Assert.True(Items("col_4").Single().isClue);
@@ -162,7 +162,7 @@ public class RunItemsTests
 		gain.total_heaven_col_index = gain.total_heaven_col_index + gain.current_heaven_col_index;
 		gain.current_heaven_col_index = 0;
 		Assert.Equal((20, 20), (RunLength(), gain.current_col_index));
-		Assert.Equal(-1.7f + 4 * 0.8f, Items(Last().name).Single().transform.position.y, 3);
+		Assert.Equal(-2.5f + 4 * 0.8f, Items(Last().name).Single().transform.position.y, 3);
 		for (int i = 0; i < 15; i++) Engine.Frame();
 		Assert.Equal(23, RunLength());
 	}

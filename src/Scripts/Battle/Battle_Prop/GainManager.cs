@@ -18,7 +18,7 @@ public class GainManager : MonoBehaviour
 	private const float COL_WIDTH = 0.8f;
 	private const int COL_COUNT = 14;
 	private const int CHANGE_COL_COUNT = 10;
-	private const float ROAD_TOP = -2.2f;
+	private const float ROAD_TOP = -3f;
 	private const float ROW_HEIGHT = 0.8f;
 	private const int SPEED_UP_COL = 100;
 
@@ -262,6 +262,7 @@ public class GainManager : MonoBehaviour
 			if (used == column.items.Count || column.items[used] == null)
 			{
 				GameObject obj = new GameObject("line");
+				obj.layer = LayerMask.NameToLayer("Ignore Raycast");
 				obj.transform.parent = column.unit.transform;
 				obj.AddComponent<SpriteRenderer>();
 				obj.AddComponent<BoxCollider2D>().isTrigger = true;
