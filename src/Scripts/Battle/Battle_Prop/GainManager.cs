@@ -10,7 +10,8 @@ using System.Collections.Generic;
 /// 201 is a hole. 500 changes the scene from that column on, 62 is the end flag (the stage is cleared when it reaches
 /// the cat). Scores: 1 = 5 (the stage item), 2/3/4 = 1/2/3, 40 = 3; coins: 21/22/23 = 1/2/3, 24 and 39 = 5;
 /// tools 31-38 (42 one of them at random); balls 51-57 (59 one of them at random), 35 and 58 the rainbow ball;
-/// flags 61/62, treasure boxes 81-83, obstacles 401-403 (the damage), clues 600-602 (GameData.clueList[0..2]), collect 888.
+/// flags 61/62, treasure boxes 81-83, obstacles 401-403 (the damage), clues 600-602 (GameData.clueList[0..2]), collect 888;
+/// any other code lays nothing.
 /// e.g. "201;201,61;201,21;201,2:1;201,401;;201,600;201,62|201,21,2:2"
 /// </summary>
 public class GainManager : MonoBehaviour
