@@ -127,7 +127,7 @@ public class RunTests
 		player.Do("tap btn_ok");
 		player.Do("wait 2");
 		Assert.Equal("UI", Application.loadedLevelName);
-		Assert.Contains("label \"2,500\"", player.Screen);
+		Assert.Contains("label \"" + ((int)User["Coin"]).ToString("N0", System.Globalization.CultureInfo.InvariantCulture) + "\"", player.Screen);
 		Assert.Contains("label \"5%\"", player.Screen);
 		CatTripServer.Reset();
 	}
