@@ -147,12 +147,12 @@ namespace UnityEngine
 
 	public class AsyncOperation { }
 
-	// Resources: text files under src/Assets/Resources, the player's declared assets, blank stand-ins for the art, no sounds
+	// Resources: text files under src/Assets/Resources, the player's declared assets, blank stand-ins for the art (a sliced sheet has the sprites the player declares), no sounds
 	public static class Resources
 	{
 		public static string Folder;
 		public static readonly Dictionary<string, Vector2> TextureSizes = new Dictionary<string, Vector2>();
-		public static int SheetSize = 16;
+		public static readonly Dictionary<string, int> Sheets = new Dictionary<string, int>();
 		static readonly Dictionary<(string, Type), Object> cache = new Dictionary<(string, Type), Object>();
 
 		internal static void Reset() => cache.Clear();
@@ -167,9 +167,9 @@ namespace UnityEngine
 		}
 		public static T[] LoadAll<T>(string path) where T : Object
 		{
-			if (typeof(T) != typeof(Sprite)) return new T[0];
+			if (typeof(T) != typeof(Sprite) || !Sheets.TryGetValue(path, out int count)) return new T[0];
 			string last = path.Substring(path.LastIndexOf('/') + 1);
-			return Enumerable.Range(0, SheetSize).Select(i => (T)(Object)Sprite.Blank(last + "_" + i)).ToArray();
+			return Enumerable.Range(0, count).Select(i => (T)(Object)Sprite.Blank(last + "_" + i)).ToArray();
 		}
 		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
 

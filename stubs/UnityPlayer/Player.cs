@@ -81,6 +81,20 @@ namespace UnityPlayer
 			["store_bg1"] = new Vector2(900, 560), ["equip_bg"] = new Vector2(480, 540), ["shop_bg"] = new Vector2(490, 540), ["store_free_bg"] = new Vector2(520, 500),
 		};
 
+		// the sliced sprite sheets of Resources/ and their sprite counts (LoadAll finds no sprites under any other name)
+		static readonly Dictionary<string, int> Sheets = new Dictionary<string, int>
+		{
+			["obtain/tool"] = 14, ["obtain/obtain_small"] = 6, ["game/play_info_hpbar3"] = 1, ["game/play_info_num"] = 10, ["game/play_info_num_1"] = 10,
+			["report/play_report_num"] = 10, ["report/play_report_num_2"] = 10, ["report/play_report_num_3"] = 10,
+		};
+		// the scence folders' sheets, the sprites of each as "far mid near road ob" (scenceN_far_bg, _mid_bg, _near_bg, _road_1 and _road_2, _ob_1 to _ob_3; 0: no such art):
+		// one background a place the stages give it (StageData's scence*Vector and day/night flags), one road and obstacle a scene of the run
+		static readonly Dictionary<int, string> ScenceSheets = new Dictionary<int, string>
+		{
+			[1] = "3 1 1 1 1", [2] = "1 0 0 1 1", [3] = "3 3 0 3 1", [4] = "5 5 0 5 5", [5] = "1 1 1 1 1", [6] = "1 1 1 1 1", [7] = "2 2 1 1 1", [8] = "0 1 0 1 0", [9] = "1 1 0 1 1",
+			[10] = "1 1 1 1 1", [11] = "1 8 0 1 1", [16] = "1 1 1 1 1", [17] = "3 1 1 1 1", [18] = "2 1 1 1 1", [19] = "1 1 1 1 1", [20] = "1 1 1 1 1", [21] = "0 0 1 1 1",
+		};
+
 		readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		readonly List<(float at, GameObject target, string message, string value)> pending = new List<(float, GameObject, string, string)>();
 		public readonly List<string> Log = new List<string>();
@@ -98,6 +112,13 @@ namespace UnityPlayer
 			Engine.SceneBuilder = Build;
 			Engine.Assets = Asset;
 			foreach (var art in ArtSizes) Resources.TextureSizes[art.Key] = art.Value;
+			foreach (var sheet in Sheets) Resources.Sheets[sheet.Key] = sheet.Value;
+			foreach (var scence in ScenceSheets)
+			{
+				int[] n = scence.Value.Split(' ').Select(int.Parse).ToArray();
+				foreach (var (part, i) in new[] { ("far_bg", 0), ("mid_bg", 1), ("near_bg", 2), ("road_1", 3), ("road_2", 3), ("ob_1", 4), ("ob_2", 4), ("ob_3", 4) })
+					if (n[i] > 0) Resources.Sheets["scence" + scence.Key + "/scence" + scence.Key + "_" + part] = n[i];
+			}
 			// the project's 2D physics setting: the run's jumps (9 and 11 up) land in about half a second
 			Physics2D.gravity = new Vector2(0, -30);
 			Animator.Transition = (anim, trigger) =>
