@@ -29,10 +29,12 @@ namespace UnityPlayer
 			"bg_far: BgFarManager", "bg_mid: BgMidManager", "bg_near: BgNearManager",
 			"Boss: Animator", "Boss/boss#boss: SpriteRenderer BossAction",
 			"Pause@4.2,2.7: SpriteRenderer BoxCollider2D", "Jump@-3.8,-2.5: SpriteRenderer BoxCollider2D", "Slide@3.8,-2.5: SpriteRenderer BoxCollider2D",
+			// the touch target that a clue's GainUnit holds over it while it runs, parked off screen otherwise
+			"Clue@-5,-10,10: BoxCollider2D~",
 			// the bar under the cat that holds it up over holes while it cannot be hurt
 			"Road_Player1%Road@0,-3.1*12,1: BoxCollider2D",
 		};
-		// per scene, one object a line: "path[#tag][%layer][@x,y[,z]][*scale x,y]: components and scripts by class name" (-Name: added disabled)
+		// per scene, one object a line: "path[#tag][%layer][@x,y[,z]][*scale x,y]: components and scripts by class name" (-Name: added disabled, Name~: a trigger collider)
 		static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
 		{
 			["Login"] = new[] { "Main Camera#MainCamera@0,0,-10: Camera AudioSource SocialLogin", "MusicManager: AudioSource MusicManager" },
@@ -174,10 +176,11 @@ namespace UnityPlayer
 		}
 
 		static IEnumerable<Component> Attach(GameObject go, string components) =>
-			components.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(n => Enable(go.AddComponent(n.TrimStart('-')), n[0] != '-')).ToList();
+			components.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(n => Enable(go.AddComponent(n.Trim('-', '~')), n[0] != '-', n.EndsWith('~'))).ToList();
 
-		static Component Enable(Component c, bool on)
+		static Component Enable(Component c, bool on, bool trigger)
 		{
+			if (trigger) ((Collider2D)c).isTrigger = true;
 			if (c is Renderer r) r.enabled = on;
 			else if (c is Behaviour b) b.enabled = on;
 			return c;
