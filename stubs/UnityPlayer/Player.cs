@@ -32,7 +32,7 @@ namespace UnityPlayer
 			// the touch target that a clue's GainUnit holds over it while it runs, parked off screen otherwise
 			"Clue@-5,-10,10: BoxCollider2D~",
 			// the bar under the cat that holds it up over holes while it cannot be hurt
-			"Road_Player1%Road@0,-3.1*12,1: BoxCollider2D",
+			"Road_Player1%Road@0,-3.5*12,1: BoxCollider2D",
 		};
 		// per scene, one object a line: "path[#tag][%layer][@x,y[,z]][*scale x,y]: components and scripts by class name" (-Name: added disabled, Name~: a trigger collider)
 		static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
