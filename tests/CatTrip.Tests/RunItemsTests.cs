@@ -99,6 +99,62 @@ public class RunItemsTests
 		Assert.Equal(2, (int)CatTripServer.Users.Last().Item("UserStage", 8)["Status"]);
 	}
 
+	static void Open(int stageID)
+	{
+		CatTripServer.Users.Last().Item("UserStage", stageID)["Status"] = 1;
+		Singleton<UserInfo>.Instance.UserStage.Find(s => s.StageID == stageID).Status = 1;
+	}
+
+	[Fact]
+	public void AStageWithHolesPlaysToItsReportAndTheBarHoldsTheRevivedCatOverAHole()
+	{
+		CatTripServer.Reset();
+		CatTripServer.Data["CatList"][0]["CatHP"][0]["HP"] = 6;
+		Layout["Columns"] = 300;
+		Layout["Pieces"] = new JsonArray();
+		Layout["Holes"] = new JsonArray(string.Concat(Enumerable.Repeat("201;", 44)) + ";;");
+		Layout["Tools"] = new JsonArray(37);
+		var player = Play(748, 402, () => Open(2));
+		Assert.Equal(2, Singleton<StageData>.Instance.StageID);
+		var cat = GameObject.Find("Player1/player").GetComponent<CatAction>();
+		var bar = GameObject.Find("Road_Player1").GetComponent<BoxCollider2D>();
+		for (int i = 0; i < 500 && !player.Screen.Contains("\"continue_buy3\""); i++) player.Do("frames 5");
+		Assert.True(cat.isDie);
+		Assert.Equal(-2.5f, cat.transform.position.y, 1);
+		player.Do("tap continue_buy3");
+		for (int i = 0; i < 200 && !bar.enabled; i++) player.Do("frames 1");
+		bool overHole = false;
+		while (bar.enabled)
+		{
+			player.Do("frames 1");
+			string under = Engine.Objects.Where(o => o.name.StartsWith("col_")).OrderBy(o => System.Math.Abs(o.transform.position.x - cat.transform.position.x)).First().name;
+			overHole |= !Road(under);
+			Assert.Equal(-2.5f, cat.transform.position.y, 1);
+		}
+		Assert.True(overHole);
+		for (int i = 0; i < 100 && Application.loadedLevelName == "GameNever"; i++) player.Do("wait 0.5");
+		Assert.Equal("GameReport", Application.loadedLevelName);
+		Assert.True(Singleton<ReportData>.Instance.runLength > 40);
+		Assert.Equal(Singleton<ReportData>.Instance.runLength, (int)CatTripServer.Users.Last().Item("UserStage", 2)["SingleMaxLength"]);
+		Assert.DoesNotContain(player.Log, l => l.Contains("Exception"));
+	}
+
+	[Fact]
+	public void TappingTheClueAheadFindsIt()
+	{
+		CatTripServer.Reset();
+		Layout["Columns"] = 40;
+		var player = Play(630, 488);
+		var clue = GameObject.Find("Clue");
+		for (int i = 0; i < 2000 && !(clue.transform.position.x > 0 && clue.transform.position.x < 4); i++) player.Do("frames 1");
+		Assert.Empty(Singleton<GameData>.Instance.eatclue_id);
+		player.Do("tap Clue");
+		Assert.Single(Singleton<GameData>.Instance.eatclue_id);
+		Assert.Contains(Singleton<GameData>.Instance.eatclue_id[0], Singleton<GameData>.Instance.clueList);
+		player.Do("wait 0.5");
+		Assert.Contains("找到線索了", player.Screen);
+	}
+
 	// ---- GainManager's rules, in a scene of its own ----
 
 	static GainManager Lay(string runData)
