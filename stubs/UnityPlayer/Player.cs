@@ -90,7 +90,7 @@ namespace UnityPlayer
 			["report/play_report_num"] = 10, ["report/play_report_num_2"] = 10, ["report/play_report_num_3"] = 10,
 		};
 		// the scence folders' sheets, the sprites of each as "far mid near road ob" (scenceN_far_bg, _mid_bg, _near_bg, _road_1 and _road_2, _ob_1 to _ob_3; 0: no such art):
-		// one background a place the stages give it (StageData's scence*Vector and day/night flags), one road and obstacle a scene of the run
+		// a background for each place its stages give it (StageData's scence*Vector and day/night flags), a road and obstacle for each scene of the run
 		static readonly Dictionary<int, string> ScenceSheets = new Dictionary<int, string>
 		{
 			[1] = "3 1 1 1 1", [2] = "1 0 0 1 1", [3] = "3 3 0 3 1", [4] = "5 5 0 5 5", [5] = "1 1 1 1 1", [6] = "1 1 1 1 1", [7] = "2 2 1 1 1", [8] = "0 1 0 1 0", [9] = "1 1 0 1 1",
