@@ -188,18 +188,5 @@ namespace GameServer
 				}
 			return r;
 		}
-
-		static ISFSObject getAllClues(UserRecord p, ISFSObject req)
-		{
-			ISFSObject r = new SFSObject();
-			r.PutSFSArray("ClueList", Arr(List("ClueList")));
-			return r;
-		}
-
-		static ISFSObject addPushDevice(UserRecord p, ISFSObject req)
-		{
-			p.PushDevice = req.GetUtfString("DeviceID");
-			return string.IsNullOrEmpty(p.PushDevice) ? Fail("PD001", "沒有裝置代碼") : Ok();
-		}
 	}
 }

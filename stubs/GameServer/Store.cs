@@ -1,19 +1,16 @@
 // Stand-in for the CatTrip server's shops: consume items for coins, coins and energy for diamonds, diamonds for real money.
 // Real money is paid only when the billing check (IsPaid) says so.
+using System;
 using System.Linq;
 using System.Text.Json.Nodes;
 using Sfs2X.Entities.Data;
 
 namespace GameServer
 {
-	// Whether the store (Google Play, MyCard) has been paid for the order purchaseID of productID; signature and signedData are
-	// what the client forwards from the store, null when the server checks its open orders itself (checkBilling).
-	public delegate bool BillingCheck(string productID, string purchaseID, string signature, string signedData);
-
 	public static partial class CatTripServer
 	{
-		// The billing check for real-money orders; unset, no order is ever paid. The billing stand-in (or a test) sets it.
-		public static BillingCheck IsPaid;
+		// The billing check: whether the store (Google Play, MyCard) has been paid for the order purchaseID; unset, no order is ever paid.
+		public static Func<string, bool> IsPaid;
 
 		static ISFSObject BuyConsumeItem(UserRecord p, ISFSObject req)
 		{
@@ -73,11 +70,11 @@ namespace GameServer
 		{
 			JsonNode item = StoreItem(req, 1, 4);
 			if (item == null || (string)item["ProductID"] != req.GetUtfString("productID")) return Fail("PI001", "沒有這個商品");
-			Order order = new Order { PurchaseID = "CT" + (++lastOrder).ToString("00000000"), SeeID = (20000 + lastOrder).ToString(), ProductID = (string)item["ProductID"], StoreID = item.I("StoreID") };
+			Order order = new Order { PurchaseID = "CT" + (++lastOrder).ToString("00000000"), ProductID = (string)item["ProductID"], StoreID = item.I("StoreID") };
 			p.Orders.Add(order);
 			ISFSObject r = Ok();
 			r.PutUtfString("PurchaseID", order.PurchaseID);
-			r.PutUtfString("SeeID", order.SeeID);
+			r.PutUtfString("SeeID", (20000 + lastOrder).ToString());
 			return r;
 		}
 
@@ -87,25 +84,13 @@ namespace GameServer
 			string signedData = req.GetUtfString("signedData") ?? string.Empty;
 			Order order = p.Orders.Find(o => o.StoreID == req.GetInt("StoreID") && o.ProductID == req.GetUtfString("productID") && signedData.Contains(o.PurchaseID));
 			if (order == null) return Fail("BD001", "找不到這筆訂單");
-			if (IsPaid == null || !IsPaid(order.ProductID, order.PurchaseID, req.GetUtfString("receipt"), signedData)) return Fail("BD002", "這筆訂單尚未付款");
+			if (IsPaid == null || !IsPaid(order.PurchaseID)) return Fail("BD002", "這筆訂單尚未付款");
 			p.Orders.Remove(order);
 			p["BlueDiamond"] += Row("StoreList", "StoreID", order.StoreID).I("increment_count");
 			p["HadPay"] = 1;
 			ISFSObject r = Ok();
 			PutWallet(r, p, "BlueDiamond");
 			return r;
-		}
-
-		// Delivers the open orders that have been paid meanwhile to the mailbox.
-		static ISFSObject checkBilling(UserRecord p, ISFSObject req)
-		{
-			foreach (Order order in p.Orders.Where(o => IsPaid != null && IsPaid(o.ProductID, o.PurchaseID, null, null)).ToList()) {
-				JsonNode item = Row("StoreList", "StoreID", order.StoreID);
-				p.Orders.Remove(order);
-				p["HadPay"] = 1;
-				Give(p, "REWARD", order.PurchaseID, "喵喵Run", (string)item["ProductName"], "BDD", "0", item.I("increment_count"));
-			}
-			return Ok();
 		}
 	}
 }

@@ -59,7 +59,6 @@ namespace GameServer
 		public readonly Dictionary<int, int> Collect = new Dictionary<int, int>();   // GAME_COLLECT activity → items collected
 		public Run Run;
 		public readonly List<Order> Orders = new List<Order>();                // real-money orders not yet paid
-		public string PushDevice;
 	}
 
 	// An open run (SingleRunStart → SingleRunEnd).
@@ -72,7 +71,7 @@ namespace GameServer
 	// A real-money order from getPurchaseID, waiting for BuyDiamond.
 	public class Order
 	{
-		public string PurchaseID, SeeID, ProductID;
+		public string PurchaseID, ProductID;
 		public int StoreID;
 	}
 }

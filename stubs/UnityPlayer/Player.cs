@@ -132,7 +132,7 @@ namespace UnityPlayer
 			};
 			Engine.Android = Device;
 			GameServer.CatTripServer.Install();
-			GameServer.CatTripServer.IsPaid = (productID, purchaseID, signature, signedData) => GoogleIAB.isPaid(purchaseID);
+			GameServer.CatTripServer.IsPaid = GoogleIAB.isPaid;
 			WWW.Host = GameServer.CatTripServer.HandleHttp;
 			Engine.LoadScene("Login");
 		}
