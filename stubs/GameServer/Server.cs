@@ -197,8 +197,6 @@ namespace GameServer
 		}
 
 		// The SFS type of a JSON value follows what the client's getter expects of its key.
-		static readonly HashSet<string> longKeys = new HashSet<string> { "EnergyTime", "NowTime", "TimeLeft" };
-		static readonly HashSet<string> doubleKeys = new HashSet<string> { "exchange_count", "EffectValue", "EffectTriggerTime", "EffectKeepTime" };
 		static readonly HashSet<string> intArrayKeys = new HashSet<string> { "Clue", "BoxTreasure", "BoxLVUpItem" };
 
 		// A JSON object as an SFS object, with only the given keys when some are given; keys starting with "_" are the server's own.
@@ -215,8 +213,8 @@ namespace GameServer
 					else o.PutSFSArray(key, Arr(a));
 				} else if (v.GetValueKind() == JsonValueKind.String) o.PutUtfString(key, (string)v);
 				else if (v.GetValueKind() != JsonValueKind.Number) o.PutBool(key, (bool)v);
-				else if (longKeys.Contains(key)) o.PutLong(key, (long)v);
-				else if (doubleKeys.Contains(key)) o.PutDouble(key, (double)v);
+				else if (key == "EnergyTime") o.PutLong(key, (long)v);
+				else if (key == "exchange_count") o.PutDouble(key, (double)v);
 				else o.PutInt(key, (int)v);
 			}
 			return o;
