@@ -12,7 +12,7 @@ namespace GameServer
 		{
 			ISFSObject r = Ok();
 			r.PutInt("waitAddFriendCount", p.Invites.Count);
-			r.PutSFSArray("FriendList", Arr(p.Friends.Select(FindUser).Where(f => f != null).Select(f => {
+			r.PutSFSArray("FriendList", Arr(p.Friends.Select(FindUser).Select(f => {
 				ISFSObject o = new SFSObject();
 				o.PutUtfString("UserID", f.UserID);
 				o.PutInt("LV", f["LV"]);
@@ -93,7 +93,7 @@ namespace GameServer
 
 		static List<UserRecord> Circle(UserRecord p)
 		{
-			return new[] { p }.Concat(p.Friends.Select(FindUser).Where(f => f != null)).ToList();
+			return new[] { p }.Concat(p.Friends.Select(FindUser)).ToList();
 		}
 
 		static List<UserRecord> StageRanking(UserRecord p, int stageID)
