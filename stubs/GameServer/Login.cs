@@ -161,12 +161,11 @@ namespace GameServer
 			UserRecord p = new UserRecord(NewInfo((string)bot["UserID"], (string)bot["NickName"], bot.I("LV")), 0, null);
 			p["NotShowName"] = bot.I("NotShowName");
 			p.Info["_SocialType"] = bot.I("SocialType");
-			foreach (string list in new[] { "UserCat", "UserPet" })
-				foreach (JsonNode n in p.Items(list)) {
-					int own = (int)n[list.Substring(4) + "ID"] == bot.I(list.Substring(4) + "ID") ? 1 : 0;
-					n["isUse"] = own;
-					if (own == 1) n["Status"] = 1;
-				}
+			foreach (string list in new[] { "UserCat", "UserPet" }) {
+				JsonObject own = p.Item(list, bot.I(list.Substring(4) + "ID"));
+				foreach (JsonNode n in p.Items(list)) n["isUse"] = n == own ? 1 : 0;
+				own["Status"] = 1;
+			}
 			foreach (KeyValuePair<string, JsonNode> score in bot["Scores"].AsObject()) {
 				JsonObject stage = p.Item("UserStage", int.Parse(score.Key));
 				stage["Status"] = 2;
