@@ -8,8 +8,8 @@ namespace GameServer
 {
 	public static partial class CatTripServer
 	{
-		// A user cat as BuyCat, the level-ups, CachaPet and SingleRunEnd send it (getGift adds UserCatSkin).
-		static readonly string[] catKeys = { "CatID", "HPLV", "Status", "UserCatSkill" };
+		// A user cat as BuyCat, the level-ups, CachaPet and SingleRunEnd send it; getGift sends its skins too.
+		static readonly string[] catKeys = { "CatID", "HPLV", "Status", "UserCatSkill" }, catSkinKeys = catKeys.Append("UserCatSkin").ToArray();
 
 		// Cat Status: 1 owned, 0 buyable with coins or diamonds, -1 locked (diamonds only) until its CatUnlock conditions are met.
 		static bool Locked(JsonNode cat)
@@ -36,16 +36,22 @@ namespace GameServer
 			return unlocked;
 		}
 
-		static JsonObject OwnedCat(UserRecord p, int id)
+		// The user's cat or pet ("UserCat", "UserPet") of that id, when owned (Status 1).
+		static JsonObject Owned(UserRecord p, string list, int id)
 		{
-			JsonObject cat = p.Item("UserCat", id);
-			return cat != null && cat.I("Status") == 1 ? cat : null;
+			JsonObject x = p.Item(list, id);
+			return x?.I("Status") == 1 ? x : null;
 		}
 
-		static JsonObject OwnedPet(UserRecord p, int id)
+		// The levels (SkillEffect) of a cat's skill and of a pet's skill, as the data file lists them.
+		static JsonArray SkillLevels(JsonNode catData, int skillIndex)
 		{
-			JsonObject pet = p.Item("UserPet", id);
-			return pet != null && pet.I("Status") == 1 ? pet : null;
+			return catData["CatSkill"].AsArray().First(k => k.I("SkillIndex") == skillIndex)["SkillEffect"].AsArray();
+		}
+
+		static JsonArray PetLevels(int petID)
+		{
+			return Row("PetList", "PetID", petID)["PetSkill"]["SkillEffect"].AsArray();
 		}
 
 		// buyType 1 pays CatBuyCoin (an unlocked cat only), 2 pays CatBuyDiamond.
@@ -68,7 +74,7 @@ namespace GameServer
 
 		static ISFSObject CatHPLevelUP(UserRecord p, ISFSObject req)
 		{
-			JsonObject cat = OwnedCat(p, req.GetInt("CatID"));
+			JsonObject cat = Owned(p, "UserCat", req.GetInt("CatID"));
 			if (cat == null) return Fail("CH001", "沒有這隻貓咪");
 			JsonNode next = Row("CatList", "CatID", cat.I("CatID"))["CatHP"].AsArray().FirstOrDefault(h => h.I("LV") == cat.I("HPLV") + 1);
 			if (next == null) return Fail("CH002", "體力已經最高等");
@@ -83,11 +89,11 @@ namespace GameServer
 		// A skill level costs the next level's LVUpCoin and one of the cat's level-up items; using LevelUpItemUsedCount of them earns its award.
 		static ISFSObject CatSkillLevelUP(UserRecord p, ISFSObject req)
 		{
-			JsonObject cat = OwnedCat(p, req.GetInt("CatID"));
+			JsonObject cat = Owned(p, "UserCat", req.GetInt("CatID"));
 			JsonNode data = cat == null ? null : Row("CatList", "CatID", cat.I("CatID"));
 			JsonNode skill = cat?["UserCatSkill"].AsArray().FirstOrDefault(k => k.I("SkillIndex") == req.GetInt("SkillIndex"));
 			if (skill == null) return Fail("CS001", "沒有這個技能");
-			JsonArray levels = data["CatSkill"].AsArray().First(k => k.I("SkillIndex") == skill.I("SkillIndex"))["SkillEffect"].AsArray();
+			JsonArray levels = SkillLevels(data, skill.I("SkillIndex"));
 			JsonObject item = p.Item("UserLevelUpItem", data.I("CatLVUPItemID"));
 			JsonNode itemData = Row("LevelUpItemList", "LevelUpItemID", data.I("CatLVUPItemID"));
 			if (skill.I("SkillLV") >= levels.Count) return Fail("CS002", "技能已經最高等");
@@ -105,9 +111,9 @@ namespace GameServer
 
 		static ISFSObject PetSkillLevelUP(UserRecord p, ISFSObject req)
 		{
-			JsonObject pet = OwnedPet(p, req.GetInt("PetID"));
+			JsonObject pet = Owned(p, "UserPet", req.GetInt("PetID"));
 			if (pet == null) return Fail("PS001", "沒有這隻寵物");
-			JsonArray levels = Row("PetList", "PetID", pet.I("PetID"))["PetSkill"]["SkillEffect"].AsArray();
+			JsonArray levels = PetLevels(pet.I("PetID"));
 			if (pet.I("PetSkillLV") >= levels.Count) return Fail("PS002", "技能已經最高等");
 			if (!PayCoin(p, levels[pet.I("PetSkillLV")].I("LVUpCoin"))) return Fail("PS003", "金幣不足");
 			pet.Plus("PetSkillLV", 1);
@@ -120,7 +126,7 @@ namespace GameServer
 		// Chooses the cat to run with, and its skin (0 the cat's own look, else an owned skin).
 		static ISFSObject UseCat(UserRecord p, ISFSObject req)
 		{
-			JsonObject cat = OwnedCat(p, req.GetInt("CatID"));
+			JsonObject cat = Owned(p, "UserCat", req.GetInt("CatID"));
 			int skin = req.GetInt("CatSkin");
 			if (cat == null) return Fail("UC001", "沒有這隻貓咪");
 			if (skin != 0 && !cat["UserCatSkin"].AsArray().Any(s => s.I("SkinIndex") == skin && s.I("SkinOwn") == 1)) return Fail("UC002", "沒有這個造型");
@@ -133,7 +139,7 @@ namespace GameServer
 
 		static ISFSObject UsePet(UserRecord p, ISFSObject req)
 		{
-			JsonObject pet = OwnedPet(p, req.GetInt("PetID"));
+			JsonObject pet = Owned(p, "UserPet", req.GetInt("PetID"));
 			if (pet == null) return Fail("UP001", "沒有這隻寵物");
 			foreach (JsonNode x in p.Items("UserPet")) x["isUse"] = x == pet ? 1 : 0;
 			ISFSObject r = Ok();
@@ -150,7 +156,7 @@ namespace GameServer
 			if (!PayDiamond(p, egg.I("Diamond"))) return Fail("CP002", "鑽石不足");
 			List<JsonObject> pets = egg["Pets"].AsArray().Select(id => p.Item("UserPet", (int)id)).ToList();
 			List<JsonObject> open = pets.Where(x => x.I("Status") != 1).ToList();
-			if (open.Count == 0) open = pets.Where(x => x.I("PetSkillLV") < Row("PetList", "PetID", x.I("PetID"))["PetSkill"]["SkillEffect"].AsArray().Count).ToList();
+			if (open.Count == 0) open = pets.Where(x => x.I("PetSkillLV") < PetLevels(x.I("PetID")).Count).ToList();
 			ISFSObject r = Ok();
 			PutWallet(r, p, "RedDiamond", "BlueDiamond");
 			if (open.Count > 0) {

@@ -165,7 +165,7 @@ namespace GameServer
 					break;
 				case "ADDFRIEND":
 					Befriend(p, (string)gift["SourceID"]);
-					PutChanged(r, "UserCat", UnlockCats(p), "CatID", "HPLV", "Status", "UserCatSkin", "UserCatSkill");
+					PutChanged(r, "UserCat", UnlockCats(p), catSkinKeys);
 					break;
 				case "SKIN":
 					// GiftID is the cat; the gift is its first skin not owned yet
@@ -173,7 +173,7 @@ namespace GameServer
 					JsonNode skin = cat?["UserCatSkin"].AsArray().FirstOrDefault(s => s.I("SkinOwn") == 0);
 					if (skin == null) return Fail("GG003", "沒有這個造型");
 					skin["SkinOwn"] = 1;
-					r.PutSFSArray("UserCat", Arr(new JsonNode[] { cat }, "CatID", "HPLV", "Status", "UserCatSkin", "UserCatSkill"));
+					PutChanged(r, "UserCat", new JsonNode[] { cat }, catSkinKeys);
 					break;
 			}
 			return r;

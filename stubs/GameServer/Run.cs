@@ -57,11 +57,11 @@ namespace GameServer
 		static ISFSObject SingleRunStart(UserRecord p, ISFSObject req)
 		{
 			int stageID = req.GetInt("StageID");
-			JsonNode stage = Stage(stageID), cat = p.Item("UserCat", req.GetInt("CatID")), pet = p.Item("UserPet", req.GetInt("PetID"));
+			JsonNode stage = Stage(stageID), cat = Owned(p, "UserCat", req.GetInt("CatID")), pet = Owned(p, "UserPet", req.GetInt("PetID"));
 			int[] items = req.GetIntArray("ConsumeItem") ?? new int[0], treasures = req.GetIntArray("Treasure") ?? new int[0], awards = req.GetIntArray("Award") ?? new int[0];
 			if (stage == null || p.Item("UserStage", stageID).I("Status") < 1) return Fail("RS001", "關卡尚未開啟");
-			if (cat == null || cat.I("Status") != 1) return Fail("RS002", "沒有這隻貓咪");
-			if (req.GetInt("PetID") != 0 && (pet == null || pet.I("Status") != 1)) return Fail("RS003", "沒有這隻寵物");
+			if (cat == null) return Fail("RS002", "沒有這隻貓咪");
+			if (req.GetInt("PetID") != 0 && pet == null) return Fail("RS003", "沒有這隻寵物");
 			if (items.Length > 5 || treasures.Length + awards.Length > 3) return Fail("RS004", "裝備太多了");
 			if (items.GroupBy(id => id).Any(g => (p.Item("UserConsumeItem", g.Key)?.I("Count") ?? 0) < g.Count())
 				|| treasures.Any(id => (p.Item("UserTreasure", id)?.I("Count") ?? 0) < 1)
@@ -84,9 +84,8 @@ namespace GameServer
 		static ISFSObject RunEffect(JsonNode cat, JsonNode pet, IEnumerable<JsonNode> equipment)
 		{
 			JsonNode catData = Row("CatList", "CatID", cat.I("CatID"));
-			IEnumerable<JsonNode> sources = cat["UserCatSkill"].AsArray()
-				.Select(k => catData["CatSkill"].AsArray().First(s => s.I("SkillIndex") == k.I("SkillIndex"))["SkillEffect"][k.I("SkillLV") - 1]);
-			if (pet != null) sources = sources.Append(Row("PetList", "PetID", pet.I("PetID"))["PetSkill"]["SkillEffect"][pet.I("PetSkillLV") - 1]);
+			IEnumerable<JsonNode> sources = cat["UserCatSkill"].AsArray().Select(k => SkillLevels(catData, k.I("SkillIndex"))[k.I("SkillLV") - 1]);
+			if (pet != null) sources = sources.Append(PetLevels(pet.I("PetID"))[pet.I("PetSkillLV") - 1]);
 			Dictionary<string, double[]> sum = new Dictionary<string, double[]> {
 				["basicHP"] = new double[] { catData["CatHP"].AsArray().First(h => h.I("LV") == cat.I("HPLV")).I("HP"), 0, 0 }
 			};
