@@ -148,7 +148,7 @@ namespace GameServer
 					if (answer != null) s.Push(SFSEvent.EXTENSION_RESPONSE, new Hashtable { ["cmd"] = ext.Command, ["params"] = answer });
 					break;
 				case JoinRoomRequest join:
-					Room room = s.User == null ? null : rooms.Find(r => join.Id is int id ? r.Id == id : r.Name == join.Id as string);
+					Room room = s.User == null ? null : rooms.Find(r => r.Name == join.Id as string);
 					if (room == null || room == s.Room) break;
 					s.Room?.UserList.Remove(s.User);
 					s.Room = room;
