@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
@@ -7,31 +6,16 @@ using GameServer;
 using Sfs2X.Entities.Data;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class CatsTests
 {
-	// a new guest on the menu; data changes the server's data file first
-	static UnityPlayer.Player Menu(Action<JsonObject> data = null)
-	{
-		CatTripServer.Reset();
-		data?.Invoke(CatTripServer.Data);
-		var player = new UnityPlayer.Player(Path.GetTempFileName());
-		foreach (string c in new[] { "wait 3", "tap demo_btn", "wait 1", "tap demo_btn", "wait 12", "tap btn_ok", "wait 0.5" }) player.Do(c);
-		while (player.Screen.Contains("\"play_btn_close\"")) player.Do("tap play_btn_close");
-		return player;
-	}
-
-	static UserRecord Me => CatTripServer.FindUser(Singleton<UserInfo>.Instance.UserID);
-	static UserInfo Client => Singleton<UserInfo>.Instance;
 	static int Status(string list, int id) => (int)Me.Item(list, id)["Status"];
 
 	// each tap or click, then the time a view takes to fade in
 	static void Do(UnityPlayer.Player player, params string[] commands)
 	{
-		foreach (string c in commands) {
-			player.Do(c);
-			if (!c.StartsWith("wait")) player.Do("wait 0.3");
-		}
+		foreach (string c in commands) Game.Do(player, c, c.StartsWith("wait") ? "" : "wait 0.3");
 	}
 
 	[Fact]
@@ -42,10 +26,10 @@ public class CatsTests
 		Assert.Equal(2500, Me["Coin"]);
 		Assert.Contains("label \"2,500\"", player.Screen);
 		Assert.Equal(1, Status("UserCat", 2));
-		Assert.Equal(1, Client.UserCat.Find(c => c.CatID == 2).Status);
+		Assert.Equal(1, Info.UserCat.Find(c => c.CatID == 2).Status);
 		Assert.Equal(0, Status("UserCat", 7));
 		Assert.Contains("\"解鎖喵喵\"", player.Screen);
-		Assert.Equal(7, Singleton<GameData>.Instance.UnlockCatID);
+		Assert.Equal(7, Data.UnlockCatID);
 	}
 
 	[Fact]
@@ -53,7 +37,7 @@ public class CatsTests
 	{
 		var player = Menu(d => d["Rules"]["Coin"] = 400);
 		Do(player, "tap main_btn_role", "click 260 512", "tap roleroom_btn_buy3", "wait 2");
-		Assert.Equal(20, Singleton<GameData>.Instance.msgType);
+		Assert.Equal(20, Data.msgType);
 		Assert.Contains("金幣不足", player.Screen);
 		Assert.DoesNotContain(player.Log, l => l.Contains("call api name:BuyCat"));
 		Assert.Equal(0, Status("UserCat", 2));
@@ -66,7 +50,7 @@ public class CatsTests
 		Do(player, "tap main_btn_role", "click 460 512", "tap roleroom_btn_buy", "wait 2");
 		Assert.Equal(1, Status("UserCat", 3));
 		Assert.Equal(40, Me["RedDiamond"]);
-		Assert.Equal(40, Client.RedDiamond);
+		Assert.Equal(40, Info.RedDiamond);
 	}
 
 	[Fact]
@@ -77,7 +61,7 @@ public class CatsTests
 		Assert.Contains("\"roleroom_cat02\"", player.Screen);
 		Assert.DoesNotContain("\"roleroom_cat03\"", player.Screen);
 		Do(player, "tap equip_btn_back", "wait 2");
-		Assert.Equal(2, Singleton<GameData>.Instance.catID);
+		Assert.Equal(2, Data.catID);
 		Assert.Equal(2, (int)Me.InUse("UserCat")["CatID"]);
 		Assert.Contains("\"main_role_cat02_", player.Screen);
 	}
@@ -87,9 +71,9 @@ public class CatsTests
 	{
 		var player = Menu();
 		Me.Item("UserCat", 1)["UserCatSkin"][0]["SkinOwn"] = 1;
-		Client.UserCat[0].UserCatSkin[0].SkinOwn = 1;
+		Info.UserCat[0].UserCatSkin[0].SkinOwn = 1;
 		Do(player, "tap main_btn_role", "click 480 210", "click 480 210");
-		Assert.Equal(0, Singleton<GameData>.Instance.skinIndex);
+		Assert.Equal(0, Data.skinIndex);
 		Do(player, "click 480 210", "tap equip_btn_back", "wait 2");
 		Assert.Equal(1, (int)Me.Item("UserCat", 1)["UseSkin"]);
 		Assert.Contains("\"main_role_cat01_skin1_", player.Screen);
@@ -101,8 +85,8 @@ public class CatsTests
 		var player = Menu();
 		Do(player, "tap main_btn_role", "tap roleroom_btn_levelup", "tap roleroom_btn_buy3", "wait 2");
 		Assert.Equal(2, (int)Me.Item("UserCat", 1)["HPLV"]);
-		Assert.Equal(2, Client.UserCat[0].HPLV);
-		Assert.Equal(2500, Client.Coin);
+		Assert.Equal(2, Info.UserCat[0].HPLV);
+		Assert.Equal(2500, Info.Coin);
 	}
 
 	[Fact]
@@ -110,8 +94,8 @@ public class CatsTests
 	{
 		var player = Menu(d => d["Rules"]["LevelUpItem"]["1"] = 1);
 		Do(player, "tap main_btn_role", "tap roleroom_btn_levelup", "tap roleroom_btn_buy4", "wait 2");
-		Assert.Equal(2, Client.UserCat[0].UserCatSkill[0].SkillLV);
-		Assert.Equal(0, Client.UserLevelUpItem[0].Count);
+		Assert.Equal(2, Info.UserCat[0].UserCatSkill[0].SkillLV);
+		Assert.Equal(0, Info.UserLevelUpItem[0].Count);
 		Assert.Equal(1, (int)Me.Item("UserLevelUpItem", 1)["UsedCount"]);
 		Assert.Equal(2500, Me["Coin"]);
 	}
@@ -121,9 +105,9 @@ public class CatsTests
 	{
 		var player = Menu();
 		Me.Item("UserPet", 2)["Status"] = 1;
-		Client.UserPet.Find(x => x.PetID == 2).Status = 1;
+		Info.UserPet.Find(x => x.PetID == 2).Status = 1;
 		Do(player, "tap main_btn_pet", "click 460 512", "tap roleroom_btn_select", "tap equip_btn_back", "wait 2");
-		Assert.Equal(2, Singleton<GameData>.Instance.petID);
+		Assert.Equal(2, Data.petID);
 		Assert.Equal(2, (int)Me.InUse("UserPet")["PetID"]);
 		Assert.Contains("\"roleroom_pet02_", player.Screen);
 	}
@@ -134,7 +118,7 @@ public class CatsTests
 		var player = Menu();
 		Do(player, "tap main_btn_pet", "tap roleroom_btn_levelup", "tap roleroom_btn_buy4", "wait 2");
 		Assert.Equal(2, (int)Me.Item("UserPet", 1)["PetSkillLV"]);
-		Assert.Equal(2, Client.UserPet[0].PetSkillLV);
+		Assert.Equal(2, Info.UserPet[0].PetSkillLV);
 		Assert.Equal(2000, Me["Coin"]);
 	}
 
@@ -155,7 +139,7 @@ public class CatsTests
 	{
 		var player = Menu(d => d["Rules"]["RedDiamond"] = 5);
 		Do(player, "click 392 556", "wait 1", "tap blue_diamond_10_btn", "wait 1");
-		Assert.Equal(21, Singleton<GameData>.Instance.msgType);
+		Assert.Equal(21, Data.msgType);
 		Assert.Contains("鑽石不足", player.Screen);
 		Assert.DoesNotContain(player.Log, l => l.Contains("call api name:CachaPet"));
 	}
@@ -175,13 +159,6 @@ public class CatsTests
 			node[path[^1]] = int.Parse(kv[1]);
 		}
 		return p;
-	}
-
-	static ISFSObject Call(string cmd, UserRecord p, string req)
-	{
-		ISFSObject o = new SFSObject();
-		foreach (string kv in req.Split(',')) o.PutInt(kv.Split('=')[0], int.Parse(kv.Split('=')[1]));
-		return (ISFSObject)typeof(CatTripServer).GetMethod(cmd, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { p, o });
 	}
 
 	[Theory]

@@ -4,6 +4,7 @@ using System.Text.Json;
 using GameServer;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class LoginChainTests
 {
@@ -17,23 +18,13 @@ public class LoginChainTests
 	// Taps a login button of the Login screen ("guest": the demo button, then the guest box's) and waits out the login chain.
 	static void LogIn(UnityPlayer.Player player, string button)
 	{
-		if (button == "guest") {
-			player.Do("tap demo_btn");
-			player.Do("wait 0.5");
-			button = "demo_btn";
-		}
-		player.Do("tap " + button);
-		player.Do("wait 12");
+		if (button == "guest") Do(player, "tap demo_btn", "wait 0.5");
+		Do(player, "tap " + (button == "guest" ? "demo_btn" : button), "wait 12");
 	}
 
 	static string Label(float x, float y)
 	{
 		return Engine.Drawn.FirstOrDefault(d => d.Kind == "label" && d.Rect.x == x && d.Rect.y == y)?.Name;
-	}
-
-	static UserRecord Me()
-	{
-		return CatTripServer.FindUser(Singleton<UserInfo>.Instance.UserID);
 	}
 
 	static string Tables()
@@ -54,7 +45,7 @@ public class LoginChainTests
 		var player = Start(Path.GetTempFileName());
 		LogIn(player, button);
 		Assert.Equal("UI", Application.loadedLevelName);
-		UserRecord p = Me();
+		UserRecord p = Me;
 		Assert.Equal(socialType, p.SocialType);
 		Assert.Equal(p["LV"].ToString(), Label(34.5f, 22));
 		Assert.Equal(p["Energy"], Engine.Drawn.Count(d => d.Name == "main_live"));
@@ -73,25 +64,25 @@ public class LoginChainTests
 		CatTripServer.Reset();
 		string prefs = Path.GetTempFileName();
 		LogIn(Start(prefs), "guest");
-		string user = Singleton<UserInfo>.Instance.UserID, tables = Tables();
+		string user = Info.UserID, tables = Tables();
 		Assert.Single(CatTripServer.FindUser(user).Gifts);
 
 		var player = Start(prefs);
-		Assert.False(Singleton<GameData>.Instance.getAllMaps);
+		Assert.False(Data.getAllMaps);
 		LogIn(player, "guest");
 		Assert.Equal("UI", Application.loadedLevelName);
-		Assert.Equal(user, Singleton<UserInfo>.Instance.UserID);
+		Assert.Equal(user, Info.UserID);
 		Assert.Contains("Load Map Local", player.Log);
 		Assert.Equal(tables, Tables());
 		Assert.DoesNotContain("\"每日登入獎勵\"", player.Screen);
-		Assert.Single(Me().Gifts);
+		Assert.Single(Me.Gifts);
 
 		CatTripServer.Clock = () => System.DateTime.Now.AddDays(1);
 		try {
 			player = Start(prefs);
 			LogIn(player, "guest");
 			Assert.Contains("\"每日登入獎勵\"", player.Screen);
-			Assert.Equal(2, Me().Gifts.Count);
+			Assert.Equal(2, Me.Gifts.Count);
 		} finally {
 			CatTripServer.Clock = () => System.DateTime.Now;
 		}
@@ -107,17 +98,16 @@ public class LoginChainTests
 		File.WriteAllText(prefs, "SocialType\ti:3\nSocialID\ts:guest7\nSocialToken\ts:0123456789abcdef\n");
 		var player = Start(prefs);
 		LogIn(player, "guest");
-		Assert.Equal(17, Singleton<GameData>.Instance.msgType);
+		Assert.Equal(17, Data.msgType);
 		Assert.Contains("\"登入失敗，請重新登入\"", player.Screen);
 
 		player = Start(Path.GetTempFileName());
 		GameObject.Find("Main Camera").SendMessage("WebViewCallBack", "/login_close?Result=1&SocialType=facebook&SocialToken=forged&SocialID=someone");
 		player.Do("wait 3");
-		Assert.Equal(17, Singleton<GameData>.Instance.msgType);
+		Assert.Equal(17, Data.msgType);
 		Assert.Contains("\"登入失敗，請重新登入\"", player.Screen);
 		Assert.DoesNotContain(CatTripServer.Users, u => u.SocialID == "someone" || u.SocialID == "guest7");
-		player.Do("tap btn_ok");
-		player.Do("wait 1");
+		Do(player, "tap btn_ok", "wait 1");
 		Assert.Contains("\"splash_btn_fb\"", player.Screen);
 	}
 
@@ -132,30 +122,19 @@ public class LoginChainTests
 		if (facebookUserExists) LogIn(Start(Path.GetTempFileName()), "splash_btn_fb");
 		var player = Start(Path.GetTempFileName());
 		LogIn(player, "guest");
-		UserRecord p = Me();
-		player.Do("tap btn_ok");
-		for (int i = 0; i < 8 && Singleton<GameData>.Instance.showActivityBar; i++) {
-			player.Do("wait 0.3");
-			player.Do("tap play_btn_close");
-		}
-		player.Do("wait 0.5");
-		player.Do("tap main_btn_setting");
-		player.Do("wait 0.5");
-		player.Do("tap setting_btn_binding");
-		player.Do("wait 0.5");
-		player.Do("tap splash_btn_fb");
-		player.Do("wait 1");
-		Assert.Equal(msgType, Singleton<GameData>.Instance.msgType);
+		UserRecord p = Me;
+		Notices(player);
+		Do(player, "tap main_btn_setting", "wait 0.5", "tap setting_btn_binding", "wait 0.5", "tap splash_btn_fb", "wait 1");
+		Assert.Equal(msgType, Data.msgType);
 		Assert.Contains(facebookUserExists ? "綁定失敗了(錯誤代號#5)" : "恭喜你綁定成功!", player.Screen);
 		Assert.Equal(facebookUserExists ? 3 : 1, p.SocialType);
 		Assert.Equal(facebookUserExists ? p.SocialID : string.Empty, PlayerPrefs.GetString("SocialID", "x"));
 
 		CatTripServer.DropConnections("unknown");
 		player.Do("wait 1");
-		Assert.Equal(14, Singleton<GameData>.Instance.msgType);
+		Assert.Equal(14, Data.msgType);
 		Assert.Contains("\"與遊戲伺器服斷線，請重新登入\"", player.Screen);
-		player.Do("tap btn_ok");
-		player.Do("wait 1");
+		Do(player, "tap btn_ok", "wait 1");
 		Assert.Equal("Login", Application.loadedLevelName);
 	}
 }

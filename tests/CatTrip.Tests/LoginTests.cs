@@ -1,16 +1,9 @@
-using System.IO;
 using GameServer;
-using UnityEngine;
 using Xunit;
+using static Game;
 
 public class LoginTests
 {
-	static UnityPlayer.Player Start()
-	{
-		CatTripServer.Reset();
-		return new UnityPlayer.Player(Path.GetTempFileName());
-	}
-
 	[Fact]
 	public void VersionCheckShowsTheLoginButtons()
 	{
@@ -21,7 +14,7 @@ public class LoginTests
 		Assert.Contains("\"demo_btn\"", player.Screen);
 		Assert.Contains("\"V1.3\"", player.Screen);
 		player.Do("tap demo_btn");
-		Assert.Equal(10, Singleton<GameData>.Instance.msgType);
+		Assert.Equal(10, Data.msgType);
 	}
 
 	[Fact]
@@ -30,7 +23,7 @@ public class LoginTests
 		var player = Start();
 		CatTripServer.Data["Notice"]["isShutdownNews"] = "1";
 		player.Do("wait 3");
-		Assert.Equal(12, Singleton<GameData>.Instance.msgType);
+		Assert.Equal(12, Data.msgType);
 		Assert.DoesNotContain("\"splash_btn_fb\"", player.Screen);
 		CatTripServer.Reset();
 	}

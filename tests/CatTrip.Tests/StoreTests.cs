@@ -1,25 +1,9 @@
-using System.IO;
 using System.Linq;
-using GameServer;
 using Xunit;
+using static Game;
 
 public class StoreTests
 {
-	static UserInfo Info => Singleton<UserInfo>.Instance;
-	static GameData Game => Singleton<GameData>.Instance;
-	static UserRecord User => CatTripServer.FindUser(Info.UserID);
-
-	// a new guest on the menu, the daily notice and the activities closed
-	static UnityPlayer.Player Menu()
-	{
-		CatTripServer.Reset();
-		var player = new UnityPlayer.Player(Path.GetTempFileName());
-		foreach (string c in new[] { "wait 3", "tap demo_btn", "wait 1", "tap demo_btn", "wait 8", "tap btn_ok", "wait 0.5" }) player.Do(c);
-		for (int i = 0; i < 10 && player.Screen.Contains("\"play_btn_close\""); i++) player.Do("tap play_btn_close");
-		Assert.Contains("\"main_btn_shop\"", player.Screen);
-		return player;
-	}
-
 	static UnityPlayer.Player Store()
 	{
 		var player = Menu();
@@ -31,14 +15,10 @@ public class StoreTests
 	static UnityPlayer.Player Shop()
 	{
 		var player = Menu();
-		Do(player, "click 676 356", "wait 1", "click 300 370", "wait 1", "click 630 488", "wait 2", "tap select_btn_shop", "wait 1");
+		Stage(player);
+		Do(player, "tap select_btn_shop", "wait 1");
 		Assert.Contains("\"shop_bg\"", player.Screen);
 		return player;
-	}
-
-	static void Do(UnityPlayer.Player player, params string[] commands)
-	{
-		foreach (string c in commands) Assert.Equal("", player.Do(c));
 	}
 
 	// the consume item of index i in the shop's list (2 a column)
@@ -54,8 +34,8 @@ public class StoreTests
 		Assert.True(Shows(player, "2,700"));
 		Assert.True(Shows(player, "護盾"));
 		Assert.Equal(1, Info.UserConsumeItem[1].Count);
-		Assert.Equal(2700, User["Coin"]);
-		Assert.Equal(1, (int)User.Item("UserConsumeItem", 2)["Count"]);
+		Assert.Equal(2700, Me["Coin"]);
+		Assert.Equal(1, (int)Me.Item("UserConsumeItem", 2)["Count"]);
 	}
 
 	[Fact]
@@ -65,12 +45,12 @@ public class StoreTests
 		Do(player, "tap shop_btn_equip");
 		for (int i = 1; i <= 5; i++) Do(player, Item(i), "tap shop_btn_buy", "wait 1.5", "tap shop_btn_equip");
 		Do(player, "wait 0.2");
-		Assert.Equal(43, Game.msgType);
+		Assert.Equal(43, Data.msgType);
 		Assert.True(Shows(player, "道具裝備已滿囉!!"));
-		Assert.Equal(new[] { 1, 2, 3, 4, 5 }, Game.ConsumeItemEquipmentsArray);
+		Assert.Equal(new[] { 1, 2, 3, 4, 5 }, Data.ConsumeItemEquipmentsArray);
 		Assert.Equal(1, Info.UserConsumeItem[5].Count);
 		Do(player, "tap btn_ok", "wait 0.5", "click 84 245");
-		Assert.Equal(new[] { 2, 3, 4, 5 }, Game.ConsumeItemEquipmentsArray);
+		Assert.Equal(new[] { 2, 3, 4, 5 }, Data.ConsumeItemEquipmentsArray);
 		Assert.Equal(1, Info.UserConsumeItem[0].Count);
 	}
 
@@ -88,12 +68,12 @@ public class StoreTests
 		Do(player, "tap shop_btn_equip", "tap shop_tabs3_0");
 		for (int i = 0; i < 3; i++) Do(player, "click " + (544 + 136 * i) + " 230", "tap shop_btn_equip");
 		Do(player, "wait 0.2");
-		Assert.Equal(44, Game.msgType);
-		Assert.Equal(new[] { 1 }, Game.TreasureEquipmentsArray);
-		Assert.Equal(new[] { 1, 2 }, Game.AwardEquipmentsArray);
+		Assert.Equal(44, Data.msgType);
+		Assert.Equal(new[] { 1 }, Data.TreasureEquipmentsArray);
+		Assert.Equal(new[] { 1, 2 }, Data.AwardEquipmentsArray);
 		Do(player, "tap btn_ok", "wait 0.5", "click 84 527");
-		Assert.Empty(Game.TreasureEquipmentsArray);
-		Assert.Equal(2, Game.Treasure_and_Award_EquipmentsArray.Count);
+		Assert.Empty(Data.TreasureEquipmentsArray);
+		Assert.Equal(2, Data.Treasure_and_Award_EquipmentsArray.Count);
 	}
 
 	[Fact]
@@ -124,8 +104,8 @@ public class StoreTests
 		Assert.Equal(5, Info.ExtraEnergy);
 		Assert.Equal(0, Info.RedDiamond);
 		Do(player, "tap btn_ok", "wait 0.5", "click 118 528", "wait 1.5");
-		Assert.Equal(23, Game.msgType);
-		Assert.Equal((0, 0, 8000, 5), (User["RedDiamond"], User["BlueDiamond"], User["Coin"], User["ExtraEnergy"]));
+		Assert.Equal(23, Data.msgType);
+		Assert.Equal((0, 0, 8000, 5), (Me["RedDiamond"], Me["BlueDiamond"], Me["Coin"], Me["ExtraEnergy"]));
 	}
 
 	[Fact]
@@ -134,10 +114,10 @@ public class StoreTests
 		var player = Store();
 		Do(player, "click 118 542", "wait 14");
 		Assert.Contains("GoogleIAB: purchase com.example.cattrip.diamond60 not paid", player.Log);
-		Assert.Equal(60, Game.msgType);
+		Assert.Equal(60, Data.msgType);
 		Assert.Contains("這筆訂單尚未付款", player.Screen);
-		Assert.Equal((0, 0), (Info.BlueDiamond, User["BlueDiamond"]));
-		Assert.Equal(0, User["HadPay"]);
+		Assert.Equal((0, 0), (Info.BlueDiamond, Me["BlueDiamond"]));
+		Assert.Equal(0, Me["HadPay"]);
 	}
 
 	// the server grants an order's diamonds once, and only when the billing holds it paid
@@ -146,15 +126,15 @@ public class StoreTests
 	{
 		var player = Store();
 		Do(player, "click 118 542", "wait 1.5");
-		GoogleIAB.setPaid(Game.purchaseID);
+		GoogleIAB.setPaid(Data.purchaseID);
 		Do(player, "wait 12");
-		Assert.Equal(58, Game.msgType);
-		Assert.Equal((60, 60, 1), (Info.BlueDiamond, User["BlueDiamond"], User["HadPay"]));
+		Assert.Equal(58, Data.msgType);
+		Assert.Equal((60, 60, 1), (Info.BlueDiamond, Me["BlueDiamond"], Me["HadPay"]));
 		Do(player, "tap btn_ok", "wait 0.5");
-		Singleton<SFS2XServer>.Instance.StorePurchaseResult(Game.purchaseID, Game.purchaseID, "", "");
+		Singleton<SFS2XServer>.Instance.StorePurchaseResult(Data.purchaseID, Data.purchaseID, "", "");
 		Do(player, "wait 1.5");
-		Assert.Equal(60, Game.msgType);
-		Assert.Equal(60, User["BlueDiamond"]);
+		Assert.Equal(60, Data.msgType);
+		Assert.Equal(60, Me["BlueDiamond"]);
 	}
 
 	// the server refuses what the client's checks would have stopped, and takes nothing
@@ -165,12 +145,12 @@ public class StoreTests
 	public void ServerRefusesAStoreBuyItCannotCharge(string command, int storeID, int msgType)
 	{
 		var player = Store();
-		User["RedDiamond"] = 10;
+		Me["RedDiamond"] = 10;
 		if (command == "BuyCoin") Singleton<SFS2XServer>.Instance.buyCoin(storeID);
 		else Singleton<SFS2XServer>.Instance.buyEnergy(storeID);
 		Do(player, "wait 1.5");
-		Assert.Equal(msgType, Game.msgType);
-		Assert.Equal((10, 3000, 0), (User["RedDiamond"], User["Coin"], User["ExtraEnergy"]));
+		Assert.Equal(msgType, Data.msgType);
+		Assert.Equal((10, 3000, 0), (Me["RedDiamond"], Me["Coin"], Me["ExtraEnergy"]));
 	}
 
 	[Theory]
@@ -179,13 +159,13 @@ public class StoreTests
 	public void ServerRefusesAConsumableItCannotSell(int itemID, int coin, int count, string error)
 	{
 		var player = Menu();
-		User["Coin"] = coin;
-		User.Item("UserConsumeItem", itemID)["Count"] = count;
+		Me["Coin"] = coin;
+		Me.Item("UserConsumeItem", itemID)["Count"] = count;
 		Do(player, "open ShopView", "wait 0.5");
 		Singleton<SFS2XServer>.Instance.buyConsumeItem(itemID);
 		Do(player, "wait 1.5");
-		Assert.Equal((46, error), (Game.msgType, Game.ErrorCode));
-		Assert.Equal((coin, count), (User["Coin"], (int)User.Item("UserConsumeItem", itemID)["Count"]));
+		Assert.Equal((46, error), (Data.msgType, Data.ErrorCode));
+		Assert.Equal((coin, count), (Me["Coin"], (int)Me.Item("UserConsumeItem", itemID)["Count"]));
 	}
 
 	[Fact]
@@ -193,7 +173,7 @@ public class StoreTests
 	{
 		var player = Store();
 		Do(player, "tap store_btn_free", "wait 0.5", "tap store_free_btn1_1", "wait 0.2");
-		Assert.Equal(64, Game.msgType);
+		Assert.Equal(64, Data.msgType);
 		Assert.Contains(player.Log, l => l.StartsWith("AdColony: V4VC video"));
 		Do(player, "tap btn_ok", "wait 0.5", "tap store_btn_free", "wait 0.5", "tap store_free_btn3_1", "wait 1.5");
 		Assert.True(Shows(player, "恭喜獲得獎勵紅鑽石，請至信箱領取唷!"));
@@ -201,6 +181,6 @@ public class StoreTests
 		Singleton<SFS2XServer>.Instance.setRewardAd(1);
 		Do(player, "wait 1.5", "tap equip_btn_back", "wait 1", "tap main_btn_mail", "wait 2");
 		Assert.True(Shows(player, "按讚送紅鑽") && Shows(player, "(紅鑽石x5)"));
-		Assert.Single(User.Gifts, g => (string)g["GiftName"] == "按讚送紅鑽");
+		Assert.Single(Me.Gifts, g => (string)g["GiftName"] == "按讚送紅鑽");
 	}
 }

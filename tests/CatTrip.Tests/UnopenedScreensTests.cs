@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using GameServer;
 using Sfs2X;
@@ -8,47 +7,26 @@ using Sfs2X.Entities;
 using Sfs2X.Requests;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class UnopenedScreensTests
 {
-	static UnityPlayer.Player Start()
-	{
-		CatTripServer.Reset();
-		return new UnityPlayer.Player(Path.GetTempFileName());
-	}
-
-	// a new guest, logged in, on the menu
-	static UnityPlayer.Player OnMenu()
-	{
-		var player = Start();
-		player.Do("wait 3");
-		player.Do("tap demo_btn");
-		player.Do("wait 1");
-		player.Do("tap demo_btn");
-		for (int i = 0; i < 40 && Application.loadedLevelName != "UI"; i++) player.Do("wait 0.5");
-		player.Do("wait 1");
-		return player;
-	}
-
 	static bool Open(string view) => (GameObject.Find("Main Camera").GetComponent(view) as Behaviour)?.enabled == true;
 
 	[Fact]
 	public void PetBookPlayReportAndGiftMessageShowAndCloseWithTheirButtons()
 	{
-		var player = OnMenu();
+		var player = Menu();
 		foreach (var (view, shown, close) in new[] { ("PetBookView", "roleroom_bg", "equip_btn_back"), ("PlayReportView", "3124034", "play_btn_ok"), ("GiftMessageView", "磁力道具X1", "msg_btn_ok") })
 		{
-			player.Do("open " + view);
-			player.Do("wait 1");
+			Do(player, "open " + view, "wait 1");
 			Assert.Contains("\"" + shown + "\"", player.Screen);
 			if (view == "PlayReportView")
 			{
-				player.Do("tap play_btn_share");
-				player.Do("tap play_btn_sos");
+				Do(player, "tap play_btn_share", "tap play_btn_sos");
 				Assert.True(Open(view));
 			}
-			player.Do("tap " + close);
-			player.Do("wait 1");
+			Do(player, "tap " + close, "wait 1");
 			Assert.False(Open(view));
 			Assert.DoesNotContain("\"" + shown + "\"", player.Screen);
 		}
@@ -57,24 +35,19 @@ public class UnopenedScreensTests
 	[Fact]
 	public void PlayPrepareShowsTheStageAndItsItemsAndStartsTheRun()
 	{
-		var player = OnMenu();
-		var data = Singleton<GameData>.Instance;
+		var player = Menu();
+		var data = Data;
 		data.MapID = 1; data.StageIndex = 1; data.StageID = 1;
 		data.ConsumeItemEquipmentsArray.Add(1);
-		player.Do("open PlayPrepareView");
-		player.Do("wait 1");
+		Do(player, "open PlayPrepareView", "wait 1");
 		Assert.Contains("\"" + Singleton<GlobalTable>.Instance.mMapStage[0].StageList[0].StageName + "\"", player.Screen);
-		player.Do("tap play_obtain_b_1");
+		Do(player, "tap play_obtain_b_1");
 		Assert.Contains("\"" + Singleton<GlobalTable>.Instance.mConsumeItem.Find(x => x.ConsumeItemID == 1).ConsumeItemDec + "\"", player.Screen);
-		player.Do("tap select_btn_ready");
-		player.Do("wait 1");
+		Do(player, "tap select_btn_ready", "wait 1");
 		Assert.True(Open("ShopView"));
 		Assert.False(Open("PlayPrepareView"));
 		Assert.Equal("PlayPrepareView", data.lastView);
-		player.Do("open PlayPrepareView");
-		player.Do("wait 1");
-		player.Do("tap select_btn_alone");
-		player.Do("frames 2");
+		Do(player, "open PlayPrepareView", "wait 1", "tap select_btn_alone", "frames 2");
 		Assert.Equal("GameLoad", Application.loadedLevelName);
 		Assert.Equal(1, Singleton<StageData>.Instance.StageID);
 	}
@@ -83,15 +56,12 @@ public class UnopenedScreensTests
 	public void ConnectionGuiConnectsInProcessAndShowsItsLog()
 	{
 		var player = Start();
-		player.Do("open ConnectionGUI");
-		player.Do("frames 2");
+		Do(player, "open ConnectionGUI", "frames 2");
 		Assert.Contains("\"Client status: Not connected (client API v1.7.3)\"", player.Screen);
-		player.Do("tap CONNECT");
-		player.Do("frames 2");
+		Do(player, "tap CONNECT", "frames 2");
 		Assert.Contains("\"[SFS - DEBUG] Connecting to 192.168.0.7:9933\"", player.Screen);
 		Assert.Contains("\"Client status: Connection successful!\"", player.Screen);
-		player.Do("tap DISCONNECT");
-		player.Do("frames 2");
+		Do(player, "tap DISCONNECT", "frames 2");
 		Assert.Contains("\"Client status: Connection lost; reason: manual\"", player.Screen);
 		Assert.Contains("button \"CONNECT\"", player.Screen);
 	}
@@ -125,20 +95,19 @@ public class UnopenedScreensTests
 	[Fact]
 	public void MyCardPurchaseReachesTheDeviceBridgeAndIsNeverPaid()
 	{
-		var player = OnMenu();
-		var user = CatTripServer.FindUser(Singleton<UserInfo>.Instance.UserID);
+		var player = Menu();
+		var user = Me;
 		int diamonds = user["BlueDiamond"];
-		player.Do("open StoreView");
-		player.Do("wait 1.5");
+		Do(player, "open StoreView", "wait 1.5");
 		var item = Singleton<StoreInfo>.Instance.MyCardStoreList.Single();
-		var data = Singleton<GameData>.Instance;
+		var data = Data;
 		data.purchaseplatform = "mycard"; data.storeid = item.StoreID; data.productid = item.ProductID;
 		Singleton<SFS2XServer>.Instance.getPurchaseID();
 		player.Do("wait 2.5");
 		Assert.Contains(player.Log, l => l.StartsWith("[android] tw.com.mycard.mycardsdk_unity.MainActivity.StartWebView(" + data.purchaseID + ", " + item.ProductName + ", 150, YOUR_MYCARD_GAME_ID"));
 		Assert.Equal(diamonds, user["BlueDiamond"]);
 		Assert.Equal(0, user["HadPay"]);
-		Assert.Equal(0, Singleton<UserInfo>.Instance.HadPay);
+		Assert.Equal(0, Info.HadPay);
 		Assert.Single(user.Orders);
 	}
 }

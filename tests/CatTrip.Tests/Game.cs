@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using GameServer;
+using Sfs2X.Entities.Data;
+using UnityEngine;
+using Xunit;
+
+// what the test files share: a player, a guest on the menu, commands that must land, the guest's records, the server's commands
+static class Game
+{
+	public static GameData Data => Singleton<GameData>.Instance;
+	public static UserInfo Info => Singleton<UserInfo>.Instance;
+	public static UserRecord Me => CatTripServer.FindUser(Info.UserID);
+
+	// a player on a new (empty) prefs file starts a new server, server changing its data first; on a used one the server and its guest stay
+	public static UnityPlayer.Player Start(string prefs = null, Action<JsonObject> server = null)
+	{
+		prefs ??= Path.GetTempFileName();
+		if (new FileInfo(prefs).Length == 0) { CatTripServer.Reset(); server?.Invoke(CatTripServer.Data); }
+		return new UnityPlayer.Player(prefs);
+	}
+
+	// a guest logged in (a new one on a new prefs file); user changes its record before the login chain reads it
+	public static UnityPlayer.Player Menu(Action<JsonObject> server = null, Action<UserRecord> user = null, string prefs = null, bool close = true)
+	{
+		var player = Start(prefs, server);
+		Do(player, "wait 3", "tap demo_btn", "wait 1", "tap demo_btn");
+		for (int i = 0; user != null && Me == null && i < 500; i++) player.Frames(1);
+		user?.Invoke(Me);
+		Notices(player, close);
+		return player;
+	}
+
+	// the login chain waited out to the menu; close: its daily reward and activities closed, else up to the first of them
+	public static void Notices(UnityPlayer.Player player, bool close = true)
+	{
+		for (int i = 0; i < 1500; i++)
+		{
+			string next = Application.loadedLevelName != "UI" ? "" : Data.isGetLoginReward ? "btn_ok" : Data.showActivityBar ? "play_btn_close" : "main_btn_shop";
+			if (!Engine.Drawn.Any(d => d.Name == next)) player.Frames(1);
+			else if (close && next != "main_btn_shop") Do(player, "tap " + next);
+			else return;
+		}
+		Assert.Fail("no menu");
+	}
+
+	// each command, which must land (a known command, a tap on something there)
+	public static void Do(UnityPlayer.Player player, params string[] commands)
+	{
+		foreach (string c in commands) Assert.Equal("", player.Do(c));
+	}
+
+	// the menu's portal, map 1 and the stage button at (x, y): SelectPlayView
+	public static void Stage(UnityPlayer.Player player, float x = 630, float y = 488) => Do(player, "click 676 356", "wait 1", "click 300 370", "wait 1", $"click {x} {y}", "wait 2");
+
+	// a command of the stand-in server as its zone calls it; req "key=value,...": whole numbers put as ints, the rest as strings
+	public static ISFSObject Call(string cmd, UserRecord p, string req = "")
+	{
+		ISFSObject o = new SFSObject();
+		foreach (string[] kv in req.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(s => s.Split('=')))
+			if (int.TryParse(kv[1], out int n)) o.PutInt(kv[0], n); else o.PutUtfString(kv[0], kv[1]);
+		return (ISFSObject)typeof(CatTripServer).GetMethod(cmd, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { p, o });
+	}
+}
