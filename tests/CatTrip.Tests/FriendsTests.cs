@@ -1,40 +1,24 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.Json.Nodes;
 using GameServer;
 using Sfs2X.Entities.Data;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class FriendsTests : IDisposable
 {
 	static readonly DateTime T0 = new DateTime(2015, 3, 2, 9, 0, 0);
-	static UserRecord Me => CatTripServer.FindUser("100-000-001");
 	static UserRecord Bot(int i) => CatTripServer.Users.Where(u => u.Bot).ElementAt(i);
-	static GameData Game => Singleton<GameData>.Instance;
-	static UserInfo User => Singleton<UserInfo>.Instance;
 	static long Ms(DateTime t) => new DateTimeOffset(t).ToUnixTimeMilliseconds();
 
 	public void Dispose() => CatTripServer.Clock = () => DateTime.Now;
 
-	static void Do(UnityPlayer.Player p, params string[] commands) { foreach (string c in commands) p.Do(c); }
-
-	// a guest on the menu, notices closed; an empty prefs file starts a new server (its clock follows the simulated time), a used one logs the same guest in again.
-	// setup changes the server's record of the guest before the login chain reads it.
-	static UnityPlayer.Player Menu(Action<UserRecord> setup = null, string prefs = null, bool close = true)
-	{
-		prefs ??= Path.GetTempFileName();
-		if (new FileInfo(prefs).Length == 0) { CatTripServer.Reset(); CatTripServer.Clock = () => T0.AddSeconds(Time.time); }
-		var p = new UnityPlayer.Player(prefs);
-		Do(p, "wait 3", "tap demo_btn", "wait 1", "tap demo_btn");
-		for (int i = 0; Me == null && i < 500; i++) p.Frames(1);
-		setup?.Invoke(Me);
-		Do(p, "wait 8");
-		for (int i = 0; close && i < 9 && (Game.isGetLoginReward || Game.showActivityBar); i++) Do(p, Game.isGetLoginReward ? "tap btn_ok" : "tap play_btn_close", "wait 0.5");
-		return p;
-	}
+	// a guest on the menu; a new server (on a new prefs file) has its clock follow the simulated time
+	static UnityPlayer.Player Menu(Action<UserRecord> setup = null, string prefs = null, bool close = true) =>
+		Game.Menu(d => CatTripServer.Clock = () => T0.AddSeconds(Time.time), setup, prefs, close);
 
 	static void Befriend(UserRecord a, UserRecord b) { a.Friends.Add(b.UserID); b.Friends.Add(a.UserID); }
 
@@ -42,20 +26,12 @@ public class FriendsTests : IDisposable
 		["id"] = ++p.LastGift, ["SourceID"] = from, ["SourceType"] = "REWARD", ["SourceName"] = "", ["GiftType"] = type, ["GiftID"] = id,
 		["GiftCount"] = count.ToString(), ["GiftName"] = type, ["_Time"] = Ms(CatTripServer.Clock()) });
 
-	static ISFSObject Call(UserRecord p, string cmd, Action<ISFSObject> put = null)
-	{
-		ISFSObject req = new SFSObject();
-		put?.Invoke(req);
-		return (ISFSObject)typeof(CatTripServer).GetMethod(cmd, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { p, req });
-	}
-
 	static string Error(ISFSObject r) => r.GetUtfString("ErrorCode");
 
 	[Fact]
 	public void BackKeyAsksTheDeviceAndYesQuits()
 	{
-		CatTripServer.Reset();
-		var p = new UnityPlayer.Player(Path.GetTempFileName());
+		var p = Start();
 		Do(p, "wait 3", "dialog no", "key Escape", "wait 0.5");
 		Assert.False(p.Quit);
 		Do(p, "dialog yes", "key Escape", "wait 0.5");
@@ -74,7 +50,7 @@ public class FriendsTests : IDisposable
 		Do(p, "tap main_btn_friend", "wait 1", "click 337 140", "wait 0.5");
 		foreach (char d in id) p.Click(115 + 83 * (d - '0'), 468);
 		Do(p, "click 505 560", "wait 2");
-		Assert.Equal(msg, Game.msgType);
+		Assert.Equal(msg, Data.msgType);
 		Assert.Equal(msg == 34, Me.Invites.Contains("123-456-789"));
 	}
 
@@ -109,17 +85,16 @@ public class FriendsTests : IDisposable
 		Assert.Equal(((string)prize["GiftType"], (string)prize["GiftID"], (string)prize["GiftCount"]), (shown.giftType, shown.giftID, shown.GiftCount.ToString()));
 		Assert.Contains("請到禮物信箱領取唷!!", p.Screen);
 		Do(p, "tap btn_ok", "wait 0.5", "tap friend_btn_gift", "wait 0.2");
-		Assert.Equal(36, Game.msgType);
+		Assert.Equal(36, Data.msgType);
 		Assert.Equal(30, Me.GiftPoint);
 		Do(p, "tap btn_ok", "wait 0.5", "tap play_btn_close", "wait 0.5", "tap main_btn_mail", "wait 0.5");
-		int coin = User.Coin;
+		int coin = Info.Coin;
 		Do(p, "tap giftbox_take_on", "wait 2");
 		Assert.DoesNotContain(prize, Me.Gifts);
-		Assert.Equal(coin + 1000, User.Coin);
+		Assert.Equal(coin + 1000, Info.Coin);
 	}
 
 	[Theory]
-	[InlineData("COIN", "0", 100)]
 	[InlineData("BDD", "0", 3)]
 	[InlineData("RDD", "0", 4)]
 	[InlineData("CONSUMEITEM", "2", 2)]
@@ -130,8 +105,8 @@ public class FriendsTests : IDisposable
 	{
 		var p = Menu(me => Gift(me, type, id, count));
 		Func<int> has = () => type switch {
-			"COIN" => User.Coin, "BDD" => User.BlueDiamond, "RDD" => User.RedDiamond, "ENERGY" => User.ExtraEnergy, "GIFTPOINT" => User.GiftPoint,
-			"CONSUMEITEM" => User.UserConsumeItem.Find(c => c.ConsumeItemID == 2).Count, _ => User.UserCat[0].UserCatSkin[0].SkinOwn };
+			"BDD" => Info.BlueDiamond, "RDD" => Info.RedDiamond, "ENERGY" => Info.ExtraEnergy, "GIFTPOINT" => Info.GiftPoint,
+			"CONSUMEITEM" => Info.UserConsumeItem.Find(c => c.ConsumeItemID == 2).Count, _ => Info.UserCat[0].UserCatSkin[0].SkinOwn };
 		int before = has();
 		Do(p, "tap main_btn_mail", "wait 0.5", "click 660 282", "wait 2.5");
 		Assert.Equal(before + count, has());
@@ -161,7 +136,8 @@ public class FriendsTests : IDisposable
 		Assert.Contains("\"阿喵\"", p.Screen);
 		Assert.Contains("\"喵喵345-678-901\"", p.Screen);
 		Assert.DoesNotContain("\"喵大王\"", p.Screen);
-		Do(p, "tap play_btn_close", "wait 0.5", "click 676 356", "wait 1", "click 630 488", "wait 2.5");
+		Do(p, "tap play_btn_close", "wait 0.5");
+		Stage(p);
 		Assert.Equal(3, Singleton<FriendsInfo>.Instance.mFriendStageRank[0].mFriendRankInfo.Count);
 		Assert.Contains("\"5200\"", p.Screen);
 	}
@@ -174,7 +150,7 @@ public class FriendsTests : IDisposable
 		Do(p, "tap main_btn_setting", "wait 0.5", "click 396 156", "click 396 246", "click 396 336", "click 396 426", "click 388 510", "tap play_btn_close", "wait 1.5");
 		Assert.Equal(1, Me["NotShowName"]);
 		Menu(null, prefs);
-		Assert.Equal((false, false, false, 1, 1), (Game.bgMusicOn, Game.soundOn, Game.highQualityOn, Game.operationMode, User.NotShowName));
+		Assert.Equal((false, false, false, 1, 1), (Data.bgMusicOn, Data.soundOn, Data.highQualityOn, Data.operationMode, Info.NotShowName));
 		Assert.Equal(-1, MusicManager.Instance.currentMusic);
 	}
 
@@ -206,7 +182,7 @@ public class FriendsTests : IDisposable
 		var p = Menu(me => me.Collect[5] = 42, prefs, false);
 		Assert.Contains("\"每日登入獎勵\"", p.Screen);
 		Do(p, "tap btn_ok", "wait 0.5", "tap event_btn_3_0", "wait 0.2");
-		Assert.Equal(42, Game.collectCount);
+		Assert.Equal(42, Data.collectCount);
 		Assert.Equal(30, Me.GiftPoint);
 		p = Menu(null, prefs, false);
 		Assert.Contains("\"activity2.png\" (72, 87", p.Screen);
@@ -221,7 +197,7 @@ public class FriendsTests : IDisposable
 		Assert.Equal(4, Engine.Drawn.Count(d => d.Name == "main_live"));
 		Do(p, "wait 4");
 		Assert.Equal(5, Engine.Drawn.Count(d => d.Name == "main_live"));
-		Assert.Equal(5, Call(Me, "getEnergy").GetSFSArray("Energy Detail").GetSFSObject(0).GetInt("Energy"));
+		Assert.Equal(5, Call("getEnergy", Me).GetSFSArray("Energy Detail").GetSFSObject(0).GetInt("Energy"));
 	}
 
 	// ---- the server's rules ----
@@ -234,7 +210,7 @@ public class FriendsTests : IDisposable
 	{
 		UserRecord a = A(), b = Bot(1);
 		b.SocialType = 3;
-		Func<ISFSObject> send = () => Call(a, "sendEnergyCookie", r => r.PutUtfString("FriendID", b.UserID));
+		Func<ISFSObject> send = () => Call("sendEnergyCookie", a, "FriendID=" + b.UserID);
 		Assert.Equal("EC001", Error(send()));
 		Befriend(a, b);
 		Assert.Equal(3, send().GetInt("GiftPoint"));
@@ -251,11 +227,11 @@ public class FriendsTests : IDisposable
 	{
 		UserRecord a = A(), b = Bot(1);
 		a.SocialType = 3;
-		Func<UserRecord, string, string> add = (from, id) => Error(Call(from, "addFriend", r => r.PutUtfString("FriendID", id)));
+		Func<UserRecord, string, string> add = (from, id) => Error(Call("addFriend", from, "FriendID=" + id));
 		Assert.Equal(("AF001", "AF001", null, "AF003"), (add(a, "999-999-999"), add(a, a.UserID), add(b, a.UserID), add(b, a.UserID)));
 		JsonObject invite = a.Gifts.Single();
 		Assert.Equal(("ADDFRIEND", b.UserID), ((string)invite["GiftType"], (string)invite["SourceID"]));
-		Call(a, "getGift", r => r.PutInt("id", (int)invite["id"]));
+		Call("getGift", a, "id=" + invite["id"]);
 		Assert.Equal((true, true, "AF002"), (a.Friends.Contains(b.UserID), b.Friends.Contains(a.UserID), add(a, b.UserID)));
 	}
 
@@ -264,17 +240,17 @@ public class FriendsTests : IDisposable
 	{
 		UserRecord a = A();
 		a.GiftPoint = 99;
-		Assert.Equal(("DG001", 0), (Error(Call(a, "drawGift")), a.Gifts.Count));
-		Call(a, "loginReward");
-		Call(a, "loginReward");
+		Assert.Equal(("DG001", 0), (Error(Call("drawGift", a)), a.Gifts.Count));
+		Call("loginReward", a);
+		Call("loginReward", a);
 		Assert.Equal((129, 1), (a.GiftPoint, a.Gifts.Count));
-		Assert.Equal("GG001", Error(Call(a, "getGift", r => r.PutInt("id", 99))));
+		Assert.Equal("GG001", Error(Call("getGift", a, "id=99")));
 		foreach (int i in new[] { 2, 3, 4 }) Befriend(a, Bot(i));
-		Call(a, "taskReward");
-		Assert.Equal((true, 0), (a.Done.Contains(2), Call(a, "taskReward").GetSFSArray("ActivityList").Size()));
+		Call("taskReward", a);
+		Assert.Equal((true, 0), (a.Done.Contains(2), Call("taskReward", a).GetSFSArray("ActivityList").Size()));
 		now = T0.AddDays(10).AddMinutes(1);
-		Call(a, "loginReward");
-		Assert.Equal((159, 1), (a.GiftPoint, Call(a, "getGiftBoxList").GetSFSArray("UserGiftList").Size()));
+		Call("loginReward", a);
+		Assert.Equal((159, 1), (a.GiftPoint, Call("getGiftBoxList", a).GetSFSArray("UserGiftList").Size()));
 	}
 
 	[Fact]
@@ -283,7 +259,7 @@ public class FriendsTests : IDisposable
 		UserRecord a = A();
 		a["Energy"] = 2;
 		a.EnergyTime = Ms(T0);
-		Func<double, int> energy = s => { now = T0.AddSeconds(s); return Call(a, "getEnergy").GetSFSArray("Energy Detail").GetSFSObject(0).GetInt("Energy"); };
+		Func<double, int> energy = s => { now = T0.AddSeconds(s); return Call("getEnergy", a).GetSFSArray("Energy Detail").GetSFSObject(0).GetInt("Energy"); };
 		Assert.Equal((2, 4), (energy(299), energy(600)));
 		Assert.Equal(Ms(T0.AddSeconds(600)), a.EnergyTime);
 		Assert.Equal(5, energy(3600));

@@ -39,8 +39,8 @@ static class Game
 	{
 		for (int i = 0; i < 1500; i++)
 		{
-			string next = Application.loadedLevelName != "UI" ? "" : Data.isGetLoginReward ? "btn_ok" : Data.showActivityBar ? "play_btn_close" : "main_btn_shop";
-			if (!Engine.Drawn.Any(d => d.Name == next)) player.Frames(1);
+			string next = Data.isGetLoginReward ? "btn_ok" : Data.showActivityBar ? "play_btn_close" : "main_btn_shop";
+			if (Application.loadedLevelName != "UI" || !Engine.Drawn.Any(d => d.Name == next)) player.Frames(1);
 			else if (close && next != "main_btn_shop") Do(player, "tap " + next);
 			else return;
 		}
@@ -55,6 +55,16 @@ static class Game
 
 	// the menu's portal, map 1 and the stage button at (x, y): SelectPlayView
 	public static void Stage(UnityPlayer.Player player, float x = 630, float y = 488) => Do(player, "click 676 356", "wait 1", "click 300 370", "wait 1", $"click {x} {y}", "wait 2");
+
+	// the start button, the loading, the first run's six tutorial pages and the count-down: the running cat
+	public static CatAction Run(UnityPlayer.Player player)
+	{
+		Do(player, "click 770 541");
+		for (int i = 0; i < 100 && !Engine.Drawn.Any(d => d.Name == "help_arr_r"); i++) player.Frames(5);
+		for (int i = 0; i < 5; i++) Do(player, "tap help_arr_r");
+		Do(player, "click 480 570", "wait 3.5");
+		return GameObject.Find("Player1/player").GetComponent<CatAction>();
+	}
 
 	// a command of the stand-in server as its zone calls it; req "key=value,...": whole numbers put as ints, the rest as strings
 	public static ISFSObject Call(string cmd, UserRecord p, string req = "")

@@ -1,29 +1,22 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
-using GameServer;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class RunItemsTests
 {
-	// A new guest goes from the menu to map 1, taps the stage button at (x, y), starts the run and goes through the first run's tutorial.
-	static UnityPlayer.Player Play(float x, float y, System.Action progress = null)
+	// A new guest (the new server's run layout changed first, then its other data) opens the stage of that ID, taps its button at (x, y) on map 1 and starts the run.
+	static UnityPlayer.Player Play(float x, float y, System.Action<JsonNode> layout, System.Action<JsonObject> data = null, int stage = 1)
 	{
-		var player = new UnityPlayer.Player(Path.GetTempFileName());
-		foreach (string line in new[] { "wait 3", "tap demo_btn", "wait 1", "tap demo_btn", "wait 8", "tap btn_ok", "wait 1" }) player.Do(line);
-		progress?.Invoke();
-		for (int i = 0; i < 10 && player.Do("tap play_btn_close") == ""; i++) player.Do("wait 0.5");
-		foreach (string line in new[] { "click 676 356", "wait 2", "click 300 370", "wait 2", $"click {x} {y}", "wait 2", "click 770 541", "wait 3" }) player.Do(line);
-		for (int i = 0; i < 20 && GameCamera._GameCamera == null; i++) player.Do("wait 0.5");
-		player.Do("wait 1");
-		for (int i = 0; i < 5; i++) player.Do("click 580 350");
-		player.Do("click 480 570");
+		var player = Menu(d => { layout(d["RunLayout"]); data?.Invoke(d); });
+		Me.Item("UserStage", stage)["Status"] = 1;
+		Info.UserStage.Find(s => s.StageID == stage).Status = 1;
+		Stage(player, x, y);
+		Run(player);
 		return player;
 	}
-
-	static JsonNode Layout => CatTripServer.Data["RunLayout"];
 
 	static int Shown(string path, int digits) =>
 		Enumerable.Range(0, digits).Sum(i => int.Parse(GameObject.Find(path + i).GetComponent<SpriteRenderer>().sprite.name.Split('_').Last()) * (int)System.Math.Pow(10, i));
@@ -31,10 +24,7 @@ public class RunItemsTests
 	[Fact]
 	public void StageRunMeetsItsItemsAndTheEndFlagClearsIt()
 	{
-		CatTripServer.Reset();
-		Layout["Columns"] = 80;
-		Layout["Tools"] = new JsonArray(33);
-		var player = Play(630, 488);
+		var player = Play(630, 488, l => { l["Columns"] = 80; l["Tools"] = new JsonArray(33); });
 		string[] columns = Singleton<StageData>.Instance.RunData.Split('|')[0].Split(';');
 		Assert.DoesNotContain(columns, c => !c.Contains("201"));
 		Assert.Equal("201,62", columns[74]);
@@ -60,28 +50,16 @@ public class RunItemsTests
 		Assert.True(report.Coin > 0 && report.Score > 0);
 		Assert.Equal(74 + 10, report.runLength);
 		Assert.Contains("clue_" + report.clue_id.Single(), Enumerable.Range(1, 5).Select(i => GameObject.Find("Report/gameget" + i).GetComponent<SpriteRenderer>().sprite?.name));
-		player.Do("tap btn_ok");
-		player.Do("wait 3");
+		Do(player, "tap btn_ok", "wait 3");
 		Assert.Contains("label \"魚市場\"", player.Screen);
-		player.Do("tap btn_ok");
-		player.Do("wait 1");
-		player.Do("click 676 356");
-		player.Do("wait 2");
+		Do(player, "tap btn_ok", "wait 1", "click 676 356", "wait 2");
 		Assert.Contains("button \"\" (698, 352,", player.Screen);
 	}
 
 	[Fact]
 	public void HeavenBallsHurtTheBossAndItsDefeatClearsTheStage()
 	{
-		CatTripServer.Reset();
-		Layout["Columns"] = 60;
-		Layout["StageColumns"] = 0;
-		CatTripServer.Data["MapList"][0]["StageList"][7]["BossHP"] = 4;
-		var player = Play(332, 454, () =>
-		{
-			CatTripServer.Users.Last().Item("UserStage", 8)["Status"] = 1;
-			Singleton<UserInfo>.Instance.UserStage.Find(s => s.StageID == 8).Status = 1;
-		});
+		var player = Play(332, 454, l => { l["Columns"] = 60; l["StageColumns"] = 0; }, d => d["MapList"][0]["StageList"][7]["BossHP"] = 4, 8);
 		Assert.Equal(8, Singleton<StageData>.Instance.StageID);
 		string[] columns = Singleton<StageData>.Instance.RunData.Split('|')[0].Split(';');
 		Assert.True(columns.Count(c => new[] { "51", "53", "55", "57" }.Any(b => c.EndsWith("," + b))) >= 4);
@@ -96,25 +74,14 @@ public class RunItemsTests
 		player.Do("wait 3");
 		Assert.True(Singleton<ReportData>.Instance.isClearStage);
 		Assert.True(Singleton<ReportData>.Instance.runLength < System.Array.IndexOf(columns, "201,62"));
-		Assert.Equal(2, (int)CatTripServer.Users.Last().Item("UserStage", 8)["Status"]);
-	}
-
-	static void Open(int stageID)
-	{
-		CatTripServer.Users.Last().Item("UserStage", stageID)["Status"] = 1;
-		Singleton<UserInfo>.Instance.UserStage.Find(s => s.StageID == stageID).Status = 1;
+		Assert.Equal(2, (int)Me.Item("UserStage", 8)["Status"]);
 	}
 
 	[Fact]
 	public void AStageWithHolesPlaysToItsReportAndTheBarHoldsTheRevivedCatOverAHole()
 	{
-		CatTripServer.Reset();
-		CatTripServer.Data["CatList"][0]["CatHP"][0]["HP"] = 6;
-		Layout["Columns"] = 300;
-		Layout["Pieces"] = new JsonArray();
-		Layout["Holes"] = new JsonArray(string.Concat(Enumerable.Repeat("201;", 44)) + ";;");
-		Layout["Tools"] = new JsonArray(37);
-		var player = Play(748, 402, () => Open(2));
+		var player = Play(748, 402, l => { l["Columns"] = 300; l["Pieces"] = new JsonArray(); l["Holes"] = new JsonArray(string.Concat(Enumerable.Repeat("201;", 44)) + ";;"); l["Tools"] = new JsonArray(37); },
+			d => d["CatList"][0]["CatHP"][0]["HP"] = 6, 2);
 		Assert.Equal(2, Singleton<StageData>.Instance.StageID);
 		var cat = GameObject.Find("Player1/player").GetComponent<CatAction>();
 		var bar = GameObject.Find("Road_Player1").GetComponent<BoxCollider2D>();
@@ -135,22 +102,20 @@ public class RunItemsTests
 		for (int i = 0; i < 100 && Application.loadedLevelName == "GameNever"; i++) player.Do("wait 0.5");
 		Assert.Equal("GameReport", Application.loadedLevelName);
 		Assert.True(Singleton<ReportData>.Instance.runLength > 40);
-		Assert.Equal(Singleton<ReportData>.Instance.runLength, (int)CatTripServer.Users.Last().Item("UserStage", 2)["SingleMaxLength"]);
+		Assert.Equal(Singleton<ReportData>.Instance.runLength, (int)Me.Item("UserStage", 2)["SingleMaxLength"]);
 		Assert.DoesNotContain(player.Log, l => l.Contains("Exception"));
 	}
 
 	[Fact]
 	public void TappingTheClueAheadFindsIt()
 	{
-		CatTripServer.Reset();
-		Layout["Columns"] = 40;
-		var player = Play(630, 488);
+		var player = Play(630, 488, l => l["Columns"] = 40);
 		var clue = GameObject.Find("Clue");
 		for (int i = 0; i < 2000 && !(clue.transform.position.x > 0 && clue.transform.position.x < 4); i++) player.Do("frames 1");
-		Assert.Empty(Singleton<GameData>.Instance.eatclue_id);
+		Assert.Empty(Data.eatclue_id);
 		player.Do("tap Clue");
-		Assert.Single(Singleton<GameData>.Instance.eatclue_id);
-		Assert.Contains(Singleton<GameData>.Instance.eatclue_id[0], Singleton<GameData>.Instance.clueList);
+		Assert.Single(Data.eatclue_id);
+		Assert.Contains(Data.eatclue_id[0], Data.clueList);
 		player.Do("wait 0.5");
 		Assert.Contains("找到線索了", player.Screen);
 	}
