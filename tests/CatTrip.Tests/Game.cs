@@ -23,7 +23,7 @@ static class Game
 		return new UnityPlayer.Player(prefs);
 	}
 
-	// a guest logged in (a new one on a new prefs file); user changes its record before the login chain reads it
+	// a guest logged in, on the menu (a new guest on a new prefs file); user changes its record before the login chain reads it
 	public static UnityPlayer.Player Menu(Action<JsonObject> server = null, Action<UserRecord> user = null, string prefs = null, bool close = true)
 	{
 		var player = Start(prefs, server);

@@ -8,6 +8,7 @@ using static Game;
 
 public class LoginChainTests
 {
+	// a player on prefs and the server as it is, at the login buttons
 	static UnityPlayer.Player Start(string prefs)
 	{
 		var player = new UnityPlayer.Player(prefs);
@@ -65,7 +66,7 @@ public class LoginChainTests
 		string prefs = Path.GetTempFileName();
 		LogIn(Start(prefs), "guest");
 		string user = Info.UserID, tables = Tables();
-		Assert.Single(CatTripServer.FindUser(user).Gifts);
+		Assert.Single(Me.Gifts);
 
 		var player = Start(prefs);
 		Assert.False(Data.getAllMaps);
