@@ -118,12 +118,6 @@ namespace UnityEngine
 			if (pendingLevel != null) { string l = pendingLevel; pendingLevel = null; LoadScene(l); }
 		}
 
-		// OnApplicationPause(bool), as the device sends it when the app goes to the background and back
-		public static void Pause(bool paused)
-		{
-			foreach (var b in behaviours.OfType<MonoBehaviour>().ToList()) if (b.awake && !b.destroyed) Send(b, "OnApplicationPause", paused);
-		}
-
 		static bool Live(Behaviour b) => !b.destroyed && b.awake && b.enabled && b.gameObject.activeInHierarchy;
 
 		internal static void Added(Behaviour b)
