@@ -46,6 +46,5 @@ namespace Sfs2X.Entities.Variables
 	// The game imports this namespace and uses nothing from it.
 	public interface UserVariable
 	{
-		string Name { get; }
 	}
 }

@@ -12,13 +12,11 @@ namespace Sfs2X.Requests
 		public LoginRequest(string userName, string password, string zoneName, ISFSObject parameters = null)
 		{
 			UserName = userName;
-			Password = password;
 			ZoneName = zoneName;
 			Params = parameters;
 		}
 
 		public string UserName { get; }
-		public string Password { get; }
 		public string ZoneName { get; }
 		public ISFSObject Params { get; }
 	}
@@ -41,13 +39,9 @@ namespace Sfs2X.Requests
 		public JoinRoomRequest(object id, string pass = null, int? roomIdToLeave = null)
 		{
 			Id = id;
-			Password = pass;
-			RoomIdToLeave = roomIdToLeave;
 		}
 
 		public object Id { get; }
-		public string Password { get; }
-		public int? RoomIdToLeave { get; }
 	}
 
 	public class PrivateMessageRequest : IRequest

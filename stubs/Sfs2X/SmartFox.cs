@@ -97,20 +97,9 @@ namespace Sfs2X
 
 		public void Disconnect()
 		{
-			Drop("manual");
-		}
-
-		// Simulates an abrupt loss of the connection (for tests): CONNECTION_LOST with reason "unknown".
-		public void KillConnection()
-		{
-			Drop("unknown");
-		}
-
-		void Drop(string reason)
-		{
 			if (connection == null) return;
 			connection.Close();
-			Receive(SFSEvent.CONNECTION_LOST, new Hashtable { ["reason"] = reason });
+			Receive(SFSEvent.CONNECTION_LOST, new Hashtable { ["reason"] = "manual" });
 		}
 
 		// An event from the server (or this client): the client's state follows at once, the listeners hear of it in ProcessEvents.
