@@ -24,7 +24,7 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Invoked> invokes = new List<Invoked>();
 		// kept exact (decimal), so that waits of 0.1 s end on the frame they should
-		internal static decimal time, realtime;
+		internal static decimal time;
 		internal static float deltaTime;
 		internal static int frameCount;
 		internal static string pendingLevel;
@@ -50,8 +50,7 @@ namespace UnityEngine
 		{
 			foreach (var o in objects) { o.destroyed = true; o.components.ForEach(c => c.destroyed = true); }
 			objects.Clear(); behaviours.Clear(); destroyQueue.Clear(); coroutines.Clear(); invokes.Clear();
-			time = realtime = 0; deltaTime = 0; frameCount = 0; pendingLevel = null; QuitRequested = false;
-			Time.timeScale = 1;
+			time = 0; deltaTime = 0; frameCount = 0; pendingLevel = null; QuitRequested = false;
 			Application.loadedLevelName = "";
 			Random.rng = new System.Random(1);
 			Input.Reset();
@@ -81,9 +80,8 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			frameCount++;
-			deltaTime = Step * Time.timeScale;
-			time += (decimal)Step * (decimal)Time.timeScale;
-			realtime += (decimal)Step;
+			deltaTime = Step;
+			time += (decimal)Step;
 			Input.BeginFrame();
 			var list = behaviours.OfType<MonoBehaviour>().ToList();
 			foreach (var b in list)

@@ -12,8 +12,7 @@ namespace UnityEngine
 		public static float time => (float)Engine.time;
 		public static float deltaTime => Engine.deltaTime;
 		public static int frameCount => Engine.frameCount;
-		public static float realtimeSinceStartup => (float)Engine.realtime;
-		public static float timeScale = 1;
+		public static float realtimeSinceStartup => (float)Engine.time;
 	}
 
 	public enum RuntimePlatform { Android = 11 }
