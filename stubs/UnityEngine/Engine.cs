@@ -246,7 +246,6 @@ namespace UnityEngine
 		static bool Ready(Coroutine c) => c.frame != frameCount && (c.wait switch
 		{
 			WaitForSeconds _ => time >= c.until,
-			WWW w => w.isDone,
 			Coroutine other => other.done,
 			_ => true,
 		});

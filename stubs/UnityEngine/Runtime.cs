@@ -246,8 +246,6 @@ namespace UnityEngine
 		public static Func<string, string> Host;
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		public string text { get; private set; } = "";
-		public string error { get; private set; }
-		public bool isDone { get; private set; }
 		readonly string url;
 		Texture2D tex;
 
@@ -259,9 +257,8 @@ namespace UnityEngine
 			else
 			{
 				try { text = http.GetStringAsync(url).GetAwaiter().GetResult(); }
-				catch (Exception e) { error = e.Message; Debug.Log("[engine] WWW " + url + ": " + error); }
+				catch (Exception e) { Debug.Log("[engine] WWW " + url + ": " + e.Message); }
 			}
-			isDone = true;
 		}
 
 		public Texture2D texture => tex ??= Texture2D.Blank(url.Split('?')[0].Substring(url.Split('?')[0].LastIndexOf('/') + 1));
