@@ -102,7 +102,7 @@ namespace UnityEngine
 				return null;
 			}
 		}
-		internal Vector2 Scale { get { Vector3 s = transform.localScale; for (Transform t = transform.parentT; t != null; t = t.parentT) s = new Vector3(s.x * t.localScale.x, s.y * t.localScale.y, 1); return new Vector2(Math.Abs(s.x), Math.Abs(s.y)); } }
+		internal Vector2 Scale { get { Vector3 s = transform.LossyScale; return new Vector2(Math.Abs(s.x), Math.Abs(s.y)); } }
 		internal abstract bool Contains(Vector2 p);
 		// where along start→end the segment first meets the shape (0..1), or -1
 		internal abstract float Hit(Vector2 a, Vector2 b);
@@ -140,9 +140,8 @@ namespace UnityEngine
 
 	public class CircleCollider2D : Collider2D
 	{
-		public Vector2 center;
 		public float radius = 0.5f;
-		internal Vector2 C { get { Vector2 s = Scale; return (Vector2)transform.position + new Vector2(center.x * s.x, center.y * s.y); } }
+		internal Vector2 C => transform.position;
 		internal float R => radius * Math.Max(Scale.x, Scale.y);
 		internal override Rect Bounds => new Rect(C.x - R, C.y - R, 2 * R, 2 * R);
 		internal override bool Contains(Vector2 p) => (p - C).magnitude <= R;

@@ -140,7 +140,7 @@ namespace UnityEngine
 
 		public Transform root => parentT == null ? this : parentT.root;
 		internal IEnumerable<Transform> Walk() => new[] { this }.Concat(children.ToList().SelectMany(c => c.Walk()));
-		Vector3 LossyScale => parentT == null ? localScale : Mul(parentT.LossyScale, localScale);
+		internal Vector3 LossyScale => parentT == null ? localScale : Mul(parentT.LossyScale, localScale);
 		static Vector3 Mul(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
 		static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
