@@ -106,11 +106,9 @@ namespace UnityEngine
 				destroyQueue.Clear();
 				foreach (var o in q) DestroyNow(o);
 			}
-			coroutines.RemoveAll(c => c.done);
 			if (QuitRequested)
 			{
 				foreach (var b in behaviours.OfType<MonoBehaviour>().ToList()) if (b.awake) Send(b, "OnApplicationQuit");
-				PlayerPrefs.Save();
 				return;
 			}
 			if (pendingLevel != null) { string l = pendingLevel; pendingLevel = null; LoadScene(l); }
@@ -270,7 +268,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static bool IsEngineComponent(Type t) => t.Assembly == typeof(Engine).Assembly && !t.IsAbstract && !typeof(MonoBehaviour).IsAssignableFrom(t) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(Collider2D);
+		internal static bool IsEngineComponent(Type t) => t.Assembly == typeof(Engine).Assembly && !t.IsAbstract && !typeof(MonoBehaviour).IsAssignableFrom(t) && t != typeof(Component) && t != typeof(Behaviour);
 
 		// a script class by name, as AddComponent(string) finds it in the loaded assemblies (the game's is Assembly-CSharp)
 		internal static Type TypeByName(string name)
