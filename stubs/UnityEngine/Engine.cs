@@ -285,13 +285,13 @@ namespace UnityEngine
 		}
 
 		// GameObject.Find: by name, or by path "A/B"; an active object first; what the scene does not hold is made at the lookup
-		internal static GameObject Find(string name, bool make)
+		internal static GameObject Find(string name)
 		{
 			string[] parts = name.TrimStart('/').Split('/');
 			var found = objects.Where(o => !o.destroyed && Matches(o.transform, parts, parts.Length - 1, name.StartsWith("/"))).ToList();
 			GameObject go = found.FirstOrDefault(o => o.activeInHierarchy) ?? found.FirstOrDefault();
-			if (go != null || !make) return go;
-			Transform parent = parts.Length > 1 ? Find(string.Join("/", parts.Take(parts.Length - 1)), true).transform : null;
+			if (go != null) return go;
+			Transform parent = parts.Length > 1 ? Find(string.Join("/", parts.Take(parts.Length - 1))).transform : null;
 			return Missing(parts[parts.Length - 1], parent);
 		}
 

@@ -67,7 +67,7 @@ namespace UnityEngine
 			if (was != activeInHierarchy) Engine.Activate(this, !was);
 		}
 
-		public static GameObject Find(string name) => Engine.Find(name, true);
+		public static GameObject Find(string name) => Engine.Find(name);
 		public static GameObject FindWithTag(string tag)
 		{
 			var all = Engine.objects.Where(o => !o.destroyed && o.tag == tag).ToList();
