@@ -9,10 +9,10 @@ namespace UnityEngine
 {
 	public static partial class Engine
 	{
-		// the player sets these: the scene table, the assets it declares, the size of the simulated frame
+		// the player sets these: the scene table, the assets it declares, the log
 		public static Action<string> SceneBuilder;
 		public static Func<string, Type, Object> Assets;
-		public static float Step = 0.02f;
+		public const float Step = 0.02f;
 		public static Action<string> Log = Console.WriteLine;
 		// the device behind the Android bridges: each call of a Java object's method (class, method, arguments)
 		public static Action<string, string, object[]> Android;

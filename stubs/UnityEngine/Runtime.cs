@@ -109,7 +109,7 @@ namespace UnityEngine
 		}
 	}
 
-	// kept in a file (Engine sets the path; tests give each player its own), written on every change as a phone keeps them
+	// kept in a file (the player sets the path; tests give each player its own), written on every change as a phone keeps them
 	public static class PlayerPrefs
 	{
 		public static string FilePath = "PlayerPrefs.txt";

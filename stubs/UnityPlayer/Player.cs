@@ -100,17 +100,15 @@ namespace UnityPlayer
 		readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		readonly List<(float at, GameObject target, string message, string value)> pending = new List<(float, GameObject, string, string)>();
 		public readonly List<string> Log = new List<string>();
-		public bool Echo;
 		public bool Quit => Engine.QuitRequested;
 		// how the user answers the device's native dialogs: "yes" or "no" (command `dialog yes|no`)
 		public string DialogAnswer = "yes";
 
 		public Player(string prefsFile = null, bool echo = false)
 		{
-			Echo = echo;
 			Engine.Reset();
 			PlayerPrefs.FilePath = prefsFile ?? "PlayerPrefs.txt";
-			Engine.Log = line => { Log.Add(line); if (Echo) Console.WriteLine(line); };
+			Engine.Log = line => { Log.Add(line); if (echo) Console.WriteLine(line); };
 			Engine.SceneBuilder = Build;
 			Engine.Assets = Asset;
 			foreach (var art in ArtSizes) Resources.TextureSizes[art.Key] = art.Value;
@@ -150,13 +148,13 @@ namespace UnityPlayer
 				Vector3 at = Vector3.zero, scale = Vector3.one;
 				if (path.Contains('*'))
 				{
-					float[] v = path.Substring(path.IndexOf('*') + 1).Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+					float[] v = path.Substring(path.IndexOf('*') + 1).Split(',').Select(Num).ToArray();
 					scale = new Vector3(v[0], v[1], 1);
 					path = path.Substring(0, path.IndexOf('*'));
 				}
 				if (path.Contains('@'))
 				{
-					float[] v = path.Substring(path.IndexOf('@') + 1).Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+					float[] v = path.Substring(path.IndexOf('@') + 1).Split(',').Select(Num).ToArray();
 					at = new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0);
 					path = path.Substring(0, path.IndexOf('@'));
 				}
