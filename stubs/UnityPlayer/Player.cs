@@ -144,27 +144,16 @@ namespace UnityPlayer
 			foreach (string line in lines)
 			{
 				string[] head = line.Split(':');
-				string path = head[0], tag = null, layer = null;
-				Vector3 at = Vector3.zero, scale = Vector3.one;
-				if (path.Contains('*'))
-				{
-					float[] v = path.Substring(path.IndexOf('*') + 1).Split(',').Select(Num).ToArray();
-					scale = new Vector3(v[0], v[1], 1);
-					path = path.Substring(0, path.IndexOf('*'));
-				}
-				if (path.Contains('@'))
-				{
-					float[] v = path.Substring(path.IndexOf('@') + 1).Split(',').Select(Num).ToArray();
-					at = new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0);
-					path = path.Substring(0, path.IndexOf('@'));
-				}
-				if (path.Contains('%')) { layer = path.Substring(path.IndexOf('%') + 1); path = path.Substring(0, path.IndexOf('%')); }
-				if (path.Contains('#')) { tag = path.Substring(path.IndexOf('#') + 1); path = path.Substring(0, path.IndexOf('#')); }
+				string path = head[0];
+				// the part after the mark, cut off the path
+				string Cut(char mark) { int i = path.IndexOf(mark); if (i < 0) return null; string part = path.Substring(i + 1); path = path.Substring(0, i); return part; }
+				float[] scale = Cut('*')?.Split(',').Select(Num).ToArray(), at = Cut('@')?.Split(',').Select(Num).ToArray();
+				string layer = Cut('%'), tag = Cut('#');
 				string parent = path.Contains('/') ? path.Substring(0, path.LastIndexOf('/')) : null;
 				var go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
 				if (parent != null) go.transform.parent = made[parent].transform;
-				go.transform.position = at;
-				go.transform.localScale = scale;
+				go.transform.position = at == null ? Vector3.zero : new Vector3(at[0], at[1], at.Length > 2 ? at[2] : 0);
+				go.transform.localScale = scale == null ? Vector3.one : new Vector3(scale[0], scale[1], 1);
 				if (layer != null) go.layer = LayerMask.NameToLayer(layer);
 				if (tag != null) go.tag = tag;
 				made[path] = go;
