@@ -59,7 +59,7 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { Escape = 27, J = 106, P = 112, R = 114, S = 115 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Stationary, Ended }
 
 	public struct Touch
 	{
@@ -206,8 +206,8 @@ namespace UnityEngine
 	public class Texture : Object
 	{
 		internal int w, h;
-		public virtual int width => w;
-		public virtual int height => h;
+		public int width => w;
+		public int height => h;
 	}
 
 	public class Texture2D : Texture
