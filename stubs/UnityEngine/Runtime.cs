@@ -167,8 +167,7 @@ namespace UnityEngine
 		public static T[] LoadAll<T>(string path) where T : Object
 		{
 			if (typeof(T) != typeof(Sprite) || !Sheets.TryGetValue(path, out int count)) return new T[0];
-			string last = path.Substring(path.LastIndexOf('/') + 1);
-			return Enumerable.Range(0, count).Select(i => (T)(Object)Sprite.Blank(last + "_" + i)).ToArray();
+			return Enumerable.Range(0, count).Select(i => (T)(Object)Sprite.Blank(Path.GetFileName(path) + "_" + i)).ToArray();
 		}
 		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
 
@@ -176,7 +175,7 @@ namespace UnityEngine
 		{
 			Object declared = Engine.Assets?.Invoke(path, type);
 			if (declared != null) return declared;
-			string name = path.Substring(path.LastIndexOf('/') + 1);
+			string name = Path.GetFileName(path);
 			string file = FileFor(path);
 			if (file != null && (type == typeof(Object) || type == typeof(TextAsset))) return new TextAsset { name = name, text = File.ReadAllText(file) };
 			if (type == typeof(Sprite)) return Sprite.Blank(name);
@@ -261,7 +260,7 @@ namespace UnityEngine
 			}
 		}
 
-		public Texture2D texture => tex ??= Texture2D.Blank(url.Split('?')[0].Substring(url.Split('?')[0].LastIndexOf('/') + 1));
+		public Texture2D texture => tex ??= Texture2D.Blank(Path.GetFileName(url.Split('?')[0]));
 	}
 
 	// no Android device here: the bridges log their calls, hand them to Engine.Android (the player's stand-in device) and answer defaults
