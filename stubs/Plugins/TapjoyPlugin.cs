@@ -1,7 +1,7 @@
 // Stand-in for the Tapjoy Unity plug-in: no offer wall here; calls log.
 using UnityEngine;
 
-public class TapjoyPlugin : MonoBehaviour
+public static class TapjoyPlugin
 {
 	public static void SetUserID(string userID)
 	{
