@@ -144,8 +144,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class AsyncOperation { }
-
 	// Resources: text files under src/Assets/Resources, the player's declared assets, blank stand-ins for the art (a sliced sheet has the sprites the player declares), no sounds
 	public static class Resources
 	{
@@ -169,7 +167,7 @@ namespace UnityEngine
 			if (typeof(T) != typeof(Sprite) || !Sheets.TryGetValue(path, out int count)) return new T[0];
 			return Enumerable.Range(0, count).Select(i => (T)(Object)Sprite.Blank(Path.GetFileName(path) + "_" + i)).ToArray();
 		}
-		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
+		public static void UnloadUnusedAssets() { }
 
 		static Object Find(string path, Type type)
 		{
