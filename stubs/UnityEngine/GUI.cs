@@ -109,7 +109,7 @@ namespace UnityEngine
 
 		// the click of this frame: pressed in the rect on an earlier frame and let go in it now; the first control that takes it uses it up
 		static bool clickUsed;
-		internal static bool Clicked(Rect r) => !clickUsed && Input.GetMouseButtonUp(0) && Inside(r, MouseOnScreen) && Inside(r, pressedAt) && (clickUsed = true);
+		static bool Clicked(Rect r) => !clickUsed && Input.GetMouseButtonUp(0) && Inside(r, MouseOnScreen) && Inside(r, pressedAt) && (clickUsed = true);
 
 		public static void DrawTexture(Rect position, Texture image) { if (image) Record("image", image.name, position); }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) => DrawTexture(position, image);
@@ -118,9 +118,9 @@ namespace UnityEngine
 			if (image) Record("image", image.name + "#" + (texCoords.width == 0 ? 0 : Math.Round(texCoords.x / texCoords.width)), position);
 		}
 		public static void Label(Rect position, string text) => Record("label", text, position);
-		public static void Label(Rect position, string text, GUIStyle style) => Record("label", text, position);
+		public static void Label(Rect position, string text, GUIStyle style) => Label(position, text);
 		public static bool Button(Rect position, string text) { Record("button", text, position); return Clicked(position); }
-		public static bool Button(Rect position, Texture image) { Record("button", image ? image.name : "", position); return Clicked(position); }
+		public static bool Button(Rect position, Texture image) => Button(position, image ? image.name : "");
 		public static bool RepeatButton(Rect position, Texture image)
 		{
 			Record("repeat", image ? image.name : "", position);
@@ -176,9 +176,9 @@ namespace UnityEngine
 		public static void FlexibleSpace() { }
 		public static GUILayoutOption ExpandWidth(bool expand) => new GUILayoutOption();
 		public static GUILayoutOption ExpandHeight(bool expand) => new GUILayoutOption();
-		public static void Box(string text, params GUILayoutOption[] options) => GUI.Record("label", text, Row());
+		public static void Box(string text, params GUILayoutOption[] options) => Label(text);
 		public static void Label(string text, params GUILayoutOption[] options) => GUI.Record("label", text, Row());
 		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) => Label(text);
-		public static bool Button(string text, params GUILayoutOption[] options) { Rect r = Row(); GUI.Record("button", text, r); return GUI.Clicked(r); }
+		public static bool Button(string text, params GUILayoutOption[] options) => GUI.Button(Row(), text);
 	}
 }
