@@ -9,10 +9,10 @@ namespace UnityEngine
 {
 	public static partial class Engine
 	{
-		// the player sets these: the scene table, the assets it declares, the size of the simulated frame
+		// the player sets these: the scene table, the assets it declares, the log
 		public static Action<string> SceneBuilder;
 		public static Func<string, Type, Object> Assets;
-		public static float Step = 0.02f;
+		public const float Step = 0.02f;
 		public static Action<string> Log = Console.WriteLine;
 		// the device behind the Android bridges: each call of a Java object's method (class, method, arguments)
 		public static Action<string, string, object[]> Android;
@@ -24,7 +24,7 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Invoked> invokes = new List<Invoked>();
 		// kept exact (decimal), so that waits of 0.1 s end on the frame they should
-		internal static decimal time, realtime;
+		internal static decimal time;
 		internal static float deltaTime;
 		internal static int frameCount;
 		internal static string pendingLevel;
@@ -50,8 +50,7 @@ namespace UnityEngine
 		{
 			foreach (var o in objects) { o.destroyed = true; o.components.ForEach(c => c.destroyed = true); }
 			objects.Clear(); behaviours.Clear(); destroyQueue.Clear(); coroutines.Clear(); invokes.Clear();
-			time = realtime = 0; deltaTime = 0; frameCount = 0; pendingLevel = null; QuitRequested = false;
-			Time.timeScale = 1;
+			time = 0; deltaTime = 0; frameCount = 0; pendingLevel = null; QuitRequested = false;
 			Application.loadedLevelName = "";
 			Random.rng = new System.Random(1);
 			Input.Reset();
@@ -81,9 +80,8 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			frameCount++;
-			deltaTime = Step * Time.timeScale;
-			time += (decimal)Step * (decimal)Time.timeScale;
-			realtime += (decimal)Step;
+			deltaTime = Step;
+			time += (decimal)Step;
 			Input.BeginFrame();
 			var list = behaviours.OfType<MonoBehaviour>().ToList();
 			foreach (var b in list)
@@ -108,20 +106,12 @@ namespace UnityEngine
 				destroyQueue.Clear();
 				foreach (var o in q) DestroyNow(o);
 			}
-			coroutines.RemoveAll(c => c.done);
 			if (QuitRequested)
 			{
 				foreach (var b in behaviours.OfType<MonoBehaviour>().ToList()) if (b.awake) Send(b, "OnApplicationQuit");
-				PlayerPrefs.Save();
 				return;
 			}
 			if (pendingLevel != null) { string l = pendingLevel; pendingLevel = null; LoadScene(l); }
-		}
-
-		// OnApplicationPause(bool), as the device sends it when the app goes to the background and back
-		public static void Pause(bool paused)
-		{
-			foreach (var b in behaviours.OfType<MonoBehaviour>().ToList()) if (b.awake && !b.destroyed) Send(b, "OnApplicationPause", paused);
 		}
 
 		static bool Live(Behaviour b) => !b.destroyed && b.awake && b.enabled && b.gameObject.activeInHierarchy;
@@ -254,7 +244,6 @@ namespace UnityEngine
 		static bool Ready(Coroutine c) => c.frame != frameCount && (c.wait switch
 		{
 			WaitForSeconds _ => time >= c.until,
-			WWW w => w.isDone,
 			Coroutine other => other.done,
 			_ => true,
 		});
@@ -279,7 +268,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static bool IsEngineComponent(Type t) => t.Assembly == typeof(Engine).Assembly && !t.IsAbstract && !typeof(MonoBehaviour).IsAssignableFrom(t) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(Collider2D);
+		internal static bool IsEngineComponent(Type t) => t.Assembly == typeof(Engine).Assembly && !t.IsAbstract && !typeof(MonoBehaviour).IsAssignableFrom(t) && t != typeof(Component) && t != typeof(Behaviour);
 
 		// a script class by name, as AddComponent(string) finds it in the loaded assemblies (the game's is Assembly-CSharp)
 		internal static Type TypeByName(string name)
@@ -296,13 +285,13 @@ namespace UnityEngine
 		}
 
 		// GameObject.Find: by name, or by path "A/B"; an active object first; what the scene does not hold is made at the lookup
-		internal static GameObject Find(string name, bool make)
+		internal static GameObject Find(string name)
 		{
 			string[] parts = name.TrimStart('/').Split('/');
 			var found = objects.Where(o => !o.destroyed && Matches(o.transform, parts, parts.Length - 1, name.StartsWith("/"))).ToList();
 			GameObject go = found.FirstOrDefault(o => o.activeInHierarchy) ?? found.FirstOrDefault();
-			if (go != null || !make) return go;
-			Transform parent = parts.Length > 1 ? Find(string.Join("/", parts.Take(parts.Length - 1)), true).transform : null;
+			if (go != null) return go;
+			Transform parent = parts.Length > 1 ? Find(string.Join("/", parts.Take(parts.Length - 1))).transform : null;
 			return Missing(parts[parts.Length - 1], parent);
 		}
 

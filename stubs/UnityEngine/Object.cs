@@ -67,7 +67,7 @@ namespace UnityEngine
 			if (was != activeInHierarchy) Engine.Activate(this, !was);
 		}
 
-		public static GameObject Find(string name) => Engine.Find(name, true);
+		public static GameObject Find(string name) => Engine.Find(name);
 		public static GameObject FindWithTag(string tag)
 		{
 			var all = Engine.objects.Where(o => !o.destroyed && o.tag == tag).ToList();
@@ -140,7 +140,7 @@ namespace UnityEngine
 
 		public Transform root => parentT == null ? this : parentT.root;
 		internal IEnumerable<Transform> Walk() => new[] { this }.Concat(children.ToList().SelectMany(c => c.Walk()));
-		Vector3 LossyScale => parentT == null ? localScale : Mul(parentT.LossyScale, localScale);
+		internal Vector3 LossyScale => parentT == null ? localScale : Mul(parentT.LossyScale, localScale);
 		static Vector3 Mul(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
 		static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
@@ -227,6 +227,5 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invoked { owner = this, name = methodName, at = Engine.time + (decimal)time, repeat = -1 });
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.invokes.Add(new Engine.Invoked { owner = this, name = methodName, at = Engine.time + (decimal)time, repeat = (decimal)repeatRate });
 		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.name == methodName);
-		public bool IsInvoking(string methodName) => Engine.invokes.Any(i => i.owner == this && i.name == methodName);
 	}
 }

@@ -12,8 +12,7 @@ namespace UnityEngine
 		public static float time => (float)Engine.time;
 		public static float deltaTime => Engine.deltaTime;
 		public static int frameCount => Engine.frameCount;
-		public static float realtimeSinceStartup => (float)Engine.realtime;
-		public static float timeScale = 1;
+		public static float realtimeSinceStartup => (float)Engine.time;
 	}
 
 	public enum RuntimePlatform { Android = 11 }
@@ -60,7 +59,7 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { Escape = 27, J = 106, P = 112, R = 114, S = 115 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Stationary, Ended }
 
 	public struct Touch
 	{
@@ -110,7 +109,7 @@ namespace UnityEngine
 		}
 	}
 
-	// kept in a file (Engine sets the path; tests give each player its own), written on every change as a phone keeps them
+	// kept in a file (the player sets the path; tests give each player its own), written on every change as a phone keeps them
 	public static class PlayerPrefs
 	{
 		public static string FilePath = "PlayerPrefs.txt";
@@ -145,8 +144,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class AsyncOperation { }
-
 	// Resources: text files under src/Assets/Resources, the player's declared assets, blank stand-ins for the art (a sliced sheet has the sprites the player declares), no sounds
 	public static class Resources
 	{
@@ -168,16 +165,15 @@ namespace UnityEngine
 		public static T[] LoadAll<T>(string path) where T : Object
 		{
 			if (typeof(T) != typeof(Sprite) || !Sheets.TryGetValue(path, out int count)) return new T[0];
-			string last = path.Substring(path.LastIndexOf('/') + 1);
-			return Enumerable.Range(0, count).Select(i => (T)(Object)Sprite.Blank(last + "_" + i)).ToArray();
+			return Enumerable.Range(0, count).Select(i => (T)(Object)Sprite.Blank(Path.GetFileName(path) + "_" + i)).ToArray();
 		}
-		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
+		public static void UnloadUnusedAssets() { }
 
 		static Object Find(string path, Type type)
 		{
 			Object declared = Engine.Assets?.Invoke(path, type);
 			if (declared != null) return declared;
-			string name = path.Substring(path.LastIndexOf('/') + 1);
+			string name = Path.GetFileName(path);
 			string file = FileFor(path);
 			if (file != null && (type == typeof(Object) || type == typeof(TextAsset))) return new TextAsset { name = name, text = File.ReadAllText(file) };
 			if (type == typeof(Sprite)) return Sprite.Blank(name);
@@ -207,8 +203,8 @@ namespace UnityEngine
 	public class Texture : Object
 	{
 		internal int w, h;
-		public virtual int width => w;
-		public virtual int height => h;
+		public int width => w;
+		public int height => h;
 	}
 
 	public class Texture2D : Texture
@@ -247,8 +243,6 @@ namespace UnityEngine
 		public static Func<string, string> Host;
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		public string text { get; private set; } = "";
-		public string error { get; private set; }
-		public bool isDone { get; private set; }
 		readonly string url;
 		Texture2D tex;
 
@@ -260,12 +254,11 @@ namespace UnityEngine
 			else
 			{
 				try { text = http.GetStringAsync(url).GetAwaiter().GetResult(); }
-				catch (Exception e) { error = e.Message; Debug.Log("[engine] WWW " + url + ": " + error); }
+				catch (Exception e) { Debug.Log("[engine] WWW " + url + ": " + e.Message); }
 			}
-			isDone = true;
 		}
 
-		public Texture2D texture => tex ??= Texture2D.Blank(url.Split('?')[0].Substring(url.Split('?')[0].LastIndexOf('/') + 1));
+		public Texture2D texture => tex ??= Texture2D.Blank(Path.GetFileName(url.Split('?')[0]));
 	}
 
 	// no Android device here: the bridges log their calls, hand them to Engine.Android (the player's stand-in device) and answer defaults

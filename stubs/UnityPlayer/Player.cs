@@ -100,17 +100,15 @@ namespace UnityPlayer
 		readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		readonly List<(float at, GameObject target, string message, string value)> pending = new List<(float, GameObject, string, string)>();
 		public readonly List<string> Log = new List<string>();
-		public bool Echo;
 		public bool Quit => Engine.QuitRequested;
 		// how the user answers the device's native dialogs: "yes" or "no" (command `dialog yes|no`)
 		public string DialogAnswer = "yes";
 
 		public Player(string prefsFile = null, bool echo = false)
 		{
-			Echo = echo;
 			Engine.Reset();
 			PlayerPrefs.FilePath = prefsFile ?? "PlayerPrefs.txt";
-			Engine.Log = line => { Log.Add(line); if (Echo) Console.WriteLine(line); };
+			Engine.Log = line => { Log.Add(line); if (echo) Console.WriteLine(line); };
 			Engine.SceneBuilder = Build;
 			Engine.Assets = Asset;
 			foreach (var art in ArtSizes) Resources.TextureSizes[art.Key] = art.Value;
@@ -146,27 +144,16 @@ namespace UnityPlayer
 			foreach (string line in lines)
 			{
 				string[] head = line.Split(':');
-				string path = head[0], tag = null, layer = null;
-				Vector3 at = Vector3.zero, scale = Vector3.one;
-				if (path.Contains('*'))
-				{
-					float[] v = path.Substring(path.IndexOf('*') + 1).Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
-					scale = new Vector3(v[0], v[1], 1);
-					path = path.Substring(0, path.IndexOf('*'));
-				}
-				if (path.Contains('@'))
-				{
-					float[] v = path.Substring(path.IndexOf('@') + 1).Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
-					at = new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0);
-					path = path.Substring(0, path.IndexOf('@'));
-				}
-				if (path.Contains('%')) { layer = path.Substring(path.IndexOf('%') + 1); path = path.Substring(0, path.IndexOf('%')); }
-				if (path.Contains('#')) { tag = path.Substring(path.IndexOf('#') + 1); path = path.Substring(0, path.IndexOf('#')); }
+				string path = head[0];
+				// the part after the mark, cut off the path
+				string Cut(char mark) { int i = path.IndexOf(mark); if (i < 0) return null; string part = path.Substring(i + 1); path = path.Substring(0, i); return part; }
+				float[] scale = Cut('*')?.Split(',').Select(Num).ToArray(), at = Cut('@')?.Split(',').Select(Num).ToArray();
+				string layer = Cut('%'), tag = Cut('#');
 				string parent = path.Contains('/') ? path.Substring(0, path.LastIndexOf('/')) : null;
 				var go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
 				if (parent != null) go.transform.parent = made[parent].transform;
-				go.transform.position = at;
-				go.transform.localScale = scale;
+				go.transform.position = at == null ? Vector3.zero : new Vector3(at[0], at[1], at.Length > 2 ? at[2] : 0);
+				go.transform.localScale = scale == null ? Vector3.one : new Vector3(scale[0], scale[1], 1);
 				if (layer != null) go.layer = LayerMask.NameToLayer(layer);
 				if (tag != null) go.tag = tag;
 				made[path] = go;
