@@ -1,4 +1,5 @@
-// Stand-in for the CatTrip server's sign-in: its web hosts (version notice, sign-in result pages), the zone's login and the tables the login chain loads.
+// Stand-in for the CatTrip server's sign-in: its web hosts (version notice, sign-in result pages), the sign-in services' profiles (Facebook,
+// Google+) for the tokens it issued, the zone's login and the tables the login chain loads.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,24 +14,54 @@ namespace GameServer
 {
 	public static partial class CatTripServer
 	{
-		// Answers a URL of the game's own web hosts (cattrip.example, social.example); null for any other host.
-		// Pages other than the version notice and the sign-in result (the activity images...) are empty.
+		// Answers a URL of the game's own web hosts (cattrip.example, social.example) and of the sign-in services' profiles
+		// (graph.facebook.com, www.googleapis.com); null for any other host.
+		// Pages other than the version notice, the sign-in result and the profiles (the activity images, the pictures...) are empty.
 		public static string HandleHttp(string url)
 		{
-			if (!Uri.TryCreate(url, UriKind.Absolute, out Uri uri) || uri.Host != "cattrip.example" && uri.Host != "social.example") return null;
+			if (!Uri.TryCreate(url, UriKind.Absolute, out Uri uri)) return null;
+			int service = Array.IndexOf(profileHosts, uri.Host) + 1;
+			if (service > 0) return Profile(uri, service);
+			if (uri.Host != "cattrip.example" && uri.Host != "social.example") return null;
 			if (uri.AbsolutePath == "/CatTrip/getVersion") {
 				JsonObject notice = Data["Notice"].DeepClone().AsObject();
 				notice["result"] = "success";
 				return notice.ToJsonString(jsonOptions);
 			}
 			if (uri.AbsolutePath != "/CatTrip/SocialResult") return string.Empty;
+			Dictionary<string, string> q = Query(uri);
+			return "/login_close?" + SignIn(q.GetValueOrDefault("code", string.Empty), q.GetValueOrDefault("state", string.Empty),
+				q.GetValueOrDefault("Login"), q.GetValueOrDefault("Register"));
+		}
+
+		static Dictionary<string, string> Query(Uri uri)
+		{
 			Dictionary<string, string> q = new Dictionary<string, string>();
 			foreach (string pair in uri.Query.TrimStart('?').Split('&')) {
 				int i = pair.IndexOf('=');
 				if (i > 0) q[pair.Substring(0, i)] = Uri.UnescapeDataString(pair.Substring(i + 1).Replace('+', ' ')).Trim();
 			}
-			return "/login_close?" + SignIn(q.GetValueOrDefault("code", string.Empty), q.GetValueOrDefault("state", string.Empty),
-				q.GetValueOrDefault("Login"), q.GetValueOrDefault("Register"));
+			return q;
+		}
+
+		// The hosts of the sign-in services' profiles, by social type (1 Facebook, 2 Google+).
+		static readonly string[] profileHosts = { "graph.facebook.com", "www.googleapis.com" };
+
+		// The signed-in user's profile, for a token this server issued to an account of that service: Facebook's /v2.0/me with its
+		// picture (picture.data.url), Google+'s /plus/v1/people/me (image.url); the picture is a blank placeholder on the same host.
+		// Another token is refused (HTTP 400 or 401), which leaves WWW.text empty on the phone.
+		static string Profile(Uri uri, int type)
+		{
+			string me = type == 1 ? "v2.0/me" : "plus/v1/people/me";
+			if (uri.AbsolutePath.Trim('/') != me) return string.Empty;
+			string[] account = (Account(Query(uri).GetValueOrDefault("access_token")) ?? string.Empty).Split(':', 2);
+			if (account[0] != type.ToString()) return string.Empty;
+			string id = account[1];
+			JsonObject picture = new JsonObject { ["url"] = "https://" + uri.Host + "/" + Uri.EscapeDataString(id) + "/picture" };
+			JsonObject profile = new JsonObject { ["id"] = id };
+			if (type == 1) profile["picture"] = new JsonObject { ["data"] = picture };
+			else profile["image"] = picture;
+			return profile.ToJsonString(jsonOptions);
 		}
 
 		// The result page of a sign-in, as GameData.WebViewCallBack parses it: Result=R&SocialType=T&SocialToken=K&SocialID=I.

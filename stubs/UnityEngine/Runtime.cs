@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 
 namespace UnityEngine
 {
@@ -237,25 +236,19 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	// a download; the game's own hosts are answered in process through Host, anything else goes out on the network (and may fail, as on a phone)
+	// a download, answered in process through Host (the game's own hosts and the sign-in services); no other host is reachable,
+	// as on a phone with no connection: empty text, a blank texture
 	public class WWW
 	{
 		public static Func<string, string> Host;
-		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-		public string text { get; private set; } = "";
+		public string text { get; private set; }
 		readonly string url;
 		Texture2D tex;
 
 		public WWW(string url)
 		{
 			this.url = url;
-			string answer = Host?.Invoke(url);
-			if (answer != null) text = answer;
-			else
-			{
-				try { text = http.GetStringAsync(url).GetAwaiter().GetResult(); }
-				catch (Exception e) { Debug.Log("[engine] WWW " + url + ": " + e.Message); }
-			}
+			text = Host?.Invoke(url) ?? "";
 		}
 
 		public Texture2D texture => tex ??= Texture2D.Blank(Path.GetFileName(url.Split('?')[0]));

@@ -48,6 +48,7 @@ public class LoginChainTests
 		Assert.Equal("UI", Application.loadedLevelName);
 		UserRecord p = Me;
 		Assert.Equal(socialType, p.SocialType);
+		Assert.Equal(socialType != 3, Info.Image != null);
 		Assert.Equal(p["LV"].ToString(), Label(34.5f, 22));
 		Assert.Equal(p["Energy"], Engine.Drawn.Count(d => d.Name == "main_live"));
 		Assert.Equal(p["RedDiamond"].ToString(), Label(587.5f, 25));
