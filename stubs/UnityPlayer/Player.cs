@@ -271,10 +271,17 @@ namespace UnityPlayer
 				case "screen": return Screen;
 				case "scene": return Scene;
 				case "open":
+					// open NAME [field=value ...]: adds (or enables) the script NAME on the Main Camera, its public fields set as in the inspector
 					var cam = GameObject.Find("Main Camera");
-					var view = cam.GetComponent(arg) as Behaviour;
+					var view = cam.GetComponent(w[1]) as Behaviour;
 					if (view != null) view.enabled = true;
-					else if (cam.AddComponent(arg) == null) return "no script " + arg + "\n";
+					else if ((view = cam.AddComponent(w[1]) as Behaviour) == null) return "no script " + w[1] + "\n";
+					foreach (string[] setting in w.Skip(2).Select(s => s.Split('=', 2)))
+					{
+						var field = view.GetType().GetField(setting[0], BindingFlags.Public | BindingFlags.Instance);
+						if (field == null) return "no field " + setting[0] + " in " + w[1] + "\n";
+						field.SetValue(view, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, setting[1]) : Convert.ChangeType(setting[1], field.FieldType, CultureInfo.InvariantCulture));
+					}
 					return "";
 				case "quit": Application.Quit(); Frames(1); return "";
 				default: return "unknown command: " + command + "\n";

@@ -56,10 +56,10 @@ public class UnopenedScreensTests
 	public void ConnectionGuiConnectsInProcessAndShowsItsLog()
 	{
 		var player = Start();
-		Do(player, "open ConnectionGUI", "frames 2");
+		Do(player, "open ConnectionGUI serverName=localhost", "frames 2");
 		Assert.Contains("\"Client status: Not connected (client API v1.7.3)\"", player.Screen);
 		Do(player, "tap CONNECT", "frames 2");
-		Assert.Contains("\"[SFS - DEBUG] Connecting to 192.168.0.7:9933\"", player.Screen);
+		Assert.Contains("\"[SFS - DEBUG] Connecting to localhost:9933\"", player.Screen);
 		Assert.Contains("\"Client status: Connection successful!\"", player.Screen);
 		Do(player, "tap DISCONNECT", "frames 2");
 		Assert.Contains("\"Client status: Connection lost; reason: manual\"", player.Screen);
@@ -77,6 +77,7 @@ public class UnopenedScreensTests
 		other.Send(new LoginRequest("player2", "", "CatTrip"));
 		other.Send(new JoinRoomRequest("Lobby"));
 		var connection = Singleton<Connection>.Instance;
+		connection.serverName = "localhost";
 		connection.init();
 		connection.startLogin();
 		player.Do("frames 3");
