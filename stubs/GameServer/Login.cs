@@ -29,8 +29,10 @@ namespace GameServer
 				int i = pair.IndexOf('=');
 				if (i > 0) q[pair.Substring(0, i)] = Uri.UnescapeDataString(pair.Substring(i + 1).Replace('+', ' ')).Trim();
 			}
-			return "/login_close?" + SignIn(q.GetValueOrDefault("code", string.Empty), q.GetValueOrDefault("state", string.Empty),
+			string page = SignIn(q.GetValueOrDefault("code", string.Empty), q.GetValueOrDefault("state", string.Empty),
 				q.GetValueOrDefault("Login"), q.GetValueOrDefault("Register"));
+			Save();
+			return "/login_close?" + page;
 		}
 
 		// The result page of a sign-in, as GameData.WebViewCallBack parses it: Result=R&SocialType=T&SocialToken=K&SocialID=I.

@@ -1,4 +1,4 @@
-// Stand-in for the CatTrip zone of the SmartFoxServer 2X game server: it keeps its users in memory, reads its tables from data.json and answers the client in process.
+// Stand-in for the CatTrip zone of the SmartFoxServer 2X game server: it keeps its users in a file, reads its tables from data.json and answers the client in process.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -36,17 +36,37 @@ namespace GameServer
 		static readonly Dictionary<string, string> tokens = new Dictionary<string, string>();   // sign-in token → account "SocialType:SocialID"
 		static List<Room> rooms;
 		static Random rng;
+		// The draws (eggs, gift draw, box prizes, layouts) start from a new seed at each start, or from this one when set (a test may fix it).
+		public static int? Seed;
 		static int lastSession, lastUser, lastGuest, lastLog;
-		static int lastOrder;   // kept over a Reset: the store keeps its orders, so an order number is never given twice
+		static int lastOrder;   // kept over a fresh start: the store keeps its orders, so an order number is never given twice
+		// The server's database: its users and all they own, the sign-ins it issued, its counters, the open runs and the orders.
+		static string file;
+		static readonly JsonSerializerOptions fileOptions = new JsonSerializerOptions { IncludeFields = true, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
-		// Loads the data file (once) and registers the zone as the server every SmartFox reaches.
-		public static void Install()
+		class Database
 		{
-			if (Data == null) Reset();
-			SmartFox.Server = new Zone();
+			public List<UserRecord> Users;
+			public Dictionary<string, string> Tokens;
+			public int LastUser, LastGuest, LastLog, LastOrder;
 		}
 
-		// Starts over from the data file, as a restarted server: no users but the data file's players, no sign-ins, and the clients
+		// Starts the server on its database file, as a restarted server: the tables from the data file, and what the file keeps
+		// (with no file yet, a new server's).
+		public static void Install(string database)
+		{
+			file = database;
+			Reset();
+			SmartFox.Server = new Zone();
+			if (!File.Exists(file)) return;
+			Database kept = JsonSerializer.Deserialize<Database>(File.ReadAllText(file), fileOptions);
+			Users.Clear();
+			Users.AddRange(kept.Users);
+			foreach (KeyValuePair<string, string> t in kept.Tokens) tokens[t.Key] = t.Value;
+			(lastUser, lastGuest, lastLog, lastOrder) = (kept.LastUser, kept.LastGuest, kept.LastLog, kept.LastOrder);
+		}
+
+		// Starts over from the data file, as a new server: no users but the data file's players, no sign-ins, and the clients
 		// still connected lose their connection.
 		public static void Reset()
 		{
@@ -54,10 +74,16 @@ namespace GameServer
 			Data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")), null, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip }).AsObject();
 			Users.Clear();
 			tokens.Clear();
-			rng = new Random(1);
+			rng = Seed.HasValue ? new Random(Seed.Value) : new Random();
 			lastSession = lastUser = lastGuest = lastLog = 0;
 			rooms = Data["Server"]["Rooms"].AsArray().Select((n, i) => new Room(i + 1, (string)n)).ToList();
 			foreach (JsonNode bot in List("Players")) Users.Add(NewBot(bot));
+		}
+
+		static void Save()
+		{
+			Database kept = new Database { Users = Users, Tokens = tokens, LastUser = lastUser, LastGuest = lastGuest, LastLog = lastLog, LastOrder = lastOrder };
+			File.WriteAllText(file, JsonSerializer.Serialize(kept, fileOptions));
 		}
 
 		public static UserRecord FindUser(string userID)
@@ -176,6 +202,7 @@ namespace GameServer
 					s.Push(SFSEvent.LOGOUT, new Hashtable { ["zoneName"] = (string)Data["Server"]["Zone"] });
 					break;
 			}
+			Save();
 		}
 
 		// ---- answers ----

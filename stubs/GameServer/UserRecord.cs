@@ -1,4 +1,4 @@
-// Stand-in for one user record of the CatTrip game server: the UserInfo the client reads at login, and what the server keeps beside it.
+// Stand-in for one user record of the CatTrip game server: the UserInfo the client reads at login, and what the server keeps beside it (all kept in the server's file).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,18 +47,18 @@ namespace GameServer
 		}
 
 		public int GiftPoint;
-		public readonly List<string> Friends = new List<string>();
-		public readonly List<string> Invites = new List<string>();              // friend invitations sent and not yet answered
-		public readonly Dictionary<string, long> CookieSent = new Dictionary<string, long>();   // friend → when the last cookie went (ms)
+		public List<string> Friends = new List<string>();
+		public List<string> Invites = new List<string>();              // friend invitations sent and not yet answered
+		public Dictionary<string, long> CookieSent = new Dictionary<string, long>();   // friend → when the last cookie went (ms)
 		public DateTime CookieDay;
 		public int CookiePoints;                                                // gift points earned with cookies on CookieDay
-		public readonly List<JsonObject> Gifts = new List<JsonObject>();       // the mailbox, as getGiftBoxList sends it (+ "_Time")
+		public List<JsonObject> Gifts = new List<JsonObject>();       // the mailbox, as getGiftBoxList sends it (+ "_Time")
 		public int LastGift;
 		public DateTime RewardDay;                                              // the day of the last daily login reward
-		public readonly HashSet<int> Done = new HashSet<int>();                 // activities whose task is done and paid
-		public readonly Dictionary<int, int> Collect = new Dictionary<int, int>();   // GAME_COLLECT activity → items collected
+		public HashSet<int> Done = new HashSet<int>();                 // activities whose task is done and paid
+		public Dictionary<int, int> Collect = new Dictionary<int, int>();   // GAME_COLLECT activity → items collected
 		public Run Run;
-		public readonly List<Order> Orders = new List<Order>();                // real-money orders not yet paid
+		public List<Order> Orders = new List<Order>();                // real-money orders not yet paid
 	}
 
 	// An open run (SingleRunStart → SingleRunEnd).

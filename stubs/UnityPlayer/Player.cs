@@ -1,8 +1,9 @@
-// Stand-in for the Unity player: starts the stand-in game server, builds the scenes from its table (the objects and scripts Unity's scenes held),
+// Stand-in for the Unity player: starts the stand-in game server on its file beside the prefs, builds the scenes from its table (the objects and scripts Unity's scenes held),
 // runs frames, plays the device's native dialogs and turns commands (wait, frames, click, tap, key [held seconds], dialog, screen, scene, open, quit) into input and printouts.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -129,7 +130,10 @@ namespace UnityPlayer
 				if (Events.TryGetValue((anim.gameObject.name, state), out var e)) pending.Add((Time.time + e.delay, anim.gameObject, e.message, null));
 			};
 			Engine.Android = Device;
-			GameServer.CatTripServer.Install();
+			// the server keeps its file beside the prefs, and runs on the player's clock: the real time at the start plus the simulated time
+			GameServer.CatTripServer.Install(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(PlayerPrefs.FilePath)), "CatTripServer.json"));
+			DateTime started = DateTime.Now;
+			GameServer.CatTripServer.Clock = () => started.AddSeconds(Time.time);
 			GameServer.CatTripServer.IsPaid = GoogleIAB.isPaid;
 			WWW.Host = GameServer.CatTripServer.HandleHttp;
 			Engine.LoadScene("Login");

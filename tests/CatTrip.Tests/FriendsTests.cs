@@ -16,9 +16,7 @@ public class FriendsTests : IDisposable
 
 	public void Dispose() => CatTripServer.Clock = () => DateTime.Now;
 
-	// a guest on the menu; a new server (on a new prefs file) has its clock follow the simulated time
-	static UnityPlayer.Player Menu(Action<UserRecord> setup = null, string prefs = null, bool close = true) =>
-		Game.Menu(d => CatTripServer.Clock = () => T0.AddSeconds(Time.time), setup, prefs, close);
+	static UnityPlayer.Player Menu(Action<UserRecord> setup = null, string prefs = null, bool close = true) => Game.Menu(null, setup, prefs, close);
 
 	static void Befriend(UserRecord a, UserRecord b) { a.Friends.Add(b.UserID); b.Friends.Add(a.UserID); }
 
@@ -145,7 +143,7 @@ public class FriendsTests : IDisposable
 	[Fact]
 	public void SettingsAreKeptAfterARestart()
 	{
-		string prefs = Path.GetTempFileName();
+		string prefs = NewPrefs();
 		var p = Menu(null, prefs);
 		Do(p, "tap main_btn_setting", "wait 0.5", "click 396 156", "click 396 246", "click 396 336", "click 396 426", "click 388 510", "tap play_btn_close", "wait 1.5");
 		Assert.Equal(1, Me["NotShowName"]);
@@ -178,7 +176,7 @@ public class FriendsTests : IDisposable
 	[Fact]
 	public void DailyRewardThenActivitiesNotShownAgain()
 	{
-		string prefs = Path.GetTempFileName();
+		string prefs = NewPrefs();
 		var p = Menu(me => me.Collect[5] = 42, prefs, false);
 		Assert.Contains("\"每日登入獎勵\"", p.Screen);
 		Do(p, "tap btn_ok", "wait 0.5", "tap event_btn_3_0", "wait 0.2");

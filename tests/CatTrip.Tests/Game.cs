@@ -15,12 +15,17 @@ static class Game
 	public static UserInfo Info => Singleton<UserInfo>.Instance;
 	public static UserRecord Me => CatTripServer.FindUser(Info.UserID);
 
-	// a player on a new (empty) prefs file starts a new server, server changing its data first; on a used one the server and its guest stay
+	// the prefs file of a new folder, where a player starts a new server
+	public static string NewPrefs() => Path.Combine(Directory.CreateTempSubdirectory("cattrip").FullName, "PlayerPrefs.txt");
+
+	// a player on a new prefs file, server changing its data before the first frame; on a used one the guest and the server's file are there
 	public static UnityPlayer.Player Start(string prefs = null, Action<JsonObject> server = null)
 	{
-		prefs ??= Path.GetTempFileName();
-		if (new FileInfo(prefs).Length == 0) { CatTripServer.Reset(); server?.Invoke(CatTripServer.Data); }
-		return new UnityPlayer.Player(prefs);
+		prefs ??= NewPrefs();
+		bool fresh = !File.Exists(prefs);
+		var player = new UnityPlayer.Player(prefs);
+		if (fresh) server?.Invoke(CatTripServer.Data);
+		return player;
 	}
 
 	// a guest logged in, on the menu (a new guest on a new prefs file); user changes its record before the login chain reads it

@@ -1,6 +1,8 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
+using System.Text.Json.Nodes;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -8,10 +10,10 @@ using static Game;
 
 public class LoginChainTests
 {
-	// a player on prefs and the server as it is, at the login buttons
-	static UnityPlayer.Player Start(string prefs)
+	// a player on prefs, at the login buttons
+	static UnityPlayer.Player Start(string prefs, Action<JsonObject> server = null)
 	{
-		var player = new UnityPlayer.Player(prefs);
+		var player = Game.Start(prefs, server);
 		player.Do("wait 3");
 		return player;
 	}
@@ -40,10 +42,7 @@ public class LoginChainTests
 	[InlineData("guest", 3)]
 	public void LoginOpensTheMenuWithTheServersNumbers(string button, int socialType)
 	{
-		CatTripServer.Reset();
-		CatTripServer.Data["Rules"]["Coin"] = 12345;
-		CatTripServer.Data["Rules"]["BlueDiamond"] = 4;
-		var player = Start(Path.GetTempFileName());
+		var player = Start(NewPrefs(), d => { d["Rules"]["Coin"] = 12345; d["Rules"]["BlueDiamond"] = 4; });
 		LogIn(player, button);
 		Assert.Equal("UI", Application.loadedLevelName);
 		UserRecord p = Me;
@@ -54,16 +53,14 @@ public class LoginChainTests
 		Assert.Equal(p["BlueDiamond"].ToString(), Label(727.5f, 25));
 		Assert.Equal("12,345", Label(899.5f, 25));
 		Assert.Contains("\"每日登入獎勵\"", player.Screen);
-		CatTripServer.Reset();
 	}
 
-	// A second start with the same prefs: the guest box logs the saved guest in again, the tables come from the cache, and the
-	// day's login reward is not paid twice; the next day it is.
+	// A second start in the same folder, on the prefs and the server's file: the guest box logs the saved guest in again, the
+	// tables come from the cache, and the day's login reward is not paid twice; the next day it is.
 	[Fact]
 	public void SecondGuestLoginIsTheSameAccountWithCachedTablesAndNoSecondReward()
 	{
-		CatTripServer.Reset();
-		string prefs = Path.GetTempFileName();
+		string prefs = NewPrefs();
 		LogIn(Start(prefs), "guest");
 		string user = Info.UserID, tables = Tables();
 		Assert.Single(Me.Gifts);
@@ -78,15 +75,12 @@ public class LoginChainTests
 		Assert.DoesNotContain("\"每日登入獎勵\"", player.Screen);
 		Assert.Single(Me.Gifts);
 
-		CatTripServer.Clock = () => System.DateTime.Now.AddDays(1);
-		try {
-			player = Start(prefs);
-			LogIn(player, "guest");
-			Assert.Contains("\"每日登入獎勵\"", player.Screen);
-			Assert.Equal(2, Me.Gifts.Count);
-		} finally {
-			CatTripServer.Clock = () => System.DateTime.Now;
-		}
+		player = Start(prefs);
+		var clock = CatTripServer.Clock;
+		CatTripServer.Clock = () => clock().AddDays(1);
+		LogIn(player, "guest");
+		Assert.Contains("\"每日登入獎勵\"", player.Screen);
+		Assert.Equal(2, Me.Gifts.Count);
 	}
 
 	// A guest saved by an earlier server, and a sign-in page answering with a token the stand-in sign-in never issued:
@@ -94,15 +88,14 @@ public class LoginChainTests
 	[Fact]
 	public void LoginWithATokenNotIssuedIsRefused()
 	{
-		CatTripServer.Reset();
-		string prefs = Path.GetTempFileName();
+		string prefs = NewPrefs();
 		File.WriteAllText(prefs, "SocialType\ti:3\nSocialID\ts:guest7\nSocialToken\ts:0123456789abcdef\n");
 		var player = Start(prefs);
 		LogIn(player, "guest");
 		Assert.Equal(17, Data.msgType);
 		Assert.Contains("\"登入失敗，請重新登入\"", player.Screen);
 
-		player = Start(Path.GetTempFileName());
+		player = Start(NewPrefs());
 		GameObject.Find("Main Camera").SendMessage("WebViewCallBack", "/login_close?Result=1&SocialType=facebook&SocialToken=forged&SocialID=someone");
 		player.Do("wait 3");
 		Assert.Equal(17, Data.msgType);
@@ -119,9 +112,9 @@ public class LoginChainTests
 	[InlineData(true, 8)]
 	public void GuestBindsToFacebookThenLosesTheConnection(bool facebookUserExists, int msgType)
 	{
-		CatTripServer.Reset();
-		if (facebookUserExists) LogIn(Start(Path.GetTempFileName()), "splash_btn_fb");
-		var player = Start(Path.GetTempFileName());
+		string prefs = NewPrefs();
+		if (facebookUserExists) LogIn(Start(prefs + ".facebook"), "splash_btn_fb");
+		var player = Start(prefs);
 		LogIn(player, "guest");
 		UserRecord p = Me;
 		Notices(player);

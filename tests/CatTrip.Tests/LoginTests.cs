@@ -25,6 +25,5 @@ public class LoginTests
 		player.Do("wait 3");
 		Assert.Equal(12, Data.msgType);
 		Assert.DoesNotContain("\"splash_btn_fb\"", player.Screen);
-		CatTripServer.Reset();
 	}
 }

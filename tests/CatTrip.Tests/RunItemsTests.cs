@@ -124,7 +124,7 @@ public class RunItemsTests
 
 	static GainManager Lay(string runData)
 	{
-		new UnityPlayer.Player(System.IO.Path.GetTempFileName());
+		new UnityPlayer.Player(NewPrefs());
 		Engine.Reset();
 		Singleton<GlobalTable>.Instance.mCat = new List<Cat>();
 		Singleton<StageData>.Instance.loadStage(1, 1, 0);

@@ -86,7 +86,6 @@ public class RunTests
 		Assert.Equal("UI", Application.loadedLevelName);
 		Assert.Contains("label \"" + ((int)Me["Coin"]).ToString("N0", System.Globalization.CultureInfo.InvariantCulture) + "\"", player.Screen);
 		Assert.Contains("label \"5%\"", player.Screen);
-		CatTripServer.Reset();
 	}
 
 	[Fact]
@@ -130,7 +129,7 @@ public class RunTests
 	[Fact]
 	public void ARunCutOffByALostConnectionIsReportedAtTheNextLogin()
 	{
-		string prefs = Path.GetTempFileName();
+		string prefs = NewPrefs();
 		var player = Menu(prefs: prefs);
 		Stage(player);
 		Run(player);
