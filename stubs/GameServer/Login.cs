@@ -30,8 +30,10 @@ namespace GameServer
 			}
 			if (uri.AbsolutePath != "/CatTrip/SocialResult") return string.Empty;
 			Dictionary<string, string> q = Query(uri);
-			return "/login_close?" + SignIn(q.GetValueOrDefault("code", string.Empty), q.GetValueOrDefault("state", string.Empty),
+			string page = SignIn(q.GetValueOrDefault("code", string.Empty), q.GetValueOrDefault("state", string.Empty),
 				q.GetValueOrDefault("Login"), q.GetValueOrDefault("Register"));
+			Save();
+			return "/login_close?" + page;
 		}
 
 		static Dictionary<string, string> Query(Uri uri)
