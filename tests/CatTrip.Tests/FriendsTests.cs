@@ -143,6 +143,20 @@ public class FriendsTests : IDisposable
 	}
 
 	[Fact]
+	public void RanksAnswerAfterATabOrMapAndBack()
+	{
+		var p = Menu();
+		Do(p, "tap main_btn_rank", "wait 2.5", "tap rank_btn_friend_2", "wait 2.5", "tap rank_btn_all_2", "wait 2.5", "tap rank_arr_r", "wait 2.5");
+		Assert.Contains("\"rank_title_2\"", p.Screen);
+		Assert.Contains("\"喵大王\"", p.Screen);
+		Do(p, "tap rank_arr_l", "wait 2.5");
+		Assert.Contains("\"rank_title_1\"", p.Screen);
+		Assert.Contains("\"喵大王\"", p.Screen);
+		Do(p, "tap play_btn_close", "wait 0.5");
+		Assert.DoesNotContain("\"rank_bg\"", p.Screen);
+	}
+
+	[Fact]
 	public void SettingsAreKeptAfterARestart()
 	{
 		string prefs = Path.GetTempFileName();

@@ -51,8 +51,6 @@ public class RankView : BasicView
     {
         yield return null;
 
-        Singleton<GameData>.Instance.msgType = 11;
-        OpenMsgView();
         bool getAllUserRank = true;
         for (int i = 0; i < Singleton<GameData>.Instance.getAllUserRankListMapID.Count; i++)
         {
@@ -65,6 +63,8 @@ public class RankView : BasicView
 
         if (getAllUserRank)
         {
+            Singleton<GameData>.Instance.msgType = 11;
+            OpenMsgView();
             Singleton<SFS2XServer>.Instance.getMapAllUserRank(Singleton<GameData>.Instance.MapID, rankCount);
         }
     }
@@ -73,8 +73,6 @@ public class RankView : BasicView
     {
         yield return null;
 
-        Singleton<GameData>.Instance.msgType = 11;
-        OpenMsgView();
         bool getRank = true;
         for (int i = 0; i < Singleton<GameData>.Instance.getRankListMapID.Count; i++)
         {
@@ -87,6 +85,8 @@ public class RankView : BasicView
 
         if (getRank)
         {
+            Singleton<GameData>.Instance.msgType = 11;
+            OpenMsgView();
             Singleton<SFS2XServer>.Instance.getMapFriendRank(Singleton<GameData>.Instance.MapID);
         }
     }
@@ -194,7 +194,6 @@ public class RankView : BasicView
 
         if (rankList != null)
         {
-            Singleton<GameData>.Instance.msgType = 0;
             if (rankList.Find((FriendMapRank x) => { return x.MapID == Singleton<GameData>.Instance.MapID; }) != null)
             {
                 int count = rankList.Find((FriendMapRank x) => { return x.MapID == Singleton<GameData>.Instance.MapID; }).mFriendRankInfo.Count;
