@@ -108,6 +108,19 @@ public class StoreTests
 		Assert.Equal((0, 0, 8000, 5), (Me["RedDiamond"], Me["BlueDiamond"], Me["Coin"], Me["ExtraEnergy"]));
 	}
 
+	// the top bar's energy "+", and the OK of the no-coin box of a cat that costs more than the user has
+	[Theory]
+	[InlineData("store_item3_1", new[] { "click 447 68" })]
+	[InlineData("store_item2_1", new[] { "tap main_btn_role", "wait 0.3", "click 260 512", "wait 0.3", "tap roleroom_btn_buy3", "wait 1", "tap btn_ok" })]
+	public void TheStoreOpenedOnItsEnergyOrCoinTabShowsItsItemsOnceTheListComes(string item, string[] open)
+	{
+		var player = Menu(d => d["Rules"]["Coin"] = 400);
+		Do(player, open);
+		Do(player, "wait 2");
+		Assert.Contains("\"" + item + "\"", player.Screen);
+		Assert.DoesNotContain(player.Log, l => l.Contains("Exception"));
+	}
+
 	[Fact]
 	public void DiamondsForMoneyEndUnpaid()
 	{

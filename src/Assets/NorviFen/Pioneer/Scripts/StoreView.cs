@@ -345,7 +345,7 @@ public class StoreView : BasicView
 
                 break;
             case 1: //gold
-                for (int i = 0; i < Singleton<StoreInfo>.Instance.CoinStoreList.Count; i++)
+                for (int i = 0; Singleton<StoreInfo>.Instance.CoinStoreList != null && i < Singleton<StoreInfo>.Instance.CoinStoreList.Count; i++)
                 {
                     drawImage(36 + 175 * i, 182, loadImage("store_bg3"));
                     drawImage(55 + 175 * i, startY, loadImage("store_item2_" + (i + 1)));
@@ -379,7 +379,7 @@ public class StoreView : BasicView
 
                 break;
             case 2://Food
-                for (int i = 0; i < Singleton<StoreInfo>.Instance.EnergyStoreList.Count; i++)
+                for (int i = 0; Singleton<StoreInfo>.Instance.EnergyStoreList != null && i < Singleton<StoreInfo>.Instance.EnergyStoreList.Count; i++)
                 {
                     drawImage(36 + 175 * i, 182, loadImage("store_bg3"));
                     drawImage(55 + 175 * i, startY, loadImage("store_item3_" + (i + 1)));
@@ -409,7 +409,7 @@ public class StoreView : BasicView
 
                 }
 
-                if (Singleton<StoreInfo>.Instance.EnergyStoreList.Count < 4)
+                if (Singleton<StoreInfo>.Instance.EnergyStoreList != null && Singleton<StoreInfo>.Instance.EnergyStoreList.Count < 4)
                 {
                     drawImage(564, 194, loadImage("store_cat1"));
                 }
