@@ -71,9 +71,11 @@ namespace UnityPlayer
 			["pet"] = new Dictionary<string, string> { ["Run"] = "pet_run", ["Fly"] = "pet_fly", ["Rocket"] = "pet_rocket", ["Die"] = "pet_die" },
 		};
 		// the animation events of the scenes' clips: the clip an object's animator plays when it enters a state, seconds after the clip starts
-		static readonly Dictionary<(string, string), (float delay, string message)> Events = new Dictionary<(string, string), (float, string)>
+		static readonly Dictionary<(string, string), (float delay, string message)[]> Events = new Dictionary<(string, string), (float, string)[]>
 		{
-			[("Egg_Effect", "Show")] = (1f, "showPet"),
+			[("Egg_Effect", "Show")] = new[] { (1f, "showPet") },
+			// the cat's slide clip (half a second, as CatAction spaces its slide sound) ends by checking whether the slide is let go
+			[("player", "cat_slide")] = new[] { (0.5f, "checkSlideUp"), (0.5f, "checkSlideTouch") },
 		};
 		// the size of the art a view draws its buttons on (GUI.BeginGroup over the image); other art is a 100x100 placeholder
 		static readonly Dictionary<string, Vector2> ArtSizes = new Dictionary<string, Vector2>
@@ -126,7 +128,8 @@ namespace UnityPlayer
 				&& states.TryGetValue(trigger, out var state) ? state : trigger;
 			Animator.StateEntered = (anim, state) =>
 			{
-				if (Events.TryGetValue((anim.gameObject.name, state), out var e)) pending.Add((Time.time + e.delay, anim.gameObject, e.message, null));
+				if (Events.TryGetValue((anim.gameObject.name, state), out var events))
+					foreach (var e in events) pending.Add((Time.time + e.delay, anim.gameObject, e.message, null));
 			};
 			Engine.Android = Device;
 			GameServer.CatTripServer.Install();

@@ -65,6 +65,20 @@ public class RunTests
 		Assert.True(cat.isPause);
 	}
 
+	// once a key was pressed, only the end of the slide clip lets go of a touch slide
+	[Fact]
+	public void ATouchSlideAfterAKeyEndsWithItsClip()
+	{
+		var player = Menu();
+		Stage(player);
+		var cat = Run(player);
+		Do(player, "key J", "wait 1.5", "tap Slide", "wait 0.1");
+		Assert.True(cat.isSlide);
+		player.Do("wait 0.5");
+		Assert.False(cat.isSlide);
+		Assert.Contains("cat_run", player.Scene);
+	}
+
 	[Fact]
 	public void DiesRevivesWithCoinsDiesAgainAndTheMenuShowsTheReport()
 	{
