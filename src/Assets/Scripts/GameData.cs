@@ -249,7 +249,8 @@ public class GameData : Singleton< GameData >
 		Debug.Log("Awake");
 		energyChange = true;
 		ConsumeItemEquipmentsArray = new List<int>();
-		isSelectEquipment = new bool[5]; numOfEachEquipment = new int[5];
+		isSelectEquipment = new bool[5];
+		numOfEachEquipment = new int[5];
 		TreasureEquipmentsArray = new List<int>();
 		AwardEquipmentsArray = new List<int>();
 		Treasure_and_Award_EquipmentsArray = new List<TreasureAndAward>();

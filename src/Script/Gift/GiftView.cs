@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 public class GiftView: BasicView 
 {
-	public const int GET_GIFT_ERR = 37;
+    public const int GET_GIFT_ERR = 37;
     private int selectGiftIndex = -1;
     private bool startToPickGift;
     private Vector2[] catCircleCoordinates;

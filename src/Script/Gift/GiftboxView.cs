@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class GiftboxView : BasicView
 {
-	public const int GET_GIFTBOX_ERR = 38;
+    public const int GET_GIFTBOX_ERR = 38;
     //滾動條
     private Rect scrollFrame = new Rect(20f, 122f, 960f, 390f);//scroll長寬
 

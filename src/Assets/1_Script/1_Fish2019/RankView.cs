@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 public class RankView : BasicView
 {
-	public const int MAP_RANK_ERR = 65;
-	public const int ALL_RANK_ERR = 67;
+    public const int MAP_RANK_ERR = 65;
+    public const int ALL_RANK_ERR = 67;
     int currentTab;
     Rect scrollFrame = new Rect(50, 223, 795, 351);
     Vector2 contentSize = new Vector2(795, 79);

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 public class CharLevelUpView : BasicView
 {
-	public const int CAT_LVUP_ERR = 25;
-	public const int SKILL_LVUP_ERR = 26;
+    public const int CAT_LVUP_ERR = 25;
+    public const int SKILL_LVUP_ERR = 26;
     public static CharLevelUpView  _CharLevelUpView = null;
     public static CharLevelUpView  delegates  ()
     {

@@ -1,3 +1,4 @@
+// The Google Analytics plug-in is not in this project, so nothing is reported.
 using UnityEngine;
 
 public class GoogleAnalyticsObserver : MonoBehaviour

@@ -7,12 +7,12 @@ using Sfs2X;
 
 public class StoreView : BasicView
 {
-	public const int COIN_GET_OK = 58;
-	public const int COIN_GET_ERR = 59;
-	public const int DIAMOND_GET_ERR = 60;
-	public const int ENERGY_GET_ERR = 61;
-	public const int BUY_ERR = 54;
-	public const int REWARD_AD_OK = 63;
+    public const int COIN_GET_OK = 58;
+    public const int COIN_GET_ERR = 59;
+    public const int DIAMOND_GET_ERR = 60;
+    public const int ENERGY_GET_ERR = 61;
+    public const int BUY_ERR = 54;
+    public const int REWARD_AD_OK = 63;
     private const int STORE_DD = 0;
     private const int STORE_COIN = 1;
     private const int STORE_ENERGY = 2;
