@@ -262,16 +262,11 @@ public class GainManager : MonoBehaviour
 			}
 			if (used == column.items.Count || column.items[used] == null)
 			{
-				GameObject obj = new GameObject("line");
-				obj.layer = LayerMask.NameToLayer("Ignore Raycast");
-				obj.transform.parent = column.unit.transform;
-				obj.AddComponent<SpriteRenderer>();
-				obj.AddComponent<BoxCollider2D>().isTrigger = true;
 				if (used == column.items.Count)
 				{
 					column.items.Add(null);
 				}
-				column.items[used] = obj.AddComponent<GainUnit>();
+				column.items[used] = newItem("line", column.unit.transform);
 			}
 			GainUnit item = column.items[used++];
 			item.gameObject.SetActive(true);
@@ -312,9 +307,22 @@ public class GainManager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// 新的道具物件: 圖片, 觸發碰撞與 GainUnit; 在 Ignore Raycast 層, 點擊會穿過它到按鈕
+	/// </summary>
+	public GainUnit newItem(string name, Transform parent)
+	{
+		GameObject obj = new GameObject(name);
+		obj.layer = LayerMask.NameToLayer("Ignore Raycast");
+		obj.transform.parent = parent;
+		obj.AddComponent<SpriteRenderer>();
+		obj.AddComponent<BoxCollider2D>().isTrigger = true;
+		return obj.AddComponent<GainUnit>();
+	}
+
+	/// <summary>
 	/// 依道具代碼設定 GainUnit 的值, 圖片與碰撞範圍
 	/// </summary>
-	void setItem(GainUnit item, int code, int row)
+	public void setItem(GainUnit item, int code, int row)
 	{
 		ResourceManager resource = Singleton<ResourceManager>.Instance;
 		SpriteRenderer render = item.GetComponent<SpriteRenderer>();
