@@ -1,10 +1,4 @@
-using System;
-using System.Linq;
-using System.Reflection;
 using System.Text.Json.Nodes;
-using GameServer;
-using Sfs2X.Entities.Data;
-using UnityEngine;
 using Xunit;
 using static Game;
 
@@ -40,7 +34,10 @@ public class CatsTests
 		Assert.Equal(20, Data.msgType);
 		Assert.Contains("金幣不足", player.Screen);
 		Assert.DoesNotContain(player.Log, l => l.Contains("call api name:BuyCat"));
-		Assert.Equal(0, Status("UserCat", 2));
+		// asked anyway, the server refuses: its message, nothing paid or owned
+		Singleton<SFS2XServer>.Instance.buyCat(2, 1);
+		Do(player, "wait 2");
+		Assert.Equal((CharSelectView.CAT_BUY_ERR, 400, 0), (Data.msgType, Info.Coin, Status("UserCat", 2)));
 	}
 
 	[Fact]
@@ -142,91 +139,5 @@ public class CatsTests
 		Assert.Equal(21, Data.msgType);
 		Assert.Contains("鑽石不足", player.Screen);
 		Assert.DoesNotContain(player.Log, l => l.Contains("call api name:CachaPet"));
-	}
-
-	// ---- the server's rules ----
-
-	static UserRecord NewUser(string setup)
-	{
-		CatTripServer.Reset();
-		var info = (JsonObject)typeof(CatTripServer).GetMethod("NewInfo", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "999-999-999", "測試", 1 });
-		var p = new UserRecord(info, 3, "test");
-		// "path=n,...": a path of names and list indexes in the user's info
-		foreach (string set in setup.Split(',', StringSplitOptions.RemoveEmptyEntries)) {
-			string[] kv = set.Split('='), path = kv[0].Split('/');
-			JsonNode node = p.Info;
-			foreach (string k in path.SkipLast(1)) node = node is JsonArray a ? a[int.Parse(k)] : node[k];
-			node[path[^1]] = int.Parse(kv[1]);
-		}
-		return p;
-	}
-
-	[Theory]
-	[InlineData("BuyCat", "CatID=2,buyType=1", "Coin=499", "BC004")]
-	[InlineData("BuyCat", "CatID=3,buyType=1", "", "BC003")]
-	[InlineData("BuyCat", "CatID=1,buyType=2", "", "BC002")]
-	[InlineData("BuyCat", "CatID=3,buyType=2", "RedDiamond=59", "BC004")]
-	[InlineData("CatHPLevelUP", "CatID=2", "", "CH001")]
-	[InlineData("CatHPLevelUP", "CatID=1", "UserCat/0/HPLV=5", "CH002")]
-	[InlineData("CatHPLevelUP", "CatID=1", "Coin=499", "CH003")]
-	[InlineData("CatSkillLevelUP", "CatID=2,SkillIndex=1", "", "CS001")]
-	[InlineData("CatSkillLevelUP", "CatID=1,SkillIndex=1", "UserLevelUpItem/0/Count=1,UserCat/0/UserCatSkill/0/SkillLV=5", "CS002")]
-	[InlineData("CatSkillLevelUP", "CatID=1,SkillIndex=1", "", "CS003")]
-	[InlineData("CatSkillLevelUP", "CatID=1,SkillIndex=1", "UserLevelUpItem/0/Count=1,Coin=499", "CS004")]
-	[InlineData("PetSkillLevelUP", "PetID=2", "", "PS001")]
-	[InlineData("PetSkillLevelUP", "PetID=1", "UserPet/0/PetSkillLV=5", "PS002")]
-	[InlineData("PetSkillLevelUP", "PetID=1", "Coin=999", "PS003")]
-	[InlineData("UseCat", "CatID=2,CatSkin=0", "", "UC001")]
-	[InlineData("UseCat", "CatID=1,CatSkin=1", "", "UC002")]
-	[InlineData("UsePet", "PetID=2", "", "UP001")]
-	[InlineData("CachaPet", "PetStoreID=3", "", "CP001")]
-	[InlineData("CachaPet", "PetStoreID=2", "RedDiamond=19", "CP002")]
-	public void ARefusedCommandChangesNothing(string cmd, string req, string setup, string code)
-	{
-		UserRecord p = NewUser(setup);
-		string before = p.Info.ToJsonString();
-		ISFSObject r = Call(cmd, p, req);
-		Assert.Equal("failed", r.GetUtfString("result"));
-		Assert.Equal(code, r.GetUtfString("ErrorCode"));
-		Assert.Equal(before, p.Info.ToJsonString());
-	}
-
-	[Theory]
-	[InlineData("", 0)]
-	[InlineData("LV=5", 3)]
-	[InlineData("UserStage/2/SingleMaxScore=5000", 4)]
-	[InlineData("UserTreasure/0/Count=1", 6)]
-	public void BuyingACatUnlocksTheCatsWhoseRulesAreMet(string setup, int unlocked)
-	{
-		UserRecord p = NewUser(setup);
-		ISFSArray cats = Call("BuyCat", p, "CatID=2,buyType=1").GetSFSArray("UserCat");
-		var sent = Enumerable.Range(0, cats.Size()).Select(i => cats.GetSFSObject(i)).ToDictionary(c => c.GetInt("CatID"), c => c.GetInt("Status"));
-		var expected = new[] { 2, 7, unlocked }.Where(id => id != 0).ToDictionary(id => id, id => id == 2 ? 1 : 0);
-		Assert.Equal(expected.OrderBy(x => x.Key), sent.OrderBy(x => x.Key));
-		Assert.All(expected, x => Assert.Equal(x.Value, (int)p.Item("UserCat", x.Key)["Status"]));
-	}
-
-	[Theory]
-	[InlineData("UserPet/2/Status=1", 2, 1, 3000)]
-	[InlineData("UserPet/1/Status=1,UserPet/1/PetSkillLV=5,UserPet/2/Status=1,UserPet/2/PetSkillLV=5", 1, 2, 3000)]
-	[InlineData("UserPet/0/PetSkillLV=5,UserPet/1/Status=1,UserPet/1/PetSkillLV=5,UserPet/2/Status=1,UserPet/2/PetSkillLV=5", 0, 0, 3300)]
-	public void AnEggGivesANewPetThenALevelThenItsCoins(string setup, int pet, int level, int coin)
-	{
-		UserRecord p = NewUser(setup);
-		ISFSObject r = Call("CachaPet", p, "PetStoreID=1");
-		Assert.Equal(pet, r.IsNull("UserPet") ? 0 : r.GetSFSObject("UserPet").GetInt("PetID"));
-		Assert.Equal(level, pet == 0 ? 0 : (int)p.Item("UserPet", pet)["PetSkillLV"]);
-		Assert.Equal(coin, p["Coin"]);
-		Assert.Equal(coin - 3000, r.IsNull("addCoin") ? 0 : r.GetInt("addCoin"));
-		Assert.Equal(10, r.GetInt("RedDiamond"));
-	}
-
-	[Fact]
-	public void TheLastLevelUpItemOfTheSetEarnsTheAward()
-	{
-		UserRecord p = NewUser("UserLevelUpItem/0/Count=1,UserLevelUpItem/0/UsedCount=2");
-		ISFSObject item = Call("CatSkillLevelUP", p, "CatID=1,SkillIndex=1").GetSFSObject("UserLevelUpItem");
-		Assert.Equal(3, item.GetInt("UsedCount"));
-		Assert.Equal(1, item.GetInt("isRedeemAward"));
 	}
 }

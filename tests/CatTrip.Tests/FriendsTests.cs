@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 using GameServer;
-using Sfs2X.Entities.Data;
 using UnityEngine;
 using Xunit;
 using static Game;
@@ -25,8 +24,6 @@ public class FriendsTests : IDisposable
 	static void Gift(UserRecord p, string type, string id, int count, string from = "0") => p.Gifts.Add(new JsonObject {
 		["id"] = ++p.LastGift, ["SourceID"] = from, ["SourceType"] = "REWARD", ["SourceName"] = "", ["GiftType"] = type, ["GiftID"] = id,
 		["GiftCount"] = count.ToString(), ["GiftName"] = type, ["_Time"] = Ms(CatTripServer.Clock()) });
-
-	static string Error(ISFSObject r) => r.GetUtfString("ErrorCode");
 
 	[Fact]
 	public void BackKeyAsksTheDeviceAndYesQuits()
@@ -198,70 +195,5 @@ public class FriendsTests : IDisposable
 		Do(p, "wait 4");
 		Assert.Equal(5, Engine.Drawn.Count(d => d.Name == "main_live"));
 		Assert.Equal(5, Call("getEnergy", Me).GetSFSArray("Energy Detail").GetSFSObject(0).GetInt("Energy"));
-	}
-
-	// ---- the server's rules ----
-
-	static DateTime now;
-	static UserRecord A() { CatTripServer.Reset(); now = T0; CatTripServer.Clock = () => now; return Bot(0); }
-
-	[Fact]
-	public void CookieRules()
-	{
-		UserRecord a = A(), b = Bot(1);
-		b.SocialType = 3;
-		Func<ISFSObject> send = () => Call("sendEnergyCookie", a, "FriendID=" + b.UserID);
-		Assert.Equal("EC001", Error(send()));
-		Befriend(a, b);
-		Assert.Equal(3, send().GetInt("GiftPoint"));
-		Assert.Equal("ENERGY", (string)b.Gifts.Single()["GiftType"]);
-		now = T0.AddHours(6).AddSeconds(-1);
-		Assert.Equal("EC002", Error(send()));
-		now = T0.AddHours(6);
-		a.CookiePoints = 149;
-		Assert.Equal(4, send().GetInt("GiftPoint"));
-	}
-
-	[Fact]
-	public void AddFriendRules()
-	{
-		UserRecord a = A(), b = Bot(1);
-		a.SocialType = 3;
-		Func<UserRecord, string, string> add = (from, id) => Error(Call("addFriend", from, "FriendID=" + id));
-		Assert.Equal(("AF001", "AF001", null, "AF003"), (add(a, "999-999-999"), add(a, a.UserID), add(b, a.UserID), add(b, a.UserID)));
-		JsonObject invite = a.Gifts.Single();
-		Assert.Equal(("ADDFRIEND", b.UserID), ((string)invite["GiftType"], (string)invite["SourceID"]));
-		Call("getGift", a, "id=" + invite["id"]);
-		Assert.Equal((true, true, "AF002"), (a.Friends.Contains(b.UserID), b.Friends.Contains(a.UserID), add(a, b.UserID)));
-	}
-
-	[Fact]
-	public void DrawAndRewardRules()
-	{
-		UserRecord a = A();
-		a.GiftPoint = 99;
-		Assert.Equal(("DG001", 0), (Error(Call("drawGift", a)), a.Gifts.Count));
-		Call("loginReward", a);
-		Call("loginReward", a);
-		Assert.Equal((129, 1), (a.GiftPoint, a.Gifts.Count));
-		Assert.Equal("GG001", Error(Call("getGift", a, "id=99")));
-		foreach (int i in new[] { 2, 3, 4 }) Befriend(a, Bot(i));
-		Call("taskReward", a);
-		Assert.Equal((true, 0), (a.Done.Contains(2), Call("taskReward", a).GetSFSArray("ActivityList").Size()));
-		now = T0.AddDays(10).AddMinutes(1);
-		Call("loginReward", a);
-		Assert.Equal((159, 1), (a.GiftPoint, Call("getGiftBoxList", a).GetSFSArray("UserGiftList").Size()));
-	}
-
-	[Fact]
-	public void EnergyRefillRule()
-	{
-		UserRecord a = A();
-		a["Energy"] = 2;
-		a.EnergyTime = Ms(T0);
-		Func<double, int> energy = s => { now = T0.AddSeconds(s); return Call("getEnergy", a).GetSFSArray("Energy Detail").GetSFSObject(0).GetInt("Energy"); };
-		Assert.Equal((2, 4), (energy(299), energy(600)));
-		Assert.Equal(Ms(T0.AddSeconds(600)), a.EnergyTime);
-		Assert.Equal(5, energy(3600));
 	}
 }

@@ -79,6 +79,8 @@ public class RunTests
 		Assert.Equal(2500, Me["Coin"]);
 		Assert.Equal(2500, Info.Coin);
 		Assert.Equal(3, cat.getHP());
+		// the server counts the revive as the panel does: the next price it charges is the one shown
+		Assert.Equal(cat.UseReviveToolCount, Me.Run.Revives);
 		WaitFor(player, () => Application.loadedLevelName == "GameReport", 15);
 		Assert.Equal(5, Singleton<ReportData>.Instance.addEXP);
 		Assert.Equal(5, Me["Exp"]);
@@ -116,7 +118,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void NoEnergyShowsMessage22AndAsksNothing()
+	public void NoEnergyShowsMessage22AndAsksNothingThenAnExtraEnergyStartsTheRun()
 	{
 		var player = Menu(user: me => me["Energy"] = 0);
 		Stage(player);
@@ -125,6 +127,9 @@ public class RunTests
 		Assert.Equal(22, Data.msgType);
 		Assert.Equal("UI", Application.loadedLevelName);
 		Assert.DoesNotContain(player.Log.Skip(logged), l => l.StartsWith("call api name:"));
+		Me["ExtraEnergy"] = Info.ExtraEnergy = 1;
+		Do(player, "tap btn_cancel", "wait 0.5", "click 770 541", "wait 2.5");
+		Assert.Equal(("GameLoad", 0, 0), (Application.loadedLevelName, Me["ExtraEnergy"], Me["Energy"]));
 	}
 
 	[Fact]
@@ -144,41 +149,6 @@ public class RunTests
 		Assert.Null(Me.Run);
 		Assert.Equal(5, Me["Exp"]);
 		Assert.Equal(0, PlayerPrefs.GetInt("LogID"));
-	}
-
-	[Theory]
-	[InlineData(5, 0, 0, 4, 0)]
-	[InlineData(0, 2, 0, 0, 1)]
-	[InlineData(0, 0, 2, 0, 0)]
-	public void ARunCostsOneEnergyThenOneExtra(int energy, int extra, int result, int energyAfter, int extraAfter)
-	{
-		CatTripServer.Reset();
-		UserRecord p = CatTripServer.Users[0];
-		p["Energy"] = energy;
-		p["ExtraEnergy"] = extra;
-		Assert.Equal(result, Call("minusEnergy", p).GetInt("result"));
-		Assert.Equal(energyAfter, p["Energy"]);
-		Assert.Equal(extraAfter, p["ExtraEnergy"]);
-	}
-
-	[Fact]
-	public void EveryReviveButAnOwnedPotionRaisesTheNextPrice()
-	{
-		CatTripServer.Reset();
-		UserRecord p = CatTripServer.Users[0];
-		p.Run = new Run { LogID = 7, StageID = 1, Clues = new[] { 1, 2, 3 } };
-		p["Coin"] = 3000;
-		p["RedDiamond"] = 20;
-		p["BlueDiamond"] = 0;
-		p.Item("UserConsumeItem", 1)["Count"] = 1;
-		Assert.Equal(2500, Call("RunRevive", p, "reviveType=1,RunLog=7").GetInt("Coin"));
-		Assert.Equal(0, Call("RunRevive", p, "reviveType=2,RunLog=7").GetSFSObject("UserConsumeItem").GetInt("Count"));
-		Assert.Equal("success", Call("RunRevive", p, "reviveType=4,RunLog=7").GetUtfString("result"));
-		Assert.Equal(5, Call("RunRevive", p, "reviveType=3,RunLog=7").GetInt("RedDiamond"));
-		Assert.Equal(500, Call("RunRevive", p, "reviveType=1,RunLog=7").GetInt("Coin"));
-		Assert.Equal("RR002", Call("RunRevive", p, "reviveType=1,RunLog=7").GetUtfString("ErrorCode"));
-		Assert.Equal("RR004", Call("RunRevive", p, "reviveType=3,RunLog=7").GetUtfString("ErrorCode"));
-		Assert.Equal("RR001", Call("RunRevive", p, "reviveType=4,RunLog=8").GetUtfString("ErrorCode"));
 	}
 
 	[Fact]

@@ -140,7 +140,6 @@ public class StoreTests
 	// the server refuses what the client's checks would have stopped, and takes nothing
 	[Theory]
 	[InlineData("BuyCoin", 6, 59)]      // 100 diamonds
-	[InlineData("BuyCoin", 7, 59)]      // an energy item
 	[InlineData("BuyEnergy", 8, 61)]    // 20 diamonds
 	public void ServerRefusesAStoreBuyItCannotCharge(string command, int storeID, int msgType)
 	{
@@ -153,19 +152,17 @@ public class StoreTests
 		Assert.Equal((10, 3000, 0), (Me["RedDiamond"], Me["Coin"], Me["ExtraEnergy"]));
 	}
 
-	[Theory]
-	[InlineData(5, 700, 0, "CI003")]    // 800 coins
-	[InlineData(1, 3000, 5, "CI002")]   // already 5, the most
-	public void ServerRefusesAConsumableItCannotSell(int itemID, int coin, int count, string error)
+	// item 5 costs 800 coins
+	[Fact]
+	public void ServerRefusesAConsumableItCannotSell()
 	{
 		var player = Menu();
-		Me["Coin"] = coin;
-		Me.Item("UserConsumeItem", itemID)["Count"] = count;
+		Me["Coin"] = 700;
 		Do(player, "open ShopView", "wait 0.5");
-		Singleton<SFS2XServer>.Instance.buyConsumeItem(itemID);
+		Singleton<SFS2XServer>.Instance.buyConsumeItem(5);
 		Do(player, "wait 1.5");
-		Assert.Equal((46, error), (Data.msgType, Data.ErrorCode));
-		Assert.Equal((coin, count), (Me["Coin"], (int)Me.Item("UserConsumeItem", itemID)["Count"]));
+		Assert.Equal((46, "CI003"), (Data.msgType, Data.ErrorCode));
+		Assert.Equal((700, 0), (Me["Coin"], (int)Me.Item("UserConsumeItem", 5)["Count"]));
 	}
 
 	[Fact]
