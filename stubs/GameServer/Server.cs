@@ -68,7 +68,7 @@ namespace GameServer
 
 		// Starts over from the data file, as a new server: no users but the data file's players, no sign-ins, and the clients
 		// still connected lose their connection.
-		public static void Reset()
+		static void Reset()
 		{
 			DropConnections("unknown");
 			Data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")), null, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip }).AsObject();

@@ -7,13 +7,10 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-public class FriendsTests : IDisposable
+public class FriendsTests
 {
-	static readonly DateTime T0 = new DateTime(2015, 3, 2, 9, 0, 0);
 	static UserRecord Bot(int i) => CatTripServer.Users.Where(u => u.Bot).ElementAt(i);
 	static long Ms(DateTime t) => new DateTimeOffset(t).ToUnixTimeMilliseconds();
-
-	public void Dispose() => CatTripServer.Clock = () => DateTime.Now;
 
 	static UnityPlayer.Player Menu(Action<UserRecord> setup = null, string prefs = null, bool close = true) => Game.Menu(null, setup, prefs, close);
 
