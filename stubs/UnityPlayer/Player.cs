@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: starts the stand-in game server, builds the scenes from its table (the objects and scripts Unity's scenes held),
-// runs frames, plays the device's native dialogs and turns commands (wait, frames, click, tap, key [held seconds], dialog, screen, scene, open, quit) into input and printouts.
+// runs frames, plays the device's native dialogs and turns commands (wait, frames, click, drag, tap, key [held seconds], dialog, screen, scene, open, quit) into input and printouts.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -223,6 +223,19 @@ namespace UnityPlayer
 			Frames(1);
 		}
 
+		// press at the first point, move to the second over a few frames, let go there
+		public void Drag(float x1, float y1, float x2, float y2)
+		{
+			const int steps = 10;
+			for (int i = 0; i <= steps; i++)
+			{
+				Input.SetMouse(x1 + (x2 - x1) * i / steps, UnityEngine.Screen.height - (y1 + (y2 - y1) * i / steps), true);
+				Frames(1);
+			}
+			Input.SetMouse(x2, UnityEngine.Screen.height - y2, false);
+			Frames(1);
+		}
+
 		public string Screen => string.Concat(Engine.Drawn.Select(d => d + "\n"));
 
 		public string Scene
@@ -262,6 +275,7 @@ namespace UnityPlayer
 				case "wait": Frames((int)Math.Round(Num(w[1]) / Engine.Step)); return "";
 				case "frames": Frames(int.Parse(w[1])); return "";
 				case "click": Click(Num(w[1]), Num(w[2])); return "";
+				case "drag": Drag(Num(w[1]), Num(w[2]), Num(w[3]), Num(w[4])); return "";
 				case "tap": return Tap(arg);
 				case "key":
 					if (!Enum.TryParse(w[1], true, out KeyCode key)) return "no key " + w[1] + "\n";

@@ -62,17 +62,20 @@ public class FriendsTests : IDisposable
 		Assert.Equal("100000001", string.Concat(Engine.Drawn.Where(d => d.Name.StartsWith("play_report_num_2#")).Select(d => d.Name.Last())));
 	}
 
+	// five friends (the notice of the three-friend task closed first): the list shows four, a drag up scrolls it to the fifth, who gets the cookie
 	[Fact]
-	public void SendEnergyToAFriend()
+	public void SendEnergyToTheFifthFriendAfterScrolling()
 	{
-		var p = Menu(me => Befriend(me, Bot(0)));
-		Do(p, "tap main_btn_friend", "wait 1");
-		Assert.Contains("\"阿喵\"", p.Screen);
+		var p = Menu(me => { for (int i = 0; i < 5; i++) Befriend(me, Bot(i)); });
+		Do(p, "wait 1", "tap btn_ok", "wait 0.5", "tap main_btn_friend", "wait 1");
+		Assert.DoesNotContain("\"咪咪\"", p.Screen);
+		Do(p, "drag 480 560 480 300", "wait 1");
+		Assert.Contains("\"咪咪\"", p.Screen);
 		Do(p, "tap friend_gift_on", "wait 1.5");
 		Assert.Contains("\"冷卻倒數\"", p.Screen);
 		Assert.Contains("\"目前擁有33點\"", p.Screen);
-		Assert.Equal(6 * 3600000L, Singleton<FriendsInfo>.Instance.mFriendsInfo[0].TimeLeft);
-		Assert.Equal(33, Me.GiftPoint);
+		Assert.Equal(6 * 3600000L, Singleton<FriendsInfo>.Instance.mFriendsInfo[4].TimeLeft);
+		Assert.Equal(new[] { Bot(4).UserID }, Me.CookieSent.Keys);
 	}
 
 	[Fact]
