@@ -236,7 +236,21 @@ namespace UnityPlayer
 			Frames(1);
 		}
 
-		public string Screen => string.Concat(Engine.Drawn.Select(d => d + "\n"));
+		// what the last frame drew: the GUI, then the sprite of each active sprite renderer that shows on the screen, at its object's position (as the GUI counts)
+		public string Screen => string.Concat(Engine.Drawn.Select(d => d + "\n")) + string.Concat(Sprites().Select(s => s + "\n"));
+
+		static IEnumerable<string> Sprites()
+		{
+			foreach (var go in Engine.Objects.Where(Engine.IsActive))
+				foreach (var r in Engine.ComponentsOf(go).OfType<SpriteRenderer>().Where(r => r.enabled && r.sprite != null))
+				{
+					// the sprite's half size in world units, at 100 pixels a unit
+					Vector3 p = go.transform.position, half = new Vector3(r.sprite.textureRect.width, r.sprite.textureRect.height, 0) / 200f;
+					Vector3 low = Camera.main.WorldToScreenPoint(p - half), high = Camera.main.WorldToScreenPoint(p + half), at = Camera.main.WorldToScreenPoint(p);
+					if (high.x >= 0 && low.x <= UnityEngine.Screen.width && high.y >= 0 && low.y <= UnityEngine.Screen.height)
+						yield return string.Format(CultureInfo.InvariantCulture, "sprite \"{0}\" ({1:0.#}, {2:0.#}) {3}", r.sprite.name, at.x, UnityEngine.Screen.height - at.y, Engine.PathOf(go));
+				}
+		}
 
 		public string Scene
 		{
@@ -251,7 +265,7 @@ namespace UnityPlayer
 		static void Describe(StringBuilder sb, GameObject go, int depth)
 		{
 			var parts = Engine.ComponentsOf(go).Where(c => !(c is Transform))
-				.Select(c => c.GetType().Name + (c is Animator a && a.State != "" ? " " + a.State : "") + (Engine.IsEnabled(c) ? "" : " (off)"));
+				.Select(c => c.GetType().Name + (c is Animator a ? (a.runtimeAnimatorController != null ? " " + a.runtimeAnimatorController.name : "") + (a.State != "" ? " " + a.State : "") : "") + (Engine.IsEnabled(c) ? "" : " (off)"));
 			sb.Append(new string(' ', depth * 2)).Append(go.name).Append(Engine.IsActive(go) ? "" : " (inactive)").Append(Engine.MadeOnDemand(go) ? " (made at lookup)" : "");
 			if (go.tag != "Untagged") sb.Append(" #" + go.tag);
 			if (parts.Any()) sb.Append(": ").Append(string.Join(", ", parts));

@@ -18,8 +18,12 @@ public class RunItemsTests
 		return player;
 	}
 
-	static int Shown(string path, int digits) =>
-		Enumerable.Range(0, digits).Sum(i => int.Parse(GameObject.Find(path + i).GetComponent<SpriteRenderer>().sprite.name.Split('_').Last()) * (int)System.Math.Pow(10, i));
+	// the number that the digit sprites of the objects path0, path1... show in `screen`, digit i on path + i
+	static int Shown(UnityPlayer.Player player, string path, int digits)
+	{
+		string[] lines = player.Screen.Split('\n');
+		return Enumerable.Range(0, digits).Sum(i => int.Parse(lines.Single(l => l.EndsWith(") " + path + i)).Split('"')[1].Split('_').Last()) * (int)System.Math.Pow(10, i));
+	}
 
 	[Fact]
 	public void StageRunMeetsItsItemsAndTheEndFlagClearsIt()
@@ -38,7 +42,7 @@ public class RunItemsTests
 			if (!cat.isRocket && rocket && rocketTo == 0) rocketTo = Time.time;
 			heaven |= cat.isHeaven;
 			rocket = cat.isRocket;
-			if (Application.loadedLevelName == "GameNever") Assert.Equal((cat.coinCount, cat.scoreCount), (Shown("Coin/coin", 5), Shown("score", 8)));
+			if (Application.loadedLevelName == "GameNever") Assert.Equal((cat.coinCount, cat.scoreCount), (Shown(player, "UI/Coin/coin", 5), Shown(player, "score", 8)));
 		}
 		var report = Singleton<ReportData>.Instance;
 		Assert.True(report.getHurt > 0);
