@@ -139,7 +139,7 @@ namespace GameServer
 				["UserCat"] = new JsonArray(List("CatList").Select(c => (JsonNode)new JsonObject {
 					["CatID"] = c.I("CatID"), ["HPLV"] = 1, ["Status"] = c.I("CatID") == first ? 1 : Locked(c) ? -1 : 0,
 					["isUse"] = c.I("CatID") == first ? 1 : 0, ["UseSkin"] = 0,
-					["UserCatSkin"] = new JsonArray(new JsonObject { ["SkinIndex"] = 1, ["SkinOwn"] = 0 }),
+					["UserCatSkin"] = new JsonArray(c["_Skins"].AsArray().Select(k => (JsonNode)new JsonObject { ["SkinIndex"] = (int)k, ["SkinOwn"] = 0 }).ToArray()),
 					["UserCatSkill"] = new JsonArray(c["CatSkill"].AsArray().Select(k => (JsonNode)new JsonObject { ["SkillIndex"] = k.I("SkillIndex"), ["SkillLV"] = 1 }).ToArray())
 				}).ToArray()),
 				["UserPet"] = new JsonArray(List("PetList").Select(x => (JsonNode)new JsonObject {

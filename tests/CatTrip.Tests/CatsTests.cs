@@ -66,17 +66,23 @@ public class CatsTests
 		Assert.Contains("\"main_role_cat02_", player.Screen);
 	}
 
+	// clearing stage 1 pays its task, the cat's skin, to the mailbox; taken, tapping the cat puts it on, and the next run wears it
 	[Fact]
 	public void TappingTheCatPutsOnItsSkin()
 	{
 		var player = Menu();
-		Me.Item("UserCat", 1)["UserCatSkin"][0]["SkinOwn"] = 1;
-		Info.UserCat[0].UserCatSkin[0].SkinOwn = 1;
+		Stage(player);
+		Run(player);
+		Singleton<SFS2XServer>.Instance.ReportGame(true, 120, 30, 10, false, 0, new int[0]);
+		Do(player, "wait 5", "tap btn_ok", "wait 2", "tap btn_ok", "tap main_btn_mail", "tap giftbox_take_on", "wait 2", "tap play_btn_close", "wait 2");
 		Do(player, "tap main_btn_role", "click 480 210", "click 480 210");
 		Assert.Equal(0, Data.skinIndex);
 		Do(player, "click 480 210", "tap equip_btn_back", "wait 2");
 		Assert.Equal(1, (int)Me.Item("UserCat", 1)["UseSkin"]);
 		Assert.Contains("\"main_role_cat01_skin1_", player.Screen);
+		Stage(player);
+		Do(player, "click 770 541", "wait 6");
+		Assert.Equal("cat1_skin1", GameObject.Find("Player1/player").GetComponent<Animator>().runtimeAnimatorController.name);
 	}
 
 	[Fact]
