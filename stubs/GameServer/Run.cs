@@ -179,7 +179,7 @@ namespace GameServer
 			int boxCoin = req.GetBool("Box") ? OpenBox(p, Stage(run.StageID), treasures, lvups) : 0;
 			foreach (int id in req.GetIntArray("Clue") ?? new int[0])
 				if (id != 0 && run.Clues.Contains(id)) clues.Add(p.Item("UserClue", id).Plus("Count", 1));
-			MakeTreasures(p, clues, treasures);
+			MakeTreasures(p, treasures);
 
 			ISFSObject r = Ok();
 			r.PutInt("addEXP", exp);
@@ -221,14 +221,14 @@ namespace GameServer
 			return 0;
 		}
 
-		// The clues a treasure names (TreasureClueNID, TreasureClueNCount), once all collected, make that treasure.
-		static void MakeTreasures(UserRecord p, List<JsonNode> clues, List<JsonNode> treasures)
+		// The clues a treasure names (TreasureClueNID, TreasureClueNCount), once all collected, make that treasure when the user has none;
+		// the clues stay, as the client equips a treasure only while its clues are held.
+		static void MakeTreasures(UserRecord p, List<JsonNode> treasures)
 		{
 			foreach (JsonNode t in List("TreasureList")) {
-				JsonObject[] need = Enumerable.Range(1, 3).Select(k => p.Item("UserClue", t.I("TreasureClue" + k + "ID"))).ToArray();
-				if (need.Where((c, k) => c == null || c.I("Count") < t.I("TreasureClue" + (k + 1) + "Count")).Any()) continue;
-				for (int k = 0; k < 3; k++) clues.Add(need[k].Plus("Count", -t.I("TreasureClue" + (k + 1) + "Count")));
-				treasures.Add(p.Item("UserTreasure", t.I("TreasureID")).Plus("Count", 1));
+				JsonObject treasure = p.Item("UserTreasure", t.I("TreasureID"));
+				if (treasure.I("Count") > 0 || Enumerable.Range(1, 3).Any(k => (p.Item("UserClue", t.I("TreasureClue" + k + "ID"))?.I("Count") ?? 0) < t.I("TreasureClue" + k + "Count"))) continue;
+				treasures.Add(treasure.Plus("Count", 1));
 			}
 		}
 

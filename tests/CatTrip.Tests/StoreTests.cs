@@ -54,15 +54,19 @@ public class StoreTests
 		Assert.Equal(1, Info.UserConsumeItem[0].Count);
 	}
 
-	// a treasure equips once its three clues are found, an award at 100 %; three of them at most
+	// a run that finds the three clues of a treasure makes it, and they stay: it equips, an award at 100 %; three of them at most;
+	// the treasure goes into the next run
 	[Fact]
 	public void EquipATreasureAndAwardsUpToThree()
 	{
 		var player = Menu();
-		Info.UserTreasure[0].Count = 1;
-		foreach (var clue in Info.UserClue.Take(3)) clue.Count = 1;
+		Stage(player);
+		Run(player);
+		Singleton<SFS2XServer>.Instance.ReportGame(true, 120, 30, 10, false, 0, new[] { 1, 2, 3 });
+		Do(player, "wait 5", "tap btn_ok", "wait 2", "tap btn_ok", "wait 0.5", "tap btn_ok", "wait 0.5");
 		foreach (var item in Info.UserLevelUpItem.Take(3)) item.UsedCount = 3;
-		Do(player, "open ShopView", "wait 0.5", "tap shop_tabs2_0");
+		Stage(player);
+		Do(player, "tap select_btn_shop", "wait 1", "tap shop_tabs2_0");
 		Assert.True(Shows(player, "金色魚骨"));
 		Assert.True(Shows(player, Singleton<GlobalTable>.Instance.mClue[2].ClueName));
 		Do(player, "tap shop_btn_equip", "tap shop_tabs3_0");
@@ -71,9 +75,11 @@ public class StoreTests
 		Assert.Equal(44, Data.msgType);
 		Assert.Equal(new[] { 1 }, Data.TreasureEquipmentsArray);
 		Assert.Equal(new[] { 1, 2 }, Data.AwardEquipmentsArray);
-		Do(player, "tap btn_ok", "wait 0.5", "click 84 527");
-		Assert.Empty(Data.TreasureEquipmentsArray);
-		Assert.Equal(2, Data.Treasure_and_Award_EquipmentsArray.Count);
+		Do(player, "tap btn_ok", "wait 0.5", "click 204 527", "click 204 527");
+		Assert.Empty(Data.AwardEquipmentsArray);
+		Do(player, "wait 0.2", "tap equip_btn_back", "wait 1", "click 770 541", "wait 6");
+		Assert.Contains(Singleton<RunEffect>.Instance.mEffect, e => e.key == "createBigCoin" && e.triggerTime == 15);
+		Assert.Equal((1, 1), ((int)Me.Item("UserTreasure", 1)["Count"], (int)Me.Item("UserClue", 3)["Count"]));
 	}
 
 	[Fact]
