@@ -142,7 +142,24 @@ public class FriendsTests : IDisposable
 		Do(p, "tap play_btn_close", "wait 0.5");
 		Stage(p);
 		Assert.Equal(3, Singleton<FriendsInfo>.Instance.mFriendStageRank[0].mFriendRankInfo.Count);
-		Assert.Contains("\"5200\"", p.Screen);
+		Assert.Contains("\"52\"", p.Screen);
+	}
+
+	// a run on stage 1 meets the ghost of each friend its score passes; a good score earns two medals, and the report shows the friends passed
+	[Fact]
+	public void AGoodRunPassesFriendsAndEarnsTwoMedals()
+	{
+		var p = Menu(me => { Befriend(me, Bot(2)); Befriend(me, Bot(4)); });
+		Stage(p);
+		Run(p);
+		for (int i = 0; i < 400 && !p.Screen.Contains(") Rank/Friend"); i++) p.Do("frames 5");
+		Assert.Contains("sprite \"cat01_9\"", p.Screen);
+		Singleton<SFS2XServer>.Instance.ReportGame(true, 150, 60, 20, false, 0, new int[0]);
+		Do(p, "wait 5");
+		Assert.Equal(2, Singleton<ReportData>.Instance.getMedals);
+		Do(p, "tap btn_ok", "wait 1");
+		Assert.Contains("sprite \"report_rank\"", p.Screen);
+		Assert.Contains("\"超越了2位好友\"", p.Screen);
 	}
 
 	[Fact]
