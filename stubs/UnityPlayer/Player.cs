@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: starts the stand-in game server on its file beside the prefs, builds the scenes from its table (the objects and scripts Unity's scenes held),
-// runs frames, plays the device's native dialogs and turns commands (wait, frames, click, tap, key [held seconds], dialog, screen, scene, open, quit) into input and printouts.
+// runs frames, plays the device's native dialogs and turns commands (wait, frames, click, drag, tap, key [held seconds], dialog, screen, scene, open, quit) into input and printouts.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -230,7 +230,34 @@ namespace UnityPlayer
 			Frames(1);
 		}
 
-		public string Screen => string.Concat(Engine.Drawn.Select(d => d + "\n"));
+		// press at the first point, move to the second over a few frames, let go there
+		public void Drag(float x1, float y1, float x2, float y2)
+		{
+			const int steps = 10;
+			for (int i = 0; i <= steps; i++)
+			{
+				Input.SetMouse(x1 + (x2 - x1) * i / steps, UnityEngine.Screen.height - (y1 + (y2 - y1) * i / steps), true);
+				Frames(1);
+			}
+			Input.SetMouse(x2, UnityEngine.Screen.height - y2, false);
+			Frames(1);
+		}
+
+		// what the last frame drew: the GUI, then the sprite of each active sprite renderer that shows on the screen, at its object's position (as the GUI counts)
+		public string Screen => string.Concat(Engine.Drawn.Select(d => d + "\n")) + string.Concat(Sprites().Select(s => s + "\n"));
+
+		static IEnumerable<string> Sprites()
+		{
+			foreach (var go in Engine.Objects.Where(Engine.IsActive))
+				foreach (var r in Engine.ComponentsOf(go).OfType<SpriteRenderer>().Where(r => r.enabled && r.sprite != null))
+				{
+					// the sprite's half size in world units, at 100 pixels a unit
+					Vector3 p = go.transform.position, half = new Vector3(r.sprite.textureRect.width, r.sprite.textureRect.height, 0) / 200f;
+					Vector3 low = Camera.main.WorldToScreenPoint(p - half), high = Camera.main.WorldToScreenPoint(p + half), at = Camera.main.WorldToScreenPoint(p);
+					if (high.x >= 0 && low.x <= UnityEngine.Screen.width && high.y >= 0 && low.y <= UnityEngine.Screen.height)
+						yield return string.Format(CultureInfo.InvariantCulture, "sprite \"{0}\" ({1:0.#}, {2:0.#}) {3}", r.sprite.name, at.x, UnityEngine.Screen.height - at.y, Engine.PathOf(go));
+				}
+		}
 
 		public string Scene
 		{
@@ -245,7 +272,7 @@ namespace UnityPlayer
 		static void Describe(StringBuilder sb, GameObject go, int depth)
 		{
 			var parts = Engine.ComponentsOf(go).Where(c => !(c is Transform))
-				.Select(c => c.GetType().Name + (c is Animator a && a.State != "" ? " " + a.State : "") + (Engine.IsEnabled(c) ? "" : " (off)"));
+				.Select(c => c.GetType().Name + (c is Animator a ? (a.runtimeAnimatorController != null ? " " + a.runtimeAnimatorController.name : "") + (a.State != "" ? " " + a.State : "") : "") + (Engine.IsEnabled(c) ? "" : " (off)"));
 			sb.Append(new string(' ', depth * 2)).Append(go.name).Append(Engine.IsActive(go) ? "" : " (inactive)").Append(Engine.MadeOnDemand(go) ? " (made at lookup)" : "");
 			if (go.tag != "Untagged") sb.Append(" #" + go.tag);
 			if (parts.Any()) sb.Append(": ").Append(string.Join(", ", parts));
@@ -269,6 +296,7 @@ namespace UnityPlayer
 				case "wait": Frames((int)Math.Round(Num(w[1]) / Engine.Step)); return "";
 				case "frames": Frames(int.Parse(w[1])); return "";
 				case "click": Click(Num(w[1]), Num(w[2])); return "";
+				case "drag": Drag(Num(w[1]), Num(w[2]), Num(w[3]), Num(w[4])); return "";
 				case "tap": return Tap(arg);
 				case "key":
 					if (!Enum.TryParse(w[1], true, out KeyCode key)) return "no key " + w[1] + "\n";

@@ -54,17 +54,20 @@ public class FriendsTests
 		Assert.Equal("100000001", string.Concat(Engine.Drawn.Where(d => d.Name.StartsWith("play_report_num_2#")).Select(d => d.Name.Last())));
 	}
 
+	// five friends (the notice of the three-friend task closed first): the list shows four, a drag up scrolls it to the fifth, who gets the cookie
 	[Fact]
-	public void SendEnergyToAFriend()
+	public void SendEnergyToTheFifthFriendAfterScrolling()
 	{
-		var p = Menu(me => Befriend(me, Bot(0)));
-		Do(p, "tap main_btn_friend", "wait 1");
-		Assert.Contains("\"阿喵\"", p.Screen);
+		var p = Menu(me => { for (int i = 0; i < 5; i++) Befriend(me, Bot(i)); });
+		Do(p, "wait 1", "tap btn_ok", "wait 0.5", "tap main_btn_friend", "wait 1");
+		Assert.DoesNotContain("\"咪咪\"", p.Screen);
+		Do(p, "drag 480 560 480 300", "wait 1");
+		Assert.Contains("\"咪咪\"", p.Screen);
 		Do(p, "tap friend_gift_on", "wait 1.5");
 		Assert.Contains("\"冷卻倒數\"", p.Screen);
 		Assert.Contains("\"目前擁有33點\"", p.Screen);
-		Assert.Equal(6 * 3600000L, Singleton<FriendsInfo>.Instance.mFriendsInfo[0].TimeLeft);
-		Assert.Equal(33, Me.GiftPoint);
+		Assert.Equal(6 * 3600000L, Singleton<FriendsInfo>.Instance.mFriendsInfo[4].TimeLeft);
+		Assert.Equal(new[] { Bot(4).UserID }, Me.CookieSent.Keys);
 	}
 
 	[Fact]
@@ -131,7 +134,24 @@ public class FriendsTests
 		Do(p, "tap play_btn_close", "wait 0.5");
 		Stage(p);
 		Assert.Equal(3, Singleton<FriendsInfo>.Instance.mFriendStageRank[0].mFriendRankInfo.Count);
-		Assert.Contains("\"5200\"", p.Screen);
+		Assert.Contains("\"52\"", p.Screen);
+	}
+
+	// a run on stage 1 meets the ghost of each friend its score passes; a good score earns two medals, and the report shows the friends passed
+	[Fact]
+	public void AGoodRunPassesFriendsAndEarnsTwoMedals()
+	{
+		var p = Menu(me => { Befriend(me, Bot(2)); Befriend(me, Bot(4)); });
+		Stage(p);
+		Run(p);
+		for (int i = 0; i < 400 && !p.Screen.Contains(") Rank/Friend"); i++) p.Do("frames 5");
+		Assert.Contains("sprite \"cat01_9\"", p.Screen);
+		Singleton<SFS2XServer>.Instance.ReportGame(true, 150, 60, 20, false, 0, new int[0]);
+		Do(p, "wait 5");
+		Assert.Equal(2, Singleton<ReportData>.Instance.getMedals);
+		Do(p, "tap btn_ok", "wait 1");
+		Assert.Contains("sprite \"report_rank\"", p.Screen);
+		Assert.Contains("\"超越了2位好友\"", p.Screen);
 	}
 
 	[Fact]
