@@ -52,32 +52,28 @@ namespace GameServer
 		}
 
 		// Starts the server on its database file, as a restarted server: the tables from the data file, and what the file keeps
-		// (with no file yet, a new server's).
+		// (with no file yet, a new server's: no users but the data file's players, no sign-ins); the clients still connected lose
+		// their connection.
 		public static void Install(string database)
 		{
+			DropConnections("unknown");
 			file = database;
-			Reset();
+			Data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")), null, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip }).AsObject();
+			rng = Seed.HasValue ? new Random(Seed.Value) : new Random();
+			rooms = Data["Server"]["Rooms"].AsArray().Select((n, i) => new Room(i + 1, (string)n)).ToList();
 			SmartFox.Server = new Zone();
-			if (!File.Exists(file)) return;
-			Database kept = JsonSerializer.Deserialize<Database>(File.ReadAllText(file), fileOptions);
 			Users.Clear();
+			tokens.Clear();
+			lastSession = 0;
+			Database kept = File.Exists(file) ? JsonSerializer.Deserialize<Database>(File.ReadAllText(file), fileOptions) : null;
+			if (kept == null) {
+				lastUser = lastGuest = lastLog = 0;
+				foreach (JsonNode bot in List("Players")) Users.Add(NewBot(bot));
+				return;
+			}
 			Users.AddRange(kept.Users);
 			foreach (KeyValuePair<string, string> t in kept.Tokens) tokens[t.Key] = t.Value;
 			(lastUser, lastGuest, lastLog, lastOrder) = (kept.LastUser, kept.LastGuest, kept.LastLog, kept.LastOrder);
-		}
-
-		// Starts over from the data file, as a new server: no users but the data file's players, no sign-ins, and the clients
-		// still connected lose their connection.
-		static void Reset()
-		{
-			DropConnections("unknown");
-			Data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")), null, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip }).AsObject();
-			Users.Clear();
-			tokens.Clear();
-			rng = Seed.HasValue ? new Random(Seed.Value) : new Random();
-			lastSession = lastUser = lastGuest = lastLog = 0;
-			rooms = Data["Server"]["Rooms"].AsArray().Select((n, i) => new Room(i + 1, (string)n)).ToList();
-			foreach (JsonNode bot in List("Players")) Users.Add(NewBot(bot));
 		}
 
 		static void Save()
