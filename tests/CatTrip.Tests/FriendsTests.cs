@@ -131,7 +131,15 @@ public class FriendsTests
 		Assert.Contains("\"阿喵\"", p.Screen);
 		Assert.Contains("\"喵喵345-678-901\"", p.Screen);
 		Assert.DoesNotContain("\"喵大王\"", p.Screen);
+		// back to all players, to another map and back: each answers, and the close button still closes
+		Do(p, "tap rank_btn_all_2", "wait 2.5", "tap rank_arr_r", "wait 2.5");
+		Assert.Contains("\"rank_title_2\"", p.Screen);
+		Assert.Contains("\"喵大王\"", p.Screen);
+		Do(p, "tap rank_arr_l", "wait 2.5");
+		Assert.Contains("\"rank_title_1\"", p.Screen);
+		Assert.Contains("\"喵大王\"", p.Screen);
 		Do(p, "tap play_btn_close", "wait 0.5");
+		Assert.DoesNotContain("\"rank_bg\"", p.Screen);
 		Stage(p);
 		Assert.Equal(3, Singleton<FriendsInfo>.Instance.mFriendStageRank[0].mFriendRankInfo.Count);
 		Assert.Contains("\"52\"", p.Screen);
@@ -152,20 +160,6 @@ public class FriendsTests
 		Do(p, "tap btn_ok", "wait 1");
 		Assert.Contains("sprite \"report_rank\"", p.Screen);
 		Assert.Contains("\"超越了2位好友\"", p.Screen);
-	}
-
-	[Fact]
-	public void RanksAnswerAfterATabOrMapAndBack()
-	{
-		var p = Menu();
-		Do(p, "tap main_btn_rank", "wait 2.5", "tap rank_btn_friend_2", "wait 2.5", "tap rank_btn_all_2", "wait 2.5", "tap rank_arr_r", "wait 2.5");
-		Assert.Contains("\"rank_title_2\"", p.Screen);
-		Assert.Contains("\"喵大王\"", p.Screen);
-		Do(p, "tap rank_arr_l", "wait 2.5");
-		Assert.Contains("\"rank_title_1\"", p.Screen);
-		Assert.Contains("\"喵大王\"", p.Screen);
-		Do(p, "tap play_btn_close", "wait 0.5");
-		Assert.DoesNotContain("\"rank_bg\"", p.Screen);
 	}
 
 	[Fact]
