@@ -41,7 +41,7 @@ namespace GameServer
 			Dictionary<string, string> q = new Dictionary<string, string>();
 			foreach (string pair in uri.Query.TrimStart('?').Split('&')) {
 				int i = pair.IndexOf('=');
-				if (i > 0) q[pair.Substring(0, i)] = Uri.UnescapeDataString(pair.Substring(i + 1).Replace('+', ' ')).Trim();
+				if (i > 0) q[pair.Substring(0, i)] = Uri.UnescapeDataString(pair.Substring(i + 1).Replace('+', ' '));
 			}
 			return q;
 		}

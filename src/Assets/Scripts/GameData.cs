@@ -353,10 +353,10 @@ public class GameData : Singleton< GameData >
 		if (LoginType == 1) {
 			if(isBind){
 				Debug.Log("Online Bind FB");
-				WebMediator.LoadUrl(attachedGameObject, "https://www.facebook.com/v2.0/dialog/oauth?client_id=YOUR_FACEBOOK_APP_ID&redirect_uri=http://social.example/CatTrip/SocialResult&state=2xxfacebook@" + Singleton< SFS2XServer >.Instance.SocialID+ "@" + Singleton< SFS2XServer >.Instance.SocialToken+ "@" + Singleton< SFS2XServer >.Instance.SocialType+ "@2");
+				WebMediator.LoadUrl(attachedGameObject, "https://www.facebook.com/v2.0/dialog/oauth?client_id=YOUR_FACEBOOK_APP_ID&redirect_uri=https://social.example/CatTrip/SocialResult&state=2xxfacebook@" + Singleton< SFS2XServer >.Instance.SocialID+ "@" + Singleton< SFS2XServer >.Instance.SocialToken+ "@" + Singleton< SFS2XServer >.Instance.SocialType+ "@2");
 			}else{
 				Debug.Log("Online No Bind FB");
-				WebMediator.LoadUrl(attachedGameObject, "https://www.facebook.com/v2.0/dialog/oauth?client_id=YOUR_FACEBOOK_APP_ID&redirect_uri=http://social.example/CatTrip/SocialResult&state=2xxfacebook");
+				WebMediator.LoadUrl(attachedGameObject, "https://www.facebook.com/v2.0/dialog/oauth?client_id=YOUR_FACEBOOK_APP_ID&redirect_uri=https://social.example/CatTrip/SocialResult&state=2xxfacebook");
 			}
 
 			WebMediator.SetMargin(0, 0, 0, 0);
@@ -365,10 +365,10 @@ public class GameData : Singleton< GameData >
 		} else if (LoginType == 2) {
 			if(isBind){
 				Debug.Log("Online Bind G+");
-				WebMediator.LoadUrl(attachedGameObject, "https://accounts.google.com/o/oauth2/auth?response_type=code&scope=email%20https://www.googleapis.com/auth/plus.login%20https://www.googleapis.com/auth/plus.circles.read%20&redirect_uri=http://social.example/CatTrip/SocialResult&client_id=YOUR_GOOGLE_CLIENT_ID&state=google@" + Singleton< SFS2XServer >.Instance.SocialID+ "@" + Singleton< SFS2XServer >.Instance.SocialToken);
+				WebMediator.LoadUrl(attachedGameObject, "https://accounts.google.com/o/oauth2/auth?response_type=code&scope=email%20https://www.googleapis.com/auth/plus.login%20https://www.googleapis.com/auth/plus.circles.read%20&redirect_uri=https://social.example/CatTrip/SocialResult&client_id=YOUR_GOOGLE_CLIENT_ID&state=google@" + Singleton< SFS2XServer >.Instance.SocialID+ "@" + Singleton< SFS2XServer >.Instance.SocialToken);
 			}else{
 				Debug.Log("Online No Bind G+");
-				WebMediator.LoadUrl(attachedGameObject, "https://accounts.google.com/o/oauth2/auth?response_type=code&scope=email%20https://www.googleapis.com/auth/plus.login%20https://www.googleapis.com/auth/plus.circles.read%20&redirect_uri=http://social.example/CatTrip/SocialResult&client_id=YOUR_GOOGLE_CLIENT_ID&state=google");
+				WebMediator.LoadUrl(attachedGameObject, "https://accounts.google.com/o/oauth2/auth?response_type=code&scope=email%20https://www.googleapis.com/auth/plus.login%20https://www.googleapis.com/auth/plus.circles.read%20&redirect_uri=https://social.example/CatTrip/SocialResult&client_id=YOUR_GOOGLE_CLIENT_ID&state=google");
 			}
 			
 			WebMediator.SetMargin(0, 0, 0, 0);
@@ -378,14 +378,14 @@ public class GameData : Singleton< GameData >
 			if(Singleton< SFS2XServer >.Instance.SocialID.Equals(string.Empty) || Singleton< SFS2XServer >.Instance.SocialType == 0){
 				Debug.Log("Guest Register");
 				Debug.Log("Online Guest Register");
-				WebMediator.LoadUrl(attachedGameObject, "http://social.example/CatTrip/SocialResult?code=&state=&Login=false&Register=true");
+				WebMediator.LoadUrl(attachedGameObject, "https://social.example/CatTrip/SocialResult?code=&state=&Login=false&Register=true");
 				WebMediator.SetMargin(0, 0, 0, 0);
 				WebMediator.Show();
 				WebMediator.OpenUrl();
 			}else{
 				Debug.Log("Guest Login");
 				Debug.Log("Online Guest Login");
-				WebMediator.LoadUrl(attachedGameObject, "http://social.example/CatTrip/SocialResult?code=" + Singleton< SFS2XServer >.Instance.SocialToken + "+&state=" + Singleton< SFS2XServer >.Instance.SocialID+ "&Login=true&Register=false");
+				WebMediator.LoadUrl(attachedGameObject, "https://social.example/CatTrip/SocialResult?code=" + Singleton< SFS2XServer >.Instance.SocialToken + "&state=" + Singleton< SFS2XServer >.Instance.SocialID+ "&Login=true&Register=false");
 				WebMediator.SetMargin(0, 0, 0, 0);
 				WebMediator.Show();
 				WebMediator.OpenUrl();
