@@ -275,10 +275,10 @@ public class GameData : Singleton< GameData >
 		}
 
 		isCounter = true;
-		StartCoroutine( EnergyCounter() );
+		StartCoroutine( "EnergyCounter" );
 	}
 	public void stopEnergyCounter() {
-		StopCoroutine(EnergyCounter());
+		StopCoroutine("EnergyCounter");
 		isCounter = false;
 	}
 
