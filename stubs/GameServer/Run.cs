@@ -192,7 +192,7 @@ namespace GameServer
 			r.PutInt("EXP", p["Exp"]);
 			PutWallet(r, p, "Coin");
 			PutChanged(r, "UserCat", UnlockCats(p), catKeys);
-			PutChanged(r, "UserLevelUpItem", lvups, "LevelUpItemID", "Count");
+			PutChanged(r, "UserLevelUpItem", lvups);
 			PutChanged(r, "UserTreasure", treasures);
 			PutChanged(r, "UserClue", clues);
 			PutChanged(r, "UserMap", maps);

@@ -164,13 +164,15 @@ public class RunTests
 		Assert.Equal(0, PlayerPrefs.GetInt("LogID"));
 	}
 
+	// the box kicked holds level-up item 1 only; the run end keeps the count of those used
 	[Fact]
 	public void AClearedRunPaysAndOpensTheNextStageOnTheClient()
 	{
-		var player = Menu();
+		var player = Menu(d => { var s = d["MapList"][0]["StageList"][0]; s["BoxTreasure"] = new JsonArray(0); s["BoxLVUpItem"] = new JsonArray(1, 0); s["BoxCoin"] = 0; },
+			me => me.Item("UserLevelUpItem", 1)["UsedCount"] = 2);
 		Stage(player);
 		Run(player);
-		Singleton<SFS2XServer>.Instance.ReportGame(true, 120, 8000, 30, false, 2, new[] { 1, 0, 0 });
+		Singleton<SFS2XServer>.Instance.ReportGame(true, 120, 8000, 30, true, 2, new[] { 1, 0, 0 });
 		player.Do("wait 1.5");
 		Assert.Equal("GameReport", Application.loadedLevelName);
 		var report = Singleton<ReportData>.Instance;
@@ -181,6 +183,7 @@ public class RunTests
 		Assert.Equal(new[] { 2, 1, 0 }, new[] { 1, 2, 8 }.Select(id => user.UserStage.Find(x => x.StageID == id).Status));
 		Assert.Equal(1, user.UserClue.Find(x => x.ClueID == 1).Count);
 		Assert.Equal(new[] { 1 }, report.clue_id);
+		Assert.Equal((1, 2), (user.UserLevelUpItem[0].Count, user.UserLevelUpItem[0].UsedCount));
 		Assert.Equal("RE001", Call("SingleRunEnd", Me, "LogID=1").GetUtfString("ErrorCode"));
 	}
 }

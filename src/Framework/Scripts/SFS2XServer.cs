@@ -630,6 +630,8 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 								UserLevelUpItem updateUserLevelUpItem = new UserLevelUpItem ();
 								updateUserLevelUpItem.LevelUpItemID = dataObj.GetSFSArray ("UserLevelUpItem").GetSFSObject (i).GetInt ("LevelUpItemID");
 								updateUserLevelUpItem.Count = dataObj.GetSFSArray ("UserLevelUpItem").GetSFSObject (i).GetInt ("Count");
+								updateUserLevelUpItem.UsedCount = dataObj.GetSFSArray ("UserLevelUpItem").GetSFSObject (i).GetInt ("UsedCount");
+								updateUserLevelUpItem.isRedeemAward = dataObj.GetSFSArray ("UserLevelUpItem").GetSFSObject (i).GetInt ("isRedeemAward");
 								if(Singleton<UserInfo>.Instance.UserLevelUpItem.Find (x => x.LevelUpItemID == updateUserLevelUpItem.LevelUpItemID) != null){
 								Singleton<UserInfo>.Instance.UserLevelUpItem.Find (x => x.LevelUpItemID == updateUserLevelUpItem.LevelUpItemID).Count = updateUserLevelUpItem.Count;
 								Singleton<UserInfo>.Instance.UserLevelUpItem.Find (x => x.LevelUpItemID == updateUserLevelUpItem.LevelUpItemID).UsedCount = updateUserLevelUpItem.UsedCount;
