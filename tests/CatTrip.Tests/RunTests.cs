@@ -118,10 +118,11 @@ public class RunTests
 		Assert.Equal("Login", Application.loadedLevelName);
 	}
 
+	// with a collect activity that has no banner image
 	[Fact]
 	public void QuittingFromThePauseMenuEndsInTheReport()
 	{
-		var player = Menu();
+		var player = Menu(d => d["ActivityList"][4]["URL"] = "");
 		Stage(player);
 		Run(player);
 		Do(player, "key P", "tap btn_end", "wait 2");

@@ -884,10 +884,10 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 							tempActivity.TaskType = aList.GetSFSObject (i).GetUtfString ("TaskType");
 							tempActivity.TaskValue1 = aList.GetSFSObject (i).GetUtfString ("TaskValue1");
 							tempActivity.TaskValue2 = aList.GetSFSObject (i).GetInt ("TaskValue2");
+							Singleton<ActivityInfo>.Instance.ActivityList.Add (tempActivity);
 							//取得活動的圖
 							if(tempActivity.URL!=null && !tempActivity.URL.Equals(string.Empty)){
 								StartCoroutine (getActvityListImageProcess(tempActivity.ID,tempActivity.URL));								
-								Singleton<ActivityInfo>.Instance.ActivityList.Add (tempActivity);
 							}else{
 							}
 							//取得關卡時限任務
