@@ -971,6 +971,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 			} else if (getMinusRes == 1) {
 				Singleton<GameData>.Instance.ErrorCode="EE002";
 				Singleton<GameData>.Instance.ErrorMsg="能量 - 錯誤";
+				Singleton<GameData>.Instance.msgType = GameData.MSG_MINUS_COOKIE_ERROR;
 				SelectPlayView._SelectPlayView.OpenMsgView ();
 			}
 			break;
@@ -1216,6 +1217,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					Debug.Log ("ErrorMsg : " + dataObj.GetUtfString ("ErrorMsg"));
 					Singleton<GameData>.Instance.ErrorCode = dataObj.GetUtfString ("ErrorCode");
 					Singleton<GameData>.Instance.ErrorMsg = dataObj.GetUtfString ("ErrorMsg");
+					Singleton<GameData>.Instance.msgType = GameData.MSG_GET_COOKIE_ERROR;
 					FriendsView._FriendsView.OpenMsgView ();
 				}
 			}
