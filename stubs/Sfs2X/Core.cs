@@ -25,6 +25,7 @@ namespace Sfs2X.Core
 		public static readonly string LOGIN_ERROR = "loginError";
 		public static readonly string LOGOUT = "logout";
 		public static readonly string ROOM_JOIN = "roomJoin";
+		public static readonly string ROOM_JOIN_ERROR = "roomJoinError";
 		public static readonly string PUBLIC_MESSAGE = "publicMessage";
 		public static readonly string PRIVATE_MESSAGE = "privateMessage";
 		public static readonly string EXTENSION_RESPONSE = "extensionResponse";

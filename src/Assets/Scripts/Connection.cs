@@ -37,6 +37,9 @@ public class Connection : Singleton<Connection> {
 	}
 
 	public void init (){
+		if (smartFox != null) {
+			smartFox.Disconnect();
+		}
 		smartFox = new SmartFox(true);
 		// Register SmartFox event listeners
 		smartFox.AddEventListener(SFSEvent.CONNECTION, OnConnection);
@@ -45,6 +48,7 @@ public class Connection : Singleton<Connection> {
 		smartFox.AddEventListener(SFSEvent.LOGIN_ERROR, OnLoginError);
 		smartFox.AddEventListener(SFSEvent.LOGOUT, OnLogout);
 		smartFox.AddEventListener(SFSEvent.ROOM_JOIN, OnJoinRoom);
+		smartFox.AddEventListener(SFSEvent.ROOM_JOIN_ERROR, OnJoinRoomError);
 		smartFox.AddEventListener(SFSEvent.PUBLIC_MESSAGE, OnPublicMessage);
 		smartFox.AddEventListener(SFSEvent.PRIVATE_MESSAGE, onPrivateMessage);
 		smartFox.AddEventListener(SFSEvent.EXTENSION_RESPONSE, onExtensionResponse);
@@ -156,6 +160,11 @@ public class Connection : Singleton<Connection> {
 		isJoining = false;
 	}
 
+	private void OnJoinRoomError(BaseEvent evt) {
+		Debug.Log("Room join error: " + (string)evt.Params["errorMessage"]);
+		isJoining = false;
+	}
+
 	private void onPrivateMessage(BaseEvent evt)
 	{
 		string message = (string)evt.Params["message"];
@@ -211,9 +220,9 @@ public class Connection : Singleton<Connection> {
 		}
 		roomStrings = roomNames.ToArray();
 
-		if(smartFox.LastJoinedRoom == null && smartFox.RoomList.Count > 0)
+		if(smartFox.LastJoinedRoom == null && roomStrings.Length > 0)
 		{
-			JoinRoom(smartFox.RoomList[0].Name);
+			JoinRoom(roomStrings[0]);
 		}
 	}
 
@@ -239,5 +248,11 @@ public class Connection : Singleton<Connection> {
 
 
 	private void Update () {
+	}
+
+	public void OnApplicationQuit () {
+		if (smartFox != null) {
+			smartFox.Disconnect();
+		}
 	}
 }
