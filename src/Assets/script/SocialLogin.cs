@@ -204,6 +204,7 @@ public class SocialLogin : BasicView
                         Singleton<GameData>.Instance.ShutDownContent = shutdownH["Content"].ToString();
                         //-- (ShutDown) Event ----
                         Singleton<GameData>.Instance.msgType = 12;
+                        CancelInvoke("checkTimeout");
                     }
                     else
                     {
@@ -323,8 +324,8 @@ public class SocialLogin : BasicView
                         Debug.Log("Online App Version:" + App);
                         Debug.Log("Device App Version:" + AppVersion);
 
-                        float DeviceAppVersion = float.Parse(AppVersion);
-                        float OnlineAppVersion = float.Parse(App);
+                        System.Version DeviceAppVersion = new System.Version(AppVersion);
+                        System.Version OnlineAppVersion = new System.Version(App);
 
                         if (DeviceAppVersion >= OnlineAppVersion)
                         {
@@ -358,9 +359,11 @@ public class SocialLogin : BasicView
                 Singleton<GameData>.Instance.msgType = 15;
             }
         }
-        catch (UnityException e)
+        catch (System.Exception e)
         {
             Debug.Log("e:" + e);
+            CancelInvoke("checkTimeout");
+            Singleton<GameData>.Instance.msgType = 15;
         }
     }
 
