@@ -30,6 +30,7 @@ public class AdMobObserver : MonoBehaviour
             {
                 ad_h = ob.Call<float>("getAdHeight");
             }
+            act.Dispose();
         }
         return ad_h;
     }
@@ -48,6 +49,7 @@ public class AdMobObserver : MonoBehaviour
             {
                 ad_w = ob.Call<float>("getAdWidth");
             }
+            act.Dispose();
 
         }
         return ad_w;
@@ -67,6 +69,7 @@ public class AdMobObserver : MonoBehaviour
             {
                 ob.Call("setAdPos", x, y);
             }
+            act.Dispose();
         }
 
     }
@@ -81,6 +84,7 @@ public class AdMobObserver : MonoBehaviour
             {
                 ob.Call("showBanner", publishID, testDevices, classname, size, position, showCloseButton);
             }
+            act.Dispose();
         }
     }
 
@@ -94,6 +98,7 @@ public class AdMobObserver : MonoBehaviour
             {
                 ob.Call("showFullAd", publishID, testDevices, classname);
             }
+            act.Dispose();
         }
     }
 
@@ -107,6 +112,7 @@ public class AdMobObserver : MonoBehaviour
             {
                 ob.Call("closeAd");
             }
+            act.Dispose();
         }
     }
     public static void hideAd()
@@ -119,6 +125,7 @@ public class AdMobObserver : MonoBehaviour
             {
                 ob.Call("hideandstoptimer");
             }
+            act.Dispose();
         }      
     }
 
