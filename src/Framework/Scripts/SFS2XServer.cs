@@ -1241,6 +1241,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					Debug.Log ("ErrorMsg : " + dataObj.GetUtfString ("ErrorMsg"));
 					Singleton<GameData>.Instance.ErrorCode = dataObj.GetUtfString ("ErrorCode");
 					Singleton<GameData>.Instance.ErrorMsg = dataObj.GetUtfString ("ErrorMsg");
+					Singleton<GameData>.Instance.msgType = GameData.MSG_GET_COOKIE_ERROR;
 					FriendsView._FriendsView.OpenMsgView ();
 				}
 			}
