@@ -630,6 +630,8 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 								UserLevelUpItem updateUserLevelUpItem = new UserLevelUpItem ();
 								updateUserLevelUpItem.LevelUpItemID = dataObj.GetSFSArray ("UserLevelUpItem").GetSFSObject (i).GetInt ("LevelUpItemID");
 								updateUserLevelUpItem.Count = dataObj.GetSFSArray ("UserLevelUpItem").GetSFSObject (i).GetInt ("Count");
+								updateUserLevelUpItem.UsedCount = dataObj.GetSFSArray ("UserLevelUpItem").GetSFSObject (i).GetInt ("UsedCount");
+								updateUserLevelUpItem.isRedeemAward = dataObj.GetSFSArray ("UserLevelUpItem").GetSFSObject (i).GetInt ("isRedeemAward");
 								if(Singleton<UserInfo>.Instance.UserLevelUpItem.Find (x => x.LevelUpItemID == updateUserLevelUpItem.LevelUpItemID) != null){
 								Singleton<UserInfo>.Instance.UserLevelUpItem.Find (x => x.LevelUpItemID == updateUserLevelUpItem.LevelUpItemID).Count = updateUserLevelUpItem.Count;
 								Singleton<UserInfo>.Instance.UserLevelUpItem.Find (x => x.LevelUpItemID == updateUserLevelUpItem.LevelUpItemID).UsedCount = updateUserLevelUpItem.UsedCount;
@@ -882,10 +884,10 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 							tempActivity.TaskType = aList.GetSFSObject (i).GetUtfString ("TaskType");
 							tempActivity.TaskValue1 = aList.GetSFSObject (i).GetUtfString ("TaskValue1");
 							tempActivity.TaskValue2 = aList.GetSFSObject (i).GetInt ("TaskValue2");
+							Singleton<ActivityInfo>.Instance.ActivityList.Add (tempActivity);
 							//取得活動的圖
 							if(tempActivity.URL!=null && !tempActivity.URL.Equals(string.Empty)){
 								StartCoroutine (getActvityListImageProcess(tempActivity.ID,tempActivity.URL));								
-								Singleton<ActivityInfo>.Instance.ActivityList.Add (tempActivity);
 							}else{
 							}
 							//取得關卡時限任務
@@ -969,6 +971,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 			} else if (getMinusRes == 1) {
 				Singleton<GameData>.Instance.ErrorCode="EE002";
 				Singleton<GameData>.Instance.ErrorMsg="能量 - 錯誤";
+				Singleton<GameData>.Instance.msgType = GameData.MSG_MINUS_COOKIE_ERROR;
 				SelectPlayView._SelectPlayView.OpenMsgView ();
 			}
 			break;
@@ -1214,6 +1217,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					Debug.Log ("ErrorMsg : " + dataObj.GetUtfString ("ErrorMsg"));
 					Singleton<GameData>.Instance.ErrorCode = dataObj.GetUtfString ("ErrorCode");
 					Singleton<GameData>.Instance.ErrorMsg = dataObj.GetUtfString ("ErrorMsg");
+					Singleton<GameData>.Instance.msgType = GameData.MSG_GET_COOKIE_ERROR;
 					FriendsView._FriendsView.OpenMsgView ();
 				}
 			}
@@ -1237,6 +1241,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					Debug.Log ("ErrorMsg : " + dataObj.GetUtfString ("ErrorMsg"));
 					Singleton<GameData>.Instance.ErrorCode = dataObj.GetUtfString ("ErrorCode");
 					Singleton<GameData>.Instance.ErrorMsg = dataObj.GetUtfString ("ErrorMsg");
+					Singleton<GameData>.Instance.msgType = GameData.MSG_GET_COOKIE_ERROR;
 					FriendsView._FriendsView.OpenMsgView ();
 				}
 			}
