@@ -37,6 +37,21 @@ public class RunTests
 		Assert.True(cat.grounded);
 	}
 
+	// map 2 as the menu's portal opens it for the map last picked, its second stage a boss: each button and medal is its own stage's
+	[Fact]
+	public void TheSecondMapsBossButtonAndMedalsAreItsOwnStages()
+	{
+		var player = Menu(d => d["MapList"][1]["StageList"][1]["StageType"] = 2);
+		var stages = Info.UserStage;
+		stages.Find(s => s.StageID == 16).Status = stages.Find(s => s.StageID == 16).Medals = 2;
+		stages.Find(s => s.StageID == 17).Status = 1;
+		Data.MapID = 2;
+		Do(player, "open SubMapView", "wait 1");
+		Assert.Contains("\"stage_reward_2\"", player.Screen);
+		Do(player, "click 748 402", "wait 1");
+		Assert.Equal(17, Data.StageID);
+	}
+
 	[Fact]
 	public void JumpSlidePauseAndResume()
 	{

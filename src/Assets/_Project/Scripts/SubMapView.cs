@@ -184,7 +184,7 @@ public class SubMapView : BasicView
                 var currentStageIndex = Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageID;
                 if (Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageType == 2)
                 {
-                    if (Button(levelButtonCoordinates[i].x, levelButtonCoordinates[i].y, loadImage(stageBtn), TextAnchor.UpperLeft, Singleton<UserInfo>.Instance.UserStage[i].Status == (int)EnmuStageStatus.clear || Singleton<UserInfo>.Instance.UserStage[i].Status == (int)EnmuStageStatus.complete))
+                    if (Button(levelButtonCoordinates[i].x, levelButtonCoordinates[i].y, loadImage(stageBtn), TextAnchor.UpperLeft, Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageIndex).Status == (int)EnmuStageStatus.clear || Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageIndex).Status == (int)EnmuStageStatus.complete))
                     {
                         Singleton<GameData>.Instance.StageIndex = Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageIndex;
                         Singleton<GameData>.Instance.StageID = Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageID;
@@ -269,7 +269,7 @@ public class SubMapView : BasicView
                 { continue; }
                 if (Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageIndex).Status == (int)EnmuStageStatus.clear || Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageIndex).Status == (int)EnmuStageStatus.complete)
                 {
-                    drawImage(levelButtonCoordinates[i].x + 50, levelButtonCoordinates[i].y + 72, loadImage("stage_reward_" + Singleton<UserInfo>.Instance.UserStage[i].Medals), TextAnchor.MiddleCenter);
+                    drawImage(levelButtonCoordinates[i].x + 50, levelButtonCoordinates[i].y + 72, loadImage("stage_reward_" + Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageIndex).Medals), TextAnchor.MiddleCenter);
                     if (percent2 == 2)
                     {
                         unlockAnimationEnd[i] = true;
