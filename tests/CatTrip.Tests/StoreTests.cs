@@ -82,13 +82,19 @@ public class StoreTests
 		Assert.Equal((1, 1), ((int)Me.Item("UserTreasure", 1)["Count"], (int)Me.Item("UserClue", 3)["Count"]));
 	}
 
+	// picked after the owned treasure, one whose three clues are held before it is made shows no equip (it was the owned one's);
+	// nor do a treasure short of its clues and an award short of 100 %
 	[Fact]
 	public void TreasureWithoutItsThreeCluesAndAwardShortOfFullProgressDoNotEquip()
 	{
 		var player = Menu();
-		Info.UserClue[3].Count = Info.UserClue[4].Count = 1;
+		Info.UserTreasure[0].Count = 1;
+		Info.UserClue[3].Count = Info.UserClue[4].Count = Info.UserClue[9].Count = Info.UserClue[10].Count = Info.UserClue[11].Count = 1;
 		Info.UserLevelUpItem[0].UsedCount = 2;
-		Do(player, "open ShopView", "wait 0.5", "tap shop_tabs2_0", "click 680 230");
+		Do(player, "open ShopView", "wait 0.5", "tap shop_tabs2_0", "click 920 230");
+		Assert.True(Shows(player, "喵神像"));
+		Assert.DoesNotContain("\"shop_btn_equip\"", player.Screen);
+		Do(player, "click 680 230");
 		Assert.True(Shows(player, "未湊齊線索"));
 		Assert.DoesNotContain("\"shop_btn_equip\"", player.Screen);
 		Do(player, "tap shop_tabs3_0", "click 544 230");

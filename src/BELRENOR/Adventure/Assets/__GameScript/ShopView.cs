@@ -401,6 +401,7 @@ public class ShopView : BasicView {
 						if (Button (14 + 136 * i, 15, loadImage ("shop_props2_bg"))) {
 							selectTreauseUnLock = false;
 							selectTreasure = Singleton<UserInfo>.Instance.UserTreasure[i].TreasureID;
+							Array.Clear(isSelectTreasure, 0, isSelectTreasure.Length);
 							drawImage(14 + 136 * i - 3 - 1, 12, loadImage ("select_pick"));
 						}
 						if(Singleton<UserInfo>.Instance.UserTreasure[i].TreasureID ==  selectTreasure){
