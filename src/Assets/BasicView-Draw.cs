@@ -366,7 +366,11 @@ public partial class BasicView : MonoBehaviour
         Texture2D tex = loadImage(src);
 		
         Rect rect = getRect(new Rect(x, y, tex.width * scale, tex.height * scale), anchor);
-        return Button(rect, tex, null, alpha, enabled);
+        Matrix4x4 backup = GUI.matrix;
+        GUIUtility.RotateAroundPivot(angle, reversedScreenPos(rect.center));
+        bool result = Button(rect, tex, null, alpha, enabled);
+        GUI.matrix = backup;
+        return result;
     }
 	
     protected virtual bool Button(Rect rect)
@@ -426,10 +430,10 @@ public partial class BasicView : MonoBehaviour
             if (texhl) {
 				if (alpha != Color.white) {
 		            GUI.color = alpha;
-		            drawImage(rect, tex);
+		            drawImage(rect, texhl);
 		            GUI.color = Color.white;
 				} else {
-		            drawImage(rect, tex);
+		            drawImage(rect, texhl);
 				}
             } else {
 				GUI.color = buttonHighLightColor;
@@ -519,7 +523,7 @@ public partial class BasicView : MonoBehaviour
 	{
 		if (align == TextAlignment.Right)
 		{
-			pos.x = pos.x - (fontSize.x + space) * text.Length - space;
+			pos.x = pos.x - (fontSize.x + space) * text.Length + space;
 		}
 		else if (align == TextAlignment.Center)
 		{

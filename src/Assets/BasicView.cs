@@ -66,6 +66,7 @@ public partial class BasicView : MonoBehaviour
 	protected Vector2 downPos;
 	protected Vector2 tapPos;
 	protected float downTime;
+	private int inputFrame = -1;
 	
 	public bool is_comment;
 	public static readonly float TIME_DELTA = 1f / FPS;
@@ -103,7 +104,8 @@ public partial class BasicView : MonoBehaviour
 		else
 			isFocused = false;
 		
-		if (isFocused) {
+		if (isFocused && inputFrame != Time.frameCount) {
+			inputFrame = Time.frameCount;
 			originTouchPos = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 			Vector2 pos = adjustedScreenPos(originTouchPos);
 	        if (Input.GetMouseButtonDown(0)) {
@@ -784,7 +786,7 @@ public partial class BasicView : MonoBehaviour
             } else {
                 soundEndTime += clip.length;
                 yield return new WaitForSeconds(deltaTime);
-                audio.PlayOneShot(clip);
+                soundPlayer.audio.PlayOneShot(clip);
             }
         } else {
             NSLog("playSound: " + name + " NOT found.");
