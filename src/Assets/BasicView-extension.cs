@@ -32,7 +32,7 @@ public partial class BasicView : MonoBehaviour
 		if (Singleton<UserInfo>.Instance.Coin==0) {
 			Label(new Rect( 899.5f, 25, 0, 0), Singleton<UserInfo>.Instance.Coin.ToString(), Color.white, 26.0f, TextAnchor.UpperRight);
 		} else {
-			Label(new Rect( 899.5f, 25, 0, 0), string.Format("{0:0,0}", Singleton<UserInfo>.Instance.Coin), Color.white, 26.0f, TextAnchor.UpperRight);
+			Label(new Rect( 899.5f, 25, 0, 0), string.Format("{0:#,0}", Singleton<UserInfo>.Instance.Coin), Color.white, 26.0f, TextAnchor.UpperRight);
 		}
 		
 		float off_x = 21.4f;
@@ -86,7 +86,7 @@ public partial class BasicView : MonoBehaviour
        	var fontSize = new Vector2(tex.width / num, tex.height);
 		if (align == TextAlignment.Right)
 		{
-			pos.x = pos.x - (fontSize.x + space) * text.Length - space;
+			pos.x = pos.x - (fontSize.x + space) * text.Length + space;
 		}
 		else if (align == TextAlignment.Center)
 		{
@@ -124,7 +124,7 @@ public partial class BasicView : MonoBehaviour
        	var fontSize = new Vector2(tex.width / num, tex.height);
 		if (align == TextAlignment.Right)
 		{
-			pos.x = pos.x - (fontSize.x + space) * text.Length - space;
+			pos.x = pos.x - (fontSize.x + space) * text.Length + space;
 		}
 		else if (align == TextAlignment.Center)
 		{
@@ -149,7 +149,7 @@ public partial class BasicView : MonoBehaviour
        	var fontSize = new Vector2(tex.width / num, tex.height);
 		if (align == TextAlignment.Right)
 		{
-			pos.x = pos.x - (fontSize.x + space) * text.Length - space;
+			pos.x = pos.x - (fontSize.x + space) * text.Length + space;
 		}
 		else if (align == TextAlignment.Center)
 		{
@@ -160,7 +160,7 @@ public partial class BasicView : MonoBehaviour
 			if (i == 0 && text[i] == '0') 
 				continue;
 			if (code - off == -4) {
-				GUI.DrawTextureWithTexCoords(new Rect(pos.x, pos.y, fontSize.x, fontSize.y), tex, new Rect(10f / num, 0, 1f / num, 1));
+				continue;
 			} else {
             	GUI.DrawTextureWithTexCoords(new Rect(pos.x, pos.y, fontSize.x, fontSize.y), tex, new Rect((code - off) * 1f / num, 0, 1f / num, 1));
 				pos.x += (fontSize.x + space);
@@ -176,7 +176,7 @@ public partial class BasicView : MonoBehaviour
        	var fontSize = new Vector2(tex.width / num, tex.height);
 		if (align == TextAlignment.Right)
 		{
-			pos.x = pos.x - (fontSize.x + space) * text.Length - space;
+			pos.x = pos.x - (fontSize.x + space) * text.Length + space;
 		}
 		else if (align == TextAlignment.Center)
 		{
@@ -206,7 +206,7 @@ public partial class BasicView : MonoBehaviour
        	var fontSize = new Vector2(tex.width / num, tex.height);
 		if (align == TextAlignment.Right)
 		{
-			pos.x = pos.x - (fontSize.x + space) * text.Length - space;
+			pos.x = pos.x - (fontSize.x + space) * text.Length + space;
 		}
 		else if (align == TextAlignment.Center)
 		{
@@ -243,7 +243,7 @@ public partial class BasicView : MonoBehaviour
        	var fontSize = new Vector2(tex.width / num, tex.height);
 		if (align == TextAlignment.Right)
 		{
-			pos.x = pos.x - (fontSize.x + space) * text.Length - space;
+			pos.x = pos.x - (fontSize.x + space) * text.Length + space;
 		}
 		else if (align == TextAlignment.Center)
 		{
