@@ -41,6 +41,15 @@ namespace UnityEngine
 
 	public sealed class GUILayoutOption { }
 
+	public enum EventType { Repaint }
+
+	// the event OnGUI is called for: the player calls OnGUI once a frame, and that call paints the frame, as Unity's Repaint does
+	public sealed class Event
+	{
+		public static Event current { get; } = new Event();
+		public EventType type => EventType.Repaint;
+	}
+
 	public static partial class Engine
 	{
 		// one thing a frame drew: Kind is image, label, button, repeat, text or slider; Name the texture name or the text; Rect on the screen (y down)

@@ -352,7 +352,8 @@ public class FriendsView : BasicView {
 
 	private void showMessage()
 	{
-		timer -= Time.deltaTime;
+		if (Event.current.type == EventType.Repaint)
+			timer -= Time.deltaTime;
 		if (timer > 0)
 		{
 			Rect rect = drawImage(114, 300, loadImage("friend_bg5"));
