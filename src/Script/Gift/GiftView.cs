@@ -87,6 +87,7 @@ public class GiftView: BasicView
                 {
                     if (isShowGiftDialog)
                     {
+                        GUI.EndGroup();
                         return;
                     }
                     this.startToPickGift = true;
@@ -239,6 +240,9 @@ public class GiftView: BasicView
                     break;
                 case "PET":
                     giftName = Singleton<GlobalTable>.Instance.mPet.Find(x => x.PetID == giftid).PetName;
+                    break;
+                case "SKIN":
+                    giftName = Singleton<GiftInfo>.Instance.mGiftInfo[selectNumber].giftShowName;
                     break;
             }
             Label(new Rect(318, 267, 0, 0), giftName + "x" + Singleton<GiftInfo>.Instance.mGiftInfo[selectNumber].GiftCount + "\n請到禮物信箱領取唷!!", new Color(0.57f, 0, 0.14f), 28, TextAnchor.MiddleCenter); 

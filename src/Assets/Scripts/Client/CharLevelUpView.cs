@@ -74,9 +74,10 @@ public class CharLevelUpView : BasicView
             if (effect_index > 3)
                 effect_index = 2;
 
-            sec++;
+            sec -= 0.3f;
         }
         effect_index = 0;
+        stopEffect = true;
     }
 
     public override void drawView()
@@ -145,7 +146,10 @@ public class CharLevelUpView : BasicView
             if (Button(108, 176, loadImage("roleroom_btn_buy3")))
             {
                 if (Singleton<GameData>.Instance.waitLVUP)
+                {
+                    GUI.EndGroup();
                     return;
+                }
 
                 if (Singleton<UserInfo>.Instance.Coin < globalCatData.CatHP.Find(x => x.LV == userCatData.HPLV + 1).LVUpCoin)
                 {
@@ -198,7 +202,10 @@ public class CharLevelUpView : BasicView
             if (Button(93, 434, loadImage("roleroom_btn_buy4")))
             {
                 if (Singleton<GameData>.Instance.waitLVUP)
+                {
+                    GUI.EndGroup();
                     return;
+                }
 
                 if (levelUpItemCount < 1)
                 {

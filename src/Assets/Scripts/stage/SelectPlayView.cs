@@ -265,6 +265,7 @@ public class SelectPlayView : BasicView{
 						
 						if(Singleton<UserInfo>.Instance.ExtraEnergy > 0 || Singleton<UserInfo>.Instance.Energy > 0){
 							if(isStart){
+								GUI.EndGroup();
 								return ;	
 							}
 							Debug.Log("GC BasicView...");
@@ -306,6 +307,7 @@ public class SelectPlayView : BasicView{
 				if(Button(btn_x,btn_y, loadImage("select_btn_into_" + isShowNew), TextAnchor.UpperCenter)){				   
 					if(Singleton<UserInfo>.Instance.ExtraEnergy > 0 || Singleton<UserInfo>.Instance.Energy > 0){
 						if(isStart){
+							GUI.EndGroup();
 							return ;	
 						}
 						Debug.Log("GC BasicView...");

@@ -60,9 +60,10 @@ public class PetLevelUpView : BasicView
 			effect_index++;
 			if(effect_index > 3)
 				effect_index = 2;
-			sec++;
+			sec -= 0.3f;
 		}
 		effect_index = 0;
+		stopEffect = true;
 	}
 	
 	void Awake()
