@@ -43,7 +43,7 @@ public class GiftMessageView : BasicView {
 	protected Rect drawRotatingImage(Vector2 pos, Texture2D tex, float angle){
 		Matrix4x4 temp = GUI.matrix;
 		currTimeRot = Mathf.Repeat(currTimeRot + Time.deltaTime * rotationSpeed, 360f);
-		GUIUtility.RotateAroundPivot( angle + currTimeRot , new Vector2((pos.x + tex.width * 0.5f) * scaleVector.x, (pos.y + tex.height * 0.5f) * scaleVector.x      ));
+		GUIUtility.RotateAroundPivot( angle + currTimeRot , new Vector2((pos.x + tex.width * 0.5f) * scaleVector.x, (pos.y + tex.height * 0.5f) * scaleVector.y      ));
 		Rect r = new Rect(pos.x,pos.y, tex.width,tex.height);
 		GUI.DrawTexture(new Rect(pos.x,pos.y, tex.width,tex.height), tex);
 		GUI.matrix = temp;

@@ -306,6 +306,7 @@ public class ReportUI : BasicView {
 		StartCoroutine (showPlayerScore (4, digital4));
 		StartCoroutine (showPlayerScore (5, digital5));
 		StartCoroutine (showPlayerScore (6, digital6));
+		StartCoroutine (showPlayerScore (7, digital7));
 		}else{
 		ScoreSpriteRenderer[0].sprite = Singleton<ResourceManager>.Instance.scoreImage[digital0];
 		ScoreSpriteRenderer[1].sprite = Singleton<ResourceManager>.Instance.scoreImage[digital1];
@@ -314,6 +315,7 @@ public class ReportUI : BasicView {
 		ScoreSpriteRenderer[4].sprite = Singleton<ResourceManager>.Instance.scoreImage[digital4];
 		ScoreSpriteRenderer[5].sprite = Singleton<ResourceManager>.Instance.scoreImage[digital5];
 		ScoreSpriteRenderer[6].sprite = Singleton<ResourceManager>.Instance.scoreImage[digital6];
+		ScoreSpriteRenderer[7].sprite = Singleton<ResourceManager>.Instance.scoreImage[digital7];
 			}
 	}
 
@@ -512,6 +514,7 @@ public class ReportUI : BasicView {
 		} else {
 			showEXP = oldEXP;
 			while(showEXP<1.0f){
+				yield return new WaitForSeconds(0.1f);
 				showEXP += 0.01f;
 			}
 			yield return new WaitForSeconds(0.5f);

@@ -130,7 +130,7 @@ public class CharSelectView : BasicView
 		
 	
 		
-		contentSize = new Vector2 (220 * listCat.Count, 180);
+		contentSize = new Vector2 (200 * listCat.Count, 180);
 		
 	}
 	
@@ -163,6 +163,10 @@ public class CharSelectView : BasicView
 			}	
 		}
 		
+		if(charFilterBtnState[1] == 0){
+			listCat = ownedListCat;
+		}
+		contentSize = new Vector2 (200 * listCat.Count, 180);
 	}
 	
 	/**
@@ -304,6 +308,7 @@ public class CharSelectView : BasicView
 				}else{
 					listCat = allListCat;
 				}			
+				contentSize = new Vector2 (200 * listCat.Count, 180);
 			}
 		}
 				
