@@ -437,7 +437,7 @@ public class GameCamera : BasicView
 				if(Button(293f+noSee, 349f, loadImage("continue_buy3", "revive"))) {	
 					if(Singleton<UserInfo>.Instance.UserConsumeItem.Find(delegate(UserConsumeItem x){return x.ConsumeItemID==reviveConsumeItem.ConsumeItemID;}).Count>0){
 						gc();
-						StopCoroutine(myCatAction.reviveCountertimer());
+						myCatAction.StopCoroutine("reviveCountertimer");
 						myCatAction.isUseRevive = false;
 						myCatAction.hadUseRevive = true;
 						Singleton<SFS2XServer>.Instance.reviveRun(2);
@@ -451,7 +451,7 @@ public class GameCamera : BasicView
 					if(myCatAction.reviveCounter!=0){
 						if(Singleton<UserInfo>.Instance.Coin>=reviveConsumeItem.ConsumeItemBuyCoin*(myCatAction.UseReviveToolCount+1)){	
 							gc();
-							StopCoroutine(myCatAction.reviveCountertimer());
+							myCatAction.StopCoroutine("reviveCountertimer");
 							myCatAction.isUseRevive = false;
 							myCatAction.hadUseRevive = true;
 							Singleton<SFS2XServer>.Instance.reviveRun(1);
@@ -472,7 +472,7 @@ public class GameCamera : BasicView
 				if(myCatAction.reviveCounter!=0){
 					if(Singleton<UserInfo>.Instance.BlueDiamond+Singleton<UserInfo>.Instance.RedDiamond>=5*(myCatAction.UseReviveToolCount+1)){
 						gc();
-						StopCoroutine(myCatAction.reviveCountertimer());
+						myCatAction.StopCoroutine("reviveCountertimer");
 						myCatAction.isUseRevive = false;
 						myCatAction.hadUseRevive = true;
 						Singleton<SFS2XServer>.Instance.reviveRun(3);
@@ -502,7 +502,7 @@ public class GameCamera : BasicView
 			if(hasRewardedVideo){
 				if(Button(645, 305, loadImage("continue_movie", "revive"), TextAnchor.MiddleCenter)){
 					gc();
-					StopCoroutine(myCatAction.reviveCountertimer());
+					myCatAction.StopCoroutine("reviveCountertimer");
 					myCatAction.isUseRevive = false;
 					myCatAction.hadUseRevive = true;
 					myCatAction.UseReviveToolCount++;
@@ -591,7 +591,7 @@ public class GameCamera : BasicView
 	}
 	
 	public void goRevive(){
-		StopCoroutine(myCatAction.reviveCountertimer());
+		myCatAction.StopCoroutine("reviveCountertimer");
 		myCatAction.isUseRevive = false;
 		myCatAction.hadUseRevive = true;
 		myCatAction.reviveCounter = 0;

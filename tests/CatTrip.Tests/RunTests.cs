@@ -90,6 +90,8 @@ public class RunTests
 		Assert.Contains("label \"500\"", player.Screen);
 		player.Do("tap continue_buy1");
 		WaitFor(player, () => !cat.isDie, 4);
+		// the revive stopped the count-down where it was set to 0
+		Assert.Equal(0, cat.reviveCounter);
 		Assert.Equal(2500, Me["Coin"]);
 		Assert.Equal(2500, Info.Coin);
 		Assert.Equal(3, cat.getHP());

@@ -2156,7 +2156,7 @@ public class CatAction : MonoBehaviour
     {
         yield return new WaitForSeconds(2f);
         isUseRevive = true;
-        StartCoroutine(reviveCountertimer());
+        StartCoroutine("reviveCountertimer");
     }
     //碰到岩漿用
     public void SlideDie()
