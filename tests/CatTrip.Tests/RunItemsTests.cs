@@ -60,6 +60,19 @@ public class RunItemsTests
 		Assert.Contains("button \"\" (698, 352,", player.Screen);
 	}
 
+	// a rocket picked up in a rocket's flight starts its five seconds again
+	[Fact]
+	public void ARocketInARocketsFlightLastsFiveSecondsFromItsPickUp()
+	{
+		var player = Play(630, 488, l => { l["Columns"] = 80; l["Tools"] = new JsonArray(33); l["ToolColumns"] = 8; });
+		var cat = GameObject.Find("Player1/player").GetComponent<CatAction>();
+		var report = Singleton<ReportData>.Instance;
+		float picked = 0;
+		for (int rockets = 0; !(rockets > 1 && !cat.isRocket) && Time.time < 100; player.Do("frames 1"))
+			if (report.rocket != rockets) (rockets, picked) = (report.rocket, Time.time);
+		Assert.InRange(Time.time - picked, 5f, 5.5f);
+	}
+
 	[Fact]
 	public void HeavenBallsHurtTheBossAndItsDefeatClearsTheStage()
 	{

@@ -2540,19 +2540,19 @@ public class CatAction : MonoBehaviour
                 {
                     StartCoroutine(eatEffect(6, col.gameObject));
                     Singleton<ReportData>.Instance.rocket = Singleton<ReportData>.Instance.rocket + 1;
-                    StopCoroutine(rocket_timerforItem_Keep());
+                    StopCoroutine("rocket_timerforItem_Keep");
                     rocketWaitTime = 0;
-                    StartCoroutine(rocket_timerforItem_Keep());
+                    StartCoroutine("rocket_timerforItem_Keep");
                 }
                 else if (tmpObj.isBig)
                 {
-                    StopCoroutine(bodyBig_timerforItemKeep());
+                    StopCoroutine("bodyBig_timerforItemKeep");
                     StartCoroutine(eatEffect(6, col.gameObject));
                     Singleton<ReportData>.Instance.big_body = Singleton<ReportData>.Instance.big_body + 1;
                     isBig = true;
                     isHurt = false;
                     bodyBigWaitTime = 0;
-                    StartCoroutine(bodyBig_timerforItemKeep());
+                    StartCoroutine("bodyBig_timerforItemKeep");
                 }
                 else if (tmpObj.isMagnetic)
                 {
