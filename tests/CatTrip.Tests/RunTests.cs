@@ -17,7 +17,8 @@ public class RunTests
 	[Fact]
 	public void PickMapOneStageOneAndTheFirstRunTakesAnEnergyAndShowsTheTutorial()
 	{
-		var player = Menu();
+		// the pet's skill a cat magnet: effects with a cat magnet and no pet magnet
+		var player = Menu(d => d["PetList"][0]["PetSkill"]["SkillEffect"][0]["_Effect"] = JsonNode.Parse("{\"magneticCat\": [0.4, 11, 3]}"));
 		Stage(player);
 		Assert.Equal(1, Data.StageID);
 		Assert.Contains("label \"小鎮入口\"", player.Screen);
@@ -35,6 +36,7 @@ public class RunTests
 		var cat = Run(player);
 		Assert.False(cat.isPause);
 		Assert.True(cat.grounded);
+		Assert.Equal(60, cat.getHPMax());
 	}
 
 	[Fact]

@@ -567,7 +567,7 @@ public class CatAction : MonoBehaviour
             }
             else
             {
-                magneticKeepTimeforCat = Singleton<RunEffect>.Instance.mEffect.Find(delegate (Effect x) { return x.key.Equals("magneticCat"); }).keepTime + Singleton<RunEffect>.Instance.mEffect.Find(delegate (Effect x) { return x.key.Equals("magneticPet"); }).keepTime;
+                magneticKeepTimeforCat = Singleton<RunEffect>.Instance.mEffect.Find(delegate (Effect x) { return x.key.Equals("magneticCat"); }).keepTime + magneticKeepTimeforPet;
             }
 
             if (Singleton<RunEffect>.Instance.mEffect.Find(delegate (Effect x) { return x.key.Equals("extendItemUseTime"); }) == null)
