@@ -77,8 +77,9 @@ namespace UnityEngine
 			if (Input.GetMouseButtonDown(0)) pressedAt = MouseOnScreen;
 		}
 		static int callStart;
-		internal static void BeginCall() { groups.Clear(); matrix = Matrix4x4.identity; color = Color.white; skin = null; depth = 0; GUILayout.Reset(); callStart = drawing.Count; }
-		internal static void EndCall() { for (int i = callStart; i < drawing.Count; i++) drawing[i].depth = depth; }
+		static bool inCall;
+		internal static void BeginCall() { inCall = true; groups.Clear(); matrix = Matrix4x4.identity; color = Color.white; skin = null; depth = 0; GUILayout.Reset(); callStart = drawing.Count; }
+		internal static void EndCall() { inCall = false; for (int i = callStart; i < drawing.Count; i++) drawing[i].depth = depth; }
 		internal static void EndFrame() => shown = drawing.OrderByDescending(d => d.depth).ToList();
 
 		static Vector2 MouseOnScreen => new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
@@ -101,6 +102,7 @@ namespace UnityEngine
 		// a label of no size is text overflowing from its point: it shows when the point does
 		internal static void Record(string kind, string name, Rect r)
 		{
+			if (!inCall) throw new ArgumentException("You can only call GUI functions from inside OnGUI.");
 			Rect o = OnScreen(r), s = Clip(o, Top.clip);
 			bool overflow = kind == "label" && (o.width == 0 || o.height == 0) && Top.clip.Contains(new Vector2(o.x, o.y));
 			if (overflow || s.width > 0 && s.height > 0) drawing.Add(new Engine.Drawing { Kind = kind, Name = name ?? "", Rect = overflow ? o : s });

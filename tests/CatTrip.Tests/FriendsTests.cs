@@ -154,6 +154,8 @@ public class FriendsTests
 		Run(p);
 		for (int i = 0; i < 400 && !p.Screen.Contains(") Rank/Friend"); i++) p.Do("frames 5");
 		Assert.Contains("sprite \"cat01_9\"", p.Screen);
+		for (int i = 0; i < 100 && p.Screen.Contains(") Rank/Friend"); i++) p.Do("frames 5");
+		Assert.DoesNotContain(") Rank/Friend", p.Screen);
 		Singleton<SFS2XServer>.Instance.ReportGame(true, 150, 60, 20, false, 0, new int[0]);
 		Do(p, "wait 5");
 		Assert.Equal(2, Singleton<ReportData>.Instance.getMedals);

@@ -44,7 +44,6 @@ public class RankFriend:MonoBehaviour
 
 		//移动飞出去的头像到吉祥物负上位置
 		addScore.transform.position = new Vector3(transform.position.x-0.8f,transform.position.y,transform.position.z);
-		GUI.Label(new Rect(0,0,100,100),"Hello World!");
 		if(myCat.isPause)
 			return;
 		
