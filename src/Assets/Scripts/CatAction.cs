@@ -2929,7 +2929,7 @@ public class CatAction : MonoBehaviour
         }
         strongCount = 0;
 
-        if (isDie)
+        while (isDie)
         {
             yield return null;
         }
@@ -2979,7 +2979,7 @@ public class CatAction : MonoBehaviour
                 waitTime = waitTime + 0.1f;
             }
         }
-        if (isDie)
+        while (isDie)
         {
             yield return null;
         }
@@ -3021,7 +3021,7 @@ public class CatAction : MonoBehaviour
             }
         }
 
-        if (isDie)
+        while (isDie)
         {
             yield return null;
         }
@@ -3058,7 +3058,7 @@ public class CatAction : MonoBehaviour
             }
         }
 
-        if (isDie)
+        while (isDie)
         {
             yield return null;
         }
@@ -3140,7 +3140,7 @@ public class CatAction : MonoBehaviour
             }
         }
 
-        if (isDie)
+        while (isDie)
         {
             yield return null;
         }
@@ -3179,7 +3179,7 @@ public class CatAction : MonoBehaviour
             }
         }
 
-        if (isDie)
+        while (isDie)
         {
             yield return null;
         }
