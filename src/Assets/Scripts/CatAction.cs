@@ -3338,10 +3338,13 @@ public class CatAction : MonoBehaviour
                 waitTime = waitTime + 0.1f;
             }
         }
-        myPet.createItem = true;
-        myPet.createItemPro = createBigScorePro;
-        myPet.createItemID_1 = 2;
-        myPet.createItemID_2 = 3;
+        if (!isHeaven)
+        {
+            myPet.createItem = true;
+            myPet.createItemPro = createBigScorePro;
+            myPet.createItemID_1 = 2;
+            myPet.createItemID_2 = 3;
+        }
 
         StartCoroutine(createSmallScore_timerforPet_Trigger());
     }
