@@ -3918,7 +3918,7 @@ public class CatAction : MonoBehaviour
     }
     void KeyClick()
     {
-        if(Input.GetKeyDown(KeyCode.R)){keydown = true;StartCoroutine(Revive(true));}
+        if(Application.isEditor && Input.GetKeyDown(KeyCode.R)){keydown = true;StartCoroutine(Revive(true));}
         if (Input.GetKeyDown(KeyCode.J))
         {
             keydown = true;
