@@ -551,7 +551,7 @@ public class GameCamera : BasicView
 			}
 		}
 		//顯示寶物
-		int recordIndex = 0;
+		int recordIndex = -1;
 		if(Singleton<GameData>.Instance.TreasureEquipmentsArray.Count == 0 && Singleton<GameData>.Instance.AwardEquipmentsArray.Count == 0){
 			
 		}
