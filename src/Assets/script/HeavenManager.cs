@@ -128,13 +128,13 @@ public class HeavenManager : MonoBehaviour
 		
 		if (!ball [num - 1].FindChild ("ball").GetComponent<SpriteRenderer>().enabled) {
 			
-			Singleton<ReportData>.Instance.ball1 ++;
-			Singleton<ReportData>.Instance.ball2 ++;
-			Singleton<ReportData>.Instance.ball3 ++;
-			Singleton<ReportData>.Instance.ball4 ++;
-			Singleton<ReportData>.Instance.ball5 ++;
-			Singleton<ReportData>.Instance.ball6 ++;
-			Singleton<ReportData>.Instance.ball7 ++;
+			if (num == 1) Singleton<ReportData>.Instance.ball1 ++;
+			if (num == 2) Singleton<ReportData>.Instance.ball2 ++;
+			if (num == 3) Singleton<ReportData>.Instance.ball3 ++;
+			if (num == 4) Singleton<ReportData>.Instance.ball4 ++;
+			if (num == 5) Singleton<ReportData>.Instance.ball5 ++;
+			if (num == 6) Singleton<ReportData>.Instance.ball6 ++;
+			if (num == 7) Singleton<ReportData>.Instance.ball7 ++;
 			
 			ball [num - 1].FindChild ("ball").GetComponent<SpriteRenderer>().enabled = true;
 			
