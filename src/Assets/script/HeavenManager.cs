@@ -22,6 +22,7 @@ public class HeavenManager : MonoBehaviour
 	private CatAction myCat;
 	
 	private GameObject[] attackEffect = new GameObject[9];
+	private IEnumerator[] attackTimers = new IEnumerator[7];
 
 	// Use this for initialization
 	void Start ()
@@ -99,7 +100,9 @@ public class HeavenManager : MonoBehaviour
 		{
 			attackEffect [8].SetActive (true);
 		}
-		StartCoroutine (attackTimer (num));
+		if (attackTimers [num - 1] != null) StopCoroutine (attackTimers [num - 1]);
+		attackTimers [num - 1] = attackTimer (num);
+		StartCoroutine (attackTimers [num - 1]);
 	}
 	
 	private IEnumerator attackTimer (int index)
