@@ -362,7 +362,7 @@ public class BgMidManager : MonoBehaviour {
 
 	public void setBg(int index)
 	{
-		if (isHeaven)
+		if (isHeaven || bgImage.Length == 0)
 			return;
 		currentBgIndex = currentBgIndex + 1;
 		currentBgIndex = currentBgIndex % (bgImage.Length - 1);
