@@ -219,6 +219,7 @@ public class BgMidManager : MonoBehaviour {
 		mbgmid.GetComponent<SpriteRenderer>().sprite = bgSprite;
 		mbgmid2.GetComponent<SpriteRenderer>().sprite = bgSprite2;
 		mbgmid.GetComponent<SpriteRenderer>().color = new Color(mbgmid.GetComponent<SpriteRenderer>().color.r, mbgmid.GetComponent<SpriteRenderer>().color.g, mbgmid.GetComponent<SpriteRenderer>().color.b, 0);
+		mbgmid2.GetComponent<SpriteRenderer>().color = new Color(mbgmid2.GetComponent<SpriteRenderer>().color.r, mbgmid2.GetComponent<SpriteRenderer>().color.g, mbgmid2.GetComponent<SpriteRenderer>().color.b, 0);
 
 		bgMidUnit[0].transform.position = new Vector3(scenceVector.x,scenceVector.y,scenceVector.z);
 		bgMidUnit[1].transform.position	= new Vector3(scenceVector.x + Singleton<StageData>.Instance.scenceMidBaseUnit[currentBgIndex],scenceVector.y,scenceVector.z);

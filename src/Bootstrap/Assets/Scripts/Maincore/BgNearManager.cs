@@ -191,6 +191,7 @@ public class BgNearManager : MonoBehaviour {
 			mbgnear2.GetComponent<SpriteRenderer> ().sprite = bgSprite;
 			
 			mbgnear.GetComponent<SpriteRenderer> ().color = new Color(mbgnear.GetComponent<SpriteRenderer> ().color.r,mbgnear.GetComponent<SpriteRenderer> ().color.g, mbgnear.GetComponent<SpriteRenderer> ().color.b, 0);
+			mbgnear2.GetComponent<SpriteRenderer> ().color = new Color(mbgnear2.GetComponent<SpriteRenderer> ().color.r,mbgnear2.GetComponent<SpriteRenderer> ().color.g, mbgnear2.GetComponent<SpriteRenderer> ().color.b, 0);
 			
 			bgNearUnit[0].transform.position = new Vector3(scenceVector.x , scenceVector.y , scenceVector.z );
 			
