@@ -114,7 +114,7 @@ public class BgFarManager : MonoBehaviour {
 		
 		mbgfar2 = bgFarUnit[1].GetComponent<BgFar>();
 		bgFarUnit[1].GetComponent<SpriteRenderer>().sprite = bgSprite;
-		if(960f/Screen.width!=1||640f/Screen.width!=1)
+		if(960f/Screen.width!=1||640f/Screen.height!=1)
 		{
 			if (960f / Screen.width != 2) {
 				bgFarUnit[0].transform.localScale = new Vector3(1.2f, 1, 1);
