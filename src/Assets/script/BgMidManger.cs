@@ -31,6 +31,7 @@ public class BgMidManager : MonoBehaviour {
 
 		if(bgImage != null)
 		{
+			bgImage = null;
 			Resources.UnloadUnusedAssets();
 			System.GC.Collect();
 		}

@@ -26,6 +26,7 @@ public class BgFarManager : MonoBehaviour {
 		
 		string farScene = "scence"+farId;
 		if(bgImage!=null){
+			bgImage = null;
 			Resources.UnloadUnusedAssets(); //測試記體體用量BUG
 			System.GC.Collect();
 		}else{

@@ -36,6 +36,7 @@ public class BgNearManager : MonoBehaviour {
 			string _realscence = "scence"+Scence_ID; //現實場景
 			
 			if (bgImage != null) {
+				bgImage = null;
 				Resources.UnloadUnusedAssets();
 				System.GC.Collect();
 				
