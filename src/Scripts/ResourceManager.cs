@@ -139,7 +139,7 @@ public class ResourceManager : Singleton<ResourceManager> {
 		coinYellowClear2Sprite = Resources.Load<Sprite>(@"effect/effect_small_y2");
 		
 		coinPurpleClear1Sprite = Resources.Load<Sprite>(@"effect/effect_small_p1");
-		coinPurpleClear2Sprite = Resources.Load<Sprite>(@"effect/effect_small_p1");
+		coinPurpleClear2Sprite = Resources.Load<Sprite>(@"effect/effect_small_p2");
 
 		toolClear1Sprite = Resources.Load<Sprite>(@"effect/effect_big_w1");
 		toolClear2Sprite = Resources.Load<Sprite>(@"effect/effect_big_w2");
