@@ -80,6 +80,7 @@ public class GainUnit : MonoBehaviour
         isRocekt = false;
         isTreasure = false;
         isHeavenBall = false;
+        heavenNum = 0;
         hurtLV = 0;
         isFlag = false;
         isMagnetic = false; 
@@ -88,11 +89,13 @@ public class GainUnit : MonoBehaviour
         isSmallHP = false;
         isBigHP = false;
         isAddMoney = false;
+        isAddScore = false;
         isClue = false;
         isFind = false;
         EatFinish = false;
         clueIndex = 0;
         playerEatMagnetic = false;
+        playerEatAddMoney = false;
         playerBigCollide = false;
         playerChage = false;
         playerStrongCollide = false;
