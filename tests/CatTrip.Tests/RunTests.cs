@@ -17,7 +17,8 @@ public class RunTests
 	[Fact]
 	public void PickMapOneStageOneAndTheFirstRunTakesAnEnergyAndShowsTheTutorial()
 	{
-		var player = Menu();
+		// the pet's skill a cat magnet: effects with a cat magnet and no pet magnet
+		var player = Menu(d => d["PetList"][0]["PetSkill"]["SkillEffect"][0]["_Effect"] = JsonNode.Parse("{\"magneticCat\": [0.4, 11, 3]}"));
 		Stage(player);
 		Assert.Equal(1, Data.StageID);
 		Assert.Contains("label \"小鎮入口\"", player.Screen);
@@ -35,6 +36,7 @@ public class RunTests
 		var cat = Run(player);
 		Assert.False(cat.isPause);
 		Assert.True(cat.grounded);
+		Assert.Equal(60, cat.getHPMax());
 	}
 
 	// map 2 as the menu's portal opens it for the map last picked, its second stage a boss: each button and medal is its own stage's
@@ -105,6 +107,8 @@ public class RunTests
 		Assert.Contains("label \"500\"", player.Screen);
 		player.Do("tap continue_buy1");
 		WaitFor(player, () => !cat.isDie, 4);
+		// the revive stopped the count-down where it was set to 0
+		Assert.Equal(0, cat.reviveCounter);
 		Assert.Equal(2500, Me["Coin"]);
 		Assert.Equal(2500, Info.Coin);
 		Assert.Equal(3, cat.getHP());

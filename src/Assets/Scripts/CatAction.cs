@@ -567,7 +567,7 @@ public class CatAction : MonoBehaviour
             }
             else
             {
-                magneticKeepTimeforCat = Singleton<RunEffect>.Instance.mEffect.Find(delegate (Effect x) { return x.key.Equals("magneticCat"); }).keepTime + Singleton<RunEffect>.Instance.mEffect.Find(delegate (Effect x) { return x.key.Equals("magneticPet"); }).keepTime;
+                magneticKeepTimeforCat = Singleton<RunEffect>.Instance.mEffect.Find(delegate (Effect x) { return x.key.Equals("magneticCat"); }).keepTime + magneticKeepTimeforPet;
             }
 
             if (Singleton<RunEffect>.Instance.mEffect.Find(delegate (Effect x) { return x.key.Equals("extendItemUseTime"); }) == null)
@@ -2156,7 +2156,7 @@ public class CatAction : MonoBehaviour
     {
         yield return new WaitForSeconds(2f);
         isUseRevive = true;
-        StartCoroutine(reviveCountertimer());
+        StartCoroutine("reviveCountertimer");
     }
     //碰到岩漿用
     public void SlideDie()
@@ -2540,19 +2540,19 @@ public class CatAction : MonoBehaviour
                 {
                     StartCoroutine(eatEffect(6, col.gameObject));
                     Singleton<ReportData>.Instance.rocket = Singleton<ReportData>.Instance.rocket + 1;
-                    StopCoroutine(rocket_timerforItem_Keep());
+                    StopCoroutine("rocket_timerforItem_Keep");
                     rocketWaitTime = 0;
-                    StartCoroutine(rocket_timerforItem_Keep());
+                    StartCoroutine("rocket_timerforItem_Keep");
                 }
                 else if (tmpObj.isBig)
                 {
-                    StopCoroutine(bodyBig_timerforItemKeep());
+                    StopCoroutine("bodyBig_timerforItemKeep");
                     StartCoroutine(eatEffect(6, col.gameObject));
                     Singleton<ReportData>.Instance.big_body = Singleton<ReportData>.Instance.big_body + 1;
                     isBig = true;
                     isHurt = false;
                     bodyBigWaitTime = 0;
-                    StartCoroutine(bodyBig_timerforItemKeep());
+                    StartCoroutine("bodyBig_timerforItemKeep");
                 }
                 else if (tmpObj.isMagnetic)
                 {
@@ -2929,7 +2929,7 @@ public class CatAction : MonoBehaviour
         }
         strongCount = 0;
 
-        if (isDie)
+        while (isDie)
         {
             yield return null;
         }
@@ -2979,7 +2979,7 @@ public class CatAction : MonoBehaviour
                 waitTime = waitTime + 0.1f;
             }
         }
-        if (isDie)
+        while (isDie)
         {
             yield return null;
         }
@@ -3021,7 +3021,7 @@ public class CatAction : MonoBehaviour
             }
         }
 
-        if (isDie)
+        while (isDie)
         {
             yield return null;
         }
@@ -3058,7 +3058,7 @@ public class CatAction : MonoBehaviour
             }
         }
 
-        if (isDie)
+        while (isDie)
         {
             yield return null;
         }
@@ -3140,7 +3140,7 @@ public class CatAction : MonoBehaviour
             }
         }
 
-        if (isDie)
+        while (isDie)
         {
             yield return null;
         }
@@ -3179,7 +3179,7 @@ public class CatAction : MonoBehaviour
             }
         }
 
-        if (isDie)
+        while (isDie)
         {
             yield return null;
         }
@@ -3338,10 +3338,13 @@ public class CatAction : MonoBehaviour
                 waitTime = waitTime + 0.1f;
             }
         }
-        myPet.createItem = true;
-        myPet.createItemPro = createBigScorePro;
-        myPet.createItemID_1 = 2;
-        myPet.createItemID_2 = 3;
+        if (!isHeaven)
+        {
+            myPet.createItem = true;
+            myPet.createItemPro = createBigScorePro;
+            myPet.createItemID_1 = 2;
+            myPet.createItemID_2 = 3;
+        }
 
         StartCoroutine(createSmallScore_timerforPet_Trigger());
     }
@@ -3915,7 +3918,7 @@ public class CatAction : MonoBehaviour
     }
     void KeyClick()
     {
-        if(Input.GetKeyDown(KeyCode.R)){keydown = true;StartCoroutine(Revive(true));}
+        if(Application.isEditor && Input.GetKeyDown(KeyCode.R)){keydown = true;StartCoroutine(Revive(true));}
         if (Input.GetKeyDown(KeyCode.J))
         {
             keydown = true;

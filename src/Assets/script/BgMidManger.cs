@@ -31,6 +31,7 @@ public class BgMidManager : MonoBehaviour {
 
 		if(bgImage != null)
 		{
+			bgImage = null;
 			Resources.UnloadUnusedAssets();
 			System.GC.Collect();
 		}
@@ -219,6 +220,7 @@ public class BgMidManager : MonoBehaviour {
 		mbgmid.GetComponent<SpriteRenderer>().sprite = bgSprite;
 		mbgmid2.GetComponent<SpriteRenderer>().sprite = bgSprite2;
 		mbgmid.GetComponent<SpriteRenderer>().color = new Color(mbgmid.GetComponent<SpriteRenderer>().color.r, mbgmid.GetComponent<SpriteRenderer>().color.g, mbgmid.GetComponent<SpriteRenderer>().color.b, 0);
+		mbgmid2.GetComponent<SpriteRenderer>().color = new Color(mbgmid2.GetComponent<SpriteRenderer>().color.r, mbgmid2.GetComponent<SpriteRenderer>().color.g, mbgmid2.GetComponent<SpriteRenderer>().color.b, 0);
 
 		bgMidUnit[0].transform.position = new Vector3(scenceVector.x,scenceVector.y,scenceVector.z);
 		bgMidUnit[1].transform.position	= new Vector3(scenceVector.x + Singleton<StageData>.Instance.scenceMidBaseUnit[currentBgIndex],scenceVector.y,scenceVector.z);
@@ -362,7 +364,7 @@ public class BgMidManager : MonoBehaviour {
 
 	public void setBg(int index)
 	{
-		if (isHeaven)
+		if (isHeaven || bgImage.Length == 0)
 			return;
 		currentBgIndex = currentBgIndex + 1;
 		currentBgIndex = currentBgIndex % (bgImage.Length - 1);

@@ -26,6 +26,7 @@ public class BgFarManager : MonoBehaviour {
 		
 		string farScene = "scence"+farId;
 		if(bgImage!=null){
+			bgImage = null;
 			Resources.UnloadUnusedAssets(); //測試記體體用量BUG
 			System.GC.Collect();
 		}else{
@@ -114,7 +115,7 @@ public class BgFarManager : MonoBehaviour {
 		
 		mbgfar2 = bgFarUnit[1].GetComponent<BgFar>();
 		bgFarUnit[1].GetComponent<SpriteRenderer>().sprite = bgSprite;
-		if(960f/Screen.width!=1||640f/Screen.width!=1)
+		if(960f/Screen.width!=1||640f/Screen.height!=1)
 		{
 			if (960f / Screen.width != 2) {
 				bgFarUnit[0].transform.localScale = new Vector3(1.2f, 1, 1);
