@@ -3,8 +3,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Linq;
 using System.Text.Json.Nodes;
+using System.Web;
 using Sfs2X.Core;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
@@ -29,21 +31,10 @@ namespace GameServer
 				return notice.ToJsonString(jsonOptions);
 			}
 			if (uri.AbsolutePath != "/CatTrip/SocialResult") return string.Empty;
-			Dictionary<string, string> q = Query(uri);
-			string page = SignIn(q.GetValueOrDefault("code", string.Empty), q.GetValueOrDefault("state", string.Empty),
-				q.GetValueOrDefault("Login"), q.GetValueOrDefault("Register"));
+			NameValueCollection q = HttpUtility.ParseQueryString(uri.Query);
+			string page = SignIn(q["code"] ?? string.Empty, q["state"] ?? string.Empty, q["Login"], q["Register"]);
 			Save();
 			return "/login_close?" + page;
-		}
-
-		static Dictionary<string, string> Query(Uri uri)
-		{
-			Dictionary<string, string> q = new Dictionary<string, string>();
-			foreach (string pair in uri.Query.TrimStart('?').Split('&')) {
-				int i = pair.IndexOf('=');
-				if (i > 0) q[pair.Substring(0, i)] = Uri.UnescapeDataString(pair.Substring(i + 1).Replace('+', ' '));
-			}
-			return q;
 		}
 
 		// The hosts of the sign-in services' profiles, by social type (1 Facebook, 2 Google+).
@@ -56,7 +47,7 @@ namespace GameServer
 		{
 			string me = type == 1 ? "v2.0/me" : "plus/v1/people/me";
 			if (uri.AbsolutePath.Trim('/') != me) return string.Empty;
-			string[] account = (Account(Query(uri).GetValueOrDefault("access_token")) ?? string.Empty).Split(':', 2);
+			string[] account = (Account(HttpUtility.ParseQueryString(uri.Query)["access_token"]) ?? string.Empty).Split(':', 2);
 			if (account[0] != type.ToString()) return string.Empty;
 			string id = account[1];
 			JsonObject picture = new JsonObject { ["url"] = "https://" + uri.Host + "/" + Uri.EscapeDataString(id) + "/picture" };
