@@ -101,16 +101,16 @@ namespace GameServer
 			return Circle(p).OrderByDescending(x => StageScore(x, stageID)).ToList();
 		}
 
-		static ISFSObject StageRank(UserRecord x, int stageID, int lastRank, int rank, bool notShowName)
+		static ISFSObject StageRank(UserRecord x, int stageID, int lastRank, int rank, bool withNotShowName)
 		{
-			ISFSObject o = RankEntry(x, rank, notShowName);
+			ISFSObject o = RankEntry(x, rank, withNotShowName);
 			o.PutInt("StageID", stageID);
 			o.PutInt("LastRank", lastRank);
 			o.PutInt("SingleMaxScore", StageScore(x, stageID));
 			return o;
 		}
 
-		static ISFSObject RankEntry(UserRecord x, int rank, bool notShowName)
+		static ISFSObject RankEntry(UserRecord x, int rank, bool withNotShowName)
 		{
 			ISFSObject o = new SFSObject();
 			o.PutInt("Rank", rank);
@@ -118,7 +118,7 @@ namespace GameServer
 			o.PutInt("LV", x["LV"]);
 			o.PutInt("PetID", x.InUse("UserPet")?.I("PetID") ?? 0);
 			o.PutUtfString("UserID", x.UserID);
-			if (notShowName) o.PutInt("NotShowName", x["NotShowName"]);
+			if (withNotShowName) o.PutInt("NotShowName", x["NotShowName"]);
 			o.PutUtfString("Nickname", x.Nickname);
 			return o;
 		}
