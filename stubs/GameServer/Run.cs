@@ -75,7 +75,7 @@ namespace GameServer
 			r.PutUtfString("RunData", Layout(stage));
 			r.PutSFSObject("RunEffect", RunEffect(cat, pet, items.Select(id => Row("ConsumeItemList", "ConsumeItemID", id))
 				.Concat(treasures.Select(id => Row("TreasureList", "TreasureID", id))).Concat(awards.Select(id => Row("LevelUpItemList", "LevelUpItemID", id)))));
-			r.PutSFSArray("UserConsumeItem", Arr(items.Distinct().Select(id => (JsonNode)p.Item("UserConsumeItem", id))));
+			r.PutSFSArray("UserConsumeItem", Arr(items.Distinct().Select(id => p.Item("UserConsumeItem", id))));
 			return r;
 		}
 
