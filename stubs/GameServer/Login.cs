@@ -154,15 +154,15 @@ namespace GameServer
 					stages.Add(new JsonObject { ["StageID"] = s.I("StageID"), ["Status"] = s.I("StageIndex") == 1 ? open : 0, ["Medals"] = 0, ["SingleMaxScore"] = 0, ["SingleMaxLength"] = 0 });
 				return (JsonNode)new JsonObject { ["MapID"] = m.I("MapID"), ["Status"] = open };
 			}).ToArray());
-			int first = List("CatList")[0].I("CatID"), firstPet = List("PetList")[0].I("PetID");
+			int firstCat = List("CatList")[0].I("CatID"), firstPet = List("PetList")[0].I("PetID");
 			return new JsonObject {
 				["UserID"] = userID, ["NickName"] = nickname, ["LV"] = lv, ["Exp"] = lv > 1 ? LevelExp(lv - 1) : 0,
 				["Energy"] = rules.I("MaxEnergy"), ["ExtraEnergy"] = 0, ["EnergyTime"] = Now,
 				["Coin"] = rules.I("Coin"), ["BlueDiamond"] = rules.I("BlueDiamond"), ["RedDiamond"] = rules.I("RedDiamond"),
 				["HadPay"] = 0, ["FBLike"] = 0, ["StoreRate"] = 0, ["NotShowName"] = 0,
 				["UserCat"] = new JsonArray(List("CatList").Select(c => (JsonNode)new JsonObject {
-					["CatID"] = c.I("CatID"), ["HPLV"] = 1, ["Status"] = c.I("CatID") == first ? 1 : Locked(c) ? -1 : 0,
-					["isUse"] = c.I("CatID") == first ? 1 : 0, ["UseSkin"] = 0,
+					["CatID"] = c.I("CatID"), ["HPLV"] = 1, ["Status"] = c.I("CatID") == firstCat ? 1 : Locked(c) ? -1 : 0,
+					["isUse"] = c.I("CatID") == firstCat ? 1 : 0, ["UseSkin"] = 0,
 					["UserCatSkin"] = new JsonArray(c["_Skins"].AsArray().Select(k => (JsonNode)new JsonObject { ["SkinIndex"] = (int)k, ["SkinOwn"] = 0 }).ToArray()),
 					["UserCatSkill"] = new JsonArray(c["CatSkill"].AsArray().Select(k => (JsonNode)new JsonObject { ["SkillIndex"] = k.I("SkillIndex"), ["SkillLV"] = 1 }).ToArray())
 				}).ToArray()),
