@@ -85,7 +85,6 @@ namespace UnityEngine
 	{
 		public Vector2 velocity;
 		public bool isKinematic;
-		internal float gravityScale = 1;
 		public void AddForce(Vector2 force) => velocity += force * Time.deltaTime;
 		public void AddForceAtPosition(Vector2 force, Vector2 position) => AddForce(force);
 	}
@@ -176,7 +175,7 @@ namespace UnityEngine
 			var all = Colliders();
 			foreach (var body in Engine.objects.Where(o => !o.destroyed && o.activeInHierarchy).Select(o => o.components.FirstOrDefault(c => c is Rigidbody2D && !c.destroyed) as Rigidbody2D).Where(b => b != null && !b.isKinematic).ToList())
 			{
-				body.velocity += gravity * (body.gravityScale * dt);
+				body.velocity += gravity * dt;
 				Transform t = body.transform;
 				t.position = t.position + (Vector3)(body.velocity * dt);
 				if (body.velocity.y > 0) continue;
