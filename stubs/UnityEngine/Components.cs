@@ -140,15 +140,15 @@ namespace UnityEngine
 	public class CircleCollider2D : Collider2D
 	{
 		public float radius = 0.5f;
-		internal Vector2 C => transform.position;
-		internal float R => radius * Math.Max(Scale.x, Scale.y);
-		internal override Rect Bounds => new Rect(C.x - R, C.y - R, 2 * R, 2 * R);
-		internal override bool Contains(Vector2 p) => (p - C).magnitude <= R;
+		internal Vector2 WorldCentre => transform.position;
+		internal float WorldRadius => radius * Math.Max(Scale.x, Scale.y);
+		internal override Rect Bounds => new Rect(WorldCentre.x - WorldRadius, WorldCentre.y - WorldRadius, 2 * WorldRadius, 2 * WorldRadius);
+		internal override bool Contains(Vector2 p) => (p - WorldCentre).magnitude <= WorldRadius;
 		internal override float Hit(Vector2 a, Vector2 b)
 		{
 			if (Contains(a)) return 0;
-			Vector2 d = b - a, f = a - C;
-			float A = d.x * d.x + d.y * d.y, B = 2 * (f.x * d.x + f.y * d.y), K = f.x * f.x + f.y * f.y - R * R, disc = B * B - 4 * A * K;
+			Vector2 d = b - a, f = a - WorldCentre;
+			float A = d.x * d.x + d.y * d.y, B = 2 * (f.x * d.x + f.y * d.y), K = f.x * f.x + f.y * f.y - WorldRadius * WorldRadius, disc = B * B - 4 * A * K;
 			if (A == 0 || disc < 0) return -1;
 			float t = (-B - (float)Math.Sqrt(disc)) / (2 * A);
 			return t >= 0 && t <= 1 ? t : -1;
@@ -213,8 +213,8 @@ namespace UnityEngine
 
 		static bool Overlap(Collider2D a, Collider2D b)
 		{
-			if (a is CircleCollider2D ca && b is CircleCollider2D cb) return (ca.C - cb.C).magnitude <= ca.R + cb.R;
-			if (a is CircleCollider2D c) return (Closest(b.Bounds, c.C) - c.C).magnitude <= c.R;
+			if (a is CircleCollider2D ca && b is CircleCollider2D cb) return (ca.WorldCentre - cb.WorldCentre).magnitude <= ca.WorldRadius + cb.WorldRadius;
+			if (a is CircleCollider2D c) return (Closest(b.Bounds, c.WorldCentre) - c.WorldCentre).magnitude <= c.WorldRadius;
 			if (b is CircleCollider2D) return Overlap(b, a);
 			Rect r = a.Bounds, s = b.Bounds;
 			return !(r.x > s.xMax || s.x > r.xMax || r.y > s.yMax || s.y > r.yMax);
