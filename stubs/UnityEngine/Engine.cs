@@ -111,7 +111,7 @@ namespace UnityEngine
 				foreach (var b in behaviours.OfType<MonoBehaviour>().ToList()) if (b.awake) Send(b, "OnApplicationQuit");
 				return;
 			}
-			if (pendingLevel != null) { string l = pendingLevel; pendingLevel = null; LoadScene(l); }
+			if (pendingLevel != null) { string level = pendingLevel; pendingLevel = null; LoadScene(level); }
 		}
 
 		static bool Live(Behaviour b) => !b.destroyed && b.awake && b.enabled && b.gameObject.activeInHierarchy;
@@ -129,7 +129,7 @@ namespace UnityEngine
 			b.awake = true;
 			if (b is MonoBehaviour m) Send(m, "Awake");
 			b.ready = true;
-			if (b is MonoBehaviour e && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Send(e, "OnEnable");
+			if (b is MonoBehaviour script && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Send(script, "OnEnable");
 		}
 
 		internal static void Activate(GameObject go, bool on)
@@ -175,7 +175,7 @@ namespace UnityEngine
 				Send(m, "OnDestroy");
 			}
 			c.destroyed = true;
-			if (c is Behaviour bb) behaviours.Remove(bb);
+			if (c is Behaviour behaviour) behaviours.Remove(behaviour);
 			coroutines.ForEach(r => { if (r.owner == c) r.done = true; });
 			invokes.RemoveAll(i => i.owner == c);
 		}
@@ -233,10 +233,10 @@ namespace UnityEngine
 					if (c.stack.Count == 0) c.done = true;
 					continue;
 				}
-				object y = top.Current;
-				if (y is IEnumerator inner) { c.stack.Push(inner); continue; }
-				c.wait = y;
-				if (y is WaitForSeconds w) c.until = time + (decimal)w.seconds;
+				object yielded = top.Current;
+				if (yielded is IEnumerator inner) { c.stack.Push(inner); continue; }
+				c.wait = yielded;
+				if (yielded is WaitForSeconds w) c.until = time + (decimal)w.seconds;
 				return;
 			}
 		}
@@ -342,17 +342,17 @@ namespace UnityEngine
 			if (!src.activeSelf) go.SetActive(false);
 			foreach (var c in src.components.Skip(1).Where(c => !c.destroyed))
 			{
-				var n = (Component)c.Copy();
-				n.gameObject = go;
-				if (n is Behaviour b) b.awake = b.ready = b.started = false;
-				go.components.Add(n);
-				map[c] = n;
+				var copy = (Component)c.Copy();
+				copy.gameObject = go;
+				if (copy is Behaviour b) b.awake = b.ready = b.started = false;
+				go.components.Add(copy);
+				map[c] = copy;
 			}
 			foreach (var child in src.transform.children)
 			{
-				var cg = CloneTree(child.gameObject, map);
-				cg.transform.parentT = go.transform;
-				go.transform.children.Add(cg.transform);
+				var childCopy = CloneTree(child.gameObject, map);
+				childCopy.transform.parentT = go.transform;
+				go.transform.children.Add(childCopy.transform);
 			}
 			return go;
 		}
