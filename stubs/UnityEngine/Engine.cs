@@ -37,7 +37,7 @@ namespace UnityEngine
 		// every object, for the player's `scene` listing
 		public static IEnumerable<GameObject> Objects => objects.Where(o => !o.destroyed);
 		public static bool IsActive(GameObject go) => go.activeInHierarchy;
-		public static bool MadeOnDemand(GameObject go) => go.made;
+		public static bool MadeOnDemand(GameObject go) => go.madeOnDemand;
 		public static string PathOf(GameObject go) => go.transform.parentT == null ? go.name : PathOf(go.transform.parentT.gameObject) + "/" + go.name;
 		public static IEnumerable<Component> ComponentsOf(GameObject go) => go.components.Where(c => !c.destroyed);
 		public static bool IsEnabled(Component c) => !(c is Behaviour b) || b.enabled;
@@ -304,7 +304,7 @@ namespace UnityEngine
 
 		internal static GameObject Missing(string name, Transform parent)
 		{
-			var go = new GameObject(name) { made = true };
+			var go = new GameObject(name) { madeOnDemand = true };
 			if (parent != null) go.transform.parent = parent;
 			return go;
 		}

@@ -41,7 +41,7 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool keep, prefab, made;
+		internal bool keep, prefab, madeOnDemand;
 		bool active = true;
 		public string tag = "Untagged";
 		public int layer;
