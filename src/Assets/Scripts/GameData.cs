@@ -211,8 +211,6 @@ public class GameData : Singleton< GameData >
 	//Log
 	public int showAdCount = 0;
 
-	private static Dictionary<string, int> valueTable;
-
 	//Pass Sound
 	public AudioClip catClip;
 

@@ -15,11 +15,6 @@ public class Gift
     public string giftImage;    /// <summary> 禮物圖名 </summary>
     public string giftShowName; /// <summary> 禮物 顯示名 </summary>
 
-    #region 對應 禮物ID 與 物件名稱
-    private static Dictionary<string, int> giftIdTable = null;       //禮物ID
-    private static Dictionary<string, int> entityIdTable = null;       //實體ID 設置 主體
-    #endregion
-
     public void setImageName(string _giftType)
     {
         switch (_giftType)

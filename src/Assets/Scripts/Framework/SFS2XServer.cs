@@ -27,10 +27,6 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 
 	private GameObject MyCardInstance;
 
-	private static Dictionary<string, int> fx;
-	private static Dictionary<string, int> fy;
-	private static Dictionary<string, int> fz;
-
 	public SFS2XServer(){
 	}
 
