@@ -284,14 +284,14 @@ public class GameData : Singleton< GameData >
 		Debug.Log("energyCounter:"+energyCounter);
 		while (isCounter) {
 			if( energyCounter <= 0 ) {
-				if(Singleton< UserInfo >.Instance.Energy >= 5){
+				if(Singleton< UserInfo >.Instance.Energy >= UserInfo.maxEnergy){
 					Debug.Log("Energy full");
 					energyCounter = 0;
 					isCounter = false;
 				}else{
 					Debug.Log("add Energy");
 					Singleton< UserInfo >.Instance.Energy++;
-					if(Singleton< UserInfo >.Instance.Energy >= 5){
+					if(Singleton< UserInfo >.Instance.Energy >= UserInfo.maxEnergy){
 						energyCounter = 0;
 						isCounter = false;
 					}else{
@@ -334,10 +334,10 @@ public class GameData : Singleton< GameData >
 		ActivateWebView(LoginType,isBind);
 
 		if (SocialLogin._SocialLogin != null) {
-			Singleton<GameData>.Instance.msgType=11;
+			Singleton<GameData>.Instance.msgType=MSG_LOADING;
 			SocialLogin._SocialLogin.openView("MsgView");
 		}else if (SettingView._SettingView != null) {
-			Singleton<GameData>.Instance.msgType=11;
+			Singleton<GameData>.Instance.msgType=MSG_LOADING;
 			SettingView._SettingView.openView("MsgView");
 		}
 
@@ -402,7 +402,7 @@ public class GameData : Singleton< GameData >
 		if( result.Contains("/close") ) {
 			Singleton<GameData>.Instance.DeactivateWebView();
 			Singleton<GameData>.Instance.HideLoginButton = false;
-			Singleton<GameData>.Instance.msgType = 0;
+			Singleton<GameData>.Instance.msgType = MSG_OK;
 			MsgView._MsgView.closeView();
 		}else if( result.Contains("/login_close") ) {
 			string temp1=result.Replace("/login_close?", string.Empty);
@@ -463,7 +463,7 @@ public class GameData : Singleton< GameData >
 				Debug.Log("Login Failed-----");
 				userInfo = "Login Faield";
 				Singleton<GameData>.Instance.HideLoginButton = false;
-				Singleton<GameData>.Instance.msgType = 17;
+				Singleton<GameData>.Instance.msgType = MSG_LOGIN_ERROR;
 				break;
 			case ("1"):
 				Debug.Log("Login OK");
@@ -487,7 +487,7 @@ public class GameData : Singleton< GameData >
 				break;
 			case ("2"):
 				Debug.Log("Guest_Bind_OK");
-				Singleton<GameData>.Instance.msgType = 5;
+				Singleton<GameData>.Instance.msgType = MSG_AUTO_BIND_SUCCESS;
 				PlayerPrefs.SetInt("SocialType", 0);
 				PlayerPrefs.SetString("SocialID",string.Empty);
 				PlayerPrefs.SetString("SocialToken",string.Empty);
@@ -497,25 +497,25 @@ public class GameData : Singleton< GameData >
 				break;
 			case ("3"):
 				Debug.Log("Guest_Bind_Failed_NoSocialID");
-				Singleton<GameData>.Instance.msgType = 7;
+				Singleton<GameData>.Instance.msgType = MSG_AUTO_BIND_ERROR_2;
 				break;
 			case ("4"):
 				Debug.Log("Guest_Bind_Failed");
-				Singleton<GameData>.Instance.msgType = 6;
+				Singleton<GameData>.Instance.msgType = MSG_AUTO_BIND_ERROR_1;
 				break;
 			case ("5"):
 				Debug.Log("Guest_Bind_Failed_SocialIDBind");
-				Singleton<GameData>.Instance.msgType = 8;
+				Singleton<GameData>.Instance.msgType = MSG_AUTO_BIND_ERROR_3;
 				break;
 			case ("6"):
 				Debug.Log("Guest_Bind_Failed_UserIDBind");
-				Singleton<GameData>.Instance.msgType = 9;
+				Singleton<GameData>.Instance.msgType = MSG_AUTO_BIND_ERROR_4;
 				break;
 			default:
 				Debug.Log("Unkown-----");
 				userInfo = "Login Faield";
 				Singleton<GameData>.Instance.HideLoginButton = false;
-				Singleton<GameData>.Instance.msgType = 17;
+				Singleton<GameData>.Instance.msgType = MSG_LOGIN_ERROR;
 				break;
 		}
 		DeactivateWebView();

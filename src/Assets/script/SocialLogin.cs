@@ -34,11 +34,11 @@ public class SocialLogin : BasicView
         Versiontxt = (TextAsset)Resources.Load("version/appversion", typeof(TextAsset));
         if (Singleton<GameData>.Instance.highQualityOn)
         {
-            Application.targetFrameRate = 50;
+            Application.targetFrameRate = ConstantParam.HIGH_FPS;
         }
         else
         {
-            Application.targetFrameRate = 30;
+            Application.targetFrameRate = ConstantParam.LOW_FPS;
         }
         Singleton<GameData>.Instance.purchaseID = string.Empty;
         Singleton<GameData>.Instance.GuestBindOK = false;
@@ -142,7 +142,7 @@ public class SocialLogin : BasicView
             Debug.Log("load SocialToken present:" + !string.IsNullOrEmpty(Singleton<SFS2XServer>.Instance.SocialToken));
 
             Singleton<GameData>.Instance.isTryPlay = false;
-            Singleton<GameData>.Instance.msgType = 10;
+            Singleton<GameData>.Instance.msgType = GameData.MSG_AUTO_BIND;
             openView("MsgView");
         }
     }
@@ -160,7 +160,7 @@ public class SocialLogin : BasicView
 
     public void StartLogin(string SocialID, int SocialTypeInt, string SocialToken)
     {
-        Singleton<GameData>.Instance.msgType = 11;
+        Singleton<GameData>.Instance.msgType = GameData.MSG_LOADING;
         openView("MsgView");
         Singleton<SFS2XServer>.Instance.SocialID = SocialID;
         Singleton<SFS2XServer>.Instance.SocialType = SocialTypeInt;
@@ -173,14 +173,14 @@ public class SocialLogin : BasicView
 
     private void checkTimeout()
     {
-        Singleton<GameData>.Instance.msgType = 16;
+        Singleton<GameData>.Instance.msgType = GameData.MSG_SERVERE_ERROR;
     }
 
     public IEnumerator getHttpRequest(string url)
     {
         //Check timeout
         Invoke("checkTimeout", 60.0f);
-        Singleton<GameData>.Instance.msgType = 11;
+        Singleton<GameData>.Instance.msgType = GameData.MSG_LOADING;
         openView("MsgView");
 
         WWW www = new WWW(url);
@@ -203,7 +203,7 @@ public class SocialLogin : BasicView
                         Singleton<GameData>.Instance.ShutDownTitle = shutdownH["Title"].ToString();
                         Singleton<GameData>.Instance.ShutDownContent = shutdownH["Content"].ToString();
                         //-- (ShutDown) Event ----
-                        Singleton<GameData>.Instance.msgType = 12;
+                        Singleton<GameData>.Instance.msgType = GameData.MSG_SHUTDOWM;
                         CancelInvoke("checkTimeout");
                     }
                     else
@@ -329,7 +329,7 @@ public class SocialLogin : BasicView
 
                         if (DeviceAppVersion >= OnlineAppVersion)
                         {
-                            Singleton<GameData>.Instance.msgType = 0;
+                            Singleton<GameData>.Instance.msgType = GameData.MSG_OK;
                             /*--- Set MsgBox to Close !!!! ----*/
                             MsgView._MsgView.closeView();
                             Singleton<GameData>.Instance.isLoginAnimationFinish = true;
@@ -341,7 +341,7 @@ public class SocialLogin : BasicView
                             //-----App Update Event
                             Singleton<GameData>.Instance.ShutDownTitle = "V" + App + "版本更新";
                             Singleton<GameData>.Instance.ShutDownContent = "請至App商店更新最新的版本喔!!";
-                            Singleton<GameData>.Instance.msgType = 13;
+                            Singleton<GameData>.Instance.msgType = GameData.MSG_SHUTDOWN_UPDATE;
                             CancelInvoke("checkTimeout");
                         }
                     }
@@ -350,20 +350,20 @@ public class SocialLogin : BasicView
                 {
                     CancelInvoke("checkTimeout");
                     Debug.Log("result:failed");
-                    Singleton<GameData>.Instance.msgType = 15;
+                    Singleton<GameData>.Instance.msgType = GameData.MSG_LINK_ERROR;
                 }
             }
             else
             {
                 CancelInvoke("checkTimeout");
-                Singleton<GameData>.Instance.msgType = 15;
+                Singleton<GameData>.Instance.msgType = GameData.MSG_LINK_ERROR;
             }
         }
         catch (System.Exception e)
         {
             Debug.Log("e:" + e);
             CancelInvoke("checkTimeout");
-            Singleton<GameData>.Instance.msgType = 15;
+            Singleton<GameData>.Instance.msgType = GameData.MSG_LINK_ERROR;
         }
     }
 

@@ -58,7 +58,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 		Singleton<GameData>.Instance.isFirstEnter = true;
 		// Connect to SFS2X
 		smartFox.Connect(serverName, serverPort);
-		checkTimeOutStart (30);
+		checkTimeOutStart (ConstantParam.TimeOutMax);
 		Debug.Log ("connect--");
 	}
 
@@ -122,7 +122,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 		if (cmd.Equals ("getFriendList")) {
 			checkTimeOutStart (240);
 		} else {
-			checkTimeOutStart (30);
+			checkTimeOutStart (ConstantParam.TimeOutMax);
 		}
 	}
 
