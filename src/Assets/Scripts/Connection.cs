@@ -63,8 +63,7 @@ public class Connection : Singleton<Connection> {
 		Debug.Log("onExtensionResponse....");
 		//取得Server回傳的值
 		string cmd = (string) evt.Params["cmd"];
-		ISFSObject dataObj = new SFSObject();
-		dataObj = (ISFSObject) evt.Params["params"];
+		ISFSObject dataObj = (ISFSObject) evt.Params["params"];
 
 		if (cmd.Equals ("getAllClues")) {
 			ISFSArray ClueList =dataObj.GetSFSArray("ClueList");

@@ -137,8 +137,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 
 		yield return new WaitForSeconds (1);
 		string cmd = (string)evt.Params["cmd"];
-		ISFSObject dataObj=new SFSObject();
-		dataObj=(ISFSObject)evt.Params["params"];
+		ISFSObject dataObj=(ISFSObject)evt.Params["params"];
 		Debug.Log ("onExtensionResponse:" + cmd);
 		switch (cmd) {
 		case "taskReward":
@@ -219,8 +218,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					Singleton<GlobalTable>.Instance.mLevelExp.Add (temp);
 				}
 				Debug.Log ("Load Server & save Local");
-				string s1 = dataObj.GetUtfString ("LevelListJson");
-				SaveData.SaveLevel (s1);
+				SaveData.SaveLevel (dataObj.GetUtfString ("LevelListJson"));
 			}
 			if (!dataObj.IsNull ("CatList")) {
 				ISFSArray catListArray = dataObj.GetSFSArray ("CatList");
@@ -287,8 +285,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					Singleton<GlobalTable>.Instance.mCat.Add (temp);
 				}
 				Debug.Log ("Load Server & save Local");
-				string s2 = dataObj.GetUtfString ("CatListJson");
-				SaveData.SaveCat (s2);
+				SaveData.SaveCat (dataObj.GetUtfString ("CatListJson"));
 			}
 			if (!dataObj.IsNull ("PetList")) {
 				ISFSArray petListArray = dataObj.GetSFSArray ("PetList");
@@ -313,8 +310,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					}
 					Singleton<GlobalTable>.Instance.mPet.Add (temp);
 				}
-				string s3 = dataObj.GetUtfString ("PetListJson");
-				SaveData.SavePet (s3);
+				SaveData.SavePet (dataObj.GetUtfString ("PetListJson"));
 			}
 			if (!dataObj.IsNull ("ConsumeItemList")) {
 				ISFSArray consumeItemListArray = dataObj.GetSFSArray ("ConsumeItemList");
@@ -335,8 +331,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					}
 					Singleton<GlobalTable>.Instance.mConsumeItem.Add (temp);
 				}
-				string s4 = dataObj.GetUtfString ("ConsumeItemListJson");
-				SaveData.SaveConsumeItem (s4);
+				SaveData.SaveConsumeItem (dataObj.GetUtfString ("ConsumeItemListJson"));
 			}
 			if (!dataObj.IsNull ("LevelUpItemList")) {
 				ISFSArray lvupItemListArray = dataObj.GetSFSArray ("LevelUpItemList");
@@ -354,8 +349,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					temp.AwardDec = lvupItemListObj.GetUtfString ("AwardDec");
 					Singleton<GlobalTable>.Instance.mLevelUpItem.Add (temp);
 				}
-				string s5 = dataObj.GetUtfString ("LevelUpItemListJson");
-				SaveData.SaveLVUPItem (s5);
+				SaveData.SaveLVUPItem (dataObj.GetUtfString ("LevelUpItemListJson"));
 			}
 			if (!dataObj.IsNull ("TreasureList")) {
 				ISFSArray treasureListArray = dataObj.GetSFSArray ("TreasureList");
@@ -376,8 +370,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					temp.TreasureClue3Count = treasureListObj.GetInt ("TreasureClue3Count");
 					Singleton<GlobalTable>.Instance.mTreasure.Add (temp);
 				}
-				string s6 = dataObj.GetUtfString ("TreasureListJson");
-				SaveData.SaveTreasure (s6);
+				SaveData.SaveTreasure (dataObj.GetUtfString ("TreasureListJson"));
 			}
 			if (!dataObj.IsNull ("ClueList")) {
 				ISFSArray clueListArray = dataObj.GetSFSArray ("ClueList");
@@ -390,8 +383,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					temp.ClueDec = clueListObj.GetUtfString ("ClueDec");
 					Singleton<GlobalTable>.Instance.mClue.Add (temp);
 				}
-				string s7 = dataObj.GetUtfString ("ClueListJson");
-				SaveData.SaveClue (s7);
+				SaveData.SaveClue (dataObj.GetUtfString ("ClueListJson"));
 				SaveData.LoadClue ();
 			}
 			if (!dataObj.IsNull ("MapList")) {
@@ -429,8 +421,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					}
 					Singleton<GlobalTable>.Instance.mMapStage.Add (mapTemp);
 				}
-				string s8 = dataObj.GetUtfString ("MapListJson");
-				SaveData.SaveMap (s8);
+				SaveData.SaveMap (dataObj.GetUtfString ("MapListJson"));
 			}
 			SaveData.Save ();
 			if (Singleton<UserInfo>.Instance.LV == 0) {
@@ -2172,8 +2163,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 	public void OnLogin(BaseEvent evt){
 		isLoggedIn = true;
 		checkTimeOutEnd ();
-		ISFSObject dataObj = new SFSObject ();
-		dataObj = (ISFSObject)evt.Params["data"];
+		ISFSObject dataObj = (ISFSObject)evt.Params["data"];
 		string result = dataObj.GetUtfString ("result");
 		ISFSObject userInfoObj = dataObj.GetSFSObject ("UserInfo");
 		if (result.Equals ("success")) {
