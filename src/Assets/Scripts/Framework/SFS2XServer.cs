@@ -489,10 +489,10 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 			string startResult = dataObj.GetUtfString ("result");
 			Debug.Log ("result : " + startResult);
 			//Key
-			string[] keys3 = dataObj.GetKeys ();
-			for (int i = 0; i < keys3.Length; i++) {
-				string temp3 = keys3 [i];
-				Debug.Log ("key : " + temp3);
+			string[] dataKeys = dataObj.GetKeys ();
+			for (int i = 0; i < dataKeys.Length; i++) {
+				string temp = dataKeys [i];
+				Debug.Log ("key : " + temp);
 			}
 			if (startResult.Equals ("success")) {
 				Singleton<GameData>.Instance.OpenGameOK = 1;
@@ -1690,8 +1690,8 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 		case "UseCat":
 			Debug.Log ("-----UseCatRes-----");		
 			if (dataObj != null && dataObj.Size () > 0) {				
-				string cachaPetResult = dataObj.GetUtfString ("result");
-				if (cachaPetResult.Equals ("success")) {					
+				string useCatResult = dataObj.GetUtfString ("result");
+				if (useCatResult.Equals ("success")) {					
 					ISFSObject cObj = dataObj.GetSFSObject ("UserCat");
 					Debug.Log (	"CatID :" + cObj.GetInt ("CatID") +
 						"HPLV  :" + cObj.GetInt ("HPLV") +
