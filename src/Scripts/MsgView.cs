@@ -114,7 +114,7 @@ public class MsgView : BasicView {
 
 	    		break;
 	        
-			case GameData.MSG_SHUTDOWM:
+			case GameData.MSG_SHUTDOWN:
 
 				drawImage(MSG_BG_X, MSG_BG_Y, loadImage("error_bg", "global"));
 
@@ -525,7 +525,7 @@ public class MsgView : BasicView {
 				
 				break;
 
-			case GameData.MSG_GAME_REVEIVE_ERROR:
+			case GameData.MSG_GAME_REVIVE_ERROR:
 
 				AdMobObserver.hideAd();
 				drawImage(MSG_BG_X, MSG_BG_Y, loadImage("error_bg", "global"));		
@@ -1072,7 +1072,7 @@ public class MsgView : BasicView {
 				}
 				break;
 
-			case GameData.MSG_EIXT_GAME:
+			case GameData.MSG_EXIT_GAME:
 				
 				drawImage(-frameAdjust.x, -frameAdjust.y, loadImage("main_mask", "global"), 0, 2f);
 				

@@ -15,13 +15,13 @@ public class GameData : Singleton< GameData >
 	public const int MSG_AUTO_BIND_ERROR_4 = 9;
 	public const int MSG_AUTO_BIND = 10;
 	public const int MSG_LOADING = 11;
-	public const int MSG_SHUTDOWM = 12;
+	public const int MSG_SHUTDOWN = 12;
 	public const int MSG_SHUTDOWN_UPDATE = 13;
 	public const int MSG_CONNECT_ERROR = 14;
 	public const int MSG_LINK_ERROR = 15;
 	public const int MSG_SERVERE_ERROR = 16;
 	public const int MSG_LOGIN_ERROR = 17;
-	public const int MSG_EIXT_GAME = 19;
+	public const int MSG_EXIT_GAME = 19;
 	public const int MSG_NO_COIN_FROM_BUY = 20;
 	public const int MSG_NO_DIAMOND_FROM_BUY = 21;
 	public const int MSG_NO_COOKIE_FROM_BUY = 22;
@@ -31,7 +31,7 @@ public class GameData : Singleton< GameData >
 	public const int MSG_GET_COOKIE_ERROR = 26;
 	public const int MSG_MINUS_COOKIE_ERROR = 27;
 	public const int MSG_GAME_BACK_ERROR = 41;
-	public const int MSG_GAME_REVEIVE_ERROR = 42;
+	public const int MSG_GAME_REVIVE_ERROR = 42;
 	public const int MSG_GAME_NO_BONUS = 43;
 	public const int MSG_GAME_NO_TREASURE = 44;
 	public const int MSG_BUY_ITEM_ERROR = 46;

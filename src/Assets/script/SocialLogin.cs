@@ -203,7 +203,7 @@ public class SocialLogin : BasicView
                         Singleton<GameData>.Instance.ShutDownTitle = shutdownH["Title"].ToString();
                         Singleton<GameData>.Instance.ShutDownContent = shutdownH["Content"].ToString();
                         //-- (ShutDown) Event ----
-                        Singleton<GameData>.Instance.msgType = GameData.MSG_SHUTDOWM;
+                        Singleton<GameData>.Instance.msgType = GameData.MSG_SHUTDOWN;
                         CancelInvoke("checkTimeout");
                     }
                     else
