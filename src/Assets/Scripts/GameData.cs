@@ -405,9 +405,9 @@ public class GameData : Singleton< GameData >
 			Singleton<GameData>.Instance.msgType = MSG_OK;
 			MsgView._MsgView.closeView();
 		}else if( result.Contains("/login_close") ) {
-			string temp1=result.Replace("/login_close?", string.Empty);
+			string query=result.Replace("/login_close?", string.Empty);
 
-			string[] temp=temp1.Split('&');
+			string[] temp=query.Split('&');
 			string tempResult=temp[0];
 			string tempSocialType=temp[1];
 			string tempsocialToken=temp[2];

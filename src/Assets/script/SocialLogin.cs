@@ -11,7 +11,7 @@ public class SocialLogin : BasicView
 
     public static SocialLogin _SocialLogin = null;
     private GameObject bg;
-    private GameObject bg2;
+    private GameObject catBg;
     private int startTime;
     private TextAsset Versiontxt;
 
@@ -48,7 +48,7 @@ public class SocialLogin : BasicView
         backgroundSrc = string.Empty;
         image_folder = string.Empty;
         this.bg = GameObject.Find("Bg");
-        this.bg2 = GameObject.Find("Cat/Bg");
+        this.catBg = GameObject.Find("Cat/Bg");
         SaveData.Load();
         GoogleAnalyticsObserver.init();
 
@@ -72,12 +72,12 @@ public class SocialLogin : BasicView
             (Screen.width == 480 && Screen.height == 320))
         {
             this.bg.transform.localScale = new Vector3(1f, 1f, 1f);
-            this.bg2.transform.localScale = new Vector3(1f, 1f, 1f);
+            this.catBg.transform.localScale = new Vector3(1f, 1f, 1f);
         }
         else
         {
             this.bg.transform.localScale = new Vector3(1.2f, 1f, 1f);
-            this.bg2.transform.localScale = new Vector3(1.2f, 1f, 1f);
+            this.catBg.transform.localScale = new Vector3(1.2f, 1f, 1f);
         }
 
 
@@ -87,7 +87,7 @@ public class SocialLogin : BasicView
             GameObject obj = GameObject.Find("Cat");
             obj.transform.localScale = new Vector3(0.9f, 0.9f, 1f);
             this.bg.transform.localScale = new Vector3(1.2f, 1f, 1f);
-            this.bg2.transform.localScale = new Vector3(1.2f, 1.2f, 1f);
+            this.catBg.transform.localScale = new Vector3(1.2f, 1.2f, 1f);
         }
         Singleton<GameData>.Instance.hadLostConnection = false;
     }

@@ -71,8 +71,8 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 		Debug.Log ("call api name:" + cmd);
 		switch(cmd){
 		case "getAllClues":
-			ISFSObject outObj1=SFSObject.NewInstance();
-			smartFox.Send (new ExtensionRequest(cmd, outObj1));
+			ISFSObject outObj=SFSObject.NewInstance();
+			smartFox.Send (new ExtensionRequest(cmd, outObj));
 			break;
 		//-----需參數版本
 		case "getGlobalTable"://取得遊戲中的常用靜態資料
