@@ -274,11 +274,11 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 						catSkillTemp.SkillEffect = new System.Collections.Generic.List<SkillEffect> ();
 						ISFSArray catSkillEffectArray = catSkillObjArray.GetSFSObject (k).GetSFSArray ("SkillEffect");
 						for (int j = 0; j < catSkillEffectArray.Size (); j++) {
-							SkillEffect catSlillEffectTmep = new SkillEffect ();
-							catSlillEffectTmep.SkillLV = catSkillEffectArray.GetSFSObject (j).GetInt ("SkillLV");
-							catSlillEffectTmep.SkillDec = catSkillEffectArray.GetSFSObject (j).GetUtfString ("SkillDec");
-							catSlillEffectTmep.LVUpCoin = catSkillEffectArray.GetSFSObject (j).GetInt ("LVUpCoin");
-							catSkillTemp.SkillEffect.Add (catSlillEffectTmep);
+							SkillEffect catSkillEffectTemp = new SkillEffect ();
+							catSkillEffectTemp.SkillLV = catSkillEffectArray.GetSFSObject (j).GetInt ("SkillLV");
+							catSkillEffectTemp.SkillDec = catSkillEffectArray.GetSFSObject (j).GetUtfString ("SkillDec");
+							catSkillEffectTemp.LVUpCoin = catSkillEffectArray.GetSFSObject (j).GetInt ("LVUpCoin");
+							catSkillTemp.SkillEffect.Add (catSkillEffectTemp);
 						}
 						temp.CatSkill.Add (catSkillTemp);
 					}
@@ -302,11 +302,11 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					temp.PetSkill.SkillEffect = new System.Collections.Generic.List<SkillEffect> ();
 					ISFSArray petSkillEffectArray = petListObj.GetSFSObject ("PetSkill").GetSFSArray ("SkillEffect");
 					for (int j = 0; j < petSkillEffectArray.Size (); j++) {
-						SkillEffect petSkillEffectTmep = new SkillEffect ();
-						petSkillEffectTmep.SkillLV = petSkillEffectArray.GetSFSObject (j).GetInt ("SkillLV");
-						petSkillEffectTmep.SkillDec = petSkillEffectArray.GetSFSObject (j).GetUtfString ("SkillDec");
-						petSkillEffectTmep.LVUpCoin = petSkillEffectArray.GetSFSObject (j).GetInt ("LVUpCoin");
-						temp.PetSkill.SkillEffect.Add (petSkillEffectTmep);
+						SkillEffect petSkillEffectTemp = new SkillEffect ();
+						petSkillEffectTemp.SkillLV = petSkillEffectArray.GetSFSObject (j).GetInt ("SkillLV");
+						petSkillEffectTemp.SkillDec = petSkillEffectArray.GetSFSObject (j).GetUtfString ("SkillDec");
+						petSkillEffectTemp.LVUpCoin = petSkillEffectArray.GetSFSObject (j).GetInt ("LVUpCoin");
+						temp.PetSkill.SkillEffect.Add (petSkillEffectTemp);
 					}
 					Singleton<GlobalTable>.Instance.mPet.Add (temp);
 				}
@@ -874,7 +874,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 							Singleton<ActivityInfo>.Instance.ActivityList.Add (tempActivity);
 							//取得活動的圖
 							if(tempActivity.URL!=null && !tempActivity.URL.Equals(string.Empty)){
-								StartCoroutine (getActvityListImageProcess(tempActivity.ID,tempActivity.URL));								
+								StartCoroutine (getActivityListImageProcess(tempActivity.ID,tempActivity.URL));								
 							}else{
 							}
 							//取得關卡時限任務
@@ -2729,7 +2729,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 			Debug.Log ("e:" + e.ToString() );
 		}
 	}
-	private IEnumerator getActvityListImageProcess(int activityID,string imgurl){
+	private IEnumerator getActivityListImageProcess(int activityID,string imgurl){
 		WWW www = new WWW (imgurl);
 		yield return www;
 		try{
