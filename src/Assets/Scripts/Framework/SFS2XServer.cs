@@ -1156,8 +1156,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 						//--success--
 				if (getFriendResult.Equals ("success")) {			
 					ISFSArray friendArray = dataObj.GetSFSArray ("FriendList");		
-					int waiteAddFriendCount = dataObj.GetInt ("waitAddFriendCount");
-					Singleton<FriendsInfo>.Instance.waitAddFriendCount=waiteAddFriendCount;
+					Singleton<FriendsInfo>.Instance.waitAddFriendCount=dataObj.GetInt ("waitAddFriendCount");
 					Singleton<FriendsInfo> .Instance.mFriendsInfo = new System.Collections.Generic.List<FriendsTable> ();
 					for (int i = 0; i < friendArray.Size (); i++) {
 						ISFSObject tempObj = friendArray.GetSFSObject (i);
