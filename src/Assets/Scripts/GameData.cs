@@ -15,13 +15,13 @@ public class GameData : Singleton< GameData >
 	public const int MSG_AUTO_BIND_ERROR_4 = 9;
 	public const int MSG_AUTO_BIND = 10;
 	public const int MSG_LOADING = 11;
-	public const int MSG_SHUTDOWM = 12;
+	public const int MSG_SHUTDOWN = 12;
 	public const int MSG_SHUTDOWN_UPDATE = 13;
 	public const int MSG_CONNECT_ERROR = 14;
 	public const int MSG_LINK_ERROR = 15;
 	public const int MSG_SERVERE_ERROR = 16;
 	public const int MSG_LOGIN_ERROR = 17;
-	public const int MSG_EIXT_GAME = 19;
+	public const int MSG_EXIT_GAME = 19;
 	public const int MSG_NO_COIN_FROM_BUY = 20;
 	public const int MSG_NO_DIAMOND_FROM_BUY = 21;
 	public const int MSG_NO_COOKIE_FROM_BUY = 22;
@@ -31,7 +31,7 @@ public class GameData : Singleton< GameData >
 	public const int MSG_GET_COOKIE_ERROR = 26;
 	public const int MSG_MINUS_COOKIE_ERROR = 27;
 	public const int MSG_GAME_BACK_ERROR = 41;
-	public const int MSG_GAME_REVEIVE_ERROR = 42;
+	public const int MSG_GAME_REVIVE_ERROR = 42;
 	public const int MSG_GAME_NO_BONUS = 43;
 	public const int MSG_GAME_NO_TREASURE = 44;
 	public const int MSG_BUY_ITEM_ERROR = 46;
@@ -211,8 +211,6 @@ public class GameData : Singleton< GameData >
 	//Log
 	public int showAdCount = 0;
 
-	private static Dictionary<string, int> valueTable;
-
 	//Pass Sound
 	public AudioClip catClip;
 
@@ -286,14 +284,14 @@ public class GameData : Singleton< GameData >
 		Debug.Log("energyCounter:"+energyCounter);
 		while (isCounter) {
 			if( energyCounter <= 0 ) {
-				if(Singleton< UserInfo >.Instance.Energy >= 5){
+				if(Singleton< UserInfo >.Instance.Energy >= UserInfo.maxEnergy){
 					Debug.Log("Energy full");
 					energyCounter = 0;
 					isCounter = false;
 				}else{
 					Debug.Log("add Energy");
 					Singleton< UserInfo >.Instance.Energy++;
-					if(Singleton< UserInfo >.Instance.Energy >= 5){
+					if(Singleton< UserInfo >.Instance.Energy >= UserInfo.maxEnergy){
 						energyCounter = 0;
 						isCounter = false;
 					}else{
@@ -336,10 +334,10 @@ public class GameData : Singleton< GameData >
 		ActivateWebView(LoginType,isBind);
 
 		if (SocialLogin._SocialLogin != null) {
-			Singleton<GameData>.Instance.msgType=11;
+			Singleton<GameData>.Instance.msgType=MSG_LOADING;
 			SocialLogin._SocialLogin.openView("MsgView");
 		}else if (SettingView._SettingView != null) {
-			Singleton<GameData>.Instance.msgType=11;
+			Singleton<GameData>.Instance.msgType=MSG_LOADING;
 			SettingView._SettingView.openView("MsgView");
 		}
 
@@ -404,12 +402,12 @@ public class GameData : Singleton< GameData >
 		if( result.Contains("/close") ) {
 			Singleton<GameData>.Instance.DeactivateWebView();
 			Singleton<GameData>.Instance.HideLoginButton = false;
-			Singleton<GameData>.Instance.msgType = 0;
+			Singleton<GameData>.Instance.msgType = MSG_OK;
 			MsgView._MsgView.closeView();
 		}else if( result.Contains("/login_close") ) {
-			string temp1=result.Replace("/login_close?", string.Empty);
+			string query=result.Replace("/login_close?", string.Empty);
 
-			string[] temp=temp1.Split('&');
+			string[] temp=query.Split('&');
 			string tempResult=temp[0];
 			string tempSocialType=temp[1];
 			string tempsocialToken=temp[2];
@@ -465,7 +463,7 @@ public class GameData : Singleton< GameData >
 				Debug.Log("Login Failed-----");
 				userInfo = "Login Faield";
 				Singleton<GameData>.Instance.HideLoginButton = false;
-				Singleton<GameData>.Instance.msgType = 17;
+				Singleton<GameData>.Instance.msgType = MSG_LOGIN_ERROR;
 				break;
 			case ("1"):
 				Debug.Log("Login OK");
@@ -489,7 +487,7 @@ public class GameData : Singleton< GameData >
 				break;
 			case ("2"):
 				Debug.Log("Guest_Bind_OK");
-				Singleton<GameData>.Instance.msgType = 5;
+				Singleton<GameData>.Instance.msgType = MSG_AUTO_BIND_SUCCESS;
 				PlayerPrefs.SetInt("SocialType", 0);
 				PlayerPrefs.SetString("SocialID",string.Empty);
 				PlayerPrefs.SetString("SocialToken",string.Empty);
@@ -499,25 +497,25 @@ public class GameData : Singleton< GameData >
 				break;
 			case ("3"):
 				Debug.Log("Guest_Bind_Failed_NoSocialID");
-				Singleton<GameData>.Instance.msgType = 7;
+				Singleton<GameData>.Instance.msgType = MSG_AUTO_BIND_ERROR_2;
 				break;
 			case ("4"):
 				Debug.Log("Guest_Bind_Failed");
-				Singleton<GameData>.Instance.msgType = 6;
+				Singleton<GameData>.Instance.msgType = MSG_AUTO_BIND_ERROR_1;
 				break;
 			case ("5"):
 				Debug.Log("Guest_Bind_Failed_SocialIDBind");
-				Singleton<GameData>.Instance.msgType = 8;
+				Singleton<GameData>.Instance.msgType = MSG_AUTO_BIND_ERROR_3;
 				break;
 			case ("6"):
 				Debug.Log("Guest_Bind_Failed_UserIDBind");
-				Singleton<GameData>.Instance.msgType = 9;
+				Singleton<GameData>.Instance.msgType = MSG_AUTO_BIND_ERROR_4;
 				break;
 			default:
 				Debug.Log("Unkown-----");
 				userInfo = "Login Faield";
 				Singleton<GameData>.Instance.HideLoginButton = false;
-				Singleton<GameData>.Instance.msgType = 17;
+				Singleton<GameData>.Instance.msgType = MSG_LOGIN_ERROR;
 				break;
 		}
 		DeactivateWebView();

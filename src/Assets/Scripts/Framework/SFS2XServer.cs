@@ -27,10 +27,6 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 
 	private GameObject MyCardInstance;
 
-	private static Dictionary<string, int> fx;
-	private static Dictionary<string, int> fy;
-	private static Dictionary<string, int> fz;
-
 	public SFS2XServer(){
 	}
 
@@ -62,7 +58,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 		Singleton<GameData>.Instance.isFirstEnter = true;
 		// Connect to SFS2X
 		smartFox.Connect(serverName, serverPort);
-		checkTimeOutStart (30);
+		checkTimeOutStart (ConstantParam.TimeOutMax);
 		Debug.Log ("connect--");
 	}
 
@@ -75,8 +71,8 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 		Debug.Log ("call api name:" + cmd);
 		switch(cmd){
 		case "getAllClues":
-			ISFSObject outObj1=SFSObject.NewInstance();
-			smartFox.Send (new ExtensionRequest(cmd, outObj1));
+			ISFSObject outObj=SFSObject.NewInstance();
+			smartFox.Send (new ExtensionRequest(cmd, outObj));
 			break;
 		//-----需參數版本
 		case "getGlobalTable"://取得遊戲中的常用靜態資料
@@ -126,7 +122,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 		if (cmd.Equals ("getFriendList")) {
 			checkTimeOutStart (240);
 		} else {
-			checkTimeOutStart (30);
+			checkTimeOutStart (ConstantParam.TimeOutMax);
 		}
 	}
 
@@ -141,8 +137,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 
 		yield return new WaitForSeconds (1);
 		string cmd = (string)evt.Params["cmd"];
-		ISFSObject dataObj=new SFSObject();
-		dataObj=(ISFSObject)evt.Params["params"];
+		ISFSObject dataObj=(ISFSObject)evt.Params["params"];
 		Debug.Log ("onExtensionResponse:" + cmd);
 		switch (cmd) {
 		case "taskReward":
@@ -223,8 +218,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					Singleton<GlobalTable>.Instance.mLevelExp.Add (temp);
 				}
 				Debug.Log ("Load Server & save Local");
-				string s1 = dataObj.GetUtfString ("LevelListJson");
-				SaveData.SaveLevel (s1);
+				SaveData.SaveLevel (dataObj.GetUtfString ("LevelListJson"));
 			}
 			if (!dataObj.IsNull ("CatList")) {
 				ISFSArray catListArray = dataObj.GetSFSArray ("CatList");
@@ -280,19 +274,18 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 						catSkillTemp.SkillEffect = new System.Collections.Generic.List<SkillEffect> ();
 						ISFSArray catSkillEffectArray = catSkillObjArray.GetSFSObject (k).GetSFSArray ("SkillEffect");
 						for (int j = 0; j < catSkillEffectArray.Size (); j++) {
-							SkillEffect catSlillEffectTmep = new SkillEffect ();
-							catSlillEffectTmep.SkillLV = catSkillEffectArray.GetSFSObject (j).GetInt ("SkillLV");
-							catSlillEffectTmep.SkillDec = catSkillEffectArray.GetSFSObject (j).GetUtfString ("SkillDec");
-							catSlillEffectTmep.LVUpCoin = catSkillEffectArray.GetSFSObject (j).GetInt ("LVUpCoin");
-							catSkillTemp.SkillEffect.Add (catSlillEffectTmep);
+							SkillEffect catSkillEffectTemp = new SkillEffect ();
+							catSkillEffectTemp.SkillLV = catSkillEffectArray.GetSFSObject (j).GetInt ("SkillLV");
+							catSkillEffectTemp.SkillDec = catSkillEffectArray.GetSFSObject (j).GetUtfString ("SkillDec");
+							catSkillEffectTemp.LVUpCoin = catSkillEffectArray.GetSFSObject (j).GetInt ("LVUpCoin");
+							catSkillTemp.SkillEffect.Add (catSkillEffectTemp);
 						}
 						temp.CatSkill.Add (catSkillTemp);
 					}
 					Singleton<GlobalTable>.Instance.mCat.Add (temp);
 				}
 				Debug.Log ("Load Server & save Local");
-				string s2 = dataObj.GetUtfString ("CatListJson");
-				SaveData.SaveCat (s2);
+				SaveData.SaveCat (dataObj.GetUtfString ("CatListJson"));
 			}
 			if (!dataObj.IsNull ("PetList")) {
 				ISFSArray petListArray = dataObj.GetSFSArray ("PetList");
@@ -309,16 +302,15 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					temp.PetSkill.SkillEffect = new System.Collections.Generic.List<SkillEffect> ();
 					ISFSArray petSkillEffectArray = petListObj.GetSFSObject ("PetSkill").GetSFSArray ("SkillEffect");
 					for (int j = 0; j < petSkillEffectArray.Size (); j++) {
-						SkillEffect petSkillEffectTmep = new SkillEffect ();
-						petSkillEffectTmep.SkillLV = petSkillEffectArray.GetSFSObject (j).GetInt ("SkillLV");
-						petSkillEffectTmep.SkillDec = petSkillEffectArray.GetSFSObject (j).GetUtfString ("SkillDec");
-						petSkillEffectTmep.LVUpCoin = petSkillEffectArray.GetSFSObject (j).GetInt ("LVUpCoin");
-						temp.PetSkill.SkillEffect.Add (petSkillEffectTmep);
+						SkillEffect petSkillEffectTemp = new SkillEffect ();
+						petSkillEffectTemp.SkillLV = petSkillEffectArray.GetSFSObject (j).GetInt ("SkillLV");
+						petSkillEffectTemp.SkillDec = petSkillEffectArray.GetSFSObject (j).GetUtfString ("SkillDec");
+						petSkillEffectTemp.LVUpCoin = petSkillEffectArray.GetSFSObject (j).GetInt ("LVUpCoin");
+						temp.PetSkill.SkillEffect.Add (petSkillEffectTemp);
 					}
 					Singleton<GlobalTable>.Instance.mPet.Add (temp);
 				}
-				string s3 = dataObj.GetUtfString ("PetListJson");
-				SaveData.SavePet (s3);
+				SaveData.SavePet (dataObj.GetUtfString ("PetListJson"));
 			}
 			if (!dataObj.IsNull ("ConsumeItemList")) {
 				ISFSArray consumeItemListArray = dataObj.GetSFSArray ("ConsumeItemList");
@@ -339,8 +331,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					}
 					Singleton<GlobalTable>.Instance.mConsumeItem.Add (temp);
 				}
-				string s4 = dataObj.GetUtfString ("ConsumeItemListJson");
-				SaveData.SaveConsumeItem (s4);
+				SaveData.SaveConsumeItem (dataObj.GetUtfString ("ConsumeItemListJson"));
 			}
 			if (!dataObj.IsNull ("LevelUpItemList")) {
 				ISFSArray lvupItemListArray = dataObj.GetSFSArray ("LevelUpItemList");
@@ -358,8 +349,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					temp.AwardDec = lvupItemListObj.GetUtfString ("AwardDec");
 					Singleton<GlobalTable>.Instance.mLevelUpItem.Add (temp);
 				}
-				string s5 = dataObj.GetUtfString ("LevelUpItemListJson");
-				SaveData.SaveLVUPItem (s5);
+				SaveData.SaveLVUPItem (dataObj.GetUtfString ("LevelUpItemListJson"));
 			}
 			if (!dataObj.IsNull ("TreasureList")) {
 				ISFSArray treasureListArray = dataObj.GetSFSArray ("TreasureList");
@@ -380,8 +370,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					temp.TreasureClue3Count = treasureListObj.GetInt ("TreasureClue3Count");
 					Singleton<GlobalTable>.Instance.mTreasure.Add (temp);
 				}
-				string s6 = dataObj.GetUtfString ("TreasureListJson");
-				SaveData.SaveTreasure (s6);
+				SaveData.SaveTreasure (dataObj.GetUtfString ("TreasureListJson"));
 			}
 			if (!dataObj.IsNull ("ClueList")) {
 				ISFSArray clueListArray = dataObj.GetSFSArray ("ClueList");
@@ -394,8 +383,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					temp.ClueDec = clueListObj.GetUtfString ("ClueDec");
 					Singleton<GlobalTable>.Instance.mClue.Add (temp);
 				}
-				string s7 = dataObj.GetUtfString ("ClueListJson");
-				SaveData.SaveClue (s7);
+				SaveData.SaveClue (dataObj.GetUtfString ("ClueListJson"));
 				SaveData.LoadClue ();
 			}
 			if (!dataObj.IsNull ("MapList")) {
@@ -433,8 +421,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 					}
 					Singleton<GlobalTable>.Instance.mMapStage.Add (mapTemp);
 				}
-				string s8 = dataObj.GetUtfString ("MapListJson");
-				SaveData.SaveMap (s8);
+				SaveData.SaveMap (dataObj.GetUtfString ("MapListJson"));
 			}
 			SaveData.Save ();
 			if (Singleton<UserInfo>.Instance.LV == 0) {
@@ -502,10 +489,10 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 			string startResult = dataObj.GetUtfString ("result");
 			Debug.Log ("result : " + startResult);
 			//Key
-			string[] keys3 = dataObj.GetKeys ();
-			for (int i = 0; i < keys3.Length; i++) {
-				string temp3 = keys3 [i];
-				Debug.Log ("key : " + temp3);
+			string[] dataKeys = dataObj.GetKeys ();
+			for (int i = 0; i < dataKeys.Length; i++) {
+				string temp = dataKeys [i];
+				Debug.Log ("key : " + temp);
 			}
 			if (startResult.Equals ("success")) {
 				Singleton<GameData>.Instance.OpenGameOK = 1;
@@ -887,7 +874,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 							Singleton<ActivityInfo>.Instance.ActivityList.Add (tempActivity);
 							//取得活動的圖
 							if(tempActivity.URL!=null && !tempActivity.URL.Equals(string.Empty)){
-								StartCoroutine (getActvityListImageProcess(tempActivity.ID,tempActivity.URL));								
+								StartCoroutine (getActivityListImageProcess(tempActivity.ID,tempActivity.URL));								
 							}else{
 							}
 							//取得關卡時限任務
@@ -1169,8 +1156,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 						//--success--
 				if (getFriendResult.Equals ("success")) {			
 					ISFSArray friendArray = dataObj.GetSFSArray ("FriendList");		
-					int waiteAddFriendCount = dataObj.GetInt ("waitAddFriendCount");
-					Singleton<FriendsInfo>.Instance.waitAddFriendCount=waiteAddFriendCount;
+					Singleton<FriendsInfo>.Instance.waitAddFriendCount=dataObj.GetInt ("waitAddFriendCount");
 					Singleton<FriendsInfo> .Instance.mFriendsInfo = new System.Collections.Generic.List<FriendsTable> ();
 					for (int i = 0; i < friendArray.Size (); i++) {
 						ISFSObject tempObj = friendArray.GetSFSObject (i);
@@ -1703,8 +1689,8 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 		case "UseCat":
 			Debug.Log ("-----UseCatRes-----");		
 			if (dataObj != null && dataObj.Size () > 0) {				
-				string cachaPetResult = dataObj.GetUtfString ("result");
-				if (cachaPetResult.Equals ("success")) {					
+				string useCatResult = dataObj.GetUtfString ("result");
+				if (useCatResult.Equals ("success")) {					
 					ISFSObject cObj = dataObj.GetSFSObject ("UserCat");
 					Debug.Log (	"CatID :" + cObj.GetInt ("CatID") +
 						"HPLV  :" + cObj.GetInt ("HPLV") +
@@ -2176,8 +2162,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 	public void OnLogin(BaseEvent evt){
 		isLoggedIn = true;
 		checkTimeOutEnd ();
-		ISFSObject dataObj = new SFSObject ();
-		dataObj = (ISFSObject)evt.Params["data"];
+		ISFSObject dataObj = (ISFSObject)evt.Params["data"];
 		string result = dataObj.GetUtfString ("result");
 		ISFSObject userInfoObj = dataObj.GetSFSObject ("UserInfo");
 		if (result.Equals ("success")) {
@@ -2743,7 +2728,7 @@ public class SFS2XServer : Singleton<SFS2XServer>{
 			Debug.Log ("e:" + e.ToString() );
 		}
 	}
-	private IEnumerator getActvityListImageProcess(int activityID,string imgurl){
+	private IEnumerator getActivityListImageProcess(int activityID,string imgurl){
 		WWW www = new WWW (imgurl);
 		yield return www;
 		try{
