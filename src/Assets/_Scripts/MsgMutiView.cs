@@ -15,7 +15,6 @@ public class MsgMutiView : BasicView
 	float MSG_BG_Y = 128;
 
 	float MSG_BG_FONT_SIZE = 32;
-	float MSG_BG_FONT_SIZE2 = 30;
 
 	int startTime;
 	int randomshowcat;

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class ActivityView : BasicView
 {
-    bool FirstOpen = false;
-
     public static ActivityView _ActivityView = null;
     public static ActivityView delegates ()
     {

@@ -15,7 +15,6 @@ public class EggUI : BasicView
 	
 	public static bool isShowPet;
 	public static int randomPet;
-	private GameObject light;
 	public static EggUI _EggUI = null;
     public static EggUI delegates()
     {

@@ -8,10 +8,6 @@ using UnityEngine;
 public class PetBookView : BasicView {
 	private int startTime;
 	
-	private Rect scrollFrame = new Rect(0,462, Screen.width, 190);
-	private Vector2 contentSize ;
-	private Vector2 itemSize = new Vector2(1,180);
-	
 	public int adjustX = 100;
 	public int adjustY = 32;
 	public int adjustSize = 28;

@@ -9,7 +9,6 @@ using System.Collections.Generic;
 public class PetView : BasicView
 {
 	public const int PET_USE_ERR = 31;
-	private int[] charFilterBtnState = {0,1};
 	private int startTime;
 	private int currentPet;
 	
