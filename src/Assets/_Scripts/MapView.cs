@@ -141,7 +141,7 @@ public class MapView : BasicView {
 						if (Button (mapLevelLockButtonRect[i].x, mapLevelLockButtonRect[i].y, loadImage ("map_lock_" + (index2 + 1)))) {
 							
 							if (Singleton<UserInfo>.Instance.UserMap.Find(x => x.MapID == 2).Status == 0) {
-								Singleton<GameData>.Instance.msgType = 72;
+								Singleton<GameData>.Instance.msgType = GameData.MSG_LIMIT_FOREST;
 								
 								OpenMsgView ();
 							}
@@ -155,7 +155,7 @@ public class MapView : BasicView {
 						if (Button (mapLevelLockButtonRect[i].x, mapLevelLockButtonRect[i].y, loadImage ("map_lock_" + (1)))) {
 							
 							if (Singleton<UserInfo>.Instance.UserMap.Find(x => x.MapID == 2).Status == 0) {
-								Singleton<GameData>.Instance.msgType = 72;
+								Singleton<GameData>.Instance.msgType = GameData.MSG_LIMIT_FOREST;
 								
 								OpenMsgView ();
 							}

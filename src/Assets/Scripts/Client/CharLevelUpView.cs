@@ -153,7 +153,7 @@ public class CharLevelUpView : BasicView
 
                 if (Singleton<UserInfo>.Instance.Coin < globalCatData.CatHP.Find(x => x.LV == userCatData.HPLV + 1).LVUpCoin)
                 {
-                    Singleton<GameData>.Instance.msgType = 20;
+                    Singleton<GameData>.Instance.msgType = GameData.MSG_NO_COIN_FROM_BUY;
                     openView("MsgView");
                 }
                 else
@@ -209,12 +209,12 @@ public class CharLevelUpView : BasicView
 
                 if (levelUpItemCount < 1)
                 {
-                    Singleton<GameData>.Instance.msgType = 24;
+                    Singleton<GameData>.Instance.msgType = GameData.MSG_ITEM_NO_MATCH;
                     openView("MsgView");
                 }
                 else if (Singleton<UserInfo>.Instance.Coin < globalCatData.CatSkill[0].SkillEffect[SkillLV].LVUpCoin)
                 {
-                    Singleton<GameData>.Instance.msgType = 20;
+                    Singleton<GameData>.Instance.msgType = GameData.MSG_NO_COIN_FROM_BUY;
                     openView("MsgView");
                 }
                 else

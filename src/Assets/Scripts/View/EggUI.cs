@@ -78,7 +78,7 @@ public class EggUI : BasicView
 				Singleton<GameData>.Instance.drawPetLVUP = false;
 				Singleton<SFS2XServer>.Instance.cachaPet(index);
 			}else{
-				Singleton<GameData>.Instance.msgType = 21;
+				Singleton<GameData>.Instance.msgType = GameData.MSG_NO_DIAMOND_FROM_BUY;
 				
 				Singleton<GameData>.Instance.goToStore = true;
 				openView ("MsgView");
@@ -103,7 +103,7 @@ public class EggUI : BasicView
 				Singleton<SFS2XServer>.Instance.cachaPet(index);
 			}else{
 				Singleton<GameData>.Instance.goToStore = true;
-				Singleton<GameData>.Instance.msgType = 21;
+				Singleton<GameData>.Instance.msgType = GameData.MSG_NO_DIAMOND_FROM_BUY;
 				openView ("MsgView");
 				return;
 			}

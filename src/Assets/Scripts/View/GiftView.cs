@@ -95,7 +95,7 @@ public class GiftView: BasicView
             }
             else if (this.Button(452f, 422f, this.loadImage("friend_btn_gift")))
             {
-                Singleton<GameData>.Instance.msgType = 36;
+                Singleton<GameData>.Instance.msgType = (int)ConstantEnum.MsgType.Gift_NEEDPOINT;
                 this.openView("MsgView");
             }
         }

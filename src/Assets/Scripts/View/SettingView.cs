@@ -130,10 +130,10 @@ public class SettingView : BasicView {
 		if(Button(646,366,loadImage("setting_btn_binding"))){
 			if(Singleton<GameData>.Instance.GuestBindOK == true || Singleton<SFS2XServer>.Instance.SocialType == 1
 				|| Singleton<SFS2XServer>.Instance.SocialType == 2){
-				Singleton<GameData>.Instance.msgType =2;
+				Singleton<GameData>.Instance.msgType =(int)ConstantEnum.MsgType.Social_Bind;
 				openView("MsgView");
 			}else{
-				Singleton<GameData>.Instance.msgType =3;
+				Singleton<GameData>.Instance.msgType =(int)ConstantEnum.MsgType.Guest_Bind;
 				openView("MsgView");
 			}
 		}

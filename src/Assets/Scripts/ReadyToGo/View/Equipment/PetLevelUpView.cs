@@ -138,7 +138,7 @@ public class PetLevelUpView : BasicView
 			if( Button(243,434,loadImage("roleroom_btn_buy4"),TextAnchor.UpperCenter) ) {
 				if(Singleton<UserInfo>.Instance.Coin < Singleton<GlobalTable>.Instance.mPet.Find( 
 					delegate(Pet x){return x.PetID == Singleton<GameData>.Instance.lvUP_petID;}).PetSkill.SkillEffect[pet_level].LVUpCoin){
-					Singleton<GameData>.Instance.msgType = 20;
+					Singleton<GameData>.Instance.msgType = GameData.MSG_NO_COIN_FROM_BUY;
 					openView("MsgView");
 				}else {
 					Singleton<SFS2XServer>.Instance.lvUpPetSkill(Singleton<GameData>.Instance.lvUP_petID);
