@@ -12,9 +12,9 @@ public class EggGet : MonoBehaviour {
 	// Use this for initialization
 	void Awake(){
 		if (((GameData)Singleton<GameData>.Instance).highQualityOn) {
-			Application.targetFrameRate = 50;
+			Application.targetFrameRate = ConstantParam.HIGH_FPS;
 		} else {
-			Application.targetFrameRate = 30;
+			Application.targetFrameRate = ConstantParam.LOW_FPS;
 		}
 		PetAll = GameObject.FindWithTag ("pet");
 		Pet = GameObject.FindWithTag ("petget");

@@ -15,9 +15,9 @@ public class LoadGame : BasicView
 
 	void Awake(){
 		if (Singleton<GameData>.Instance.highQualityOn == true){
-			Application.targetFrameRate =50;
+			Application.targetFrameRate =ConstantParam.HIGH_FPS;
 		}else{
-			Application.targetFrameRate =30;
+			Application.targetFrameRate =ConstantParam.LOW_FPS;
 		}
 		_LoadGame = this;
 		image_folder = string.Empty;

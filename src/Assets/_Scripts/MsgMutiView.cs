@@ -24,7 +24,7 @@ public class MsgMutiView : BasicView
     void Awake() 
     {
 		if (Singleton<GameData>.Instance.highQualityOn) { 
-			Application.targetFrameRate = 50; } else { Application.targetFrameRate = 30;
+			Application.targetFrameRate = ConstantParam.HIGH_FPS; } else { Application.targetFrameRate = ConstantParam.LOW_FPS;
 		}
 		Debug.Log("MsgMutiView");
         _MsgMutiView = this;

@@ -25,9 +25,9 @@ public class EggUI : BasicView
 		_EggUI = this;
 		if(Singleton<GameData>.Instance.highQualityOn)
 		{
-			Application.targetFrameRate=50;	
+			Application.targetFrameRate=ConstantParam.HIGH_FPS;	
 		}else{
-			Application.targetFrameRate=30;	
+			Application.targetFrameRate=ConstantParam.LOW_FPS;	
 		}
 		if(Screen.width==1024&&Screen.height==550){
 			Camera.main.orthographicSize=3.05f;
