@@ -11,7 +11,7 @@ public class EggGet : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake(){
-		if (((GameData)Singleton<GameData>.Instance).highQualityOn) {
+		if (Singleton<GameData>.Instance.highQualityOn) {
 			Application.targetFrameRate = ConstantParam.HIGH_FPS;
 		} else {
 			Application.targetFrameRate = ConstantParam.LOW_FPS;
@@ -38,14 +38,14 @@ public class EggGet : MonoBehaviour {
 	}
 
 	IEnumerator waitDrawPet(){
-		while (((GameData)Singleton<GameData>.Instance).waitdrawPet)
+		while (Singleton<GameData>.Instance.waitdrawPet)
 		{
 			yield return new WaitForSeconds(2);
 		}
 		Debug.Log ("waitDrawPet....");
 
-		if (((GameData)Singleton<GameData>.Instance).drawPetID == 0 && ((GameData)Singleton<GameData>.Instance).drawCoin == 0) {
-			((GameData)Singleton<GameData>.Instance).msgType = (int)ConstantEnum.MsgType.PET_EggError;
+		if (Singleton<GameData>.Instance.drawPetID == 0 && Singleton<GameData>.Instance.drawCoin == 0) {
+			Singleton<GameData>.Instance.msgType = (int)ConstantEnum.MsgType.PET_EggError;
 			EggUI._EggUI.OpenMsgView();
 		} else {
 			PetAll.SetActive (true);
@@ -53,9 +53,8 @@ public class EggGet : MonoBehaviour {
 			
 			audio.Play ();
 			
-			EggUI.randomPet = ((GameData)Singleton<GameData>.Instance).drawPetID;
-			RuntimeAnimatorController contr = (RuntimeAnimatorController)UnityEngine.Object.Instantiate (Resources.Load ("Animation/Controllers/pet" + EggUI.randomPet + ("")));
-			Pet.GetComponent<Animator> ().runtimeAnimatorController = contr;
+			EggUI.randomPet = Singleton<GameData>.Instance.drawPetID;
+			Pet.GetComponent<Animator> ().runtimeAnimatorController = (RuntimeAnimatorController)UnityEngine.Object.Instantiate (Resources.Load ("Animation/Controllers/pet" + EggUI.randomPet));
 			Pet.GetComponent<Animator> ().SetTrigger ("Egg");
 			
 			StartCoroutine (changeLight ());

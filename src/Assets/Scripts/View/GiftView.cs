@@ -72,8 +72,8 @@ public class GiftView: BasicView
             drawImage(328, 412, loadImage("friend_gift"));
             Label(drawImage(386, 426, loadImage("main_circle_bg", "menu")), (Singleton<UserInfo>.Instance.GiftPoint / 100).ToString(), Color.white, 26, TextAnchor.MiddleCenter);
             Texture2D tt = loadImage("gift_points_bar");
-            float ptPercent = (float)(Singleton<UserInfo>.Instance.GiftPoint % 100) / 100.0f;
-            GUI.BeginGroup(new Rect(448, 314, tt.width * ptPercent, (float)tt.height));
+            float ptPercent = (Singleton<UserInfo>.Instance.GiftPoint % 100) / 100.0f;
+            GUI.BeginGroup(new Rect(448, 314, tt.width * ptPercent, tt.height));
             drawImage(0, 0, loadImage("gift_points_bar"));
             GUI.EndGroup();
             Label(new Rect(70, 175, 210, 150), "如何獲得禮物點數？\n1. 每日登入獲得30點\n2. 送朋友餅乾獲得3點\n   (每日最多得150點)", new Color(0.25f, 0.12f, 0.03f), 21, TextAnchor.UpperLeft);
@@ -103,7 +103,7 @@ public class GiftView: BasicView
         {
             for (int i = 0; i < 5; i++)
             {
-                if (this.Button(this.catCircleCoordinates[i], loadImage((object)("gift_circle" + (i + 1).ToString() + "_" + (this.isCatBright[i] ? "1" : "0"))), TextAnchor.UpperLeft, this.giftButtonOn))
+                if (this.Button(this.catCircleCoordinates[i], loadImage("gift_circle" + (i + 1).ToString() + "_" + (this.isCatBright[i] ? "1" : "0")), TextAnchor.UpperLeft, this.giftButtonOn))
                 {
                     this.selectGiftIndex = i;
                     Singleton<GiftInfo>.Instance.selectNumber = this.selectGiftIndex; //傳送要求scope

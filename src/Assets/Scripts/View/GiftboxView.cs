@@ -61,44 +61,44 @@ public class GiftboxView : BasicView
         if (Singleton<GiftBoxInfo>.Instance.mGiftBox != null)
         {
             this.scrollFrame = new Rect(135f, 215f, 960f, 390f);
-            this.contentSize = new Vector2(694f, (float)(100 * Singleton<GiftBoxInfo>.Instance.mGiftBox.Count));
+            this.contentSize = new Vector2(694f, 100 * Singleton<GiftBoxInfo>.Instance.mGiftBox.Count);
             for (int i = 0; i < Singleton<GiftBoxInfo>.Instance.mGiftBox.Count; i++)
             {
                 if (i % 2 == 0)
                 {
-                    drawImage(0f, (float)(200 * (i / 2)), this.loadImage("giftbox_bg_grid"));
+                    drawImage(0f, 200 * (i / 2), this.loadImage("giftbox_bg_grid"));
                 }
-                Label(new Rect(153f, (float)(8 + 100 * i), 0, 0), Singleton<GiftBoxInfo>.Instance.mGiftBox[i].GiftName, new Color(0.57f, 0, 0.14f), 29, TextAnchor.UpperLeft);
+                Label(new Rect(153f, 8 + 100 * i, 0, 0), Singleton<GiftBoxInfo>.Instance.mGiftBox[i].GiftName, new Color(0.57f, 0, 0.14f), 29, TextAnchor.UpperLeft);
                 //讀取獎勵圖片
                 if (Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftType.Equals("BDD") || Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftType.Equals("RDD") 
                     || Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftType.Equals("COIN") || Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftType.Equals("GIFTPOINT")
                     || Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftType.Equals("ENERGY") || Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftType.Equals("ADDFRIEND")
                     || Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftType.Equals("SKIN"))
                 {
-                    drawImage(27f, (float)(8 + 100 * i), this.loadImage(Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftImage, "giftbox"));
+                    drawImage(27f, 8 + 100 * i, this.loadImage(Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftImage, "giftbox"));
                     string gitFrom = string.Empty;
                     //朋友來的顯示名字
                     if (Singleton<GiftBoxInfo>.Instance.mGiftBox[i].SourceType.Equals("FRIEND") || Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftType.Equals("ADDFRIEND"))
                     {
-                        Label(new Rect(153f, (float)(45 + 100 * i), 0, 0), "(" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftShowName + ")", new Color32(236, 67, 106, 255), 20, TextAnchor.UpperLeft);
+                        Label(new Rect(153f, 45 + 100 * i, 0, 0), "(" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftShowName + ")", new Color32(236, 67, 106, 255), 20, TextAnchor.UpperLeft);
                         gitFrom = "來自" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].SourceName;
                     }
                     else if (Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftType.Equals("SKIN"))
                     {
-                        Label(new Rect(153f, (float)(45 + 100 * i), 0, 0), "(" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftShowName + "x1)", new Color32(236, 67, 106, 255), 20, TextAnchor.UpperLeft);
+                        Label(new Rect(153f, 45 + 100 * i, 0, 0), "(" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftShowName + "x1)", new Color32(236, 67, 106, 255), 20, TextAnchor.UpperLeft);
                         gitFrom = "來自喵喵Run開發團隊";
                     }
                     else
                     {
-                        Label(new Rect(153f, (float)(45 + 100 * i), 0, 0), "(" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftShowName + "x" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].GiftCount + ")", new Color32(236, 67, 106, 255), 20, TextAnchor.UpperLeft);
+                        Label(new Rect(153f, 45 + 100 * i, 0, 0), "(" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftShowName + "x" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].GiftCount + ")", new Color32(236, 67, 106, 255), 20, TextAnchor.UpperLeft);
                         gitFrom = "來自喵喵Run開發團隊";
                     }
 
-                    Label(new Rect(153f, (float)(70 + 100 * i), 0, 0), gitFrom, new Color32(236, 67, 106, 255), 20, TextAnchor.UpperLeft);
+                    Label(new Rect(153f, 70 + 100 * i, 0, 0), gitFrom, new Color32(236, 67, 106, 255), 20, TextAnchor.UpperLeft);
                 }
                 else
                 {
-                    drawImage(27f, (float)(8 + 100 * i), this.loadImage(Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftImage + "_" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftID, Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftImage), 0, 0.8f, TextAnchor.UpperLeft);
+                    drawImage(27f, 8 + 100 * i, this.loadImage(Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftImage + "_" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftID, Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftImage), 0, 0.8f, TextAnchor.UpperLeft);
                     int giftid = int.Parse(Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftID);
                     string giftName = string.Empty;
                     switch (Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftType)
@@ -120,15 +120,15 @@ public class GiftboxView : BasicView
                             break;
                     }
 
-                    Label(new Rect(153f, (float)(45 + 100 * i), 0, 0), "(" + giftName + "x" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].GiftCount + ")", new Color32(236, 67, 106, 255), 20, TextAnchor.UpperLeft);
-                    Label(new Rect(153f, (float)(70 + 100 * i), 0, 0), "來自喵喵開發團隊", new Color32(236, 67, 106, 255), 20, TextAnchor.UpperLeft);
+                    Label(new Rect(153f, 45 + 100 * i, 0, 0), "(" + giftName + "x" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].GiftCount + ")", new Color32(236, 67, 106, 255), 20, TextAnchor.UpperLeft);
+                    Label(new Rect(153f, 70 + 100 * i, 0, 0), "來自喵喵開發團隊", new Color32(236, 67, 106, 255), 20, TextAnchor.UpperLeft);
                 }
                 
                 if (Singleton<GiftBoxInfo>.Instance.mGiftBox[i].isPick)
                 {
-                    drawImage(475f, (float)(17 + 100 * i), this.loadImage("giftbox_take_off"));
+                    drawImage(475f, 17 + 100 * i, this.loadImage("giftbox_take_off"));
                 }
-                else if (this.Button(475f, (float)(17 + 100 * i), this.loadImage("giftbox_take_on")))
+                else if (this.Button(475f, 17 + 100 * i, this.loadImage("giftbox_take_on")))
                 {
                     Singleton<GiftBoxInfo>.Instance.mGiftBox[i].isPick = true;
                     Singleton<SFS2XServer>.Instance.getGift(Singleton<GiftBoxInfo>.Instance.mGiftBox[i].id);

@@ -139,7 +139,7 @@ public class PetView : BasicView
 		for(int i = 0 ; i <= listPet.Count; i++) {
 			int verticalIndex = 0;
 			if(i > 0) {
-				int num = (int)Singleton<GlobalTable>.Instance.mPet.Find(delegate(Pet x){return x.PetID == listPet[i-1];}).PetGrade;
+				int num = Singleton<GlobalTable>.Instance.mPet.Find(delegate(Pet x){return x.PetID == listPet[i-1];}).PetGrade;
 				
 				if( Button(10+200*i,verticalIndex,petFrameGrade[num-1]) ) {
 					
