@@ -86,7 +86,7 @@ public class MapView : BasicView {
 	
 	void drawMapView(){
 		int index = (int)(Time.time-startTime) % mapLevelButtonRect.Count;
-		int index2 = (int)((Time.time-startTime)*6 % 2);
+		int frame = (int)((Time.time-startTime)*6 % 2);
 		if (Singleton<UserInfo>.Instance.LV <10) {
 			if (Singleton<UserInfo>.Instance.UserMap.Find(x => x.MapID == 2).Status == 1) {
 				Singleton<UserInfo>.Instance.UserMap.Find(x => x.MapID == 2).Status = 0;
@@ -103,7 +103,7 @@ public class MapView : BasicView {
 				
 				if (Singleton<UserInfo>.Instance.UserMap[i].Status == 1) {
 					
-					drawImage (mapLevelButtonRect[i].x, mapLevelButtonRect[i].y, loadImage ("map_big_" + (i + 1) + "_" + (index2 + 1), "stage"));
+					drawImage (mapLevelButtonRect[i].x, mapLevelButtonRect[i].y, loadImage ("map_big_" + (i + 1) + "_" + (frame + 1), "stage"));
 					drawImage (mapTitleRect[i].x, mapTitleRect[i].y, loadImage ("map_big_name" + (i + 1), "stage"));
 				
 					if (GUI.Button (mapLevelButtonRect[i], string.Empty)) {
@@ -138,7 +138,7 @@ public class MapView : BasicView {
 				if (index == i) {
 					if (Singleton<UserInfo>.Instance.UserMap[i].Status != 1) {
 						
-						if (Button (mapLevelLockButtonRect[i].x, mapLevelLockButtonRect[i].y, loadImage ("map_lock_" + (index2 + 1)))) {
+						if (Button (mapLevelLockButtonRect[i].x, mapLevelLockButtonRect[i].y, loadImage ("map_lock_" + (frame + 1)))) {
 							
 							if (Singleton<UserInfo>.Instance.UserMap.Find(x => x.MapID == 2).Status == 0) {
 								Singleton<GameData>.Instance.msgType = GameData.MSG_LIMIT_FOREST;

@@ -56,7 +56,7 @@ public class TutorialView : BasicView
             }
             if (help_count == help_max)
             {
-                var percent = (int)(((Time.time - startTime) * 4) % 2);
+                var frame = (int)(((Time.time - startTime) * 4) % 2);
                 if (GameCamera._GameCamera == null)
                 {
                     if (Button((screenWidth - loadImage("help_bg").width) / 2 + loadImage("help_bg").width - loadImage("btn_ok", "global").width, 520, loadImage("btn_ok", "global"), TextAnchor.UpperCenter))
@@ -67,7 +67,7 @@ public class TutorialView : BasicView
                 }
                 else
                 {
-                    if (Button((screenWidth - loadImage("help_bg").width) / 2 + loadImage("help_bg").width - loadImage("select_btn_into_" + percent, "stage").width, 520, loadImage("select_btn_into_" + percent, "stage")))
+                    if (Button((screenWidth - loadImage("help_bg").width) / 2 + loadImage("help_bg").width - loadImage("select_btn_into_" + frame, "stage").width, 520, loadImage("select_btn_into_" + frame, "stage")))
                     {
                         GameCamera._GameCamera.ResumeCat();
                         exitView();

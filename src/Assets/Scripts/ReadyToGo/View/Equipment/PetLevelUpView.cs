@@ -85,8 +85,8 @@ public class PetLevelUpView : BasicView
 		Label(new Rect(243,95,0,0),Singleton<GlobalTable>.Instance.mPet.Find( delegate(Pet x){return x.PetID == Singleton<GameData>.Instance.lvUP_petID;}).PetName
 			,new Color32(255,255,255,255),32,TextAnchor.UpperCenter);
 			
-		int pet = (int)((Time.time - startTime)*7%2);
-		drawImage(240,210,loadImage("roleroom_pet" + Singleton<GameData>.Instance.lvUP_petID.ToString("00") + "_" + (pet+1),"pet")
+		int frame = (int)((Time.time - startTime)*7%2);
+		drawImage(240,210,loadImage("roleroom_pet" + Singleton<GameData>.Instance.lvUP_petID.ToString("00") + "_" + (frame+1),"pet")
 			,0,1.2f, TextAnchor.MiddleCenter );
 			
 			
