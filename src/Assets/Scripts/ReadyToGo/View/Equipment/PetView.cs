@@ -60,25 +60,25 @@ public class PetView : BasicView
 		petFrameGrade.Add(loadImage("roleroom_grade" + 2));
 		petFrameGrade.Add(loadImage("roleroom_grade" + 1));
 		
-		for(int rankindex = 0; rankindex < 5; rankindex++ ) {
+		for(int grade = 0; grade < 5; grade++ ) {
 			for (int i = 0; i < Singleton<GlobalTable>.Instance.mPet.Count; i++) {
-				if(Singleton<GlobalTable>.Instance.mPet[i].PetGrade == rankindex)
+				if(Singleton<GlobalTable>.Instance.mPet[i].PetGrade == grade)
 					allListPet.Add(Singleton<GlobalTable>.Instance.mPet[i].PetID);
 			}
 		}
 		for(int i = 0; i < allListPet.Count; i++)
 		{
-			int ownedID = allListPet[i];
+			int petID = allListPet[i];
 			if(Singleton<GameData>.Instance.isTryPlay) {
-				if(ownedID == Singleton<GameData>.Instance.petID){
-					ownedListPet.Add(ownedID);
-					currentPet = ownedID;
+				if(petID == Singleton<GameData>.Instance.petID){
+					ownedListPet.Add(petID);
+					currentPet = petID;
 				}
 			}
-			else if(Singleton<UserInfo>.Instance.UserPet.Find( delegate(UserPet x){return x.PetID == ownedID;} ).Status == 1) {
-				ownedListPet.Add(ownedID);
-				if(ownedID == Singleton<GameData>.Instance.petID){
-					currentPet = ownedID;
+			else if(Singleton<UserInfo>.Instance.UserPet.Find( delegate(UserPet x){return x.PetID == petID;} ).Status == 1) {
+				ownedListPet.Add(petID);
+				if(petID == Singleton<GameData>.Instance.petID){
+					currentPet = petID;
 				}
 			}
 		}
@@ -104,9 +104,9 @@ public class PetView : BasicView
 	public override void drawView()
 	{
 		drawUpperInfoBars();
-		int pet = (int)((Time.time - startTime)*7%2);
+		int frame = (int)((Time.time - startTime)*7%2);
 
-		drawImage(480,255,loadImage("roleroom_pet" + currentPet.ToString("00") + "_" + (pet+1),"pet")
+		drawImage(480,255,loadImage("roleroom_pet" + currentPet.ToString("00") + "_" + (frame+1),"pet")
 			,TextAnchor.MiddleCenter);
 		
 		//draw pet dec
@@ -139,9 +139,9 @@ public class PetView : BasicView
 		for(int i = 0 ; i <= listPet.Count; i++) {
 			int verticalIndex = 0;
 			if(i > 0) {
-				int num = Singleton<GlobalTable>.Instance.mPet.Find(delegate(Pet x){return x.PetID == listPet[i-1];}).PetGrade;
+				int grade = Singleton<GlobalTable>.Instance.mPet.Find(delegate(Pet x){return x.PetID == listPet[i-1];}).PetGrade;
 				
-				if( Button(10+200*i,verticalIndex,petFrameGrade[num-1]) ) {
+				if( Button(10+200*i,verticalIndex,petFrameGrade[grade-1]) ) {
 					
 					if(!Singleton<GameData>.Instance.isTryPlay){
 
