@@ -121,14 +121,14 @@ public class PlayPrepareView : BasicView
 
 		}
 		if(Button(btwn2*2,0,loadImage("select_btn_alone"))) {
-			int StageIndex = 0;
+			int dayScene = 0;
 			
 			
-			int Index = Singleton<GameData>.Instance.StageIndex;
-			int MapIndex = Singleton<GameData>.Instance.MapID;
+			int stageIndex = Singleton<GameData>.Instance.StageIndex;
+			int mapID = Singleton<GameData>.Instance.MapID;
 			
-			Debug.Log("mapid: "+MapIndex+",stageindex: "+Index);
-			Singleton<StageData>.Instance.loadStage(MapIndex,Index,StageIndex);
+			Debug.Log("mapid: "+mapID+",stageindex: "+stageIndex);
+			Singleton<StageData>.Instance.loadStage(mapID,stageIndex,dayScene);
             Application.LoadLevel("GameLoad");
 		}
 		
