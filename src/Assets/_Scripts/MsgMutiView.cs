@@ -68,16 +68,16 @@ public class MsgMutiView : BasicView
 
 			string title = "解鎖關卡";
 			string text = string.Empty;
-				string text2 = Singleton<GlobalTable>.Instance.mMapStage.Find(x => x.MapID == Singleton<GameData>.Instance.UnlockMapID).StageList.Find(y => y.StageID == Singleton<GameData>.Instance.UnlockStageID).StageName;
+				string stageName = Singleton<GlobalTable>.Instance.mMapStage.Find(x => x.MapID == Singleton<GameData>.Instance.UnlockMapID).StageList.Find(y => y.StageID == Singleton<GameData>.Instance.UnlockStageID).StageName;
 			if (Singleton<GameData>.Instance.UnlockMapID == 2) {//EXTEND喵森地圖開放但未解鎖
 				if (Singleton<UserInfo>.Instance.LV <10) {
 					title = "喵森地圖開放但未解鎖";
 					text = "等級不足10級無法進入，\n\n請努力闖關升級唷!!";
 				} else {
-					text = text2;
+					text = stageName;
 				}
 			} else {
-				text = text2;
+				text = stageName;
 			}
 
 			Label(new Rect(MSG_BG_X, MSG_BG_TITLE_Y, 650, 348), title, msgColor, MSG_BG_FONT_SIZE, TextAnchor.MiddleCenter);

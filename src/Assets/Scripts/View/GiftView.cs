@@ -71,16 +71,16 @@ public class GiftView: BasicView
             drawImage(314f, 298f, loadImage("gift_points"));
             drawImage(328, 412, loadImage("friend_gift"));
             Label(drawImage(386, 426, loadImage("main_circle_bg", "menu")), (Singleton<UserInfo>.Instance.GiftPoint / 100).ToString(), Color.white, 26, TextAnchor.MiddleCenter);
-            Texture2D tt = loadImage("gift_points_bar");
+            Texture2D pointsBar = loadImage("gift_points_bar");
             float ptPercent = (Singleton<UserInfo>.Instance.GiftPoint % 100) / 100.0f;
-            GUI.BeginGroup(new Rect(448, 314, tt.width * ptPercent, tt.height));
+            GUI.BeginGroup(new Rect(448, 314, pointsBar.width * ptPercent, pointsBar.height));
             drawImage(0, 0, loadImage("gift_points_bar"));
             GUI.EndGroup();
             Label(new Rect(70, 175, 210, 150), "如何獲得禮物點數？\n1. 每日登入獲得30點\n2. 送朋友餅乾獲得3點\n   (每日最多得150點)", new Color(0.25f, 0.12f, 0.03f), 21, TextAnchor.UpperLeft);
-            Label(new Rect(448, 314, tt.width, tt.height), (Singleton<UserInfo>.Instance.GiftPoint % 100) + "/100", Color.white, 28, TextAnchor.MiddleCenter);
-            int t = (Singleton<UserInfo>.Instance).GiftPoint / 100;
+            Label(new Rect(448, 314, pointsBar.width, pointsBar.height), (Singleton<UserInfo>.Instance.GiftPoint % 100) + "/100", Color.white, 28, TextAnchor.MiddleCenter);
+            int drawsLeft = Singleton<UserInfo>.Instance.GiftPoint / 100;
             bool btnGiftOn = false;
-            if (t > 0)
+            if (drawsLeft > 0)
             {
                 btnGiftOn = true;
                 if (this.Button(452f, 422f, this.loadImage("friend_btn_gift"), btnGiftOn))

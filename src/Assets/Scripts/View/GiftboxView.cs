@@ -76,25 +76,25 @@ public class GiftboxView : BasicView
                     || Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftType.Equals("SKIN"))
                 {
                     drawImage(27f, 8 + 100 * i, this.loadImage(Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftImage, "giftbox"));
-                    string gitFrom = string.Empty;
+                    string giftFrom = string.Empty;
                     //朋友來的顯示名字
                     if (Singleton<GiftBoxInfo>.Instance.mGiftBox[i].SourceType.Equals("FRIEND") || Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftType.Equals("ADDFRIEND"))
                     {
                         Label(new Rect(153f, 45 + 100 * i, 0, 0), "(" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftShowName + ")", new Color32(236, 67, 106, 255), 20, TextAnchor.UpperLeft);
-                        gitFrom = "來自" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].SourceName;
+                        giftFrom = "來自" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].SourceName;
                     }
                     else if (Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftType.Equals("SKIN"))
                     {
                         Label(new Rect(153f, 45 + 100 * i, 0, 0), "(" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftShowName + "x1)", new Color32(236, 67, 106, 255), 20, TextAnchor.UpperLeft);
-                        gitFrom = "來自喵喵Run開發團隊";
+                        giftFrom = "來自喵喵Run開發團隊";
                     }
                     else
                     {
                         Label(new Rect(153f, 45 + 100 * i, 0, 0), "(" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].giftShowName + "x" + Singleton<GiftBoxInfo>.Instance.mGiftBox[i].GiftCount + ")", new Color32(236, 67, 106, 255), 20, TextAnchor.UpperLeft);
-                        gitFrom = "來自喵喵Run開發團隊";
+                        giftFrom = "來自喵喵Run開發團隊";
                     }
 
-                    Label(new Rect(153f, 70 + 100 * i, 0, 0), gitFrom, new Color32(236, 67, 106, 255), 20, TextAnchor.UpperLeft);
+                    Label(new Rect(153f, 70 + 100 * i, 0, 0), giftFrom, new Color32(236, 67, 106, 255), 20, TextAnchor.UpperLeft);
                 }
                 else
                 {
