@@ -1,6 +1,6 @@
 public class View
 {
-	public const int API = 11;
-	public const int NO = 1;
+	public const int API = GameData.MSG_LOADING;
+	public const int NO = GameData.MSG_CHECK;
 	public const string MSG = "MsgView";
 }
