@@ -10,7 +10,7 @@ public class CatsTests
 	// each tap or click, then the time a view takes to fade in
 	static void Do(UnityPlayer.Player player, params string[] commands)
 	{
-		foreach (string c in commands) Game.Do(player, c, c.StartsWith("wait") ? "" : "wait 0.3");
+		foreach (string command in commands) Game.Do(player, command, command.StartsWith("wait") ? "" : "wait 0.3");
 	}
 
 	[Fact]

@@ -55,7 +55,7 @@ static class Game
 	// each command, which must land (a known command, a tap on something there)
 	public static void Do(UnityPlayer.Player player, params string[] commands)
 	{
-		foreach (string c in commands) Assert.Equal("", player.Do(c));
+		foreach (string command in commands) Assert.Equal("", player.Do(command));
 	}
 
 	// the menu's portal, map 1 and the stage button at (x, y): SelectPlayView
@@ -72,11 +72,11 @@ static class Game
 	}
 
 	// a command of the stand-in server as its zone calls it; req "key=value,...": whole numbers put as ints, the rest as strings
-	public static ISFSObject Call(string cmd, UserRecord p, string req = "")
+	public static ISFSObject Call(string cmd, UserRecord user, string req = "")
 	{
-		ISFSObject o = new SFSObject();
-		foreach (string[] kv in req.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(s => s.Split('=')))
-			if (int.TryParse(kv[1], out int n)) o.PutInt(kv[0], n); else o.PutUtfString(kv[0], kv[1]);
-		return (ISFSObject)typeof(CatTripServer).GetMethod(cmd, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { p, o });
+		ISFSObject request = new SFSObject();
+		foreach (string[] pair in req.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(s => s.Split('=')))
+			if (int.TryParse(pair[1], out int number)) request.PutInt(pair[0], number); else request.PutUtfString(pair[0], pair[1]);
+		return (ISFSObject)typeof(CatTripServer).GetMethod(cmd, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { user, request });
 	}
 }

@@ -32,8 +32,8 @@ public class LoginChainTests
 
 	static string Tables()
 	{
-		GlobalTable t = Singleton<GlobalTable>.Instance;
-		return JsonSerializer.Serialize(new object[] { t.mLevelExp, t.mCat, t.mPet, t.mConsumeItem, t.mLevelUpItem, t.mTreasure, t.mClue, t.mMapStage }, new JsonSerializerOptions { IncludeFields = true });
+		GlobalTable table = Singleton<GlobalTable>.Instance;
+		return JsonSerializer.Serialize(new object[] { table.mLevelExp, table.mCat, table.mPet, table.mConsumeItem, table.mLevelUpItem, table.mTreasure, table.mClue, table.mMapStage }, new JsonSerializerOptions { IncludeFields = true });
 	}
 
 	[Theory]
@@ -45,13 +45,13 @@ public class LoginChainTests
 		var player = Start(NewPrefs(), d => { d["Rules"]["Coin"] = 12345; d["Rules"]["BlueDiamond"] = 4; });
 		LogIn(player, button);
 		Assert.Equal("UI", Application.loadedLevelName);
-		UserRecord p = Me;
-		Assert.Equal(socialType, p.SocialType);
+		UserRecord user = Me;
+		Assert.Equal(socialType, user.SocialType);
 		Assert.Equal(socialType != 3, Info.Image != null);
-		Assert.Equal(p["LV"].ToString(), Label(34.5f, 22));
-		Assert.Equal(p["Energy"], Engine.Drawn.Count(d => d.Name == "main_live"));
-		Assert.Equal(p["RedDiamond"].ToString(), Label(587.5f, 25));
-		Assert.Equal(p["BlueDiamond"].ToString(), Label(727.5f, 25));
+		Assert.Equal(user["LV"].ToString(), Label(34.5f, 22));
+		Assert.Equal(user["Energy"], Engine.Drawn.Count(d => d.Name == "main_live"));
+		Assert.Equal(user["RedDiamond"].ToString(), Label(587.5f, 25));
+		Assert.Equal(user["BlueDiamond"].ToString(), Label(727.5f, 25));
 		Assert.Equal("12,345", Label(899.5f, 25));
 		Assert.Contains("\"每日登入獎勵\"", player.Screen);
 	}
@@ -117,13 +117,13 @@ public class LoginChainTests
 		if (facebookUserExists) LogIn(Start(prefs + ".facebook"), "splash_btn_fb");
 		var player = Start(prefs);
 		LogIn(player, "guest");
-		UserRecord p = Me;
+		UserRecord user = Me;
 		Notices(player);
 		Do(player, "tap main_btn_setting", "wait 0.5", "tap setting_btn_binding", "wait 0.5", "tap splash_btn_fb", "wait 1");
 		Assert.Equal(msgType, Data.msgType);
 		Assert.Contains(facebookUserExists ? "綁定失敗了(錯誤代號#5)" : "恭喜你綁定成功!", player.Screen);
-		Assert.Equal(facebookUserExists ? 3 : 1, p.SocialType);
-		Assert.Equal(facebookUserExists ? p.SocialID : string.Empty, PlayerPrefs.GetString("SocialID", "x"));
+		Assert.Equal(facebookUserExists ? 3 : 1, user.SocialType);
+		Assert.Equal(facebookUserExists ? user.SocialID : string.Empty, PlayerPrefs.GetString("SocialID", "x"));
 
 		CatTripServer.DropConnections("unknown");
 		player.Do("wait 1");

@@ -119,7 +119,7 @@ public class RunTests
 		Assert.Equal(5, Me["Exp"]);
 		Do(player, "wait 4", "tap btn_ok", "wait 2");
 		Assert.Equal("UI", Application.loadedLevelName);
-		Assert.Contains("label \"" + ((int)Me["Coin"]).ToString("N0", System.Globalization.CultureInfo.InvariantCulture) + "\"", player.Screen);
+		Assert.Contains("label \"" + Me["Coin"].ToString("N0", System.Globalization.CultureInfo.InvariantCulture) + "\"", player.Screen);
 		Assert.Contains("label \"5%\"", player.Screen);
 	}
 
@@ -172,10 +172,10 @@ public class RunTests
 		var player = Menu(prefs: prefs);
 		Stage(player);
 		Run(player);
-		int log = Me.Run.LogID;
+		int logID = Me.Run.LogID;
 		CatTripServer.DropConnections("idle");
 		player.Do("wait 1");
-		Assert.Equal(log, PlayerPrefs.GetInt("LogID"));
+		Assert.Equal(logID, PlayerPrefs.GetInt("LogID"));
 		player = Start(prefs);
 		Do(player, "wait 3", "tap demo_btn", "wait 1", "tap demo_btn", "wait 14");
 		Assert.Equal("GameReport", Application.loadedLevelName);
@@ -188,7 +188,7 @@ public class RunTests
 	[Fact]
 	public void AClearedRunPaysAndOpensTheNextStageOnTheClient()
 	{
-		var player = Menu(d => { var s = d["MapList"][0]["StageList"][0]; s["BoxTreasure"] = new JsonArray(0); s["BoxLVUpItem"] = new JsonArray(1, 0); s["BoxCoin"] = 0; },
+		var player = Menu(d => { var stage = d["MapList"][0]["StageList"][0]; stage["BoxTreasure"] = new JsonArray(0); stage["BoxLVUpItem"] = new JsonArray(1, 0); stage["BoxCoin"] = 0; },
 			me => me.Item("UserLevelUpItem", 1)["UsedCount"] = 2);
 		Stage(player);
 		Run(player);
