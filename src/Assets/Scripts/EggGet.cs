@@ -74,9 +74,9 @@ public class EggGet : MonoBehaviour {
 	}
 	private void MouseClick() {
 		if(Input.GetMouseButtonDown(0)){
-			RaycastHit2D hitCb = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+			RaycastHit2D hitInfo = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
 			
-			if(hitCb.collider != null && hitCb.collider.name.Equals("ok_btn")) {
+			if(hitInfo.collider != null && hitInfo.collider.name.Equals("ok_btn")) {
 				EggUI.isShowPet = false;
 				EggUI.isLook = true;
 
@@ -92,9 +92,9 @@ public class EggGet : MonoBehaviour {
 			
 			var touch = Input.GetTouch(i);
 			if (touch.phase == TouchPhase.Began) {
-				RaycastHit2D hitCb = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(touch.position), Vector2.zero);
+				RaycastHit2D hitInfo = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(touch.position), Vector2.zero);
 				
-				if(hitCb.collider != null && hitCb.collider.name.Equals("ok_btn")) {
+				if(hitInfo.collider != null && hitInfo.collider.name.Equals("ok_btn")) {
 					EggUI.isShowPet = false;
 					EggUI.isLook = true;
 					Application.LoadLevel("Egg");
