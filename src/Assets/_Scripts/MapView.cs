@@ -58,7 +58,7 @@ public class MapView : BasicView {
 		image_folder = "stage";
 	}
 	
-	void drawTaipeiStreeView ()
+	void drawTaipeiStreetView ()
 	{
 		if (Button (430 - loadImage ("map_big_ny1", "stage").width, 200, loadImage ("map_big_ny1", "stage"))) {
             Singleton<GameData>.Instance.MapID = 1;
@@ -180,7 +180,7 @@ public class MapView : BasicView {
 		
 		if (Singleton<ActivityInfo>.Instance.ActivityList.Find (x => x.TaskType.Equals ("HIDE_STAGE")) != null) {
 			if (Singleton<ActivityInfo>.Instance.ActivityList.Find (x => x.TaskType.Equals ("HIDE_STAGE")).TaskValue2 == 11) {
-				drawTaipeiStreeView ();
+				drawTaipeiStreetView ();
 			} else {
 				drawMapView ();
 			}

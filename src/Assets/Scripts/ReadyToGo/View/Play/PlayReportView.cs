@@ -37,10 +37,10 @@ public class PlayReportView : BasicView
 		Label(146,146,"秘密通道",31,Color.black);
 
 		//reward item 獲得道具
-		int rewward_delta = 77; 
+		int reward_delta = 77; 
 		drawImage(134,211,loadImage("play_report_reward_1"),TextAnchor.UpperCenter);
-		drawImage(134+rewward_delta,211,loadImage("play_report_reward_2"),TextAnchor.UpperCenter);
-		drawImage(134+rewward_delta*2-4,211,loadImage("play_report_reward_3"),TextAnchor.UpperCenter);
+		drawImage(134+reward_delta,211,loadImage("play_report_reward_2"),TextAnchor.UpperCenter);
+		drawImage(134+reward_delta*2-4,211,loadImage("play_report_reward_3"),TextAnchor.UpperCenter);
 		
 		
 		//右邊報表
