@@ -11,10 +11,10 @@ public class EggGet : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake(){
-		if (((GameData)Singleton<GameData>.Instance).highQualityOn) {
-			Application.targetFrameRate = 50;
+		if (Singleton<GameData>.Instance.highQualityOn) {
+			Application.targetFrameRate = ConstantParam.HIGH_FPS;
 		} else {
-			Application.targetFrameRate = 30;
+			Application.targetFrameRate = ConstantParam.LOW_FPS;
 		}
 		PetAll = GameObject.FindWithTag ("pet");
 		Pet = GameObject.FindWithTag ("petget");
@@ -38,14 +38,14 @@ public class EggGet : MonoBehaviour {
 	}
 
 	IEnumerator waitDrawPet(){
-		while (((GameData)Singleton<GameData>.Instance).waitdrawPet)
+		while (Singleton<GameData>.Instance.waitdrawPet)
 		{
 			yield return new WaitForSeconds(2);
 		}
 		Debug.Log ("waitDrawPet....");
 
-		if (((GameData)Singleton<GameData>.Instance).drawPetID == 0 && ((GameData)Singleton<GameData>.Instance).drawCoin == 0) {
-			((GameData)Singleton<GameData>.Instance).msgType = (int)ConstantEnum.MsgType.PET_EggError;
+		if (Singleton<GameData>.Instance.drawPetID == 0 && Singleton<GameData>.Instance.drawCoin == 0) {
+			Singleton<GameData>.Instance.msgType = (int)ConstantEnum.MsgType.PET_EggError;
 			EggUI._EggUI.OpenMsgView();
 		} else {
 			PetAll.SetActive (true);
@@ -53,9 +53,8 @@ public class EggGet : MonoBehaviour {
 			
 			audio.Play ();
 			
-			EggUI.randomPet = ((GameData)Singleton<GameData>.Instance).drawPetID;
-			RuntimeAnimatorController contr = (RuntimeAnimatorController)UnityEngine.Object.Instantiate (Resources.Load ("Animation/Controllers/pet" + EggUI.randomPet + ("")));
-			Pet.GetComponent<Animator> ().runtimeAnimatorController = contr;
+			EggUI.randomPet = Singleton<GameData>.Instance.drawPetID;
+			Pet.GetComponent<Animator> ().runtimeAnimatorController = (RuntimeAnimatorController)UnityEngine.Object.Instantiate (Resources.Load ("Animation/Controllers/pet" + EggUI.randomPet));
 			Pet.GetComponent<Animator> ().SetTrigger ("Egg");
 			
 			StartCoroutine (changeLight ());
@@ -75,9 +74,9 @@ public class EggGet : MonoBehaviour {
 	}
 	private void MouseClick() {
 		if(Input.GetMouseButtonDown(0)){
-			RaycastHit2D hitCb = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+			RaycastHit2D hitInfo = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
 			
-			if(hitCb.collider != null && hitCb.collider.name.Equals("ok_btn")) {
+			if(hitInfo.collider != null && hitInfo.collider.name.Equals("ok_btn")) {
 				EggUI.isShowPet = false;
 				EggUI.isLook = true;
 
@@ -93,9 +92,9 @@ public class EggGet : MonoBehaviour {
 			
 			var touch = Input.GetTouch(i);
 			if (touch.phase == TouchPhase.Began) {
-				RaycastHit2D hitCb = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(touch.position), Vector2.zero);
+				RaycastHit2D hitInfo = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(touch.position), Vector2.zero);
 				
-				if(hitCb.collider != null && hitCb.collider.name.Equals("ok_btn")) {
+				if(hitInfo.collider != null && hitInfo.collider.name.Equals("ok_btn")) {
 					EggUI.isShowPet = false;
 					EggUI.isLook = true;
 					Application.LoadLevel("Egg");

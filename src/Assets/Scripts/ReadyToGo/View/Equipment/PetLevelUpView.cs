@@ -85,8 +85,8 @@ public class PetLevelUpView : BasicView
 		Label(new Rect(243,95,0,0),Singleton<GlobalTable>.Instance.mPet.Find( delegate(Pet x){return x.PetID == Singleton<GameData>.Instance.lvUP_petID;}).PetName
 			,new Color32(255,255,255,255),32,TextAnchor.UpperCenter);
 			
-		int pet = (int)((Time.time - startTime)*7%2);
-		drawImage(240,210,loadImage("roleroom_pet" + Singleton<GameData>.Instance.lvUP_petID.ToString("00") + "_" + (pet+1),"pet")
+		int frame = (int)((Time.time - startTime)*7%2);
+		drawImage(240,210,loadImage("roleroom_pet" + Singleton<GameData>.Instance.lvUP_petID.ToString("00") + "_" + (frame+1),"pet")
 			,0,1.2f, TextAnchor.MiddleCenter );
 			
 			
@@ -138,7 +138,7 @@ public class PetLevelUpView : BasicView
 			if( Button(243,434,loadImage("roleroom_btn_buy4"),TextAnchor.UpperCenter) ) {
 				if(Singleton<UserInfo>.Instance.Coin < Singleton<GlobalTable>.Instance.mPet.Find( 
 					delegate(Pet x){return x.PetID == Singleton<GameData>.Instance.lvUP_petID;}).PetSkill.SkillEffect[pet_level].LVUpCoin){
-					Singleton<GameData>.Instance.msgType = 20;
+					Singleton<GameData>.Instance.msgType = GameData.MSG_NO_COIN_FROM_BUY;
 					openView("MsgView");
 				}else {
 					Singleton<SFS2XServer>.Instance.lvUpPetSkill(Singleton<GameData>.Instance.lvUP_petID);

@@ -15,7 +15,6 @@ public class EggUI : BasicView
 	
 	public static bool isShowPet;
 	public static int randomPet;
-	private GameObject light;
 	public static EggUI _EggUI = null;
     public static EggUI delegates()
     {
@@ -26,9 +25,9 @@ public class EggUI : BasicView
 		_EggUI = this;
 		if(Singleton<GameData>.Instance.highQualityOn)
 		{
-			Application.targetFrameRate=50;	
+			Application.targetFrameRate=ConstantParam.HIGH_FPS;	
 		}else{
-			Application.targetFrameRate=30;	
+			Application.targetFrameRate=ConstantParam.LOW_FPS;	
 		}
 		if(Screen.width==1024&&Screen.height==550){
 			Camera.main.orthographicSize=3.05f;
@@ -79,7 +78,7 @@ public class EggUI : BasicView
 				Singleton<GameData>.Instance.drawPetLVUP = false;
 				Singleton<SFS2XServer>.Instance.cachaPet(index);
 			}else{
-				Singleton<GameData>.Instance.msgType = 21;
+				Singleton<GameData>.Instance.msgType = GameData.MSG_NO_DIAMOND_FROM_BUY;
 				
 				Singleton<GameData>.Instance.goToStore = true;
 				openView ("MsgView");
@@ -104,7 +103,7 @@ public class EggUI : BasicView
 				Singleton<SFS2XServer>.Instance.cachaPet(index);
 			}else{
 				Singleton<GameData>.Instance.goToStore = true;
-				Singleton<GameData>.Instance.msgType = 21;
+				Singleton<GameData>.Instance.msgType = GameData.MSG_NO_DIAMOND_FROM_BUY;
 				openView ("MsgView");
 				return;
 			}
