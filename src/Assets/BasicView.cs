@@ -88,7 +88,7 @@ public partial class BasicView : MonoBehaviour
 
 		} else {
 			if (Singleton<GameData>.Instance.hadLostConnection && Singleton<GameData>.Instance.OpenGameLogID == 0) {
-			    Singleton<GameData>.Instance.msgType = 14;
+			    Singleton<GameData>.Instance.msgType = GameData.MSG_CONNECT_ERROR;
 				OpenMsgView();
 			} else if(Singleton<UserInfo>.Instance.Energy != 5) {
                 Singleton<GameData>.Instance.energyChange = true;
@@ -214,7 +214,7 @@ public partial class BasicView : MonoBehaviour
 		}
 		
 		//check dialog in game
-	    if(Singleton<GameData>.Instance.msgType == 14 || Singleton<GameData>.Instance.msgType == 15)
+	    if(Singleton<GameData>.Instance.msgType == GameData.MSG_CONNECT_ERROR || Singleton<GameData>.Instance.msgType == GameData.MSG_LINK_ERROR)
 	    	if(Singleton<GameData>.Instance.OpenGameLogID == 0)
 	   			OpenMsgView();
 	}

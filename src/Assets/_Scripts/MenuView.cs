@@ -50,7 +50,7 @@ public class MenuView : BasicView
 				Singleton<GameData>.Instance.HadTryPlay = false;
 			}
 		} else if (Singleton<GameData>.Instance.hadLostConnection) {
-			Singleton<GameData>.Instance.msgType = 14;
+			Singleton<GameData>.Instance.msgType = GameData.MSG_CONNECT_ERROR;
 			OpenMsgView ();
 		} else if (Singleton<GameData>.Instance.energyChange == true) {
 			Singleton<SFS2XServer>.Instance.getUserEnergy();
@@ -69,11 +69,11 @@ public class MenuView : BasicView
 			string[] parameters = new string[]{gameObject.name, "離開遊戲", "確定要結束遊戲?", "是", "否"};
 			SystemObserver.CallAlertDialog (parameters);
 		} else {
-			if (Singleton<GameData>.Instance.msgType != 19) {
+			if (Singleton<GameData>.Instance.msgType != GameData.MSG_EIXT_GAME) {
 				AdMobObserver.hideAd ();
 				AdMobObserver.showBanner ("YOUR_ADMOB_AD_UNIT_ID", "", gameObject.name, "MR", "cp", false);
 				AdMobObserver.setAdPos (330, 0);
-				Singleton<GameData>.Instance.msgType = 19;
+				Singleton<GameData>.Instance.msgType = GameData.MSG_EIXT_GAME;
 				openView ("MsgView");
 			}
 		}

@@ -483,7 +483,7 @@ public class CharSelectView : BasicView
 					}
 					else
 					{
-						GameData.Instance.msgType = 20;
+						GameData.Instance.msgType = GameData.MSG_NO_COIN_FROM_BUY;
 						openView("MsgView");
 						Debug.Log ("need coin");
 					}
@@ -515,7 +515,7 @@ public class CharSelectView : BasicView
 					}
 					else
 					{
-						GameData.Instance.msgType = 21;
+						GameData.Instance.msgType = GameData.MSG_NO_DIAMOND_FROM_BUY;
 						openView("MsgView");
 						Debug.Log ("need dd");
 					}

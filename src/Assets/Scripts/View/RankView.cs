@@ -63,7 +63,7 @@ public class RankView : BasicView
 
         if (getAllUserRank)
         {
-            Singleton<GameData>.Instance.msgType = 11;
+            Singleton<GameData>.Instance.msgType = GameData.MSG_LOADING;
             OpenMsgView();
             Singleton<SFS2XServer>.Instance.getMapAllUserRank(Singleton<GameData>.Instance.MapID, rankCount);
         }
@@ -85,7 +85,7 @@ public class RankView : BasicView
 
         if (getRank)
         {
-            Singleton<GameData>.Instance.msgType = 11;
+            Singleton<GameData>.Instance.msgType = GameData.MSG_LOADING;
             OpenMsgView();
             Singleton<SFS2XServer>.Instance.getMapFriendRank(Singleton<GameData>.Instance.MapID);
         }

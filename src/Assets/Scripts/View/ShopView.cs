@@ -340,7 +340,7 @@ public class ShopView : BasicView {
 						Singleton<SFS2XServer>.Instance.buyConsumeItem(Singleton<UserInfo>.Instance.UserConsumeItem[choosedItem].ConsumeItemID);
 						openView("MsgView");
 					}else{
-						Singleton<GameData>.Instance.msgType = 20;
+						Singleton<GameData>.Instance.msgType = GameData.MSG_NO_COIN_FROM_BUY;
 						openView("MsgView");
 					}
 				}

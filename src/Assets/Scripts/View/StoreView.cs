@@ -117,7 +117,7 @@ public class StoreView : BasicView
     {
         yield return null;
         Singleton<SFS2XServer>.Instance.getStoreList();
-        Singleton<GameData>.Instance.msgType = 11;
+        Singleton<GameData>.Instance.msgType = GameData.MSG_LOADING;
         openView("MsgView");
     }
 
@@ -211,11 +211,11 @@ public class StoreView : BasicView
             //Sub UI 
             drawSubShopView(Singleton<GameData>.Instance.STORE_TAB);
 
-            if (!Singleton<GameData>.Instance.goToStore && Singleton<StoreInfo>.Instance.DDStoreList != null && Singleton<StoreInfo>.Instance.MyCardStoreList != null && Singleton<GameData>.Instance.msgType != 11)
+            if (!Singleton<GameData>.Instance.goToStore && Singleton<StoreInfo>.Instance.DDStoreList != null && Singleton<StoreInfo>.Instance.MyCardStoreList != null && Singleton<GameData>.Instance.msgType != GameData.MSG_LOADING)
             { 
                 if (Button(736, 58, loadImage("store_btn_free")))
                 {
-                    Singleton<GameData>.Instance.msgType = 62;
+                    Singleton<GameData>.Instance.msgType = GameData.MSG_STORE_FREE;
                     openView("MsgView");
                 }
             }
@@ -365,7 +365,7 @@ public class StoreView : BasicView
                         }
                         else
                         {
-                            Singleton<GameData>.Instance.msgType = 23;
+                            Singleton<GameData>.Instance.msgType = GameData.MSG_NO_DIAMOND;
                             openView("MsgView");
                         }
 
@@ -399,7 +399,7 @@ public class StoreView : BasicView
                         }
                         else
                         {
-                            Singleton<GameData>.Instance.msgType = 23;
+                            Singleton<GameData>.Instance.msgType = GameData.MSG_NO_DIAMOND;
                             openView("MsgView");
                         }
                     }

@@ -296,7 +296,7 @@ public class SelectPlayView : BasicView{
 							BasicView.gc();
 						}
 						else{
-							Singleton<GameData>.Instance.msgType = 22;
+							Singleton<GameData>.Instance.msgType = GameData.MSG_NO_COOKIE_FROM_BUY;
 							openView("MsgView");						
 						}					
 					}
@@ -337,7 +337,7 @@ public class SelectPlayView : BasicView{
 						BasicView.gc();
 					}
 					else{
-						Singleton<GameData>.Instance.msgType = 22;
+						Singleton<GameData>.Instance.msgType = GameData.MSG_NO_COOKIE_FROM_BUY;
 						openView("MsgView");	
 					}					
 				}
