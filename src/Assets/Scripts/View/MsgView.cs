@@ -363,7 +363,7 @@ public class MsgView : BasicView {
 				
 				break;
 
-			case 28:
+			case CharSelectView.CAT_USE_ERR:
 				
 				drawImage(MSG_BG_X, MSG_BG_Y, loadImage("error_bg", "global"));		
 				Label(new Rect(MSG_BG_X, MSG_LABEL_Y, 650, 348),	"選喵喵錯誤代號:\n" + Singleton<GameData>.Instance.ErrorCode +"\n" + Singleton<GameData>.Instance.ErrorMsg , msgColor, MSG_BG_FONT_SIZE, TextAnchor.MiddleCenter);
@@ -375,7 +375,7 @@ public class MsgView : BasicView {
 				
 				break;
 
-			case 29:
+			case PetLevelUpView.PET_LVUP_ERR:
 				
 				drawImage(MSG_BG_X, MSG_BG_Y, loadImage("error_bg", "global"));		
 				Label(new Rect(MSG_BG_X, MSG_LABEL_Y, 650, 348),	"錯誤代號:\n" + Singleton<GameData>.Instance.ErrorCode +"\n" + Singleton<GameData>.Instance.ErrorMsg , msgColor, MSG_BG_FONT_SIZE, TextAnchor.MiddleCenter);
@@ -400,7 +400,7 @@ public class MsgView : BasicView {
 				
 				break;
 
-			case 31:
+			case PetView.PET_USE_ERR:
 				
 				drawImage(MSG_BG_X, MSG_BG_Y, loadImage("error_bg", "global"));		
 				Label(new Rect(MSG_BG_X, MSG_LABEL_Y, 650, 348),	"選寵物錯誤代號:\n" + Singleton<GameData>.Instance.ErrorCode +"\n" + Singleton<GameData>.Instance.ErrorMsg , msgColor, MSG_BG_FONT_SIZE, TextAnchor.MiddleCenter);
@@ -436,7 +436,7 @@ public class MsgView : BasicView {
 				
 				break;
 
-			case 34:
+			case FriendsView.ADD_FRIEND_SUCCESS:
 				
 				drawImage(MSG_BG_X, MSG_BG_Y, loadImage("error_bg", "global"));		
 				Label(new Rect(MSG_BG_X, MSG_LABEL_Y, 650, 348),	"邀請朋友成功!等待朋友回覆!", msgColor, MSG_BG_FONT_SIZE, TextAnchor.MiddleCenter);
@@ -448,7 +448,7 @@ public class MsgView : BasicView {
 				
 				break;
 
-			case 35:
+			case FriendsView.ADD_FRIEND_ERR:
 				
 				drawImage(MSG_BG_X, MSG_BG_Y, loadImage("error_bg", "global"));		
 
@@ -465,7 +465,7 @@ public class MsgView : BasicView {
 				
 				break;
 
-			case 37:
+			case GiftView.GET_GIFT_ERR:
 				
 				drawImage(MSG_BG_X, MSG_BG_Y, loadImage("error_bg", "global"));		
 				Label(new Rect(MSG_BG_X, MSG_LABEL_Y, 650, 348),	"抽禮物錯誤代號:\n" + Singleton<GameData>.Instance.ErrorCode +"\n" + Singleton<GameData>.Instance.ErrorMsg , msgColor, MSG_BG_FONT_SIZE, TextAnchor.MiddleCenter);
@@ -489,7 +489,7 @@ public class MsgView : BasicView {
 				
 				break;
 
-			case 38:
+			case GiftboxView.GET_GIFTBOX_ERR:
 				
 				drawImage(MSG_BG_X, MSG_BG_Y, loadImage("error_bg", "global"));		
 				Label(new Rect(MSG_BG_X, MSG_LABEL_Y, 650, 348),	"領取禮物錯誤代號:\n" + Singleton<GameData>.Instance.ErrorCode +"\n" + Singleton<GameData>.Instance.ErrorMsg , msgColor, MSG_BG_FONT_SIZE, TextAnchor.MiddleCenter);
@@ -501,7 +501,7 @@ public class MsgView : BasicView {
 				
 				break;
 
-			case 39:
+			case SelectPlayView.ENERGY_NO_OPEN_ERR:
 				
 				drawImage(MSG_BG_X, MSG_BG_Y, loadImage("error_bg", "global"));		
 				Label(new Rect(MSG_BG_X, MSG_LABEL_Y, 650, 348),	"取得餅乾資訊錯誤", msgColor, MSG_BG_FONT_SIZE, TextAnchor.MiddleCenter);
@@ -513,7 +513,7 @@ public class MsgView : BasicView {
 				
 				break;
 
-			case 40:
+			case SelectPlayView.ENERGY_LESS_OPEN_ERR:
 				
 				drawImage(MSG_BG_X, MSG_BG_Y, loadImage("error_bg", "global"));		
 				Label(new Rect(MSG_BG_X, MSG_LABEL_Y, 650, 348),	"扣除餅乾資訊錯誤", msgColor, MSG_BG_FONT_SIZE, TextAnchor.MiddleCenter);
