@@ -82,9 +82,9 @@ public class MenuView : BasicView
 	void Awake ()
 	{
 		if (Singleton<GameData>.Instance.highQualityOn) {
-			Application.targetFrameRate = 50;
+			Application.targetFrameRate = ConstantParam.HIGH_FPS;
 		} else {
-			Application.targetFrameRate = 30;
+			Application.targetFrameRate = ConstantParam.LOW_FPS;
 		}
 		
 		_MenuView = this;

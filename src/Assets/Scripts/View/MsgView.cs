@@ -27,9 +27,9 @@ public class MsgView : BasicView {
 
 	void Awake(){
 		if (Singleton<GameData>.Instance.highQualityOn == true){
-			Application.targetFrameRate =50;
+			Application.targetFrameRate =ConstantParam.HIGH_FPS;
 		}else{
-			Application.targetFrameRate =30;
+			Application.targetFrameRate =ConstantParam.LOW_FPS;
 		}
 
 		_MsgView = this;

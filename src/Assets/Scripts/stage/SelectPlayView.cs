@@ -513,10 +513,10 @@ public class SelectPlayView : BasicView{
 	void Awake() {
 		
 		if(Singleton<GameData>.Instance.highQualityOn){
-			Application.targetFrameRate = 50;			
+			Application.targetFrameRate = ConstantParam.HIGH_FPS;			
 		}
 		else{
-			Application.targetFrameRate = 30;		
+			Application.targetFrameRate = ConstantParam.LOW_FPS;		
 		}
 		image_folder = "stage";
 		_SelectPlayView = this;
