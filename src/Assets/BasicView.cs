@@ -121,18 +121,16 @@ public partial class BasicView : MonoBehaviour
 		GUI.skin = guiSkin;
 		
 		if(backgroundSrc == "black"){
-			float bg;
-			var tmp_bg_color = (Color)GUI.color;
-			tmp_bg_color.a = bg =backgroundAlpha;
+			var tmp_bg_color = GUI.color;
+			tmp_bg_color.a = backgroundAlpha;
 			GUI.color = tmp_bg_color;
 	        
 	        GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),uiTex("00"),ScaleMode.ScaleAndCrop,false);	
 			
 			GUI.color = Color.white;	
 		}else if(backgroundSrc == "00"){
-			float bg;
-			var tmp_bg_color = (Color)GUI.color;
-			tmp_bg_color.a = bg = 0.2f;
+			var tmp_bg_color = GUI.color;
+			tmp_bg_color.a = 0.2f;
 			GUI.color = tmp_bg_color;	
 			
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),uiTex("00"),ScaleMode.ScaleAndCrop,false);	
@@ -141,9 +139,8 @@ public partial class BasicView : MonoBehaviour
 		}else{
 	        if (!string.IsNullOrEmpty(backgroundSrc))
 			{
-				float bg;
-				var tmp_bg_color = (Color)GUI.color;
-				tmp_bg_color.a = bg =backgroundAlpha;
+				var tmp_bg_color = GUI.color;
+				tmp_bg_color.a = backgroundAlpha;
 				GUI.color = tmp_bg_color;
 	        	GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),loadImage(backgroundSrc),ScaleMode.ScaleAndCrop,false);	
 				GUI.color = Color.white;
@@ -286,7 +283,7 @@ public partial class BasicView : MonoBehaviour
 	private void drawDialog()
 	{
 		GUI.BeginGroup(new Rect(201,229,600,222), loadImage("board_c1"));
-		Label(new Rect(10,10,538,162), dialogText, Color.black, (float)30, TextAnchor.MiddleCenter);
+		Label(new Rect(10,10,538,162), dialogText, Color.black, 30, TextAnchor.MiddleCenter);
 		
 		if(callbackFunctions!=null && callbackFunctions.Count == 2)
 		{
@@ -295,7 +292,7 @@ public partial class BasicView : MonoBehaviour
 				closeDialog();
 				playSound("Effect 00003");
 				if (callbackFunctions[0] != string.Empty)
-					Invoke(callbackFunctions[0]+string.Empty,0);
+					Invoke(callbackFunctions[0],0);
 
 			}
 			if (SuperButton(199, 142, loadImage(dialogBtns[1]))) {
@@ -303,7 +300,7 @@ public partial class BasicView : MonoBehaviour
 				closeDialog();
 				playSound("Effect 00003");
 				if (callbackFunctions[1] != string.Empty)
-					Invoke(callbackFunctions[1]+string.Empty,0);
+					Invoke(callbackFunctions[1],0);
 			}
 		}
 		else if(callbackFunctions!=null && callbackFunctions.Count == 1)
@@ -312,7 +309,7 @@ public partial class BasicView : MonoBehaviour
 				playSound("Effect 00003");
 				closeDialog();
 				if (callbackFunctions[0] != string.Empty)
-					Invoke(callbackFunctions[0]+string.Empty,0);
+					Invoke(callbackFunctions[0],0);
 			}
 		}
 		else if(dialogBtns!=null && dialogBtns.Count > 0)
