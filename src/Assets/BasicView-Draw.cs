@@ -727,7 +727,7 @@ public partial class BasicView : MonoBehaviour
 	public bool isDebug;
 	public Color debugColor = new Color(0.5f,0.5f,0.5f,0.5f);
 	
-	protected Vector2 ga = Vector2.zero;
+	protected Vector2 scrollTarget = Vector2.zero;
 	protected Vector2 _scrollSmooth = Vector2.zero;
 	private Rect _scrollRect;
 	private Vector2 _contentSize;
@@ -742,7 +742,7 @@ public partial class BasicView : MonoBehaviour
 
     protected virtual void BeginScrollView(Rect frame, Vector2 contentSize, Vector2 itemSize)
     {
-        _scrollSmooth += (ga - _scrollSmooth) * 0.1f;
+        _scrollSmooth += (scrollTarget - _scrollSmooth) * 0.1f;
 		_scrollRect = frame;
 		_contentSize = contentSize;
 		_itemSize = itemSize;

@@ -67,12 +67,12 @@ public partial class BasicView : MonoBehaviour
 	#region scrollview method
 	protected virtual void resetScrollView()
 	{
-		ga = new Vector2(0, 0);
+		scrollTarget = new Vector2(0, 0);
 	}
 	
 	protected virtual void resetScrollView(int x, int y)
 	{
-		ga = new Vector2(x, y);
+		scrollTarget = new Vector2(x, y);
 	}
 	#endregion scrollview method
 	

@@ -380,7 +380,7 @@ public partial class BasicView : MonoBehaviour
 	
 	private void initialize()
 	{
-		ga = Vector2.zero;
+		scrollTarget = Vector2.zero;
 		_scrollSmooth = Vector2.zero;
 		guiSkin = (GUISkin)Resources.Load("GUISkin");
 		soundSetting();
@@ -615,12 +615,12 @@ public partial class BasicView : MonoBehaviour
 		{
 			if (_contentSize.x > _scrollRect.width)
 			{
-				ga.x += pos.x - tapPos.x;
+				scrollTarget.x += pos.x - tapPos.x;
 			}
 			
 			if (_contentSize.y > _scrollRect.height)
 			{
-				ga.y += pos.y - tapPos.y;
+				scrollTarget.y += pos.y - tapPos.y;
 			}
 		}
 		
@@ -644,16 +644,16 @@ public partial class BasicView : MonoBehaviour
 		{
 			if (_scrollRect.width < _contentSize.x)
 			{
-				ga.x = Mathf.Clamp(ga.x, _scrollRect.width - _contentSize.x, 0);
+				scrollTarget.x = Mathf.Clamp(scrollTarget.x, _scrollRect.width - _contentSize.x, 0);
 			}
 			
 			if (_scrollRect.height < _contentSize.y)
 			{
-				ga.y = Mathf.Clamp(ga.y, _scrollRect.height - _contentSize.y, 0);
+				scrollTarget.y = Mathf.Clamp(scrollTarget.y, _scrollRect.height - _contentSize.y, 0);
 			}
 			
-			ga.x = Mathf.Round(ga.x / _itemSize.x) * _itemSize.x;
-			ga.y = Mathf.Round(ga.y / _itemSize.y) * _itemSize.y;
+			scrollTarget.x = Mathf.Round(scrollTarget.x / _itemSize.x) * _itemSize.x;
+			scrollTarget.y = Mathf.Round(scrollTarget.y / _itemSize.y) * _itemSize.y;
 			
 			_scrollGesture = false;
 		}
