@@ -70,7 +70,7 @@ public class ShopView : BasicView {
 		for(int i = 0; i < Singleton<UserInfo>.Instance.UserLevelUpItem.Count; i++){
 			isSelectAward[i] = false;
 		}
-		contentSize_tab3 = contentSize_tab3 = new Vector2 (20 + 140 * Singleton<GlobalTable>.Instance.mLevelUpItem.Count, 320);
+		contentSize_tab3 = new Vector2 (20 + 140 * Singleton<GlobalTable>.Instance.mLevelUpItem.Count, 320);
 		
 		isSelectConsumeItem[0] = true;
 		selectTreasure = Singleton<GlobalTable>.Instance.mTreasure [0].TreasureID;
@@ -113,27 +113,26 @@ public class ShopView : BasicView {
 		for (int i = 0; i < Singleton<GameData>.Instance.ConsumeItemEquipmentsArray.Count; i++) {
 			if (Singleton<GameData>.Instance.ConsumeItemEquipmentsArray [i] != -1) {
 				int buttonIndex = Singleton<GameData>.Instance.ConsumeItemEquipmentsArray [i];
-				float marginY = 79;
-				float marginYLine1 = 120;
-				float marginYLine2 = 120;
-				float marginYLine1pic = 90;
-				float marginYLine2pic = 100 + 30;
+				float marginX = 79;
+				float marginY = 120;
+				float marginXpic = 90;
+				float marginYpic = 100 + 30;
 				float pitchX_1 = 120;
-				float pitchY_1 = 120;
+				float pitchXpic_1 = 120;
 				float shiftX_1 = 0;
-				float shiftY_1 = 0;
+				float shiftXpic_1 = 0;
 				
 				if (i < 3) {
 					shiftX_1 = pitchX_1 * i;
-					shiftY_1 = pitchY_1 * i;
+					shiftXpic_1 = pitchXpic_1 * i;
 				} else {
 					shiftX_1 = pitchX_1 * (i - 3);
-					shiftY_1 = pitchY_1 * (i - 3);
-					marginYLine1 = 240;
-					marginYLine2pic = 250;
+					shiftXpic_1 = pitchXpic_1 * (i - 3);
+					marginY = 240;
+					marginYpic = 250;
 				}
 				
-				if (Button (marginY + shiftX_1, marginYLine1, loadImage ("shop_props1_bg"), TextAnchor.UpperLeft, 0.8f, 0, Color.white, true)) {
+				if (Button (marginX + shiftX_1, marginY, loadImage ("shop_props1_bg"), TextAnchor.UpperLeft, 0.8f, 0, Color.white, true)) {
 					Singleton<GameData>.Instance.ConsumeItemEquipmentsArray.RemoveAt(i);
 					for(int j = 0; j < Singleton<UserInfo>.Instance.UserConsumeItem.Count; j++){
 						if(Singleton<UserInfo>.Instance.UserConsumeItem[j].ConsumeItemID == buttonIndex){
@@ -143,7 +142,7 @@ public class ShopView : BasicView {
 					}
 					return;
 				}
-				if (Button (marginYLine1pic + shiftY_1, marginYLine2pic, loadImage ("consumeitem_" + Singleton<GameData>.Instance.ConsumeItemEquipmentsArray [i].ToString(), "consumeitem"), TextAnchor.UpperLeft, 0.8f, 0, Color.white, true)) {
+				if (Button (marginXpic + shiftXpic_1, marginYpic, loadImage ("consumeitem_" + Singleton<GameData>.Instance.ConsumeItemEquipmentsArray [i].ToString(), "consumeitem"), TextAnchor.UpperLeft, 0.8f, 0, Color.white, true)) {
 					Singleton<GameData>.Instance.ConsumeItemEquipmentsArray.RemoveAt(i);
 					for(int j = 0; j < Singleton<UserInfo>.Instance.UserConsumeItem.Count; j++){
 						if(Singleton<UserInfo>.Instance.UserConsumeItem[j].ConsumeItemID == buttonIndex){
