@@ -292,11 +292,11 @@ public class ShopView : BasicView {
 				}
 				Vector2 buttonPosition = new Vector2(12 + 140 * (i/2), 12 + 140 * (i%2==0?0:1));
 				if(Button(buttonPosition, loadImage("shop_props1_bg"))){
-					drawSelectBorder(i, isSelectConsumeItem);
+					selectOnly(i, isSelectConsumeItem);
 				}
 				
 				if(Button(buttonPosition.x + 25, buttonPosition.y + 35, loadImage ("consumeitem_" + (i + 1), "consumeitem"), TextAnchor.UpperLeft, 0.8f, 0, Color.white, true)){
-					drawSelectBorder(i, isSelectConsumeItem);
+					selectOnly(i, isSelectConsumeItem);
 				}
 				
 				Label(buttonPosition.x + 12, buttonPosition.y + 10, Singleton<UserInfo>.Instance.UserConsumeItem[i].Count.ToString(), 29, new Color(1f, 0.34f, 0.18f));
@@ -380,7 +380,7 @@ public class ShopView : BasicView {
 						selectTreauseUnLock = true;
 						selectTreasure = Singleton<UserInfo>.Instance.UserTreasure[i].TreasureID;
 						drawImage(14 + 136 * i - 3 - 1, 12, loadImage ("select_pick"));
-						drawSelectBorder(i, isSelectTreasure);
+						selectOnly(i, isSelectTreasure);
 					}
 					if(Singleton<UserInfo>.Instance.UserTreasure[i].TreasureID ==  selectTreasure){
 						drawImage(14 + 136 * i - 3 - 1, 12, loadImage ("select_pick"));
@@ -566,7 +566,7 @@ public class ShopView : BasicView {
 				if (Singleton<UserInfo>.Instance.UserLevelUpItem [i].Count > 0 || Singleton<UserInfo>.Instance.UserLevelUpItem [i].UsedCount > 0) {
 					if (Button (14 + 136 * i, 15, loadImage ("shop_props3_bg"))) {
 						selectLvUpItem = Singleton<UserInfo>.Instance.UserLevelUpItem [i].LevelUpItemID;
-						drawSelectBorder (i, isSelectAward);
+						selectOnly (i, isSelectAward);
 					}
 					drawImage (28 + 136 * i, 30, loadImage ("lvupitem_" + (i + 1), "lvupitem"));
 					if(selectLvUpItem == i + 1){
@@ -655,7 +655,7 @@ public class ShopView : BasicView {
 		}
 	}
 	
-	void drawSelectBorder(int k, bool[] selectArray){
+	void selectOnly(int k, bool[] selectArray){
 		for (int i = 0; i < selectArray.Length; i++) {
 			selectArray[i] = false;
 		}
