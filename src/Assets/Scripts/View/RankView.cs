@@ -263,17 +263,17 @@ public class RankView : BasicView
 
                         Label(new Rect(24, 79 * i + (boardBg.height - rankImage.height) / 2 + 6, 50, 50), friendRankInfoItem.Rank.ToString(), Color.black, 30, TextAnchor.UpperCenter);
 
-                        FriendsTable tableID = Singleton<FriendsInfo>.Instance.mFriendsInfo.Find((FriendsTable x) => { return x.UserID == friendRankInfoItem.UserID; });
+                        FriendsTable friendTable = Singleton<FriendsInfo>.Instance.mFriendsInfo.Find((FriendsTable x) => { return x.UserID == friendRankInfoItem.UserID; });
 
-                        if (tableID != null)
+                        if (friendTable != null)
                         {
-                            if (tableID.SocialType == "1" && tableID.Image != null)
+                            if (friendTable.SocialType == "1" && friendTable.Image != null)
                             {
-                                drawImage(126, 79 * i + (boardBg.height - iconHeight) / 2 + 7, tableID.Image, 0, 0.8f, TextAnchor.UpperLeft);
+                                drawImage(126, 79 * i + (boardBg.height - iconHeight) / 2 + 7, friendTable.Image, 0, 0.8f, TextAnchor.UpperLeft);
                             }
-                            else if (tableID.SocialType == "2" && tableID.Image != null)
+                            else if (friendTable.SocialType == "2" && friendTable.Image != null)
                             {
-                                drawImage(126, 79 * i + (boardBg.height - iconHeight) / 2 + 7, tableID.Image, 0, 1.4f, TextAnchor.UpperLeft);
+                                drawImage(126, 79 * i + (boardBg.height - iconHeight) / 2 + 7, friendTable.Image, 0, 1.4f, TextAnchor.UpperLeft);
                             }
                             else
                             {
@@ -369,19 +369,19 @@ public class RankView : BasicView
             }
         }
 
-        int buttonWidth = 849;
-        int nowIndex = 142;
-        int friendIndex = 223 + 70;
+        int tabButtonX = 849;
+        int allButtonY = 142;
+        int friendButtonY = 223 + 70;
 
         if (currentTab == 0)
         {
-            if (Button(buttonWidth, nowIndex, loadImage("rank_btn_all_1"), TextAnchor.UpperLeft))
+            if (Button(tabButtonX, allButtonY, loadImage("rank_btn_all_1"), TextAnchor.UpperLeft))
             {
                 currentTab = 0;
                 resetScrollView();
                 StartCoroutine(getAllUserMapRank());
             }
-            if (Button(buttonWidth, friendIndex, loadImage("rank_btn_friend_2"), TextAnchor.UpperLeft))
+            if (Button(tabButtonX, friendButtonY, loadImage("rank_btn_friend_2"), TextAnchor.UpperLeft))
             {
                 currentTab = 1;
                 resetScrollView();
@@ -390,13 +390,13 @@ public class RankView : BasicView
         }
         else
         {
-            if (Button(buttonWidth, nowIndex, loadImage("rank_btn_all_2"), TextAnchor.UpperLeft))
+            if (Button(tabButtonX, allButtonY, loadImage("rank_btn_all_2"), TextAnchor.UpperLeft))
             {
                 currentTab = 0;
                 resetScrollView();
                 StartCoroutine(getAllUserMapRank());
             }
-            if (Button(buttonWidth, friendIndex, loadImage("rank_btn_friend_1"), TextAnchor.UpperLeft))
+            if (Button(tabButtonX, friendButtonY, loadImage("rank_btn_friend_1"), TextAnchor.UpperLeft))
             {
                 currentTab = 1;
                 resetScrollView();
