@@ -189,7 +189,6 @@ public class RankView : BasicView
             rankList = Singleton<FriendsInfo>.Instance.mFriendMapRank;
         }
 
-        int iconWidth = 82;
         int iconHeight = 82;
 
         if (rankList != null)
@@ -303,8 +302,7 @@ public class RankView : BasicView
                         drawImage(101, 79 * i + 4, loadImage("main_lv_bg", "global"), 0, 0.6f, TextAnchor.UpperLeft);
                         Label(new Rect(96, 79 * i + 4 + 9, 50, 50), friendRankInfoItem.LV.ToString(), Color.white, 20, TextAnchor.UpperCenter);
 
-                        int fontSize = 32;
-                        Label(new Rect(202, 79 * i + (boardBg.height  - 20) / 2, 250, 20), friendRankInfoItem.NickName, Color.black, fontSize, TextAnchor.MiddleLeft);
+                        Label(new Rect(202, 79 * i + (boardBg.height  - 20) / 2, 250, 20), friendRankInfoItem.NickName, Color.black, 32, TextAnchor.MiddleLeft);
 
                         drawRankNumText(new Vector2(462, 79 * i + (boardBg.height - 38) / 2), 0, true, friendRankInfoItem.Score.ToString(), TextAlignment.Left);
                     }
@@ -356,15 +354,14 @@ public class RankView : BasicView
                     drawImage(150, 148, loadImage("main_lv_bg", "global"), 0, 0.6f, TextAnchor.UpperLeft);
                     Label(new Rect(145, 157, 50, 50), userLv.ToString(), Color.white, 20, TextAnchor.UpperCenter);
 
-                    int fontSize1 = 32;
-                    Label(new Rect(252, 144 + (boardBg.height - 20) / 2, 250, 20), userName, Color.black, fontSize1, TextAnchor.MiddleLeft);
+                    Label(new Rect(252, 144 + (boardBg.height - 20) / 2, 250, 20), userName, Color.black, 32, TextAnchor.MiddleLeft);
 
                     drawRankNumText(new Vector2(512, 144 + (boardBg.height - 38) / 2), 0, true, userScore.ToString(), TextAlignment.Left);
                 }
                 else
                 {
                     Label(new Rect(217, 144 + (boardBg.height - 20) / 2, 500, 20), "好友數大於" + 2 + "個人才會有排行唷!!", Color.white, 32, TextAnchor.MiddleLeft);
-                    drawImage((960 - (((Texture2D)loadImage("friend_no", "gift")).width)) / 2 - 50, 220, loadImage("friend_no", "gift"));
+                    drawImage((960 - loadImage("friend_no", "gift").width) / 2 - 50, 220, loadImage("friend_no", "gift"));
                 }
             }
         }
