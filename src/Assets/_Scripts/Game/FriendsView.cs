@@ -101,9 +101,9 @@ public class FriendsView : BasicView {
 		
 		Label(drawImage(680, 4, loadImage("main_circle_bg", "menu")), string.Format("{0}", Singleton<UserInfo>.Instance.GiftPoint/100), Color.white, 26, TextAnchor.MiddleCenter);
 		
-		float gerPointImgWidth = Singleton<UserInfo>.Instance.GiftPoint%100/100f;
+		float giftBarRatio = Singleton<UserInfo>.Instance.GiftPoint%100/100f;
 		Rect giftBarRect = drawImage(new Vector2(626,66), loadImage("friend_giftbar1"));
-		GUI.BeginGroup(new Rect(giftBarRect.x, giftBarRect.y, giftBarRect.width * gerPointImgWidth, giftBarRect.height));
+		GUI.BeginGroup(new Rect(giftBarRect.x, giftBarRect.y, giftBarRect.width * giftBarRatio, giftBarRect.height));
 		drawImage(0,0, loadImage("friend_giftbar2"));
 		GUI.EndGroup();
 		
@@ -345,9 +345,7 @@ public class FriendsView : BasicView {
 		int seconds = totalSeconds % 60;
 		int minutes = (totalSeconds / 60) % 60;
 		int hours = totalSeconds / 3600;
-		string result = string.Format("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
-
-		return result;
+		return string.Format("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
 	}
 
 	private void showMessage()
