@@ -120,9 +120,9 @@ public class MenuView : BasicView
 			drawUpperInfoBars ();
 		
 		
-		int index2 = (int)((Time.time-startTime)*4 % 6);
+		int portalFrame = (int)((Time.time-startTime)*4 % 6);
 		
-		if (Button (626, 306, loadImage ("main_btn_portal" + (index2 + 1)), true)) {
+		if (Button (626, 306, loadImage ("main_btn_portal" + (portalFrame + 1)), true)) {
 			if (Singleton<ActivityInfo>.Instance.ActivityList.Find (x => x.TaskType.Equals ("HIDE_STAGE")) != null) {
 					Debug.Log("GameData.Instance.MapID:"+Singleton<GameData>.Instance.MapID); 
 				if (Singleton<ActivityInfo>.Instance.ActivityList.Find (x => x.TaskType.Equals ("HIDE_STAGE")).TaskValue2 == 11) {
@@ -199,21 +199,21 @@ public class MenuView : BasicView
 			}
 		
 		int dx = 110;
-		int dy = 26;
+		int startX = 26;
 		int y = 95;
-		if (Button(dy,y, loadImage ("main_btn_setting"))) {
+		if (Button(startX,y, loadImage ("main_btn_setting"))) {
 			openView ("SettingView");
 			if (Singleton<GameData>.Instance.soundOn) {
 				audio.PlayOneShot(clickClip);
 			}
 		}
-		if (Button(dy+1*dx,y, loadImage ("main_btn_friend"))) {
+		if (Button(startX+1*dx,y, loadImage ("main_btn_friend"))) {
 			openView ("FriendsView");
 			if (Singleton<GameData>.Instance.soundOn) {
 				audio.PlayOneShot(clickClip);
 			}
 		}
-		if (Button(dy+2*dx,y, loadImage ("main_btn_gift"))) {
+		if (Button(startX+2*dx,y, loadImage ("main_btn_gift"))) {
 			openView("GiftView");
 			if (Singleton<GameData>.Instance.soundOn) {
 				audio.PlayOneShot(clickClip);
@@ -224,12 +224,12 @@ public class MenuView : BasicView
 		
 		if (Singleton<UserInfo>.Instance.GiftPoint/100 == 0) {
 		} else {
-			if (Button(dy+2*dx-10,y-20, loadImage("main_circle_bg" ))) {}
-			Label(new Rect(dy+2*dx+7, y, 0, 0), string.Format("{0}",(Singleton<UserInfo>.Instance.GiftPoint/100)), Color.white, 26, TextAnchor.MiddleCenter);			
+			if (Button(startX+2*dx-10,y-20, loadImage("main_circle_bg" ))) {}
+			Label(new Rect(startX+2*dx+7, y, 0, 0), string.Format("{0}",(Singleton<UserInfo>.Instance.GiftPoint/100)), Color.white, 26, TextAnchor.MiddleCenter);			
 		}
 		
 		
-		if (Button(dy+3*dx,y, loadImage ("main_btn_mail"))) {
+		if (Button(startX+3*dx,y, loadImage ("main_btn_mail"))) {
 			
 			Singleton<GameData>.Instance.seeGiftBox = Singleton<GameData>.Instance.seeGiftBox + 1;
 			if ((Singleton<GameData>.Instance.seeGiftBox %3) == 0) {
@@ -244,12 +244,12 @@ public class MenuView : BasicView
 		if (Singleton<GiftBoxInfo>.Instance.mGiftBox != null) {
 		if (Singleton<GiftBoxInfo>.Instance.mGiftBox.Count == 0) {
 		} else {
-			if (Button(dy+3*dx-10,y-20, loadImage("main_circle_bg" ))) {}
-			Label(new Rect(dy+3*dx+7, y, 0, 0), string.Format("{0}",Singleton<GiftBoxInfo>.Instance.mGiftBox.Count), Color.white, 26, TextAnchor.MiddleCenter);			
+			if (Button(startX+3*dx-10,y-20, loadImage("main_circle_bg" ))) {}
+			Label(new Rect(startX+3*dx+7, y, 0, 0), string.Format("{0}",Singleton<GiftBoxInfo>.Instance.mGiftBox.Count), Color.white, 26, TextAnchor.MiddleCenter);			
 		}
 		}
 		}
-		if (Button(dy+4*dx,y, loadImage ("main_btn_rank"))) {
+		if (Button(startX+4*dx,y, loadImage ("main_btn_rank"))) {
 			if (Singleton<GameData>.Instance.isTryPlay) {
 				Singleton<GameData>.Instance.msgType = 71;
 				openView("MsgView");
@@ -264,18 +264,18 @@ public class MenuView : BasicView
 		
 		
 		int dx2 = 142;
-		int dy2 = 58;
+		int startX2 = 58;
 		
 		int y2 = 506;
 		
-		if (Button(dy2, y2, loadImage ("main_btn_pet"))) {
+		if (Button(startX2, y2, loadImage ("main_btn_pet"))) {
 			openView("PetView");
 			if (Singleton<GameData>.Instance.soundOn) {
 				audio.PlayOneShot(clickClip);
 			}
 		}
 		
-		if (Button(dy2+(dx2), y2, loadImage ("main_btn_role"))) {
+		if (Button(startX2+(dx2), y2, loadImage ("main_btn_role"))) {
 			
 			openView("CharSelectView");
 			if (Singleton<GameData>.Instance.soundOn) {
@@ -287,14 +287,14 @@ public class MenuView : BasicView
 		index = (int)((Time.time-startTime) % 2);
 		if (index==0) {
 		index = (int)((Time.time-startTime)*8 % 2);
-		if (Button(dy2+2*(dx2), y2, loadImage ("main_btn_gashapon_" + (index+1) ))) {
+		if (Button(startX2+2*(dx2), y2, loadImage ("main_btn_gashapon_" + (index+1) ))) {
 			Application.LoadLevel("Egg");
 			if (Singleton<GameData>.Instance.soundOn) {
 				audio.PlayOneShot(clickClip);
 			}
 		}
 		} else { 	
-		if (Button(dy2+2*(dx2), y2, loadImage ("main_btn_gashapon_1" ))) {
+		if (Button(startX2+2*(dx2), y2, loadImage ("main_btn_gashapon_1" ))) {
 			Application.LoadLevel("Egg");
 			if (Singleton<GameData>.Instance.soundOn) {
 				audio.PlayOneShot(clickClip);
@@ -303,7 +303,7 @@ public class MenuView : BasicView
 		}
 		
 		
-		if (Button(dy2+3*(dx2), y2, loadImage ("main_btn_shop"))) {
+		if (Button(startX2+3*(dx2), y2, loadImage ("main_btn_shop"))) {
 			
 			if (Singleton<GameData>.Instance.isTryPlay) {
 				Singleton<GameData>.Instance.msgType = 69;	//試用版本商店停止服務
