@@ -181,10 +181,10 @@ public class SubMapView : BasicView
             var previous = 1;
             for (var i = 0; i < end; i++)
             {
-                var currentStageIndex = Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageID;
+                var currentStageID = Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageID;
                 if (Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageType == 2)
                 {
-                    if (Button(levelButtonCoordinates[i].x, levelButtonCoordinates[i].y, loadImage(stageBtn), TextAnchor.UpperLeft, Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageIndex).Status == (int)EnmuStageStatus.clear || Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageIndex).Status == (int)EnmuStageStatus.complete))
+                    if (Button(levelButtonCoordinates[i].x, levelButtonCoordinates[i].y, loadImage(stageBtn), TextAnchor.UpperLeft, Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageID).Status == (int)EnmuStageStatus.clear || Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageID).Status == (int)EnmuStageStatus.complete))
                     {
                         Singleton<GameData>.Instance.StageIndex = Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageIndex;
                         Singleton<GameData>.Instance.StageID = Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageID;
@@ -228,7 +228,7 @@ public class SubMapView : BasicView
                 }
                 else if (Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageType == 1)
                 {
-                    if (Button(levelButtonCoordinates[i].x, levelButtonCoordinates[i].y, loadImage(stageBtn), TextAnchor.UpperLeft, Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageIndex).Status == (int)EnmuStageStatus.clear || Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageIndex).Status == (int)EnmuStageStatus.complete))
+                    if (Button(levelButtonCoordinates[i].x, levelButtonCoordinates[i].y, loadImage(stageBtn), TextAnchor.UpperLeft, Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageID).Status == (int)EnmuStageStatus.clear || Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageID).Status == (int)EnmuStageStatus.complete))
                     {
                         Singleton<GameData>.Instance.StageIndex = Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageIndex;
                         Singleton<GameData>.Instance.StageID = Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageID;
@@ -253,7 +253,7 @@ public class SubMapView : BasicView
                     drawFrameImage(levelButtonCoordinates[i].x + 38, levelButtonCoordinates[i].y + 10, loadImage("stage_num"), i + 1, 10, 1);
                 }
 
-                if (Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageIndex).Status == (int)EnmuStageStatus.clear || Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageIndex).Status == (int)EnmuStageStatus.complete)
+                if (Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageID).Status == (int)EnmuStageStatus.clear || Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageID).Status == (int)EnmuStageStatus.complete)
                 {
                     if (Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageType != 4 && Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageType != 3)
                     previous = i;
@@ -264,12 +264,12 @@ public class SubMapView : BasicView
             for (var i = 0; i < end; i++)
             {
 
-                var currentStageIndex = Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageID;
+                var currentStageID = Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageID;
                 if (Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageType == 4 || Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageType == 3)
                 { continue; }
-                if (Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageIndex).Status == (int)EnmuStageStatus.clear || Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageIndex).Status == (int)EnmuStageStatus.complete)
+                if (Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageID).Status == (int)EnmuStageStatus.clear || Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageID).Status == (int)EnmuStageStatus.complete)
                 {
-                    drawImage(levelButtonCoordinates[i].x + 50, levelButtonCoordinates[i].y + 72, loadImage("stage_reward_" + Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageIndex).Medals), TextAnchor.MiddleCenter);
+                    drawImage(levelButtonCoordinates[i].x + 50, levelButtonCoordinates[i].y + 72, loadImage("stage_reward_" + Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageID).Medals), TextAnchor.MiddleCenter);
                     if (percent2 == 2)
                     {
                         unlockAnimationEnd[i] = true;
@@ -277,7 +277,7 @@ public class SubMapView : BasicView
 
                     if (previous == i)
                     {
-                        if (Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageIndex).Status != (int)EnmuStageStatus.complete || Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageType != 2)//若是Boss關卡過關後,貓咪不會出現
+                        if (Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == currentStageID).Status != (int)EnmuStageStatus.complete || Singleton<GlobalTable>.Instance.mMapStage[currentMapIndex].StageList[i].StageType != 2)//若是Boss關卡過關後,貓咪不會出現
                         {
                             var percent3 = (int)(((Time.time - startTime) * 7) % 3);
                             if (Singleton<GameData>.Instance.skinIndex != 0)
