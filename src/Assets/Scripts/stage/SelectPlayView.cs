@@ -178,8 +178,8 @@ public class SelectPlayView : BasicView{
 			for(int i =0 ;i < 3;i++){
 				drawImage( medals_x+96*i, medals_y, loadImage("select_i_reward0"), 0f , 1 , TextAnchor.UpperCenter);
 			}
-			int medalIndex = Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == Singleton<GameData>.Instance.StageID).Medals;			
-			for(int i = 0 ; i <  medalIndex  ; i++ ){
+			int medalCount = Singleton<UserInfo>.Instance.UserStage.Find(x => x.StageID == Singleton<GameData>.Instance.StageID).Medals;			
+			for(int i = 0 ; i <  medalCount  ; i++ ){
 				drawImage( medals_x+96*i, medals_y, loadImage("select_i_reward" + (i+1)), 0f , 1 , TextAnchor.UpperCenter);
 			}
 
@@ -201,9 +201,9 @@ public class SelectPlayView : BasicView{
 				openView("ShopView");	
 			}
 			int isShowNew = (int)((Time.time-startTime)*4 % 2);
-			int the_y = 72;
+			int newBadge_y = 72;
 			if(Singleton<GameData>.Instance.getNewTreasure || Singleton<GameData>.Instance.getNewLVUpItem){
-				drawImage(shopBtn_x,the_y + ( 7 * isShowNew),loadImage("new"));
+				drawImage(shopBtn_x,newBadge_y + ( 7 * isShowNew),loadImage("new"));
 			}
 			
 			
