@@ -306,7 +306,7 @@ public class StoreView : BasicView
         int startY = 240;
         switch (tab_index)
         {
-            case 0: //diamond
+            case STORE_DD: //diamond
 
                 Label(new Rect(screenWidth / 2, 520, 0, 0), "藍鑽石是用現金購買的！", new Color(0.98f, 0.88f, 0.49f), 20.0f, TextAnchor.UpperCenter);
 
@@ -344,7 +344,7 @@ public class StoreView : BasicView
 
 
                 break;
-            case 1: //gold
+            case STORE_COIN: //gold
                 for (int i = 0; Singleton<StoreInfo>.Instance.CoinStoreList != null && i < Singleton<StoreInfo>.Instance.CoinStoreList.Count; i++)
                 {
                     drawImage(36 + 175 * i, 182, loadImage("store_bg3"));
@@ -378,7 +378,7 @@ public class StoreView : BasicView
                 Label(new Rect(screenWidth / 2, 520, 0, 0), "金幣可用鑽石兌換(!!", new Color(0.98f, 0.88f, 0.49f), 20.0f, TextAnchor.UpperCenter);
 
                 break;
-            case 2://Food
+            case STORE_ENERGY://Food
                 for (int i = 0; Singleton<StoreInfo>.Instance.EnergyStoreList != null && i < Singleton<StoreInfo>.Instance.EnergyStoreList.Count; i++)
                 {
                     drawImage(36 + 175 * i, 182, loadImage("store_bg3"));
@@ -459,7 +459,7 @@ public class StoreView : BasicView
     {
         switch (_tabIndex)
         {
-            case 0:
+            case STORE_DD:
                 if (Singleton<StoreInfo>.Instance.DDStoreList[itemIndex].isIncrementTime > 0)
                 {
                     drawImage(new Vector2(80 + 175 * itemIndex, 195), loadImage("store_discount"));
@@ -473,7 +473,7 @@ public class StoreView : BasicView
                     drawStoreNewNumText(new Vector2(126 + 175 * itemIndex, 355), -4, false, string.Format("{0:0,0}", Singleton<StoreInfo>.Instance.DDStoreList[itemIndex].origin_count), TextAlignment.Center);
                 }
                 break;
-            case 1:
+            case STORE_COIN:
                 if (Singleton<StoreInfo>.Instance.CoinStoreList[itemIndex].isIncrementTime > 0)
                 {
                     drawImage(new Vector2(80 + 175 * itemIndex, 195), loadImage("store_discount"));
@@ -487,7 +487,7 @@ public class StoreView : BasicView
                     drawStoreNewNumText(new Vector2(126 + 175 * itemIndex, 355), -4, false, string.Format("{0:0,0}", Singleton<StoreInfo>.Instance.CoinStoreList[itemIndex].origin_count), TextAlignment.Center);
                 }
                 break;
-            case 2:
+            case STORE_ENERGY:
                 if (Singleton<StoreInfo>.Instance.EnergyStoreList[itemIndex].isIncrementTime > 0)
                 {
                     drawImage(new Vector2(80 + 175 * itemIndex, 195), loadImage("store_discount"));
