@@ -191,16 +191,16 @@ public class ShopView : BasicView {
 				}
 				return;
 			}
-			string get_image_folder_1 = string.Empty;
-			string get_image_folder_2 = string.Empty;
+			string equipPicFolder = string.Empty;
+			string equipPicPrefix = string.Empty;
 			if (buttonType == 1) {
-				get_image_folder_1 = "treasure";
-				get_image_folder_2 = "treasure";
+				equipPicFolder = "treasure";
+				equipPicPrefix = "treasure";
 			} else if (buttonType == 2) {
-				get_image_folder_1 = "lvupitem";
-				get_image_folder_2 = "lvupitem";
+				equipPicFolder = "lvupitem";
+				equipPicPrefix = "lvupitem";
 			} 
-			if (Button (marginXpic + shiftX, marginYpic, loadImage (get_image_folder_2 + "_" + Singleton<GameData>.Instance.Treasure_and_Award_EquipmentsArray [i].id.ToString(), get_image_folder_1), TextAnchor.UpperLeft, 0.8f, 0, Color.white, true)) {
+			if (Button (marginXpic + shiftX, marginYpic, loadImage (equipPicPrefix + "_" + Singleton<GameData>.Instance.Treasure_and_Award_EquipmentsArray [i].id.ToString(), equipPicFolder), TextAnchor.UpperLeft, 0.8f, 0, Color.white, true)) {
 				if (buttonType == 1) {
 					for (int k = 0; k < Singleton<GameData>.Instance.TreasureEquipmentsArray.Count; k++){
 						if(Singleton<GameData>.Instance.TreasureEquipmentsArray[k] == buttonIndex){
