@@ -63,7 +63,7 @@ public class RankView : BasicView
 
         if (getAllUserRank)
         {
-            Singleton<GameData>.Instance.msgType = 11;
+            Singleton<GameData>.Instance.msgType = GameData.MSG_LOADING;
             OpenMsgView();
             Singleton<SFS2XServer>.Instance.getMapAllUserRank(Singleton<GameData>.Instance.MapID, rankCount);
         }
@@ -85,7 +85,7 @@ public class RankView : BasicView
 
         if (getRank)
         {
-            Singleton<GameData>.Instance.msgType = 11;
+            Singleton<GameData>.Instance.msgType = GameData.MSG_LOADING;
             OpenMsgView();
             Singleton<SFS2XServer>.Instance.getMapFriendRank(Singleton<GameData>.Instance.MapID);
         }
@@ -189,7 +189,6 @@ public class RankView : BasicView
             rankList = Singleton<FriendsInfo>.Instance.mFriendMapRank;
         }
 
-        int iconWidth = 82;
         int iconHeight = 82;
 
         if (rankList != null)
@@ -263,17 +262,17 @@ public class RankView : BasicView
 
                         Label(new Rect(24, 79 * i + (boardBg.height - rankImage.height) / 2 + 6, 50, 50), friendRankInfoItem.Rank.ToString(), Color.black, 30, TextAnchor.UpperCenter);
 
-                        FriendsTable tableID = Singleton<FriendsInfo>.Instance.mFriendsInfo.Find((FriendsTable x) => { return x.UserID == friendRankInfoItem.UserID; });
+                        FriendsTable friendTable = Singleton<FriendsInfo>.Instance.mFriendsInfo.Find((FriendsTable x) => { return x.UserID == friendRankInfoItem.UserID; });
 
-                        if (tableID != null)
+                        if (friendTable != null)
                         {
-                            if (tableID.SocialType == "1" && tableID.Image != null)
+                            if (friendTable.SocialType == "1" && friendTable.Image != null)
                             {
-                                drawImage(126, 79 * i + (boardBg.height - iconHeight) / 2 + 7, tableID.Image, 0, 0.8f, TextAnchor.UpperLeft);
+                                drawImage(126, 79 * i + (boardBg.height - iconHeight) / 2 + 7, friendTable.Image, 0, 0.8f, TextAnchor.UpperLeft);
                             }
-                            else if (tableID.SocialType == "2" && tableID.Image != null)
+                            else if (friendTable.SocialType == "2" && friendTable.Image != null)
                             {
-                                drawImage(126, 79 * i + (boardBg.height - iconHeight) / 2 + 7, tableID.Image, 0, 1.4f, TextAnchor.UpperLeft);
+                                drawImage(126, 79 * i + (boardBg.height - iconHeight) / 2 + 7, friendTable.Image, 0, 1.4f, TextAnchor.UpperLeft);
                             }
                             else
                             {
@@ -303,8 +302,7 @@ public class RankView : BasicView
                         drawImage(101, 79 * i + 4, loadImage("main_lv_bg", "global"), 0, 0.6f, TextAnchor.UpperLeft);
                         Label(new Rect(96, 79 * i + 4 + 9, 50, 50), friendRankInfoItem.LV.ToString(), Color.white, 20, TextAnchor.UpperCenter);
 
-                        int fontSize = 32;
-                        Label(new Rect(202, 79 * i + (boardBg.height  - 20) / 2, 250, 20), friendRankInfoItem.NickName, Color.black, fontSize, TextAnchor.MiddleLeft);
+                        Label(new Rect(202, 79 * i + (boardBg.height  - 20) / 2, 250, 20), friendRankInfoItem.NickName, Color.black, 32, TextAnchor.MiddleLeft);
 
                         drawRankNumText(new Vector2(462, 79 * i + (boardBg.height - 38) / 2), 0, true, friendRankInfoItem.Score.ToString(), TextAlignment.Left);
                     }
@@ -356,32 +354,31 @@ public class RankView : BasicView
                     drawImage(150, 148, loadImage("main_lv_bg", "global"), 0, 0.6f, TextAnchor.UpperLeft);
                     Label(new Rect(145, 157, 50, 50), userLv.ToString(), Color.white, 20, TextAnchor.UpperCenter);
 
-                    int fontSize1 = 32;
-                    Label(new Rect(252, 144 + (boardBg.height - 20) / 2, 250, 20), userName, Color.black, fontSize1, TextAnchor.MiddleLeft);
+                    Label(new Rect(252, 144 + (boardBg.height - 20) / 2, 250, 20), userName, Color.black, 32, TextAnchor.MiddleLeft);
 
                     drawRankNumText(new Vector2(512, 144 + (boardBg.height - 38) / 2), 0, true, userScore.ToString(), TextAlignment.Left);
                 }
                 else
                 {
                     Label(new Rect(217, 144 + (boardBg.height - 20) / 2, 500, 20), "好友數大於" + 2 + "個人才會有排行唷!!", Color.white, 32, TextAnchor.MiddleLeft);
-                    drawImage((960 - (((Texture2D)loadImage("friend_no", "gift")).width)) / 2 - 50, 220, loadImage("friend_no", "gift"));
+                    drawImage((960 - loadImage("friend_no", "gift").width) / 2 - 50, 220, loadImage("friend_no", "gift"));
                 }
             }
         }
 
-        int buttonWidth = 849;
-        int nowIndex = 142;
-        int friendIndex = 223 + 70;
+        int tabButtonX = 849;
+        int allButtonY = 142;
+        int friendButtonY = 223 + 70;
 
         if (currentTab == 0)
         {
-            if (Button(buttonWidth, nowIndex, loadImage("rank_btn_all_1"), TextAnchor.UpperLeft))
+            if (Button(tabButtonX, allButtonY, loadImage("rank_btn_all_1"), TextAnchor.UpperLeft))
             {
                 currentTab = 0;
                 resetScrollView();
                 StartCoroutine(getAllUserMapRank());
             }
-            if (Button(buttonWidth, friendIndex, loadImage("rank_btn_friend_2"), TextAnchor.UpperLeft))
+            if (Button(tabButtonX, friendButtonY, loadImage("rank_btn_friend_2"), TextAnchor.UpperLeft))
             {
                 currentTab = 1;
                 resetScrollView();
@@ -390,13 +387,13 @@ public class RankView : BasicView
         }
         else
         {
-            if (Button(buttonWidth, nowIndex, loadImage("rank_btn_all_2"), TextAnchor.UpperLeft))
+            if (Button(tabButtonX, allButtonY, loadImage("rank_btn_all_2"), TextAnchor.UpperLeft))
             {
                 currentTab = 0;
                 resetScrollView();
                 StartCoroutine(getAllUserMapRank());
             }
-            if (Button(buttonWidth, friendIndex, loadImage("rank_btn_friend_1"), TextAnchor.UpperLeft))
+            if (Button(tabButtonX, friendButtonY, loadImage("rank_btn_friend_1"), TextAnchor.UpperLeft))
             {
                 currentTab = 1;
                 resetScrollView();

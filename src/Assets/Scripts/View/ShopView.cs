@@ -70,7 +70,7 @@ public class ShopView : BasicView {
 		for(int i = 0; i < Singleton<UserInfo>.Instance.UserLevelUpItem.Count; i++){
 			isSelectAward[i] = false;
 		}
-		contentSize_tab3 = contentSize_tab3 = new Vector2 (20 + 140 * Singleton<GlobalTable>.Instance.mLevelUpItem.Count, 320);
+		contentSize_tab3 = new Vector2 (20 + 140 * Singleton<GlobalTable>.Instance.mLevelUpItem.Count, 320);
 		
 		isSelectConsumeItem[0] = true;
 		selectTreasure = Singleton<GlobalTable>.Instance.mTreasure [0].TreasureID;
@@ -113,27 +113,26 @@ public class ShopView : BasicView {
 		for (int i = 0; i < Singleton<GameData>.Instance.ConsumeItemEquipmentsArray.Count; i++) {
 			if (Singleton<GameData>.Instance.ConsumeItemEquipmentsArray [i] != -1) {
 				int buttonIndex = Singleton<GameData>.Instance.ConsumeItemEquipmentsArray [i];
-				float marginY = 79;
-				float marginYLine1 = 120;
-				float marginYLine2 = 120;
-				float marginYLine1pic = 90;
-				float marginYLine2pic = 100 + 30;
+				float marginX = 79;
+				float marginY = 120;
+				float marginXpic = 90;
+				float marginYpic = 100 + 30;
 				float pitchX_1 = 120;
-				float pitchY_1 = 120;
+				float pitchXpic_1 = 120;
 				float shiftX_1 = 0;
-				float shiftY_1 = 0;
+				float shiftXpic_1 = 0;
 				
 				if (i < 3) {
 					shiftX_1 = pitchX_1 * i;
-					shiftY_1 = pitchY_1 * i;
+					shiftXpic_1 = pitchXpic_1 * i;
 				} else {
 					shiftX_1 = pitchX_1 * (i - 3);
-					shiftY_1 = pitchY_1 * (i - 3);
-					marginYLine1 = 240;
-					marginYLine2pic = 250;
+					shiftXpic_1 = pitchXpic_1 * (i - 3);
+					marginY = 240;
+					marginYpic = 250;
 				}
 				
-				if (Button (marginY + shiftX_1, marginYLine1, loadImage ("shop_props1_bg"), TextAnchor.UpperLeft, 0.8f, 0, Color.white, true)) {
+				if (Button (marginX + shiftX_1, marginY, loadImage ("shop_props1_bg"), TextAnchor.UpperLeft, 0.8f, 0, Color.white, true)) {
 					Singleton<GameData>.Instance.ConsumeItemEquipmentsArray.RemoveAt(i);
 					for(int j = 0; j < Singleton<UserInfo>.Instance.UserConsumeItem.Count; j++){
 						if(Singleton<UserInfo>.Instance.UserConsumeItem[j].ConsumeItemID == buttonIndex){
@@ -143,7 +142,7 @@ public class ShopView : BasicView {
 					}
 					return;
 				}
-				if (Button (marginYLine1pic + shiftY_1, marginYLine2pic, loadImage ("consumeitem_" + Singleton<GameData>.Instance.ConsumeItemEquipmentsArray [i].ToString(), "consumeitem"), TextAnchor.UpperLeft, 0.8f, 0, Color.white, true)) {
+				if (Button (marginXpic + shiftXpic_1, marginYpic, loadImage ("consumeitem_" + Singleton<GameData>.Instance.ConsumeItemEquipmentsArray [i].ToString(), "consumeitem"), TextAnchor.UpperLeft, 0.8f, 0, Color.white, true)) {
 					Singleton<GameData>.Instance.ConsumeItemEquipmentsArray.RemoveAt(i);
 					for(int j = 0; j < Singleton<UserInfo>.Instance.UserConsumeItem.Count; j++){
 						if(Singleton<UserInfo>.Instance.UserConsumeItem[j].ConsumeItemID == buttonIndex){
@@ -192,16 +191,16 @@ public class ShopView : BasicView {
 				}
 				return;
 			}
-			string get_image_folder_1 = string.Empty;
-			string get_image_folder_2 = string.Empty;
+			string equipPicFolder = string.Empty;
+			string equipPicPrefix = string.Empty;
 			if (buttonType == 1) {
-				get_image_folder_1 = "treasure";
-				get_image_folder_2 = "treasure";
+				equipPicFolder = "treasure";
+				equipPicPrefix = "treasure";
 			} else if (buttonType == 2) {
-				get_image_folder_1 = "lvupitem";
-				get_image_folder_2 = "lvupitem";
+				equipPicFolder = "lvupitem";
+				equipPicPrefix = "lvupitem";
 			} 
-			if (Button (marginXpic + shiftX, marginYpic, loadImage (get_image_folder_2 + "_" + Singleton<GameData>.Instance.Treasure_and_Award_EquipmentsArray [i].id.ToString(), get_image_folder_1), TextAnchor.UpperLeft, 0.8f, 0, Color.white, true)) {
+			if (Button (marginXpic + shiftX, marginYpic, loadImage (equipPicPrefix + "_" + Singleton<GameData>.Instance.Treasure_and_Award_EquipmentsArray [i].id.ToString(), equipPicFolder), TextAnchor.UpperLeft, 0.8f, 0, Color.white, true)) {
 				if (buttonType == 1) {
 					for (int k = 0; k < Singleton<GameData>.Instance.TreasureEquipmentsArray.Count; k++){
 						if(Singleton<GameData>.Instance.TreasureEquipmentsArray[k] == buttonIndex){
@@ -293,11 +292,11 @@ public class ShopView : BasicView {
 				}
 				Vector2 buttonPosition = new Vector2(12 + 140 * (i/2), 12 + 140 * (i%2==0?0:1));
 				if(Button(buttonPosition, loadImage("shop_props1_bg"))){
-					drawSelectBorder(i, isSelectConsumeItem);
+					selectOnly(i, isSelectConsumeItem);
 				}
 				
 				if(Button(buttonPosition.x + 25, buttonPosition.y + 35, loadImage ("consumeitem_" + (i + 1), "consumeitem"), TextAnchor.UpperLeft, 0.8f, 0, Color.white, true)){
-					drawSelectBorder(i, isSelectConsumeItem);
+					selectOnly(i, isSelectConsumeItem);
 				}
 				
 				Label(buttonPosition.x + 12, buttonPosition.y + 10, Singleton<UserInfo>.Instance.UserConsumeItem[i].Count.ToString(), 29, new Color(1f, 0.34f, 0.18f));
@@ -340,7 +339,7 @@ public class ShopView : BasicView {
 						Singleton<SFS2XServer>.Instance.buyConsumeItem(Singleton<UserInfo>.Instance.UserConsumeItem[choosedItem].ConsumeItemID);
 						openView("MsgView");
 					}else{
-						Singleton<GameData>.Instance.msgType = 20;
+						Singleton<GameData>.Instance.msgType = GameData.MSG_NO_COIN_FROM_BUY;
 						openView("MsgView");
 					}
 				}
@@ -381,7 +380,7 @@ public class ShopView : BasicView {
 						selectTreauseUnLock = true;
 						selectTreasure = Singleton<UserInfo>.Instance.UserTreasure[i].TreasureID;
 						drawImage(14 + 136 * i - 3 - 1, 12, loadImage ("select_pick"));
-						drawSelectBorder(i, isSelectTreasure);
+						selectOnly(i, isSelectTreasure);
 					}
 					if(Singleton<UserInfo>.Instance.UserTreasure[i].TreasureID ==  selectTreasure){
 						drawImage(14 + 136 * i - 3 - 1, 12, loadImage ("select_pick"));
@@ -567,7 +566,7 @@ public class ShopView : BasicView {
 				if (Singleton<UserInfo>.Instance.UserLevelUpItem [i].Count > 0 || Singleton<UserInfo>.Instance.UserLevelUpItem [i].UsedCount > 0) {
 					if (Button (14 + 136 * i, 15, loadImage ("shop_props3_bg"))) {
 						selectLvUpItem = Singleton<UserInfo>.Instance.UserLevelUpItem [i].LevelUpItemID;
-						drawSelectBorder (i, isSelectAward);
+						selectOnly (i, isSelectAward);
 					}
 					drawImage (28 + 136 * i, 30, loadImage ("lvupitem_" + (i + 1), "lvupitem"));
 					if(selectLvUpItem == i + 1){
@@ -656,7 +655,7 @@ public class ShopView : BasicView {
 		}
 	}
 	
-	void drawSelectBorder(int k, bool[] selectArray){
+	void selectOnly(int k, bool[] selectArray){
 		for (int i = 0; i < selectArray.Length; i++) {
 			selectArray[i] = false;
 		}
