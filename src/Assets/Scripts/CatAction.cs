@@ -413,7 +413,7 @@ public class CatAction : MonoBehaviour
     {
         if (Singleton<GameData>.Instance.hadLostConnection)
         {
-            Singleton<GameData>.Instance.msgType = MSG_TYPE.CONNECT_FAIL;
+            Singleton<GameData>.Instance.msgType = GameData.MSG_CONNECT_ERROR;
             GameCamera._GameCamera.OpenMsgView();
             return;
         }
@@ -2727,7 +2727,7 @@ public class CatAction : MonoBehaviour
         }
         else if (Singleton<GameData>.Instance.hadLostConnection)
         {
-            Singleton<GameData>.Instance.msgType = MSG_TYPE.CONNECT_FAIL;
+            Singleton<GameData>.Instance.msgType = GameData.MSG_CONNECT_ERROR;
             GameCamera._GameCamera.OpenMsgView();
             
         }

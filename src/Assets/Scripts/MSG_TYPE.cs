@@ -1,4 +1,0 @@
-public class MSG_TYPE
-{
-	public const int CONNECT_FAIL = 14;
-}
