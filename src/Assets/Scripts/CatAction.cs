@@ -3722,7 +3722,7 @@ public class CatAction : MonoBehaviour
         }
         StartCoroutine(superEffect(4));
         isBig = false;
-        StartCoroutine(SuperTimer(CAT11_STRONG_SLIDE_BOX_SIZE_Y));
+        StartCoroutine(SuperTimer(1.5f));
 
     }
     IEnumerator bodyBig_timerforCat_Keep()
