@@ -459,7 +459,7 @@ public class GameCamera : BasicView
 							openView("MsgView");	
 						}
 						else{
-							Singleton<GameData>.Instance.msgType = 20;
+							Singleton<GameData>.Instance.msgType = GameData.MSG_NO_COIN_FROM_BUY;
 							Singleton<GameData>.Instance.goToStore = true;
 							openView("MsgView");
 						}
@@ -480,7 +480,7 @@ public class GameCamera : BasicView
 						openView("MsgView");
 					}
 					else{
-						Singleton<GameData>.Instance.msgType = 21;
+						Singleton<GameData>.Instance.msgType = GameData.MSG_NO_DIAMOND_FROM_BUY;
 						Singleton<GameData>.Instance.goToStore = true;
 						openView("MsgView");
 					}
