@@ -528,13 +528,13 @@ public class GameCamera : BasicView
 			bottom_y = -40f;	
 		}
 		if(Singleton<GameData>.Instance.operationMode == 1){
-			drawImage(-frameAdjust.x+10, screenHeight-JumpUI.height+bottom_y, (Texture2D)JumpUI);
-			drawImage(frameAdjust.x+(-10)+screenWidth-SlideUI.width, screenHeight-SlideUI.height+bottom_y, (Texture2D)SlideUI);
+			drawImage(-frameAdjust.x+10, screenHeight-JumpUI.height+bottom_y, JumpUI);
+			drawImage(frameAdjust.x+(-10)+screenWidth-SlideUI.width, screenHeight-SlideUI.height+bottom_y, SlideUI);
 		
 		}
 		else{
-			drawImage(-frameAdjust.x+10, screenHeight-SlideUI.height+bottom_y, (Texture2D)SlideUI);
-			drawImage(frameAdjust.x+(-10)+screenWidth-JumpUI.width, screenHeight-JumpUI.height+bottom_y, (Texture2D)JumpUI);
+			drawImage(-frameAdjust.x+10, screenHeight-SlideUI.height+bottom_y, SlideUI);
+			drawImage(frameAdjust.x+(-10)+screenWidth-JumpUI.width, screenHeight-JumpUI.height+bottom_y, JumpUI);
 		}
 		
 		//顯示消費道具
@@ -545,8 +545,8 @@ public class GameCamera : BasicView
 			for(int i = 0; i < 5; i++){
 				drawImage((223+60*i), 578, loadImage("play_equip_bg", "game"),TextAnchor.UpperLeft);
 				if(i < Singleton<GameData>.Instance.ConsumeItemEquipmentsArray.Count){
-					drawImage((225+60*i), 580, (Texture2D)loadImage("shop_props1_bg", "shop"),0f, 0.38f, TextAnchor.UpperLeft);
-					drawImage((225+60*i)+5, 585, (Texture2D)loadImage("consumeitem_"+Singleton<GameData>.Instance.ConsumeItemEquipmentsArray[i], "consumeitem"),0f, 0.38f, TextAnchor.UpperLeft);
+					drawImage((225+60*i), 580, loadImage("shop_props1_bg", "shop"),0f, 0.38f, TextAnchor.UpperLeft);
+					drawImage((225+60*i)+5, 585, loadImage("consumeitem_"+Singleton<GameData>.Instance.ConsumeItemEquipmentsArray[i], "consumeitem"),0f, 0.38f, TextAnchor.UpperLeft);
 				}
 			}
 		}
@@ -561,13 +561,13 @@ public class GameCamera : BasicView
 			}
 			
 			for(int i = 0; i < Singleton<GameData>.Instance.TreasureEquipmentsArray.Count; i++){
-				drawImage((560+60*i), 580, (Texture2D)loadImage("shop_props2_bg", "shop"),0f, 0.38f, TextAnchor.UpperLeft);
-				drawImage((560+60*i)+5, 585, (Texture2D)loadImage("treasure_"+Singleton<GameData>.Instance.TreasureEquipmentsArray[i], "treasure"),0f, 0.38f, TextAnchor.UpperLeft);
+				drawImage((560+60*i), 580, loadImage("shop_props2_bg", "shop"),0f, 0.38f, TextAnchor.UpperLeft);
+				drawImage((560+60*i)+5, 585, loadImage("treasure_"+Singleton<GameData>.Instance.TreasureEquipmentsArray[i], "treasure"),0f, 0.38f, TextAnchor.UpperLeft);
 				recordIndex=i;
 			}
 			for(int i = 0; i < Singleton<GameData>.Instance.AwardEquipmentsArray.Count; i++){
-				drawImage((560+60*(recordIndex+1+i)), 580, (Texture2D)loadImage("shop_props3_bg", "shop"),0f, 0.38f, TextAnchor.UpperLeft);
-				drawImage((560+60*(recordIndex+1+i))+5, 585, (Texture2D)loadImage("lvupitem_"+Singleton<GameData>.Instance.AwardEquipmentsArray[i], "lvupitem"),0f, 0.38f, TextAnchor.UpperLeft);
+				drawImage((560+60*(recordIndex+1+i)), 580, loadImage("shop_props3_bg", "shop"),0f, 0.38f, TextAnchor.UpperLeft);
+				drawImage((560+60*(recordIndex+1+i))+5, 585, loadImage("lvupitem_"+Singleton<GameData>.Instance.AwardEquipmentsArray[i], "lvupitem"),0f, 0.38f, TextAnchor.UpperLeft);
 			}
 		}
 	}
