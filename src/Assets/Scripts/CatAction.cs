@@ -2462,8 +2462,8 @@ public class CatAction : MonoBehaviour
                 else
                 {
                     StartCoroutine(eatHeavenEffect(tmpObj.heavenNum));
-                    bool isHeavern = mHeavenManager.showBallAndcheckHeaven(tmpObj.heavenNum);
-                    if (isHeavern)
+                    bool goHeaven = mHeavenManager.showBallAndcheckHeaven(tmpObj.heavenNum);
+                    if (goHeaven)
                     {
                         mGainManager.loadHeavenArray();
                         Player.transform.position = new Vector3(-2.45f, 8f, Player.transform.position.z);
@@ -2840,11 +2840,11 @@ public class CatAction : MonoBehaviour
     }
     bool isReduceAllDamage()
     {
-        int reduceTmpHP = UnityEngine.Random.Range(0, 100);
-        UnityEngine.Debug.Log("getRandom:" + reduceTmpHP + ",reduceDamagePro:" + reduceDamagePro * 100);
+        int roll = UnityEngine.Random.Range(0, 100);
+        UnityEngine.Debug.Log("getRandom:" + roll + ",reduceDamagePro:" + reduceDamagePro * 100);
         if (reduceDamagePro > 0)
         {
-            if (reduceTmpHP > (100 - (reduceDamagePro * 100)))
+            if (roll > (100 - (reduceDamagePro * 100)))
             {
                 return true;
             }
@@ -2860,10 +2860,10 @@ public class CatAction : MonoBehaviour
     }
     bool isReducePartDamage()
     {
-        int reduceTmpHP = UnityEngine.Random.Range(0, 100);
+        int roll = UnityEngine.Random.Range(0, 100);
         if (reduceDamageHP > 0)
         {
-            if (reduceTmpHP > (100 - (reduceDamageHP * 100)))
+            if (roll > (100 - (reduceDamageHP * 100)))
             {
                 return true;
             }
