@@ -2234,25 +2234,25 @@ public class CatAction : MonoBehaviour
         //吃道具
         if (col.gameObject.name.Contains("line"))
         {
-            GainUnit tmpObj = col.gameObject.GetComponent<GainUnit>();
+            GainUnit unit = col.gameObject.GetComponent<GainUnit>();
             //吃過直接撤離
-            if (tmpObj.isEat) { return; }
-            tmpObj.isEat = true;
+            if (unit.isEat) { return; }
+            unit.isEat = true;
             //吃通關寶箱旗子
-            if (tmpObj.isCollect)
+            if (unit.isCollect)
             {
-                tmpObj.isEat = true;
-                tmpObj.isCollectOK = true;
-                tmpObj.isMagnetic = false;
+                unit.isEat = true;
+                unit.isCollectOK = true;
+                unit.isMagnetic = false;
                 collectCount++;
                 StartCoroutine(eatEffect(9, col.gameObject));
                 showCollect();
             }
-            else if (tmpObj.hurtLV > 0)
+            else if (unit.hurtLV > 0)
             {
-                if ((!isHurt || tmpObj.isTreasure))
+                if ((!isHurt || unit.isTreasure))
                 {
-                    if (tmpObj.isTreasure && !kickTresure)
+                    if (unit.isTreasure && !kickTresure)
                     {
                         //滑過去 可以踢開 但不死亡
                         if (isSlide || isRocket)
@@ -2266,15 +2266,15 @@ public class CatAction : MonoBehaviour
                         else
                         {
                             if (isBig || isRocket || isStrong) { return; }
-                            if (tmpObj.hurtLV == 1)
+                            if (unit.hurtLV == 1)
                             {
                                 Singleton<ReportData>.Instance.ob1++;
                             }
-                            else if (tmpObj.hurtLV == 2)
+                            else if (unit.hurtLV == 2)
                             {
                                 Singleton<ReportData>.Instance.ob2++;
                             }
-                            else if (tmpObj.hurtLV == 3)
+                            else if (unit.hurtLV == 3)
                             {
                                 Singleton<ReportData>.Instance.ob3++;
                             }
@@ -2298,11 +2298,11 @@ public class CatAction : MonoBehaviour
                                     {
                                         UnityEngine.Debug.Log("less damage...");
                                         Singleton<ReportData>.Instance.lessDamage++;
-                                        HP = HP - tmpObj.hurtLV + 1;
+                                        HP = HP - unit.hurtLV + 1;
                                     }
                                     else
                                     {
-                                        HP = HP - tmpObj.hurtLV;
+                                        HP = HP - unit.hurtLV;
                                         Singleton<ReportData>.Instance.getHurt++;
                                     }
                                     if (HP < 0)
@@ -2334,15 +2334,15 @@ public class CatAction : MonoBehaviour
                     }
                     else
                     {
-                        if ((tmpObj.isTreasure && kickTresure) || (isBig || isSuper || isRocket || isStrong || isSuperFly))
+                        if ((unit.isTreasure && kickTresure) || (isBig || isSuper || isRocket || isStrong || isSuperFly))
                         {
                             if (isBig)
                             {
-                                tmpObj.playerBigCollide = true;
+                                unit.playerBigCollide = true;
                             }
                             if (isStrong)
                             {
-                                tmpObj.playerStrongCollide = true;
+                                unit.playerStrongCollide = true;
                             }
                             return;
                         }
@@ -2360,15 +2360,15 @@ public class CatAction : MonoBehaviour
                                 if (isProtect) { StartCoroutine(nohurtEffect()); isProtect = false; return; }
                                 else
                                 {
-                                    if (tmpObj.hurtLV == 1)
+                                    if (unit.hurtLV == 1)
                                     {
                                         Singleton<ReportData>.Instance.ob1++;
                                     }
-                                    else if (tmpObj.hurtLV == 2)
+                                    else if (unit.hurtLV == 2)
                                     {
                                         Singleton<ReportData>.Instance.ob2++;
                                     }
-                                    else if (tmpObj.hurtLV == 3)
+                                    else if (unit.hurtLV == 3)
                                     {
                                         Singleton<ReportData>.Instance.ob3++;
                                     }
@@ -2376,11 +2376,11 @@ public class CatAction : MonoBehaviour
                                     {
                                         UnityEngine.Debug.Log("less damage...");
                                         Singleton<ReportData>.Instance.lessDamage++;
-                                        HP = HP - tmpObj.hurtLV + 1;
+                                        HP = HP - unit.hurtLV + 1;
                                     }
                                     else
                                     {
-                                        HP = HP - tmpObj.hurtLV;
+                                        HP = HP - unit.hurtLV;
                                         Singleton<ReportData>.Instance.getHurt++;
                                     }
                                     if (HP < 0)
@@ -2411,11 +2411,11 @@ public class CatAction : MonoBehaviour
                     }
                 }
             }
-            else if (tmpObj.isHeavenBall)
+            else if (unit.isHeavenBall)
             {
                 if (isMagnetic)
                 {
-                    tmpObj.setMagnetic(CatIndex);
+                    unit.setMagnetic(CatIndex);
                 }
                 //大魔王 給道具/傷害boss
                 if (Singleton<StageData>.Instance.hasBoss)
@@ -2426,12 +2426,12 @@ public class CatAction : MonoBehaviour
                         audio.PlayOneShot(attackAudioClip);
                         attacklastTime = attackCurrentTime;
                     }
-                    mHeavenManager.checkAttack(tmpObj.heavenNum, true);
-                    if (tmpObj.heavenNum == 1 || tmpObj.heavenNum == 3 || tmpObj.heavenNum == 5 || tmpObj.heavenNum == 7)
+                    mHeavenManager.checkAttack(unit.heavenNum, true);
+                    if (unit.heavenNum == 1 || unit.heavenNum == 3 || unit.heavenNum == 5 || unit.heavenNum == 7)
                     {
                         Boss.GetComponent<BossAction>().Attacked();
                     }
-                    else if (tmpObj.heavenNum == 2)
+                    else if (unit.heavenNum == 2)
                     {
                         int tmpHP = HP + 2;
                         if (tmpHP > HPMax)
@@ -2444,7 +2444,7 @@ public class CatAction : MonoBehaviour
                         }
                         mHPManager.reshow();
                     }
-                    else if (tmpObj.heavenNum == 4)
+                    else if (unit.heavenNum == 4)
                     {
                         int tmpHP = HP + 5;
                         if (tmpHP > HPMax)
@@ -2457,12 +2457,12 @@ public class CatAction : MonoBehaviour
                         }
                         mHPManager.reshow();
                     }
-                    else if (tmpObj.heavenNum == 6) { StartCoroutine(SuperTimer(3f)); }
+                    else if (unit.heavenNum == 6) { StartCoroutine(SuperTimer(3f)); }
                 }
                 else
                 {
-                    StartCoroutine(eatHeavenEffect(tmpObj.heavenNum));
-                    bool goHeaven = mHeavenManager.showBallAndcheckHeaven(tmpObj.heavenNum);
+                    StartCoroutine(eatHeavenEffect(unit.heavenNum));
+                    bool goHeaven = mHeavenManager.showBallAndcheckHeaven(unit.heavenNum);
                     if (goHeaven)
                     {
                         mGainManager.loadHeavenArray();
@@ -2491,52 +2491,52 @@ public class CatAction : MonoBehaviour
                 Destroy(col.gameObject);
                 col = null;
             }
-            else if (tmpObj.isFlag)
+            else if (unit.isFlag)
             {
                 Singleton<ReportData>.Instance.flag = Singleton<ReportData>.Instance.flag + 1;
             }
             //碰到物件
             else
             {
-                tmpObj.EatFinish = true;
+                unit.EatFinish = true;
                 //加分/加幣
-                if (tmpObj.isScore)
+                if (unit.isScore)
                 {
-                    if ((isRocket && rocketScore) || (isMagnetic && magneticScore) || (isFly && flyScore) || (tmpObj.playerChage && obstacleScore))
+                    if ((isRocket && rocketScore) || (isMagnetic && magneticScore) || (isFly && flyScore) || (unit.playerChage && obstacleScore))
                     {
-                        scoreCount += (tmpObj.score * 2);
+                        scoreCount += (unit.score * 2);
                         Singleton<ReportData>.Instance.score_plus = Singleton<ReportData>.Instance.score_plus + 1;
                     }
                     else
                     {
-                        scoreCount = scoreCount + tmpObj.score;
+                        scoreCount = scoreCount + unit.score;
                         Singleton<ReportData>.Instance.score_normal = Singleton<ReportData>.Instance.score_normal + 1;
                     }
-                    if (tmpObj.score == 5)
+                    if (unit.score == 5)
                     {
                         stageItemCount = stageItemCount + 1;
                     }
                     showScore();
-                    StartCoroutine(eatEffect(tmpObj.score, col.gameObject));
+                    StartCoroutine(eatEffect(unit.score, col.gameObject));
                     Player.audio.PlayOneShot(scoreAudioClip, 1.0F);
                 }
-                else if (tmpObj.isCoin)
+                else if (unit.isCoin)
                 {
-                    if ((isRocket && rocketCoin) || (isMagnetic && magneticCoin) || (isFly && flyCoin) || (tmpObj.playerChage && obstacleCoin))
+                    if ((isRocket && rocketCoin) || (isMagnetic && magneticCoin) || (isFly && flyCoin) || (unit.playerChage && obstacleCoin))
                     {
-                        coinCount = coinCount + (tmpObj.coin * 2);
+                        coinCount = coinCount + (unit.coin * 2);
                         Singleton<ReportData>.Instance.coin_plus = Singleton<ReportData>.Instance.coin_plus + 1;
                     }
                     else
                     {
-                        coinCount = coinCount + tmpObj.coin;
+                        coinCount = coinCount + unit.coin;
                         Singleton<ReportData>.Instance.coin_normal = Singleton<ReportData>.Instance.coin_normal + 1;
                     }
                     showCoin();
-                    StartCoroutine(eatEffect(tmpObj.coin, col.gameObject));
+                    StartCoroutine(eatEffect(unit.coin, col.gameObject));
                     Player.audio.PlayOneShot(coinAudioClip);
                 }
-                else if (tmpObj.isRocekt)
+                else if (unit.isRocekt)
                 {
                     StartCoroutine(eatEffect(6, col.gameObject));
                     Singleton<ReportData>.Instance.rocket = Singleton<ReportData>.Instance.rocket + 1;
@@ -2544,7 +2544,7 @@ public class CatAction : MonoBehaviour
                     rocketWaitTime = 0;
                     StartCoroutine("rocket_timerforItem_Keep");
                 }
-                else if (tmpObj.isBig)
+                else if (unit.isBig)
                 {
                     StopCoroutine("bodyBig_timerforItemKeep");
                     StartCoroutine(eatEffect(6, col.gameObject));
@@ -2554,14 +2554,14 @@ public class CatAction : MonoBehaviour
                     bodyBigWaitTime = 0;
                     StartCoroutine("bodyBig_timerforItemKeep");
                 }
-                else if (tmpObj.isMagnetic)
+                else if (unit.isMagnetic)
                 {
                     StartCoroutine(eatEffect(6, col.gameObject));
                     Singleton<ReportData>.Instance.magnetic = Singleton<ReportData>.Instance.magnetic + 1;
                     isMagnetic = true;
                     StartCoroutine(magnetic_timerforItem_Keep());
                 }
-                else if (tmpObj.isSmallHP)
+                else if (unit.isSmallHP)
                 {
                     StartCoroutine(eatEffect(7, col.gameObject));
                     Singleton<ReportData>.Instance.small_hp = Singleton<ReportData>.Instance.small_hp + 1;
@@ -2576,7 +2576,7 @@ public class CatAction : MonoBehaviour
                     }
                     mHPManager.reshow();
                 }
-                else if (tmpObj.isBigHP)
+                else if (unit.isBigHP)
                 {
                     StartCoroutine(eatEffect(8, col.gameObject));
                     Singleton<ReportData>.Instance.big_hp = Singleton<ReportData>.Instance.big_hp + 1;
@@ -2591,17 +2591,17 @@ public class CatAction : MonoBehaviour
                     }
                     mHPManager.reshow();
                 }
-                else if (tmpObj.isAddMoney)
+                else if (unit.isAddMoney)
                 {
                     StartCoroutine(eatEffect(6, col.gameObject));
                     mGainManager.playerEatAddMoney();
                 }
-                else if (tmpObj.isAddScore)
+                else if (unit.isAddScore)
                 {
                     StartCoroutine(eatEffect(6, col.gameObject));
                     mGainManager.playerEatAddScore();
                 }
-                else if (tmpObj.isClue)
+                else if (unit.isClue)
                 {
                     mGainManager.findClue();
                 }
