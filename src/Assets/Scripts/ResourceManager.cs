@@ -191,26 +191,26 @@ public class ResourceManager : Singleton<ResourceManager> {
 		case 0 :
 			Debug.Log("roadImage1.Length:"+roadImage1.Length);
 			
-			int SceneType = Singleton<StageData>.Instance.DaySence;
+			int daySence = Singleton<StageData>.Instance.DaySence;
 				
-				if(SceneType < Singleton<StageData>.Instance.SCENCE_ROAD_MAX)
+				if(daySence < Singleton<StageData>.Instance.SCENCE_ROAD_MAX)
 				{
 					
-					if(SceneType == 0){// 根据日景选择第一个可用的道路场景
+					if(daySence == 0){// 根据日景选择第一个可用的道路场景
 						for(int i=0;i<Singleton<StageData>.Instance.scenceMorning.Length;i++){
 							if(Singleton<StageData>.Instance.scenceMorning[i] == true){
 								getScenceIndex = i;
 								break;
 							}
 						}
-					}else if(SceneType == 1){
+					}else if(daySence == 1){
 						for(int i=0;i<Singleton<StageData>.Instance.scenceSunset.Length;i++){
 							if(Singleton<StageData>.Instance.scenceSunset[i] == true){
 								getScenceIndex = i;
 								break;
 							}
 						}
-					}else if(SceneType == 2){
+					}else if(daySence == 2){
 						for(int i=0;i<Singleton<StageData>.Instance.scenceNight.Length;i++){
 							if(Singleton<StageData>.Instance.scenceNight[i] == true){
 								getScenceIndex = i;
