@@ -37,8 +37,8 @@ public class BgFarManager : MonoBehaviour {
 
 	public void init(){
 		
-		int mTyps = Singleton<StageData>.Instance.SCENCE_TYPE;
-		switch (mTyps) {
+		int sceneType = Singleton<StageData>.Instance.SCENCE_TYPE;
+		switch (sceneType) {
 		case 0:
 			
 			int dayScenece = Singleton<StageData>.Instance.DaySence;
