@@ -145,7 +145,6 @@ public class GainUnit : MonoBehaviour
         if (playerStrongCollide == true && isTreasure == false)
         {
             transform.position = Vector3.MoveTowards(transform.position, new Vector3(10, transform.position.y, transform.position.z), 0.2f);
-            Quaternion tmpIdle = Quaternion.LookRotation(new Vector3(10, transform.position.y, transform.position.z) - transform.position);
             transform.Rotate(new Vector3(0, 0, transform.rotation.z -5)); 
         }
 
