@@ -44,27 +44,27 @@ public class BossAction : MonoBehaviour {
 	
 	private void splitSprite(Sprite spriteToCropSprite,int count,int index){
 		Texture2D tex = spriteToCropSprite.texture;
-		Rect sd = spriteToCropSprite.textureRect;
+		Rect spriteRect = spriteToCropSprite.textureRect;
 		int PixelPerUnit = 100;
 		
 		GameObject sp = new GameObject("hp_" + index);
 		
-		Rect rect = sd;
+		Rect rect = spriteRect;
 		rect.width= 200f /count;
 		rect.x = 0 + index * rect.width;
 		rect.height = 18;
 		rect.y = 0;
 		
 
-		Sprite _s = Sprite.Create(tex, rect, new Vector2(0, 0), PixelPerUnit);
+		Sprite hpSprite = Sprite.Create(tex, rect, new Vector2(0, 0), PixelPerUnit);
 		SpriteRenderer render = sp.AddComponent<SpriteRenderer>();
-		render.sprite = _s;
+		render.sprite = hpSprite;
 		render.sortingLayerName = "UI";
 		sp.transform.parent = transform;
 		sp.transform.position = new Vector3(1.335f + index * rect.width / 100f, 0.62f,0);
 
 		HPSpriteRenderer [index] = render;
-		HPSpriteRenderer [index].sprite = _s;
+		HPSpriteRenderer [index].sprite = hpSprite;
 	}
 	
 	// Update is called once per frame
