@@ -11,7 +11,7 @@ public class StageData : Singleton<StageData>
 		LimitTime
 	}
 
-	public int BoosHP = 40;
+	public int BossHP = 40;
 
 	public int MapID = 1;
 
@@ -1052,7 +1052,7 @@ public class StageData : Singleton<StageData>
 			Debug.Log("Loading Level 1.....");
 			Singleton<StageData>.Instance.hasBoss = true;
 			Singleton<StageData>.Instance.StageID = 8;
-			Singleton<StageData>.Instance.BoosHP = Singleton<GlobalTable>.Instance.mMapStage.Find((MapStage x) => x.MapID == Singleton<GameData>.Instance.MapID).StageList.Find((Stage x) => x.StageID == Singleton<StageData>.Instance.StageID).BossHP;
+			Singleton<StageData>.Instance.BossHP = Singleton<GlobalTable>.Instance.mMapStage.Find((MapStage x) => x.MapID == Singleton<GameData>.Instance.MapID).StageList.Find((Stage x) => x.StageID == Singleton<StageData>.Instance.StageID).BossHP;
 			Singleton<StageData>.Instance.SCENCE_TYPE = 0;
 			Singleton<StageData>.Instance.SCENCE_FAR_MAX = 3;
 			Singleton<StageData>.Instance.SCENCE_MID_MAX = 1;

@@ -32,7 +32,7 @@ public class BossAction : MonoBehaviour {
 	void Start(){
 		Sprite mysprite = Resources.Load<Sprite> ("boss/play_hpbar2");
 		
-		hp_count = Singleton<StageData>.Instance.BoosHP;
+		hp_count = Singleton<StageData>.Instance.BossHP;
 		HP = hp_count;
 		HPBar = GameObject.Find ("boss/hpbar2");
 		HPSpriteRenderer = new SpriteRenderer[hp_count];
