@@ -2739,12 +2739,12 @@ public class CatAction : MonoBehaviour
     public void showCollect()
     {
         int number = collectCount;
-        int uni = number / 10;
-        int deci = (number - uni * 10);
+        int deci = number / 10;
+        int uni = (number - deci * 10);
 
 
-        CollectSpriteRenderer[0].sprite = Singleton<ResourceManager>.Instance.valueImage[deci];
-        CollectSpriteRenderer[1].sprite = Singleton<ResourceManager>.Instance.valueImage[uni];
+        CollectSpriteRenderer[0].sprite = Singleton<ResourceManager>.Instance.valueImage[uni];
+        CollectSpriteRenderer[1].sprite = Singleton<ResourceManager>.Instance.valueImage[deci];
     }
     public void showCoin()
     {
