@@ -203,7 +203,6 @@ public class PetAction : MonoBehaviour
 				myCat.showCoin ();
 				
 				StartCoroutine(myCat.eatEffect (unit.coin, col.gameObject));
-				myCat.eatEffect (unit.coin, col.gameObject);
 				myCat.audio.PlayOneShot(myCat.coinAudioClip);
 
 			}
