@@ -158,14 +158,14 @@ public class HeavenManager : MonoBehaviour
 	public void showAllBall ( )
 	{
 		for (int i =1; i<=7; i++) {
-			ball [i - 1].FindChild ("ball").GetComponent<SpriteRenderer>().enabled = true;;
+			ball [i - 1].FindChild ("ball").GetComponent<SpriteRenderer>().enabled = true;
 		}
 	}
 	
 	public void resetBall ()
 	{
 		for (int i =1; i<=7; i++) {
-			ball [i - 1].FindChild ("ball").GetComponent<SpriteRenderer>().enabled = false;;
+			ball [i - 1].FindChild ("ball").GetComponent<SpriteRenderer>().enabled = false;
 		}
 		ballSum = 0;
 	}
