@@ -2703,8 +2703,7 @@ public class CatAction : MonoBehaviour
     {
         mCreateItemManager.cancelcreateCollect();
         mHPManager.cancelHPTimer();
-        float waitTime = 0.5f;
-        yield return new WaitForSeconds(waitTime);
+        yield return new WaitForSeconds(0.5f);
         Singleton<ReportData>.Instance.Coin = coinCount;
         Singleton<ReportData>.Instance.Score = scoreCount;
         Singleton<ReportData>.Instance.game_col = mGainManager.col_index - mGainManager.total_heaven_col_index;
