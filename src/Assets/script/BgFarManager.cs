@@ -20,9 +20,7 @@ public class BgFarManager : MonoBehaviour {
 	private int currentBgIndex;
 	
 	public void setScenceData(){
-		int stageID=Singleton<StageData>.Instance.StageID;
 		int farId = Singleton<StageData>.Instance.SCENCE_FAR_ID;
-		int scoreId = Singleton<StageData>.Instance.SCENCE_SCORE_ID;
 		
 		string farScene = "scence"+farId;
 		if(bgImage!=null){

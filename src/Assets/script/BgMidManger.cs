@@ -23,9 +23,7 @@ public class BgMidManager : MonoBehaviour {
 	public int ShowTaipeStageIndex = 0;
 	public void setScenceData()
 	{
-		int stageId = Singleton<StageData>.Instance.StageID;
 		int mIndex = Singleton<StageData>.Instance.SCENCE_MID_ID;
-		int sIndex = Singleton<StageData>.Instance.SCENCE_SCORE_ID;
 
 		string sceneChosen = "scence"+mIndex;
 

@@ -28,9 +28,7 @@ public class BgNearManager : MonoBehaviour {
 	
 		//設定場景Sprite
 		public void setScenceData(){
-			int stage = Singleton<StageData>.Instance.StageID;
 			int Scence_ID = Singleton<StageData>.Instance.SCENCE_NEAR_ID;
-			int Scence_SCORE_ID = Singleton<StageData>.Instance.SCENCE_SCORE_ID;
 			
 			
 			string _realscence = "scence"+Scence_ID; //現實場景
