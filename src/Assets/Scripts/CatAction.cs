@@ -242,7 +242,7 @@ public class CatAction : MonoBehaviour
     public RankFriend rankfriend;
     public int nextFriendScore;
     private int currentIndex;
-    private int tmpScore;
+    private int passedFriendScore;
     private FriendRankInfo friendRankInfoItem;
 
     public int friendIndex = -1;
@@ -2761,7 +2761,7 @@ public class CatAction : MonoBehaviour
     }
     public void getFriendScore()
     {
-        while (tmpScore == nextFriendScore && friendIndex != -1)
+        while (passedFriendScore == nextFriendScore && friendIndex != -1)
         {
             friendIndex--;
             if (friendIndex != -1)
@@ -2818,7 +2818,7 @@ public class CatAction : MonoBehaviour
             //目前分數大於下一個好友後
             if (number > 0 && number >= nextFriendScore)
             {
-                tmpScore = nextFriendScore;
+                passedFriendScore = nextFriendScore;
                 isNearFriend = false;
                 showFriendImage();
             }
