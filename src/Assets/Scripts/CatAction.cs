@@ -2075,7 +2075,7 @@ public class CatAction : MonoBehaviour
             anim.SetTrigger("Run");
         }
     }
-    IEnumerator RestPlayer()
+    IEnumerator ResetPlayer()
     {
         yield return new WaitForSeconds(0.5f);
         StartCoroutine(nohurtEffect());
@@ -2310,7 +2310,7 @@ public class CatAction : MonoBehaviour
                                         HP = 0;
                                     }
                                     UnityEngine.Debug.Log("Get Hurt....");
-                                    StartCoroutine(RestPlayer());
+                                    StartCoroutine(ResetPlayer());
                                     if (HP == 0)
                                     {
                                         if (isSlide)
@@ -2388,7 +2388,7 @@ public class CatAction : MonoBehaviour
                                         HP = 0;
                                     }
                                     UnityEngine.Debug.Log("Get Hurt....");
-                                    StartCoroutine(RestPlayer());
+                                    StartCoroutine(ResetPlayer());
                                     if (HP == 0)
                                     {
                                         if (isSlide)

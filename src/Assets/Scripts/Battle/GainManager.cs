@@ -179,7 +179,7 @@ public class GainManager : MonoBehaviour
 	{
 		foreach (GainUnit item in obstacles())
 		{
-			item.restAllValue();
+			item.resetAllValue();
 			item.gameObject.SetActive(false);
 		}
 	}
@@ -278,7 +278,7 @@ public class GainManager : MonoBehaviour
 		{
 			if (column.items[i] != null)
 			{
-				column.items[i].restAllValue();
+				column.items[i].resetAllValue();
 				column.items[i].gameObject.SetActive(false);
 			}
 		}
@@ -328,7 +328,7 @@ public class GainManager : MonoBehaviour
 		SpriteRenderer render = item.GetComponent<SpriteRenderer>();
 		Vector2 size = new Vector2(0.5f, 0.5f);
 		float y = ROAD_TOP + 0.5f;
-		item.restAllValue();
+		item.resetAllValue();
 		item.transform.rotation = Quaternion.identity;
 		if (code == (int)ConstantEnum.ToolEnum.RANDOM)
 		{

@@ -70,7 +70,7 @@ public class GainUnit : MonoBehaviour
         clearClue();
     }
 
-    public void restAllValue()
+    public void resetAllValue()
     {
         hurtLV = 0;
         score = 0;
