@@ -76,29 +76,29 @@ public class HPManager:MonoBehaviour
 	void splitSprite (Sprite spriteToCropSprite, int count, int index, bool isheadstart, int w, int h, float offsetx, float offsety)
 	{
 		Texture2D tex = spriteToCropSprite.texture;
-		Rect spirteRect = spriteToCropSprite.textureRect;
+		Rect spriteRect = spriteToCropSprite.textureRect;
 		int scale = 100;
 		GameObject newHP = new GameObject ("hp_" + index.ToString ());
 		
-		Rect rect = spirteRect;
+		Rect rect = spriteRect;
 		rect.width = w;
 		if (isheadstart) {
 			rect.x = 0 + index * rect.width;
 		} else {
-			rect.x = spirteRect.width - (count - index) * rect.width;
+			rect.x = spriteRect.width - (count - index) * rect.width;
 		}
 		
 		rect.height = h;
 		rect.y = 0;
 		Sprite hpSprite = Sprite.Create (tex, rect, new Vector2 (0f, 0f), scale);
-		SpriteRenderer newsprite = newHP.AddComponent<SpriteRenderer> ();
-		newsprite.sprite = hpSprite;
-		newsprite.sortingLayerName = "UI";
+		SpriteRenderer render = newHP.AddComponent<SpriteRenderer> ();
+		render.sprite = hpSprite;
+		render.sortingLayerName = "UI";
 		newHP.transform.parent = transform;
 
 		newHP.transform.position = new Vector3 (-3.93f + index * (rect.width / scale) + offsetx , offsety, newHP.transform.position.z);
 
-		HPSpriteRenderer [index] = newsprite;
+		HPSpriteRenderer [index] = render;
 		HPSpriteRenderer [index].sprite = hpSprite;
 	
 		hpeffect_x_offset = rect.width/scale -0.02f;
