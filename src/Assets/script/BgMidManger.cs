@@ -23,9 +23,9 @@ public class BgMidManager : MonoBehaviour {
 	public int ShowTaipeStageIndex = 0;
 	public void setScenceData()
 	{
-		int mIndex = Singleton<StageData>.Instance.SCENCE_MID_ID;
+		int midId = Singleton<StageData>.Instance.SCENCE_MID_ID;
 
-		string sceneChosen = "scence"+mIndex;
+		string sceneChosen = "scence"+midId;
 
 		if(bgImage != null)
 		{
