@@ -36,7 +36,7 @@ public class BgMidManager : MonoBehaviour {
 		else
 		{
 		}
-		bgImage = Resources.LoadAll<Sprite>(sceneChosen+"/"+sceneChosen+"_mid_bg") as Sprite[];
+		bgImage = Resources.LoadAll<Sprite>(sceneChosen+"/"+sceneChosen+"_mid_bg");
 		Debug.Log(sceneChosen+"/"+sceneChosen+"_mid_bg");
 	}
 
