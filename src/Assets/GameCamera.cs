@@ -409,32 +409,32 @@ public class GameCamera : BasicView
 		
 		//是否復活
 		bool hasRewardedVideo = ChartboostSDK.Chartboost.hasRewardedVideo(ChartboostSDK.CBLocation.Default);
-		int noSee = 0;
-		int next = 0;
+		int potionShift = 0;
+		int diamondShift = 0;
 		int fontSize = 26;
 		string msgStr = "使用復活藥水/鑽石接關來繼續跑?";
 		if(myCatAction.isUseRevive){
 			if(hasRewardedVideo){
 				msgStr = "使用復活藥水/鑽石/看影片接關來繼續跑?";
 				fontSize = 22;
-				noSee = -90;
-				next = -125;
+				potionShift = -90;
+				diamondShift = -125;
 			}
 			
 			//背景
 			drawImage(0f-frameAdjust.x,0f-frameAdjust.y,maskBg,0f,2f);
 			//黑色背景
 			drawImage(186f, 121f, loadImage("continue_bg1", "revive"));
-			drawImage(297f+noSee, 199f, loadImage("continue_bg2", "revive"));
-			drawImage(502f+next, 199f, loadImage("continue_bg2", "revive"));
+			drawImage(297f+potionShift, 199f, loadImage("continue_bg2", "revive"));
+			drawImage(502f+diamondShift, 199f, loadImage("continue_bg2", "revive"));
 			
 			//怪現象，不指定名字顯示會空白
 			ConsumeItem reviveConsumeItem = Singleton<GlobalTable>.Instance.mConsumeItem.Find(delegate(ConsumeItem x){return x.ConsumeItemName.Equals("復活藥水");});
-			drawImage(326f+noSee, 209f, loadImage("consumeitem_" + reviveConsumeItem.ConsumeItemID, "consumeitem"));
-			drawImage(483f+next, 179f, loadImage("roleroom_cat" + myCatAction.CatID.ToString("00"), "cat"));
+			drawImage(326f+potionShift, 209f, loadImage("consumeitem_" + reviveConsumeItem.ConsumeItemID, "consumeitem"));
+			drawImage(483f+diamondShift, 179f, loadImage("roleroom_cat" + myCatAction.CatID.ToString("00"), "cat"));
 			
 			if(Singleton<UserInfo>.Instance.UserConsumeItem.Find(delegate(UserConsumeItem x){return x.ConsumeItemID==reviveConsumeItem.ConsumeItemID;}).Count>0){
-				if(Button(293f+noSee, 349f, loadImage("continue_buy3", "revive"))) {	
+				if(Button(293f+potionShift, 349f, loadImage("continue_buy3", "revive"))) {	
 					if(Singleton<UserInfo>.Instance.UserConsumeItem.Find(delegate(UserConsumeItem x){return x.ConsumeItemID==reviveConsumeItem.ConsumeItemID;}).Count>0){
 						gc();
 						myCatAction.StopCoroutine("reviveCountertimer");
@@ -444,10 +444,10 @@ public class GameCamera : BasicView
 						openView("MsgView");	
 					}
 				}
-				Label(new Rect(293+noSee, 353, 168, 50), ""+Singleton<UserInfo>.Instance.UserConsumeItem.Find(delegate(UserConsumeItem x){return x.ConsumeItemID==reviveConsumeItem.ConsumeItemID;}).Count, new Color32(145, 0, 35, 255), 35, TextAnchor.MiddleCenter);	
+				Label(new Rect(293+potionShift, 353, 168, 50), ""+Singleton<UserInfo>.Instance.UserConsumeItem.Find(delegate(UserConsumeItem x){return x.ConsumeItemID==reviveConsumeItem.ConsumeItemID;}).Count, new Color32(145, 0, 35, 255), 35, TextAnchor.MiddleCenter);	
 			}
 			else{
-				if(Button(293f+noSee, 349f, loadImage("continue_buy1", "revive"))) {
+				if(Button(293f+potionShift, 349f, loadImage("continue_buy1", "revive"))) {
 					if(myCatAction.reviveCounter!=0){
 						if(Singleton<UserInfo>.Instance.Coin>=reviveConsumeItem.ConsumeItemBuyCoin*(myCatAction.UseReviveToolCount+1)){	
 							gc();
@@ -465,10 +465,10 @@ public class GameCamera : BasicView
 						}
 					}
 				}
-				Label(new Rect(303+noSee, 353, 168, 50), ""+Singleton<GlobalTable>.Instance.mConsumeItem.Find(delegate(ConsumeItem x){return x.ConsumeItemName.Equals("復活藥水");}).ConsumeItemBuyCoin*(myCatAction.UseReviveToolCount+1), new Color32(145, 0, 35, 255), 35, TextAnchor.MiddleCenter);
+				Label(new Rect(303+potionShift, 353, 168, 50), ""+Singleton<GlobalTable>.Instance.mConsumeItem.Find(delegate(ConsumeItem x){return x.ConsumeItemName.Equals("復活藥水");}).ConsumeItemBuyCoin*(myCatAction.UseReviveToolCount+1), new Color32(145, 0, 35, 255), 35, TextAnchor.MiddleCenter);
 			}
-			Label(new Rect(293+noSee, 299, 168, 50), "復活藥水", new Color32(145, 0, 35, 255), 26, TextAnchor.MiddleCenter);
-			if(Button(498+next, 335f, loadImage("continue_buy2", "revive"))) {
+			Label(new Rect(293+potionShift, 299, 168, 50), "復活藥水", new Color32(145, 0, 35, 255), 26, TextAnchor.MiddleCenter);
+			if(Button(498+diamondShift, 335f, loadImage("continue_buy2", "revive"))) {
 				if(myCatAction.reviveCounter!=0){
 					if(Singleton<UserInfo>.Instance.BlueDiamond+Singleton<UserInfo>.Instance.RedDiamond>=5*(myCatAction.UseReviveToolCount+1)){
 						gc();
@@ -486,8 +486,8 @@ public class GameCamera : BasicView
 					}
 				}
 			}
-			Label(new Rect(493+next, 299, 168, 50), "鑽石接關", new Color32(145, 0, 35, 255), 26, TextAnchor.MiddleCenter);
-			Label(new Rect(493+next, 353, 168, 50), ""+5*(myCatAction.UseReviveToolCount+1), new Color32(145, 0, 35, 255), 35, TextAnchor.MiddleCenter);
+			Label(new Rect(493+diamondShift, 299, 168, 50), "鑽石接關", new Color32(145, 0, 35, 255), 26, TextAnchor.MiddleCenter);
+			Label(new Rect(493+diamondShift, 353, 168, 50), ""+5*(myCatAction.UseReviveToolCount+1), new Color32(145, 0, 35, 255), 35, TextAnchor.MiddleCenter);
 		
 			Label(222f, 447f, msgStr, fontSize, new Color32(145, 0, 35, 255));
 			
