@@ -2738,26 +2738,26 @@ public class CatAction : MonoBehaviour
     public void showCollect()
     {
         int number = collectCount;
-        int deci = number / 10;
-        int uni = (number - deci * 10);
+        int tens = number / 10;
+        int units = (number - tens * 10);
 
 
-        CollectSpriteRenderer[0].sprite = Singleton<ResourceManager>.Instance.valueImage[uni];
-        CollectSpriteRenderer[1].sprite = Singleton<ResourceManager>.Instance.valueImage[deci];
+        CollectSpriteRenderer[0].sprite = Singleton<ResourceManager>.Instance.valueImage[units];
+        CollectSpriteRenderer[1].sprite = Singleton<ResourceManager>.Instance.valueImage[tens];
     }
     public void showCoin()
     {
         int number = coinCount;
-        int dec = number / 10000;
-        int cen = (number - dec * 10000) / 1000;
-        int dig = (number - (dec * 10000) - (cen * 1000)) / 100;
-        int deci = (number - (dec * 10000) - (cen * 1000) - (dig * 100)) / 10;
-        int uni = (number - (dec * 10000) - (cen * 1000) - (dig * 100) - deci * 10);
-        CoinSpriteRenderer[0].sprite = Singleton<ResourceManager>.Instance.valueImage[uni];
-        CoinSpriteRenderer[1].sprite = Singleton<ResourceManager>.Instance.valueImage[deci];
-        CoinSpriteRenderer[2].sprite = Singleton<ResourceManager>.Instance.valueImage[dig];
-        CoinSpriteRenderer[3].sprite = Singleton<ResourceManager>.Instance.valueImage[cen];
-        CoinSpriteRenderer[4].sprite = Singleton<ResourceManager>.Instance.valueImage[dec];
+        int tenThousands = number / 10000;
+        int thousands = (number - tenThousands * 10000) / 1000;
+        int hundreds = (number - (tenThousands * 10000) - (thousands * 1000)) / 100;
+        int tens = (number - (tenThousands * 10000) - (thousands * 1000) - (hundreds * 100)) / 10;
+        int units = (number - (tenThousands * 10000) - (thousands * 1000) - (hundreds * 100) - tens * 10);
+        CoinSpriteRenderer[0].sprite = Singleton<ResourceManager>.Instance.valueImage[units];
+        CoinSpriteRenderer[1].sprite = Singleton<ResourceManager>.Instance.valueImage[tens];
+        CoinSpriteRenderer[2].sprite = Singleton<ResourceManager>.Instance.valueImage[hundreds];
+        CoinSpriteRenderer[3].sprite = Singleton<ResourceManager>.Instance.valueImage[thousands];
+        CoinSpriteRenderer[4].sprite = Singleton<ResourceManager>.Instance.valueImage[tenThousands];
     }
     public void getFriendScore()
     {
