@@ -2803,14 +2803,14 @@ public class CatAction : MonoBehaviour
     public void showScore()
     {
         int number = scoreCount;
-        int tenm = number / 10000000;
-        int milli = (number - tenm * 10000000) / 1000000;
-        int hungt = (number - tenm * 10000000 - milli * 1000000) / 100000;
-        int dect = (number - tenm * 10000000 - milli * 1000000 - hungt * 100000) / 10000;
-        int w = (number - tenm * 10000000 - milli * 1000000 - hungt * 100000 - dect * 10000) / 1000;
-        int h = (number - tenm * 10000000 - milli * 1000000 - hungt * 100000 - dect * 10000 - w * 1000) / 100;
-        int d = (number - tenm * 10000000 - milli * 1000000 - hungt * 100000 - dect * 10000 - w * 1000 - h * 100) / 10;
-        int value = (number - tenm * 10000000 - milli * 1000000 - hungt * 100000 - dect * 10000 - w * 1000 - h * 100 - d * 10);
+        int tenMillions = number / 10000000;
+        int millions = (number - tenMillions * 10000000) / 1000000;
+        int hundredThousands = (number - tenMillions * 10000000 - millions * 1000000) / 100000;
+        int tenThousands = (number - tenMillions * 10000000 - millions * 1000000 - hundredThousands * 100000) / 10000;
+        int thousands = (number - tenMillions * 10000000 - millions * 1000000 - hundredThousands * 100000 - tenThousands * 10000) / 1000;
+        int hundreds = (number - tenMillions * 10000000 - millions * 1000000 - hundredThousands * 100000 - tenThousands * 10000 - thousands * 1000) / 100;
+        int tens = (number - tenMillions * 10000000 - millions * 1000000 - hundredThousands * 100000 - tenThousands * 10000 - thousands * 1000 - hundreds * 100) / 10;
+        int units = (number - tenMillions * 10000000 - millions * 1000000 - hundredThousands * 100000 - tenThousands * 10000 - thousands * 1000 - hundreds * 100 - tens * 10);
 
         //非好友排行--距離超過或大於好友的分數後
         if (!rankfriend.isCollide && !rankfriend.isShow)
@@ -2828,14 +2828,14 @@ public class CatAction : MonoBehaviour
             }
         }
 
-        ScoreSpriteRenderer[0].sprite = Singleton<ResourceManager>.Instance.value2Image[value];
-        ScoreSpriteRenderer[1].sprite = Singleton<ResourceManager>.Instance.value2Image[d];
-        ScoreSpriteRenderer[2].sprite = Singleton<ResourceManager>.Instance.value2Image[h];
-        ScoreSpriteRenderer[3].sprite = Singleton<ResourceManager>.Instance.value2Image[w];
-        ScoreSpriteRenderer[4].sprite = Singleton<ResourceManager>.Instance.value2Image[dect];
-        ScoreSpriteRenderer[5].sprite = Singleton<ResourceManager>.Instance.value2Image[hungt];
-        ScoreSpriteRenderer[6].sprite = Singleton<ResourceManager>.Instance.value2Image[milli];
-        ScoreSpriteRenderer[7].sprite = Singleton<ResourceManager>.Instance.value2Image[tenm];
+        ScoreSpriteRenderer[0].sprite = Singleton<ResourceManager>.Instance.value2Image[units];
+        ScoreSpriteRenderer[1].sprite = Singleton<ResourceManager>.Instance.value2Image[tens];
+        ScoreSpriteRenderer[2].sprite = Singleton<ResourceManager>.Instance.value2Image[hundreds];
+        ScoreSpriteRenderer[3].sprite = Singleton<ResourceManager>.Instance.value2Image[thousands];
+        ScoreSpriteRenderer[4].sprite = Singleton<ResourceManager>.Instance.value2Image[tenThousands];
+        ScoreSpriteRenderer[5].sprite = Singleton<ResourceManager>.Instance.value2Image[hundredThousands];
+        ScoreSpriteRenderer[6].sprite = Singleton<ResourceManager>.Instance.value2Image[millions];
+        ScoreSpriteRenderer[7].sprite = Singleton<ResourceManager>.Instance.value2Image[tenMillions];
     }
     bool isReduceAllDamage()
     {
