@@ -112,8 +112,8 @@ public class CatAction : MonoBehaviour
     private HeavenEffectManager mHeavenEffectManager;
     private FireManager mFireManager;
     private HPManager mHPManager;
-    Vector3 BigTransform;
-    Vector3 NormalTransform;
+    Vector3 BigScale;
+    Vector3 NormalScale;
     Vector3 CameraTransform;
     Vector3 BigPosition;
     Vector3 NormalPosition;
@@ -1214,8 +1214,8 @@ public class CatAction : MonoBehaviour
         UserCat = GameObject.Find("Player" + CatIndex + "/player");
         catCircle = GameObject.Find("Player" + CatIndex + "Circle").GetComponent<CircleCollider2D>();
         anim = GetComponent<Animator>();
-        BigTransform = new Vector3(2f, 2f, 1);
-        NormalTransform = new Vector3(1f, 1f, 1);
+        BigScale = new Vector3(2f, 2f, 1);
+        NormalScale = new Vector3(1f, 1f, 1);
 
         myPet = GameObject.Find("pet").GetComponent<PetAction>();
 
@@ -1551,7 +1551,7 @@ public class CatAction : MonoBehaviour
                 groundCheck.position = new Vector3(Player.transform.position.x, Player.transform.position.y + CAT_OFFSET_Y_BIG, Player.transform.position.z);
                 dust.transform.position = Player.transform.position + CAT_BIG_DUST_VT;
             }
-            Player.transform.localScale = Vector3.Lerp(Player.transform.localScale, BigTransform, 0.1f);
+            Player.transform.localScale = Vector3.Lerp(Player.transform.localScale, BigScale, 0.1f);
             dust_heaven.transform.position = Player.transform.position + CAT_BIG_DUST_HEAVEN_VT;
         }
         else
@@ -1566,7 +1566,7 @@ public class CatAction : MonoBehaviour
                 groundCheck.position = new Vector3(Player.transform.position.x, Player.transform.position.y + CAT_OFFSET_Y_NORMAL, Player.transform.position.z);
                 dust.transform.position = Player.transform.position + CAT_DUST_VT;
             }
-            Player.transform.localScale = Vector3.MoveTowards(Player.transform.localScale, NormalTransform, 0.1f);
+            Player.transform.localScale = Vector3.MoveTowards(Player.transform.localScale, NormalScale, 0.1f);
             Player.transform.position = new Vector3(-2.45f, Player.transform.position.y, Player.transform.position.z);
             dust_heaven.transform.position = Player.transform.position + CAT_DUST_HEAVEN_VT;
         }
