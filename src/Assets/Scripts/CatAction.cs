@@ -2006,14 +2006,14 @@ public class CatAction : MonoBehaviour
     }
     IEnumerator superEffect(int maxcount)
     {
-        int nohurteffect_count = 0;
-        while (nohurteffect_count != maxcount)
+        int supereffect_count = 0;
+        while (supereffect_count != maxcount)
         {
             UserCat.GetComponent<SpriteRenderer>().color = new Color(255, 255, 255, 0.5f);
             yield return new WaitForSeconds(0.2f);
             UserCat.GetComponent<SpriteRenderer>().color = new Color(255, 255, 255, 1f);
             yield return new WaitForSeconds(0.2f);
-            nohurteffect_count++;
+            supereffect_count++;
         }
     }
     public IEnumerator SuperTimer(float supersec)
