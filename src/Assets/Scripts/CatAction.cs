@@ -42,7 +42,7 @@ public class CatAction : MonoBehaviour
     private const float CAT_RUN_BOX_SIZE_Y = 1f;
 
     private GameCamera myCamera;
-    private AudioClip treasurAudioClip;
+    private AudioClip treasureAudioClip;
     private AudioClip jumpAudioClip;
     private AudioClip slideAudioClip;
     private AudioClip hurtAudioClip;
@@ -2260,7 +2260,7 @@ public class CatAction : MonoBehaviour
                             kickTresure = true;
                             StartCoroutine(kickTreasureEffect());
                             UnityEngine.Debug.Log("Get Treasure....");
-                            audio.PlayOneShot(treasurAudioClip, 1.0F);
+                            audio.PlayOneShot(treasureAudioClip, 1.0F);
                             col.gameObject.GetComponent<SpriteRenderer>().sprite = Singleton<ResourceManager>.Instance.treasureboxSprite;
                         }
                         else
