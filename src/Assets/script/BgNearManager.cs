@@ -28,10 +28,10 @@ public class BgNearManager : MonoBehaviour {
 	
 		//設定場景Sprite
 		public void setScenceData(){
-			int Scence_ID = Singleton<StageData>.Instance.SCENCE_NEAR_ID;
+			int nearId = Singleton<StageData>.Instance.SCENCE_NEAR_ID;
 			
 			
-			string _realscence = "scence"+Scence_ID; //現實場景
+			string nearScene = "scence"+nearId; //現實場景
 			
 			if (bgImage != null) {
 				bgImage = null;
@@ -39,7 +39,7 @@ public class BgNearManager : MonoBehaviour {
 				System.GC.Collect();
 				
 			}
-			bgImage = Resources.LoadAll<Sprite>(_realscence + "/" +_realscence +"_near_bg" );
+			bgImage = Resources.LoadAll<Sprite>(nearScene + "/" +nearScene +"_near_bg" );
 		}
 		
 		
