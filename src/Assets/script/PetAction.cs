@@ -110,12 +110,12 @@ public class PetAction : MonoBehaviour
 						{
 							isTarget = true;
 							
-							int num = Random.Range(0,100);
+							int roll = Random.Range(0,100);
 							//有生成第二种道具的概率
 							if(createItemPro > 0f)
 							{								
 								//如果中签
-								if(num > 100f - (createItemPro*100f))
+								if(roll > 100f - (createItemPro*100f))
 								{
 									mCreateItemManager.generate(createItemID_2);										
 								}else
