@@ -2536,7 +2536,7 @@ public class CatAction : MonoBehaviour
                     StartCoroutine(eatEffect(unit.coin, col.gameObject));
                     Player.audio.PlayOneShot(coinAudioClip);
                 }
-                else if (unit.isRocekt)
+                else if (unit.isRocket)
                 {
                     StartCoroutine(eatEffect(6, col.gameObject));
                     Singleton<ReportData>.Instance.rocket = Singleton<ReportData>.Instance.rocket + 1;

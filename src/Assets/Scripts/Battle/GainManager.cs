@@ -379,7 +379,7 @@ public class GainManager : MonoBehaviour
 			render.sprite = resource.bigSprite;
 			break;
 		case (int)ConstantEnum.ToolEnum.ROCKET:
-			item.isRocekt = true;
+			item.isRocket = true;
 			render.sprite = resource.rocketSprite;
 			break;
 		case (int)ConstantEnum.ToolEnum.MAGNETIC:

@@ -14,7 +14,7 @@ public class GainUnit : MonoBehaviour
 
     public bool isSmallHP;
     public bool isBigHP;
-    public bool isRocekt;
+    public bool isRocket;
     public bool isBig;
     public bool isScore;
     public bool isCoin;
@@ -77,7 +77,7 @@ public class GainUnit : MonoBehaviour
         coin = 0;
         isScore = false;
         isBig = false;
-        isRocekt = false;
+        isRocket = false;
         isTreasure = false;
         isHeavenBall = false;
         heavenNum = 0;
