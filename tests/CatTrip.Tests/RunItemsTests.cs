@@ -210,8 +210,8 @@ public class RunItemsTests
 	{
 		var gain = Lay("201;201,401;;201,402,21:2");
 		gain.playerEatAddScore();
-		Assert.True(Items("col_1").Single().isScore && Items("col_1").Single().playerChage);
-		Assert.True(Items("col_3").All(u => u.isScore || u.isCoin && !u.playerChage));
+		Assert.True(Items("col_1").Single().isScore && Items("col_1").Single().playerChange);
+		Assert.True(Items("col_3").All(u => u.isScore || u.isCoin && !u.playerChange));
 		gain = Lay("201;201,401;;201,402,21:2");
 		gain.playerEatAddMoney();
 		Assert.Equal(2, Items("col_3").Count(u => u.isCoin));

@@ -2502,7 +2502,7 @@ public class CatAction : MonoBehaviour
                 //加分/加幣
                 if (unit.isScore)
                 {
-                    if ((isRocket && rocketScore) || (isMagnetic && magneticScore) || (isFly && flyScore) || (unit.playerChage && obstacleScore))
+                    if ((isRocket && rocketScore) || (isMagnetic && magneticScore) || (isFly && flyScore) || (unit.playerChange && obstacleScore))
                     {
                         scoreCount += (unit.score * 2);
                         Singleton<ReportData>.Instance.score_plus = Singleton<ReportData>.Instance.score_plus + 1;
@@ -2522,7 +2522,7 @@ public class CatAction : MonoBehaviour
                 }
                 else if (unit.isCoin)
                 {
-                    if ((isRocket && rocketCoin) || (isMagnetic && magneticCoin) || (isFly && flyCoin) || (unit.playerChage && obstacleCoin))
+                    if ((isRocket && rocketCoin) || (isMagnetic && magneticCoin) || (isFly && flyCoin) || (unit.playerChange && obstacleCoin))
                     {
                         coinCount = coinCount + (unit.coin * 2);
                         Singleton<ReportData>.Instance.coin_plus = Singleton<ReportData>.Instance.coin_plus + 1;

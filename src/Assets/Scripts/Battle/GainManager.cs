@@ -143,7 +143,7 @@ public class GainManager : MonoBehaviour
 		foreach (GainUnit item in obstacles())
 		{
 			setItem(item, (int)ConstantEnum.CoinEnum.C1, 0);
-			item.playerChage = true;
+			item.playerChange = true;
 			item.playerEatAddMoney = true;
 		}
 	}
@@ -153,7 +153,7 @@ public class GainManager : MonoBehaviour
 		foreach (GainUnit item in obstacles())
 		{
 			setItem(item, (int)ConstantEnum.ScoreEnum.S1, 0);
-			item.playerChage = true;
+			item.playerChange = true;
 		}
 	}
 

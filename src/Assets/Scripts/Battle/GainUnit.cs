@@ -32,7 +32,7 @@ public class GainUnit : MonoBehaviour
     public bool playerEatAddMoney;
     public bool playerBigCollide;
     public bool playerStrongCollide;
-    public bool playerChage;
+    public bool playerChange;
     public bool isClue;
     public bool isCollect;
     public bool isCollectOK;
@@ -97,7 +97,7 @@ public class GainUnit : MonoBehaviour
         playerEatMagnetic = false;
         playerEatAddMoney = false;
         playerBigCollide = false;
-        playerChage = false;
+        playerChange = false;
         playerStrongCollide = false;
         isCollect = false;
         isCollectOK = false;
