@@ -39,10 +39,10 @@ public class BgFarManager : MonoBehaviour {
 		switch (sceneType) {
 		case 0:
 			
-			int dayScenece = Singleton<StageData>.Instance.DaySence;
+			int daySence = Singleton<StageData>.Instance.DaySence;
 			currentBgIndex=0;
-			if(dayScenece<Singleton<StageData>.Instance.SCENCE_FAR_MAX){	
-				if(dayScenece==0)
+			if(daySence<Singleton<StageData>.Instance.SCENCE_FAR_MAX){	
+				if(daySence==0)
 				{
 					for(int i=0;i< Singleton<StageData>.Instance.scenceMorning.Length;i++)
 					{
@@ -53,7 +53,7 @@ public class BgFarManager : MonoBehaviour {
 						}
 					}
 					
-				}else if(dayScenece==1)
+				}else if(daySence==1)
 				{
 					for(int i=0;i< Singleton<StageData>.Instance.scenceSunset.Length;i++)
 					{
@@ -64,7 +64,7 @@ public class BgFarManager : MonoBehaviour {
 						}
 					}
 				}
-				else if(dayScenece==2)
+				else if(daySence==2)
 				{
 					for(int i=0;i< Singleton<StageData>.Instance.scenceNight.Length;i++)
 					{
@@ -79,7 +79,7 @@ public class BgFarManager : MonoBehaviour {
 				currentBgIndex = 0; //0 最遠景random
 			}
 		
-		Debug.Log("dayScenece:"+dayScenece+",currentBgIndex:"+currentBgIndex);
+		Debug.Log("dayScenece:"+daySence+",currentBgIndex:"+currentBgIndex);
 				break;
 		case 1:  //random
 			currentBgIndex = Singleton<StageData>.Instance.SCENCE_RANDOM_INDEX;
