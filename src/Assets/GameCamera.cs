@@ -409,32 +409,32 @@ public class GameCamera : BasicView
 		
 		//是否復活
 		bool hasRewardedVideo = ChartboostSDK.Chartboost.hasRewardedVideo(ChartboostSDK.CBLocation.Default);
-		int noSee = 0;
-		int next = 0;
+		int potionShift = 0;
+		int diamondShift = 0;
 		int fontSize = 26;
 		string msgStr = "使用復活藥水/鑽石接關來繼續跑?";
 		if(myCatAction.isUseRevive){
 			if(hasRewardedVideo){
 				msgStr = "使用復活藥水/鑽石/看影片接關來繼續跑?";
 				fontSize = 22;
-				noSee = -90;
-				next = -125;
+				potionShift = -90;
+				diamondShift = -125;
 			}
 			
 			//背景
 			drawImage(0f-frameAdjust.x,0f-frameAdjust.y,maskBg,0f,2f);
 			//黑色背景
 			drawImage(186f, 121f, loadImage("continue_bg1", "revive"));
-			drawImage(297f+noSee, 199f, loadImage("continue_bg2", "revive"));
-			drawImage(502f+next, 199f, loadImage("continue_bg2", "revive"));
+			drawImage(297f+potionShift, 199f, loadImage("continue_bg2", "revive"));
+			drawImage(502f+diamondShift, 199f, loadImage("continue_bg2", "revive"));
 			
 			//怪現象，不指定名字顯示會空白
 			ConsumeItem reviveConsumeItem = Singleton<GlobalTable>.Instance.mConsumeItem.Find(delegate(ConsumeItem x){return x.ConsumeItemName.Equals("復活藥水");});
-			drawImage(326f+noSee, 209f, loadImage("consumeitem_" + reviveConsumeItem.ConsumeItemID, "consumeitem"));
-			drawImage(483f+next, 179f, loadImage("roleroom_cat" + myCatAction.CatID.ToString("00"), "cat"));
+			drawImage(326f+potionShift, 209f, loadImage("consumeitem_" + reviveConsumeItem.ConsumeItemID, "consumeitem"));
+			drawImage(483f+diamondShift, 179f, loadImage("roleroom_cat" + myCatAction.CatID.ToString("00"), "cat"));
 			
 			if(Singleton<UserInfo>.Instance.UserConsumeItem.Find(delegate(UserConsumeItem x){return x.ConsumeItemID==reviveConsumeItem.ConsumeItemID;}).Count>0){
-				if(Button(293f+noSee, 349f, loadImage("continue_buy3", "revive"))) {	
+				if(Button(293f+potionShift, 349f, loadImage("continue_buy3", "revive"))) {	
 					if(Singleton<UserInfo>.Instance.UserConsumeItem.Find(delegate(UserConsumeItem x){return x.ConsumeItemID==reviveConsumeItem.ConsumeItemID;}).Count>0){
 						gc();
 						myCatAction.StopCoroutine("reviveCountertimer");
@@ -444,10 +444,10 @@ public class GameCamera : BasicView
 						openView("MsgView");	
 					}
 				}
-				Label(new Rect(293+noSee, 353, 168, 50), ""+Singleton<UserInfo>.Instance.UserConsumeItem.Find(delegate(UserConsumeItem x){return x.ConsumeItemID==reviveConsumeItem.ConsumeItemID;}).Count, new Color32(145, 0, 35, 255), 35, TextAnchor.MiddleCenter);	
+				Label(new Rect(293+potionShift, 353, 168, 50), ""+Singleton<UserInfo>.Instance.UserConsumeItem.Find(delegate(UserConsumeItem x){return x.ConsumeItemID==reviveConsumeItem.ConsumeItemID;}).Count, new Color32(145, 0, 35, 255), 35, TextAnchor.MiddleCenter);	
 			}
 			else{
-				if(Button(293f+noSee, 349f, loadImage("continue_buy1", "revive"))) {
+				if(Button(293f+potionShift, 349f, loadImage("continue_buy1", "revive"))) {
 					if(myCatAction.reviveCounter!=0){
 						if(Singleton<UserInfo>.Instance.Coin>=reviveConsumeItem.ConsumeItemBuyCoin*(myCatAction.UseReviveToolCount+1)){	
 							gc();
@@ -459,16 +459,16 @@ public class GameCamera : BasicView
 							openView("MsgView");	
 						}
 						else{
-							Singleton<GameData>.Instance.msgType = 20;
+							Singleton<GameData>.Instance.msgType = GameData.MSG_NO_COIN_FROM_BUY;
 							Singleton<GameData>.Instance.goToStore = true;
 							openView("MsgView");
 						}
 					}
 				}
-				Label(new Rect(303+noSee, 353, 168, 50), ""+Singleton<GlobalTable>.Instance.mConsumeItem.Find(delegate(ConsumeItem x){return x.ConsumeItemName.Equals("復活藥水");}).ConsumeItemBuyCoin*(myCatAction.UseReviveToolCount+1), new Color32(145, 0, 35, 255), 35, TextAnchor.MiddleCenter);
+				Label(new Rect(303+potionShift, 353, 168, 50), ""+Singleton<GlobalTable>.Instance.mConsumeItem.Find(delegate(ConsumeItem x){return x.ConsumeItemName.Equals("復活藥水");}).ConsumeItemBuyCoin*(myCatAction.UseReviveToolCount+1), new Color32(145, 0, 35, 255), 35, TextAnchor.MiddleCenter);
 			}
-			Label(new Rect(293+noSee, 299, 168, 50), "復活藥水", new Color32(145, 0, 35, 255), 26, TextAnchor.MiddleCenter);
-			if(Button(498+next, 335f, loadImage("continue_buy2", "revive"))) {
+			Label(new Rect(293+potionShift, 299, 168, 50), "復活藥水", new Color32(145, 0, 35, 255), 26, TextAnchor.MiddleCenter);
+			if(Button(498+diamondShift, 335f, loadImage("continue_buy2", "revive"))) {
 				if(myCatAction.reviveCounter!=0){
 					if(Singleton<UserInfo>.Instance.BlueDiamond+Singleton<UserInfo>.Instance.RedDiamond>=5*(myCatAction.UseReviveToolCount+1)){
 						gc();
@@ -480,14 +480,14 @@ public class GameCamera : BasicView
 						openView("MsgView");
 					}
 					else{
-						Singleton<GameData>.Instance.msgType = 21;
+						Singleton<GameData>.Instance.msgType = GameData.MSG_NO_DIAMOND_FROM_BUY;
 						Singleton<GameData>.Instance.goToStore = true;
 						openView("MsgView");
 					}
 				}
 			}
-			Label(new Rect(493+next, 299, 168, 50), "鑽石接關", new Color32(145, 0, 35, 255), 26, TextAnchor.MiddleCenter);
-			Label(new Rect(493+next, 353, 168, 50), ""+5*(myCatAction.UseReviveToolCount+1), new Color32(145, 0, 35, 255), 35, TextAnchor.MiddleCenter);
+			Label(new Rect(493+diamondShift, 299, 168, 50), "鑽石接關", new Color32(145, 0, 35, 255), 26, TextAnchor.MiddleCenter);
+			Label(new Rect(493+diamondShift, 353, 168, 50), ""+5*(myCatAction.UseReviveToolCount+1), new Color32(145, 0, 35, 255), 35, TextAnchor.MiddleCenter);
 		
 			Label(222f, 447f, msgStr, fontSize, new Color32(145, 0, 35, 255));
 			
@@ -528,13 +528,13 @@ public class GameCamera : BasicView
 			bottom_y = -40f;	
 		}
 		if(Singleton<GameData>.Instance.operationMode == 1){
-			drawImage(-frameAdjust.x+10, screenHeight-JumpUI.height+bottom_y, (Texture2D)JumpUI);
-			drawImage(frameAdjust.x+(-10)+screenWidth-SlideUI.width, screenHeight-SlideUI.height+bottom_y, (Texture2D)SlideUI);
+			drawImage(-frameAdjust.x+10, screenHeight-JumpUI.height+bottom_y, JumpUI);
+			drawImage(frameAdjust.x+(-10)+screenWidth-SlideUI.width, screenHeight-SlideUI.height+bottom_y, SlideUI);
 		
 		}
 		else{
-			drawImage(-frameAdjust.x+10, screenHeight-SlideUI.height+bottom_y, (Texture2D)SlideUI);
-			drawImage(frameAdjust.x+(-10)+screenWidth-JumpUI.width, screenHeight-JumpUI.height+bottom_y, (Texture2D)JumpUI);
+			drawImage(-frameAdjust.x+10, screenHeight-SlideUI.height+bottom_y, SlideUI);
+			drawImage(frameAdjust.x+(-10)+screenWidth-JumpUI.width, screenHeight-JumpUI.height+bottom_y, JumpUI);
 		}
 		
 		//顯示消費道具
@@ -545,8 +545,8 @@ public class GameCamera : BasicView
 			for(int i = 0; i < 5; i++){
 				drawImage((223+60*i), 578, loadImage("play_equip_bg", "game"),TextAnchor.UpperLeft);
 				if(i < Singleton<GameData>.Instance.ConsumeItemEquipmentsArray.Count){
-					drawImage((225+60*i), 580, (Texture2D)loadImage("shop_props1_bg", "shop"),0f, 0.38f, TextAnchor.UpperLeft);
-					drawImage((225+60*i)+5, 585, (Texture2D)loadImage("consumeitem_"+Singleton<GameData>.Instance.ConsumeItemEquipmentsArray[i], "consumeitem"),0f, 0.38f, TextAnchor.UpperLeft);
+					drawImage((225+60*i), 580, loadImage("shop_props1_bg", "shop"),0f, 0.38f, TextAnchor.UpperLeft);
+					drawImage((225+60*i)+5, 585, loadImage("consumeitem_"+Singleton<GameData>.Instance.ConsumeItemEquipmentsArray[i], "consumeitem"),0f, 0.38f, TextAnchor.UpperLeft);
 				}
 			}
 		}
@@ -561,13 +561,13 @@ public class GameCamera : BasicView
 			}
 			
 			for(int i = 0; i < Singleton<GameData>.Instance.TreasureEquipmentsArray.Count; i++){
-				drawImage((560+60*i), 580, (Texture2D)loadImage("shop_props2_bg", "shop"),0f, 0.38f, TextAnchor.UpperLeft);
-				drawImage((560+60*i)+5, 585, (Texture2D)loadImage("treasure_"+Singleton<GameData>.Instance.TreasureEquipmentsArray[i], "treasure"),0f, 0.38f, TextAnchor.UpperLeft);
+				drawImage((560+60*i), 580, loadImage("shop_props2_bg", "shop"),0f, 0.38f, TextAnchor.UpperLeft);
+				drawImage((560+60*i)+5, 585, loadImage("treasure_"+Singleton<GameData>.Instance.TreasureEquipmentsArray[i], "treasure"),0f, 0.38f, TextAnchor.UpperLeft);
 				recordIndex=i;
 			}
 			for(int i = 0; i < Singleton<GameData>.Instance.AwardEquipmentsArray.Count; i++){
-				drawImage((560+60*(recordIndex+1+i)), 580, (Texture2D)loadImage("shop_props3_bg", "shop"),0f, 0.38f, TextAnchor.UpperLeft);
-				drawImage((560+60*(recordIndex+1+i))+5, 585, (Texture2D)loadImage("lvupitem_"+Singleton<GameData>.Instance.AwardEquipmentsArray[i], "lvupitem"),0f, 0.38f, TextAnchor.UpperLeft);
+				drawImage((560+60*(recordIndex+1+i)), 580, loadImage("shop_props3_bg", "shop"),0f, 0.38f, TextAnchor.UpperLeft);
+				drawImage((560+60*(recordIndex+1+i))+5, 585, loadImage("lvupitem_"+Singleton<GameData>.Instance.AwardEquipmentsArray[i], "lvupitem"),0f, 0.38f, TextAnchor.UpperLeft);
 			}
 		}
 	}

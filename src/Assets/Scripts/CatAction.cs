@@ -42,7 +42,7 @@ public class CatAction : MonoBehaviour
     private const float CAT_RUN_BOX_SIZE_Y = 1f;
 
     private GameCamera myCamera;
-    private AudioClip treasurAudioClip;
+    private AudioClip treasureAudioClip;
     private AudioClip jumpAudioClip;
     private AudioClip slideAudioClip;
     private AudioClip hurtAudioClip;
@@ -112,8 +112,8 @@ public class CatAction : MonoBehaviour
     private HeavenEffectManager mHeavenEffectManager;
     private FireManager mFireManager;
     private HPManager mHPManager;
-    Vector3 BigTransform;
-    Vector3 NormalTransform;
+    Vector3 BigScale;
+    Vector3 NormalScale;
     Vector3 CameraTransform;
     Vector3 BigPosition;
     Vector3 NormalPosition;
@@ -242,7 +242,7 @@ public class CatAction : MonoBehaviour
     public RankFriend rankfriend;
     public int nextFriendScore;
     private int currentIndex;
-    private int tmpScore;
+    private int passedFriendScore;
     private FriendRankInfo friendRankInfoItem;
 
     public int friendIndex = -1;
@@ -413,7 +413,7 @@ public class CatAction : MonoBehaviour
     {
         if (Singleton<GameData>.Instance.hadLostConnection)
         {
-            Singleton<GameData>.Instance.msgType = MSG_TYPE.CONNECT_FAIL;
+            Singleton<GameData>.Instance.msgType = GameData.MSG_CONNECT_ERROR;
             GameCamera._GameCamera.OpenMsgView();
             return;
         }
@@ -1214,8 +1214,8 @@ public class CatAction : MonoBehaviour
         UserCat = GameObject.Find("Player" + CatIndex + "/player");
         catCircle = GameObject.Find("Player" + CatIndex + "Circle").GetComponent<CircleCollider2D>();
         anim = GetComponent<Animator>();
-        BigTransform = new Vector3(2f, 2f, 1);
-        NormalTransform = new Vector3(1f, 1f, 1);
+        BigScale = new Vector3(2f, 2f, 1);
+        NormalScale = new Vector3(1f, 1f, 1);
 
         myPet = GameObject.Find("pet").GetComponent<PetAction>();
 
@@ -1551,7 +1551,7 @@ public class CatAction : MonoBehaviour
                 groundCheck.position = new Vector3(Player.transform.position.x, Player.transform.position.y + CAT_OFFSET_Y_BIG, Player.transform.position.z);
                 dust.transform.position = Player.transform.position + CAT_BIG_DUST_VT;
             }
-            Player.transform.localScale = Vector3.Lerp(Player.transform.localScale, BigTransform, 0.1f);
+            Player.transform.localScale = Vector3.Lerp(Player.transform.localScale, BigScale, 0.1f);
             dust_heaven.transform.position = Player.transform.position + CAT_BIG_DUST_HEAVEN_VT;
         }
         else
@@ -1566,7 +1566,7 @@ public class CatAction : MonoBehaviour
                 groundCheck.position = new Vector3(Player.transform.position.x, Player.transform.position.y + CAT_OFFSET_Y_NORMAL, Player.transform.position.z);
                 dust.transform.position = Player.transform.position + CAT_DUST_VT;
             }
-            Player.transform.localScale = Vector3.MoveTowards(Player.transform.localScale, NormalTransform, 0.1f);
+            Player.transform.localScale = Vector3.MoveTowards(Player.transform.localScale, NormalScale, 0.1f);
             Player.transform.position = new Vector3(-2.45f, Player.transform.position.y, Player.transform.position.z);
             dust_heaven.transform.position = Player.transform.position + CAT_DUST_HEAVEN_VT;
         }
@@ -2006,14 +2006,14 @@ public class CatAction : MonoBehaviour
     }
     IEnumerator superEffect(int maxcount)
     {
-        int nohurteffect_count = 0;
-        while (nohurteffect_count != maxcount)
+        int supereffect_count = 0;
+        while (supereffect_count != maxcount)
         {
             UserCat.GetComponent<SpriteRenderer>().color = new Color(255, 255, 255, 0.5f);
             yield return new WaitForSeconds(0.2f);
             UserCat.GetComponent<SpriteRenderer>().color = new Color(255, 255, 255, 1f);
             yield return new WaitForSeconds(0.2f);
-            nohurteffect_count++;
+            supereffect_count++;
         }
     }
     public IEnumerator SuperTimer(float supersec)
@@ -2075,7 +2075,7 @@ public class CatAction : MonoBehaviour
             anim.SetTrigger("Run");
         }
     }
-    IEnumerator RestPlayer()
+    IEnumerator ResetPlayer()
     {
         yield return new WaitForSeconds(0.5f);
         StartCoroutine(nohurtEffect());
@@ -2234,25 +2234,25 @@ public class CatAction : MonoBehaviour
         //吃道具
         if (col.gameObject.name.Contains("line"))
         {
-            GainUnit tmpObj = col.gameObject.GetComponent<GainUnit>();
+            GainUnit unit = col.gameObject.GetComponent<GainUnit>();
             //吃過直接撤離
-            if (tmpObj.isEat) { return; }
-            tmpObj.isEat = true;
+            if (unit.isEat) { return; }
+            unit.isEat = true;
             //吃通關寶箱旗子
-            if (tmpObj.isCollect)
+            if (unit.isCollect)
             {
-                tmpObj.isEat = true;
-                tmpObj.isCollectOK = true;
-                tmpObj.isMagnetic = false;
+                unit.isEat = true;
+                unit.isCollectOK = true;
+                unit.isMagnetic = false;
                 collectCount++;
                 StartCoroutine(eatEffect(9, col.gameObject));
                 showCollect();
             }
-            else if (tmpObj.hurtLV > 0)
+            else if (unit.hurtLV > 0)
             {
-                if ((!isHurt || tmpObj.isTreasure))
+                if ((!isHurt || unit.isTreasure))
                 {
-                    if (tmpObj.isTreasure && !kickTresure)
+                    if (unit.isTreasure && !kickTresure)
                     {
                         //滑過去 可以踢開 但不死亡
                         if (isSlide || isRocket)
@@ -2260,21 +2260,21 @@ public class CatAction : MonoBehaviour
                             kickTresure = true;
                             StartCoroutine(kickTreasureEffect());
                             UnityEngine.Debug.Log("Get Treasure....");
-                            audio.PlayOneShot(treasurAudioClip, 1.0F);
+                            audio.PlayOneShot(treasureAudioClip, 1.0F);
                             col.gameObject.GetComponent<SpriteRenderer>().sprite = Singleton<ResourceManager>.Instance.treasureboxSprite;
                         }
                         else
                         {
                             if (isBig || isRocket || isStrong) { return; }
-                            if (tmpObj.hurtLV == 1)
+                            if (unit.hurtLV == 1)
                             {
                                 Singleton<ReportData>.Instance.ob1++;
                             }
-                            else if (tmpObj.hurtLV == 2)
+                            else if (unit.hurtLV == 2)
                             {
                                 Singleton<ReportData>.Instance.ob2++;
                             }
-                            else if (tmpObj.hurtLV == 3)
+                            else if (unit.hurtLV == 3)
                             {
                                 Singleton<ReportData>.Instance.ob3++;
                             }
@@ -2298,11 +2298,11 @@ public class CatAction : MonoBehaviour
                                     {
                                         UnityEngine.Debug.Log("less damage...");
                                         Singleton<ReportData>.Instance.lessDamage++;
-                                        HP = HP - tmpObj.hurtLV + 1;
+                                        HP = HP - unit.hurtLV + 1;
                                     }
                                     else
                                     {
-                                        HP = HP - tmpObj.hurtLV;
+                                        HP = HP - unit.hurtLV;
                                         Singleton<ReportData>.Instance.getHurt++;
                                     }
                                     if (HP < 0)
@@ -2310,7 +2310,7 @@ public class CatAction : MonoBehaviour
                                         HP = 0;
                                     }
                                     UnityEngine.Debug.Log("Get Hurt....");
-                                    StartCoroutine(RestPlayer());
+                                    StartCoroutine(ResetPlayer());
                                     if (HP == 0)
                                     {
                                         if (isSlide)
@@ -2334,15 +2334,15 @@ public class CatAction : MonoBehaviour
                     }
                     else
                     {
-                        if ((tmpObj.isTreasure && kickTresure) || (isBig || isSuper || isRocket || isStrong || isSuperFly))
+                        if ((unit.isTreasure && kickTresure) || (isBig || isSuper || isRocket || isStrong || isSuperFly))
                         {
                             if (isBig)
                             {
-                                tmpObj.playerBigCollide = true;
+                                unit.playerBigCollide = true;
                             }
                             if (isStrong)
                             {
-                                tmpObj.playerStrongCollide = true;
+                                unit.playerStrongCollide = true;
                             }
                             return;
                         }
@@ -2360,15 +2360,15 @@ public class CatAction : MonoBehaviour
                                 if (isProtect) { StartCoroutine(nohurtEffect()); isProtect = false; return; }
                                 else
                                 {
-                                    if (tmpObj.hurtLV == 1)
+                                    if (unit.hurtLV == 1)
                                     {
                                         Singleton<ReportData>.Instance.ob1++;
                                     }
-                                    else if (tmpObj.hurtLV == 2)
+                                    else if (unit.hurtLV == 2)
                                     {
                                         Singleton<ReportData>.Instance.ob2++;
                                     }
-                                    else if (tmpObj.hurtLV == 3)
+                                    else if (unit.hurtLV == 3)
                                     {
                                         Singleton<ReportData>.Instance.ob3++;
                                     }
@@ -2376,11 +2376,11 @@ public class CatAction : MonoBehaviour
                                     {
                                         UnityEngine.Debug.Log("less damage...");
                                         Singleton<ReportData>.Instance.lessDamage++;
-                                        HP = HP - tmpObj.hurtLV + 1;
+                                        HP = HP - unit.hurtLV + 1;
                                     }
                                     else
                                     {
-                                        HP = HP - tmpObj.hurtLV;
+                                        HP = HP - unit.hurtLV;
                                         Singleton<ReportData>.Instance.getHurt++;
                                     }
                                     if (HP < 0)
@@ -2388,7 +2388,7 @@ public class CatAction : MonoBehaviour
                                         HP = 0;
                                     }
                                     UnityEngine.Debug.Log("Get Hurt....");
-                                    StartCoroutine(RestPlayer());
+                                    StartCoroutine(ResetPlayer());
                                     if (HP == 0)
                                     {
                                         if (isSlide)
@@ -2411,11 +2411,11 @@ public class CatAction : MonoBehaviour
                     }
                 }
             }
-            else if (tmpObj.isHeavenBall)
+            else if (unit.isHeavenBall)
             {
                 if (isMagnetic)
                 {
-                    tmpObj.setMagnetic(CatIndex);
+                    unit.setMagnetic(CatIndex);
                 }
                 //大魔王 給道具/傷害boss
                 if (Singleton<StageData>.Instance.hasBoss)
@@ -2426,12 +2426,12 @@ public class CatAction : MonoBehaviour
                         audio.PlayOneShot(attackAudioClip);
                         attacklastTime = attackCurrentTime;
                     }
-                    mHeavenManager.checkAttack(tmpObj.heavenNum, true);
-                    if (tmpObj.heavenNum == 1 || tmpObj.heavenNum == 3 || tmpObj.heavenNum == 5 || tmpObj.heavenNum == 7)
+                    mHeavenManager.checkAttack(unit.heavenNum, true);
+                    if (unit.heavenNum == 1 || unit.heavenNum == 3 || unit.heavenNum == 5 || unit.heavenNum == 7)
                     {
                         Boss.GetComponent<BossAction>().Attacked();
                     }
-                    else if (tmpObj.heavenNum == 2)
+                    else if (unit.heavenNum == 2)
                     {
                         int tmpHP = HP + 2;
                         if (tmpHP > HPMax)
@@ -2444,7 +2444,7 @@ public class CatAction : MonoBehaviour
                         }
                         mHPManager.reshow();
                     }
-                    else if (tmpObj.heavenNum == 4)
+                    else if (unit.heavenNum == 4)
                     {
                         int tmpHP = HP + 5;
                         if (tmpHP > HPMax)
@@ -2457,13 +2457,13 @@ public class CatAction : MonoBehaviour
                         }
                         mHPManager.reshow();
                     }
-                    else if (tmpObj.heavenNum == 6) { StartCoroutine(SuperTimer(3f)); }
+                    else if (unit.heavenNum == 6) { StartCoroutine(SuperTimer(3f)); }
                 }
                 else
                 {
-                    StartCoroutine(eatHeavenEffect(tmpObj.heavenNum));
-                    bool isHeavern = mHeavenManager.showBallAndcheckHeaven(tmpObj.heavenNum);
-                    if (isHeavern)
+                    StartCoroutine(eatHeavenEffect(unit.heavenNum));
+                    bool goHeaven = mHeavenManager.showBallAndcheckHeaven(unit.heavenNum);
+                    if (goHeaven)
                     {
                         mGainManager.loadHeavenArray();
                         Player.transform.position = new Vector3(-2.45f, 8f, Player.transform.position.z);
@@ -2491,52 +2491,52 @@ public class CatAction : MonoBehaviour
                 Destroy(col.gameObject);
                 col = null;
             }
-            else if (tmpObj.isFlag)
+            else if (unit.isFlag)
             {
                 Singleton<ReportData>.Instance.flag = Singleton<ReportData>.Instance.flag + 1;
             }
             //碰到物件
             else
             {
-                tmpObj.EatFinish = true;
+                unit.EatFinish = true;
                 //加分/加幣
-                if (tmpObj.isScore)
+                if (unit.isScore)
                 {
-                    if ((isRocket && rocketScore) || (isMagnetic && magneticScore) || (isFly && flyScore) || (tmpObj.playerChage && obstacleScore))
+                    if ((isRocket && rocketScore) || (isMagnetic && magneticScore) || (isFly && flyScore) || (unit.playerChange && obstacleScore))
                     {
-                        scoreCount += (tmpObj.score * 2);
+                        scoreCount += (unit.score * 2);
                         Singleton<ReportData>.Instance.score_plus = Singleton<ReportData>.Instance.score_plus + 1;
                     }
                     else
                     {
-                        scoreCount = scoreCount + tmpObj.score;
+                        scoreCount = scoreCount + unit.score;
                         Singleton<ReportData>.Instance.score_normal = Singleton<ReportData>.Instance.score_normal + 1;
                     }
-                    if (tmpObj.score == 5)
+                    if (unit.score == 5)
                     {
                         stageItemCount = stageItemCount + 1;
                     }
                     showScore();
-                    StartCoroutine(eatEffect(tmpObj.score, col.gameObject));
+                    StartCoroutine(eatEffect(unit.score, col.gameObject));
                     Player.audio.PlayOneShot(scoreAudioClip, 1.0F);
                 }
-                else if (tmpObj.isCoin)
+                else if (unit.isCoin)
                 {
-                    if ((isRocket && rocketCoin) || (isMagnetic && magneticCoin) || (isFly && flyCoin) || (tmpObj.playerChage && obstacleCoin))
+                    if ((isRocket && rocketCoin) || (isMagnetic && magneticCoin) || (isFly && flyCoin) || (unit.playerChange && obstacleCoin))
                     {
-                        coinCount = coinCount + (tmpObj.coin * 2);
+                        coinCount = coinCount + (unit.coin * 2);
                         Singleton<ReportData>.Instance.coin_plus = Singleton<ReportData>.Instance.coin_plus + 1;
                     }
                     else
                     {
-                        coinCount = coinCount + tmpObj.coin;
+                        coinCount = coinCount + unit.coin;
                         Singleton<ReportData>.Instance.coin_normal = Singleton<ReportData>.Instance.coin_normal + 1;
                     }
                     showCoin();
-                    StartCoroutine(eatEffect(tmpObj.coin, col.gameObject));
+                    StartCoroutine(eatEffect(unit.coin, col.gameObject));
                     Player.audio.PlayOneShot(coinAudioClip);
                 }
-                else if (tmpObj.isRocekt)
+                else if (unit.isRocket)
                 {
                     StartCoroutine(eatEffect(6, col.gameObject));
                     Singleton<ReportData>.Instance.rocket = Singleton<ReportData>.Instance.rocket + 1;
@@ -2544,7 +2544,7 @@ public class CatAction : MonoBehaviour
                     rocketWaitTime = 0;
                     StartCoroutine("rocket_timerforItem_Keep");
                 }
-                else if (tmpObj.isBig)
+                else if (unit.isBig)
                 {
                     StopCoroutine("bodyBig_timerforItemKeep");
                     StartCoroutine(eatEffect(6, col.gameObject));
@@ -2554,14 +2554,14 @@ public class CatAction : MonoBehaviour
                     bodyBigWaitTime = 0;
                     StartCoroutine("bodyBig_timerforItemKeep");
                 }
-                else if (tmpObj.isMagnetic)
+                else if (unit.isMagnetic)
                 {
                     StartCoroutine(eatEffect(6, col.gameObject));
                     Singleton<ReportData>.Instance.magnetic = Singleton<ReportData>.Instance.magnetic + 1;
                     isMagnetic = true;
                     StartCoroutine(magnetic_timerforItem_Keep());
                 }
-                else if (tmpObj.isSmallHP)
+                else if (unit.isSmallHP)
                 {
                     StartCoroutine(eatEffect(7, col.gameObject));
                     Singleton<ReportData>.Instance.small_hp = Singleton<ReportData>.Instance.small_hp + 1;
@@ -2576,7 +2576,7 @@ public class CatAction : MonoBehaviour
                     }
                     mHPManager.reshow();
                 }
-                else if (tmpObj.isBigHP)
+                else if (unit.isBigHP)
                 {
                     StartCoroutine(eatEffect(8, col.gameObject));
                     Singleton<ReportData>.Instance.big_hp = Singleton<ReportData>.Instance.big_hp + 1;
@@ -2591,17 +2591,17 @@ public class CatAction : MonoBehaviour
                     }
                     mHPManager.reshow();
                 }
-                else if (tmpObj.isAddMoney)
+                else if (unit.isAddMoney)
                 {
                     StartCoroutine(eatEffect(6, col.gameObject));
                     mGainManager.playerEatAddMoney();
                 }
-                else if (tmpObj.isAddScore)
+                else if (unit.isAddScore)
                 {
                     StartCoroutine(eatEffect(6, col.gameObject));
                     mGainManager.playerEatAddScore();
                 }
-                else if (tmpObj.isClue)
+                else if (unit.isClue)
                 {
                     mGainManager.findClue();
                 }
@@ -2703,8 +2703,7 @@ public class CatAction : MonoBehaviour
     {
         mCreateItemManager.cancelcreateCollect();
         mHPManager.cancelHPTimer();
-        float waitTime = 0.5f;
-        yield return new WaitForSeconds(waitTime);
+        yield return new WaitForSeconds(0.5f);
         Singleton<ReportData>.Instance.Coin = coinCount;
         Singleton<ReportData>.Instance.Score = scoreCount;
         Singleton<ReportData>.Instance.game_col = mGainManager.col_index - mGainManager.total_heaven_col_index;
@@ -2727,7 +2726,7 @@ public class CatAction : MonoBehaviour
         }
         else if (Singleton<GameData>.Instance.hadLostConnection)
         {
-            Singleton<GameData>.Instance.msgType = MSG_TYPE.CONNECT_FAIL;
+            Singleton<GameData>.Instance.msgType = GameData.MSG_CONNECT_ERROR;
             GameCamera._GameCamera.OpenMsgView();
             
         }
@@ -2739,30 +2738,30 @@ public class CatAction : MonoBehaviour
     public void showCollect()
     {
         int number = collectCount;
-        int uni = number / 10;
-        int deci = (number - uni * 10);
+        int tens = number / 10;
+        int units = (number - tens * 10);
 
 
-        CollectSpriteRenderer[0].sprite = Singleton<ResourceManager>.Instance.valueImage[deci];
-        CollectSpriteRenderer[1].sprite = Singleton<ResourceManager>.Instance.valueImage[uni];
+        CollectSpriteRenderer[0].sprite = Singleton<ResourceManager>.Instance.valueImage[units];
+        CollectSpriteRenderer[1].sprite = Singleton<ResourceManager>.Instance.valueImage[tens];
     }
     public void showCoin()
     {
         int number = coinCount;
-        int dec = number / 10000;
-        int cen = (number - dec * 10000) / 1000;
-        int dig = (number - (dec * 10000) - (cen * 1000)) / 100;
-        int deci = (number - (dec * 10000) - (cen * 1000) - (dig * 100)) / 10;
-        int uni = (number - (dec * 10000) - (cen * 1000) - (dig * 100) - deci * 10);
-        CoinSpriteRenderer[0].sprite = Singleton<ResourceManager>.Instance.valueImage[uni];
-        CoinSpriteRenderer[1].sprite = Singleton<ResourceManager>.Instance.valueImage[deci];
-        CoinSpriteRenderer[2].sprite = Singleton<ResourceManager>.Instance.valueImage[dig];
-        CoinSpriteRenderer[3].sprite = Singleton<ResourceManager>.Instance.valueImage[cen];
-        CoinSpriteRenderer[4].sprite = Singleton<ResourceManager>.Instance.valueImage[dec];
+        int tenThousands = number / 10000;
+        int thousands = (number - tenThousands * 10000) / 1000;
+        int hundreds = (number - (tenThousands * 10000) - (thousands * 1000)) / 100;
+        int tens = (number - (tenThousands * 10000) - (thousands * 1000) - (hundreds * 100)) / 10;
+        int units = (number - (tenThousands * 10000) - (thousands * 1000) - (hundreds * 100) - tens * 10);
+        CoinSpriteRenderer[0].sprite = Singleton<ResourceManager>.Instance.valueImage[units];
+        CoinSpriteRenderer[1].sprite = Singleton<ResourceManager>.Instance.valueImage[tens];
+        CoinSpriteRenderer[2].sprite = Singleton<ResourceManager>.Instance.valueImage[hundreds];
+        CoinSpriteRenderer[3].sprite = Singleton<ResourceManager>.Instance.valueImage[thousands];
+        CoinSpriteRenderer[4].sprite = Singleton<ResourceManager>.Instance.valueImage[tenThousands];
     }
     public void getFriendScore()
     {
-        while (tmpScore == nextFriendScore && friendIndex != -1)
+        while (passedFriendScore == nextFriendScore && friendIndex != -1)
         {
             friendIndex--;
             if (friendIndex != -1)
@@ -2804,14 +2803,14 @@ public class CatAction : MonoBehaviour
     public void showScore()
     {
         int number = scoreCount;
-        int tenm = number / 10000000;
-        int milli = (number - tenm * 10000000) / 1000000;
-        int hungt = (number - tenm * 10000000 - milli * 1000000) / 100000;
-        int dect = (number - tenm * 10000000 - milli * 1000000 - hungt * 100000) / 10000;
-        int w = (number - tenm * 10000000 - milli * 1000000 - hungt * 100000 - dect * 10000) / 1000;
-        int h = (number - tenm * 10000000 - milli * 1000000 - hungt * 100000 - dect * 10000 - w * 1000) / 100;
-        int d = (number - tenm * 10000000 - milli * 1000000 - hungt * 100000 - dect * 10000 - w * 1000 - h * 100) / 10;
-        int value = (number - tenm * 10000000 - milli * 1000000 - hungt * 100000 - dect * 10000 - w * 1000 - h * 100 - d * 10);
+        int tenMillions = number / 10000000;
+        int millions = (number - tenMillions * 10000000) / 1000000;
+        int hundredThousands = (number - tenMillions * 10000000 - millions * 1000000) / 100000;
+        int tenThousands = (number - tenMillions * 10000000 - millions * 1000000 - hundredThousands * 100000) / 10000;
+        int thousands = (number - tenMillions * 10000000 - millions * 1000000 - hundredThousands * 100000 - tenThousands * 10000) / 1000;
+        int hundreds = (number - tenMillions * 10000000 - millions * 1000000 - hundredThousands * 100000 - tenThousands * 10000 - thousands * 1000) / 100;
+        int tens = (number - tenMillions * 10000000 - millions * 1000000 - hundredThousands * 100000 - tenThousands * 10000 - thousands * 1000 - hundreds * 100) / 10;
+        int units = (number - tenMillions * 10000000 - millions * 1000000 - hundredThousands * 100000 - tenThousands * 10000 - thousands * 1000 - hundreds * 100 - tens * 10);
 
         //非好友排行--距離超過或大於好友的分數後
         if (!rankfriend.isCollide && !rankfriend.isShow)
@@ -2819,7 +2818,7 @@ public class CatAction : MonoBehaviour
             //目前分數大於下一個好友後
             if (number > 0 && number >= nextFriendScore)
             {
-                tmpScore = nextFriendScore;
+                passedFriendScore = nextFriendScore;
                 isNearFriend = false;
                 showFriendImage();
             }
@@ -2829,22 +2828,22 @@ public class CatAction : MonoBehaviour
             }
         }
 
-        ScoreSpriteRenderer[0].sprite = Singleton<ResourceManager>.Instance.value2Image[value];
-        ScoreSpriteRenderer[1].sprite = Singleton<ResourceManager>.Instance.value2Image[d];
-        ScoreSpriteRenderer[2].sprite = Singleton<ResourceManager>.Instance.value2Image[h];
-        ScoreSpriteRenderer[3].sprite = Singleton<ResourceManager>.Instance.value2Image[w];
-        ScoreSpriteRenderer[4].sprite = Singleton<ResourceManager>.Instance.value2Image[dect];
-        ScoreSpriteRenderer[5].sprite = Singleton<ResourceManager>.Instance.value2Image[hungt];
-        ScoreSpriteRenderer[6].sprite = Singleton<ResourceManager>.Instance.value2Image[milli];
-        ScoreSpriteRenderer[7].sprite = Singleton<ResourceManager>.Instance.value2Image[tenm];
+        ScoreSpriteRenderer[0].sprite = Singleton<ResourceManager>.Instance.value2Image[units];
+        ScoreSpriteRenderer[1].sprite = Singleton<ResourceManager>.Instance.value2Image[tens];
+        ScoreSpriteRenderer[2].sprite = Singleton<ResourceManager>.Instance.value2Image[hundreds];
+        ScoreSpriteRenderer[3].sprite = Singleton<ResourceManager>.Instance.value2Image[thousands];
+        ScoreSpriteRenderer[4].sprite = Singleton<ResourceManager>.Instance.value2Image[tenThousands];
+        ScoreSpriteRenderer[5].sprite = Singleton<ResourceManager>.Instance.value2Image[hundredThousands];
+        ScoreSpriteRenderer[6].sprite = Singleton<ResourceManager>.Instance.value2Image[millions];
+        ScoreSpriteRenderer[7].sprite = Singleton<ResourceManager>.Instance.value2Image[tenMillions];
     }
     bool isReduceAllDamage()
     {
-        int reduceTmpHP = UnityEngine.Random.Range(0, 100);
-        UnityEngine.Debug.Log("getRandom:" + reduceTmpHP + ",reduceDamagePro:" + reduceDamagePro * 100);
+        int roll = UnityEngine.Random.Range(0, 100);
+        UnityEngine.Debug.Log("getRandom:" + roll + ",reduceDamagePro:" + reduceDamagePro * 100);
         if (reduceDamagePro > 0)
         {
-            if (reduceTmpHP > (100 - (reduceDamagePro * 100)))
+            if (roll > (100 - (reduceDamagePro * 100)))
             {
                 return true;
             }
@@ -2860,10 +2859,10 @@ public class CatAction : MonoBehaviour
     }
     bool isReducePartDamage()
     {
-        int reduceTmpHP = UnityEngine.Random.Range(0, 100);
+        int roll = UnityEngine.Random.Range(0, 100);
         if (reduceDamageHP > 0)
         {
-            if (reduceTmpHP > (100 - (reduceDamageHP * 100)))
+            if (roll > (100 - (reduceDamageHP * 100)))
             {
                 return true;
             }
@@ -3722,7 +3721,7 @@ public class CatAction : MonoBehaviour
         }
         StartCoroutine(superEffect(4));
         isBig = false;
-        StartCoroutine(SuperTimer(CAT11_STRONG_SLIDE_BOX_SIZE_Y));
+        StartCoroutine(SuperTimer(1.5f));
 
     }
     IEnumerator bodyBig_timerforCat_Keep()

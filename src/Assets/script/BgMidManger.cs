@@ -23,11 +23,9 @@ public class BgMidManager : MonoBehaviour {
 	public int ShowTaipeStageIndex = 0;
 	public void setScenceData()
 	{
-		int stageId = Singleton<StageData>.Instance.StageID;
-		int mIndex = Singleton<StageData>.Instance.SCENCE_MID_ID;
-		int sIndex = Singleton<StageData>.Instance.SCENCE_SCORE_ID;
+		int midId = Singleton<StageData>.Instance.SCENCE_MID_ID;
 
-		string sceneChosen = "scence"+mIndex;
+		string sceneChosen = "scence"+midId;
 
 		if(bgImage != null)
 		{
@@ -38,7 +36,7 @@ public class BgMidManager : MonoBehaviour {
 		else
 		{
 		}
-		bgImage = Resources.LoadAll<Sprite>(sceneChosen+"/"+sceneChosen+"_mid_bg") as Sprite[];
+		bgImage = Resources.LoadAll<Sprite>(sceneChosen+"/"+sceneChosen+"_mid_bg");
 		Debug.Log(sceneChosen+"/"+sceneChosen+"_mid_bg");
 	}
 

@@ -14,7 +14,7 @@ public class GainUnit : MonoBehaviour
 
     public bool isSmallHP;
     public bool isBigHP;
-    public bool isRocekt;
+    public bool isRocket;
     public bool isBig;
     public bool isScore;
     public bool isCoin;
@@ -32,7 +32,7 @@ public class GainUnit : MonoBehaviour
     public bool playerEatAddMoney;
     public bool playerBigCollide;
     public bool playerStrongCollide;
-    public bool playerChage;
+    public bool playerChange;
     public bool isClue;
     public bool isCollect;
     public bool isCollectOK;
@@ -70,14 +70,14 @@ public class GainUnit : MonoBehaviour
         clearClue();
     }
 
-    public void restAllValue()
+    public void resetAllValue()
     {
         hurtLV = 0;
         score = 0;
         coin = 0;
         isScore = false;
         isBig = false;
-        isRocekt = false;
+        isRocket = false;
         isTreasure = false;
         isHeavenBall = false;
         heavenNum = 0;
@@ -97,7 +97,7 @@ public class GainUnit : MonoBehaviour
         playerEatMagnetic = false;
         playerEatAddMoney = false;
         playerBigCollide = false;
-        playerChage = false;
+        playerChange = false;
         playerStrongCollide = false;
         isCollect = false;
         isCollectOK = false;
@@ -145,7 +145,6 @@ public class GainUnit : MonoBehaviour
         if (playerStrongCollide == true && isTreasure == false)
         {
             transform.position = Vector3.MoveTowards(transform.position, new Vector3(10, transform.position.y, transform.position.z), 0.2f);
-            Quaternion tmpIdle = Quaternion.LookRotation(new Vector3(10, transform.position.y, transform.position.z) - transform.position);
             transform.Rotate(new Vector3(0, 0, transform.rotation.z -5)); 
         }
 
