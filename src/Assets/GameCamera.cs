@@ -57,10 +57,10 @@ public class GameCamera : BasicView
 	// Use this for initialization
 	private void Awake(){
 		if(Singleton<GameData>.Instance.highQualityOn){
-			Application.targetFrameRate = 50;	
+			Application.targetFrameRate = ConstantParam.HIGH_FPS;	
 		}
 		else{
-			Application.targetFrameRate = 30;
+			Application.targetFrameRate = ConstantParam.LOW_FPS;
 		}
 		Debug.Log("GameCamera");
 		_GameCamera = this;

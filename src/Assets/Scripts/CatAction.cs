@@ -1187,14 +1187,14 @@ public class CatAction : MonoBehaviour
         if (Singleton<GameData>.Instance.highQualityOn)
         {
             QualitySettings.vSyncCount = 1;
-            UnityEngine.Debug.Log("High FPS:" + 50);
-            Application.targetFrameRate = 50;
+            UnityEngine.Debug.Log("High FPS:" + ConstantParam.HIGH_FPS);
+            Application.targetFrameRate = ConstantParam.HIGH_FPS;
         }
         else
         {
             QualitySettings.vSyncCount = 0;
-            UnityEngine.Debug.Log("Low FPS:" + 30);
-            Application.targetFrameRate = 30;
+            UnityEngine.Debug.Log("Low FPS:" + ConstantParam.LOW_FPS);
+            Application.targetFrameRate = ConstantParam.LOW_FPS;
         }
     }
     // Use this for initialization

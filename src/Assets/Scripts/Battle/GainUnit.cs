@@ -59,11 +59,11 @@ public class GainUnit : MonoBehaviour
     { 
         if (Singleton<GameData>.Instance.highQualityOn == true)
         { 
-            Application.targetFrameRate = 50;
+            Application.targetFrameRate = ConstantParam.HIGH_FPS;
         }
         else
         {
-            Application.targetFrameRate = 30;
+            Application.targetFrameRate = ConstantParam.LOW_FPS;
         }
         clueTouch = GameObject.Find("Clue");
 
