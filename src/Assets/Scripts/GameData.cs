@@ -6,8 +6,8 @@ public class GameData : Singleton< GameData >
 {
 	public const int MSG_OK = 0;
 	public const int MSG_CHECK = 1;
-	public const int MSG_CHANGE_NAME_OK = 2;
-	public const int MSG_CHANGE_NAME = 3;
+	public const int MSG_SOCIAL_BIND = 2;
+	public const int MSG_GUEST_BIND = 3;
 	public const int MSG_AUTO_BIND_SUCCESS = 5;
 	public const int MSG_AUTO_BIND_ERROR_1 = 6;
 	public const int MSG_AUTO_BIND_ERROR_2 = 7;

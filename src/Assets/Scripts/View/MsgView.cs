@@ -892,7 +892,7 @@ public class MsgView : BasicView {
 				}
 				break;
 
-			case GameData.MSG_CHANGE_NAME_OK:
+			case GameData.MSG_SOCIAL_BIND:
 				
 				drawImage(MSG_BG_X, MSG_BG_Y, loadImage("error_bg", "global"));		
 				
@@ -916,7 +916,7 @@ public class MsgView : BasicView {
 				}
 				break;
 				
-			case GameData.MSG_CHANGE_NAME:
+			case GameData.MSG_GUEST_BIND:
 				
 				drawImage(MSG_BG_X, MSG_BG_Y, loadImage("error_bg", "global"));		
 				

@@ -130,10 +130,10 @@ public class SettingView : BasicView {
 		if(Button(646,366,loadImage("setting_btn_binding"))){
 			if(Singleton<GameData>.Instance.GuestBindOK == true || Singleton<SFS2XServer>.Instance.SocialType == 1
 				|| Singleton<SFS2XServer>.Instance.SocialType == 2){
-				Singleton<GameData>.Instance.msgType =(int)ConstantEnum.MsgType.Social_Bind;
+				Singleton<GameData>.Instance.msgType =GameData.MSG_SOCIAL_BIND;
 				openView("MsgView");
 			}else{
-				Singleton<GameData>.Instance.msgType =(int)ConstantEnum.MsgType.Guest_Bind;
+				Singleton<GameData>.Instance.msgType =GameData.MSG_GUEST_BIND;
 				openView("MsgView");
 			}
 		}
