@@ -32,8 +32,8 @@ public class GameData : Singleton< GameData >
 	public const int MSG_MINUS_COOKIE_ERROR = 27;
 	public const int MSG_GAME_BACK_ERROR = 41;
 	public const int MSG_GAME_REVIVE_ERROR = 42;
-	public const int MSG_GAME_NO_BONUS = 43;
-	public const int MSG_GAME_NO_TREASURE = 44;
+	public const int MSG_SHOP_ITEM_FULL = 43;
+	public const int MSG_SHOP_TREASURE_FULL = 44;
 	public const int MSG_BUY_ITEM_ERROR = 46;
 	public const int MSG_GAME_OVER_ERROR = 47;
 	public const int MSG_STORE_NOT_AVAIL = 49;

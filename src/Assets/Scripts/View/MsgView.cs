@@ -552,7 +552,7 @@ public class MsgView : BasicView {
 				
 				break;
 
-			case GameData.MSG_GAME_NO_BONUS:
+			case GameData.MSG_SHOP_ITEM_FULL:
 				drawImage(MSG_BG_X, MSG_BG_Y, loadImage("error_bg", "global"));		
 				Label(new Rect(MSG_BG_X, MSG_LABEL_Y, 650, 348),	"道具裝備已滿囉!!", msgColor, MSG_BG_FONT_SIZE, TextAnchor.MiddleCenter);
 
@@ -562,7 +562,7 @@ public class MsgView : BasicView {
 				}         
 				break;
 
-			case GameData.MSG_GAME_NO_TREASURE:
+			case GameData.MSG_SHOP_TREASURE_FULL:
 				
 				drawImage(MSG_BG_X, MSG_BG_Y, loadImage("error_bg", "global"));		
 				Label(new Rect(MSG_BG_X, MSG_LABEL_Y, 650, 348),	"寶物/獎品裝備已滿囉!!", msgColor, MSG_BG_FONT_SIZE, TextAnchor.MiddleCenter);

@@ -357,7 +357,7 @@ public class ShopView : BasicView {
 				if(!equiped){
 					if(Button(761,530, loadImage("shop_btn_equip"))){
 						if(Singleton<GameData>.Instance.ConsumeItemEquipmentsArray.Count >= 5){
-							Singleton<GameData>.Instance.msgType = 43;
+							Singleton<GameData>.Instance.msgType = GameData.MSG_SHOP_ITEM_FULL;
 							openView("MsgView");
 							break;
 						}
@@ -498,7 +498,7 @@ public class ShopView : BasicView {
 						if (!equiped) {
 							if (Button (746, 516, loadImage ("shop_btn_equip"))) {
 								if(Singleton<GameData>.Instance.Treasure_and_Award_EquipmentsArray.Count >= 3){
-									Singleton<GameData>.Instance.msgType = 44;
+									Singleton<GameData>.Instance.msgType = GameData.MSG_SHOP_TREASURE_FULL;
 									openView("MsgView");
 									break;
 								}
@@ -534,7 +534,7 @@ public class ShopView : BasicView {
 						if (!equiped) {
 							if (Button (746, 516, loadImage ("shop_btn_equip"))) {
 								if(Singleton<GameData>.Instance.Treasure_and_Award_EquipmentsArray.Count >= 3){
-									Singleton<GameData>.Instance.msgType = 44;
+									Singleton<GameData>.Instance.msgType = GameData.MSG_SHOP_TREASURE_FULL;
 									openView("MsgView");
 									break;
 								}
@@ -628,7 +628,7 @@ public class ShopView : BasicView {
 						if (!equiped) {
 							if (Button (749, 512, loadImage ("shop_btn_equip"))) {
 								if(Singleton<GameData>.Instance.Treasure_and_Award_EquipmentsArray.Count >= 3){
-									Singleton<GameData>.Instance.msgType = 44;
+									Singleton<GameData>.Instance.msgType = GameData.MSG_SHOP_TREASURE_FULL;
 									openView("MsgView");
 									break;
 								}
